@@ -1,0 +1,11 @@
+namespace ObvoRa.DataAccess.Entities
+{
+    /// <summary>
+    /// Where an entity came from; explicit values are stored, so keep them fixed.
+    /// </summary>
+    public enum EntitySource
+    {
+        ObvoRa = 0,
+        TmsNavigator = 1,
+    }
+}

@@ -1,0 +1,34 @@
+using ObvoRa.DataAccess.Implementation;
+
+namespace ObvoRa.DataAccess.Administration
+{
+    /// <summary>
+    /// Each call opens a new context, by default inside a transaction.
+    /// </summary>
+    public class AdministrationUnitOfWorkFactory : UnitOfWorkFactoryBase<IAdministrationUnitOfWork>,
+        IAdministrationUnitOfWorkFactory
+    {
+        private readonly IAdministrationTachoContextFactory _contextFactory;
+
+        public AdministrationUnitOfWorkFactory(IAdministrationTachoContextFactory contextFactory)
+        {
+            _contextFactory = contextFactory;
+        }
+
+        /// <summary>
+        /// Defaults to starting a transaction; pass false for work without one.
+        /// </summary>
+        public override IAdministrationUnitOfWork CreateNewConnection(bool startTransaction = true)
+        {
+            var context = _contextFactory.CreateContext();
+
+            if (startTransaction)
+            {
+                // Starts the transaction here so every repository in the unit of work shares it.
+                context.InitTransaction();
+            }
+
+            return new AdministrationUnitOfWork(context);
+        }
+    }
+}

@@ -1,0 +1,38 @@
+using System.CodeDom.Compiler;
+using System.Data.Entity.Migrations;
+using System.Data.Entity.Migrations.Infrastructure;
+using System.Resources;
+
+namespace ObvoRa.DataAccess.Implementation.Migrations
+{
+    [GeneratedCode("EntityFramework.Migrations", "6.2.0-61023")]
+    public sealed class AddStatusToImportedFileGroup : DbMigration, IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(AddStatusToImportedFileGroup));
+        
+        string IMigrationMetadata.Id
+        {
+            get { return "201912151812159_AddStatusToImportedFileGroup"; }
+        }
+        
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+        
+        public override void Up()
+        {
+            AddColumn("dbo.ImportedFileGroupEntities", "Status", c => c.Int(nullable: false));
+        }
+        
+        public override void Down()
+        {
+            DropColumn("dbo.ImportedFileGroupEntities", "Status");
+        }
+    }
+}

@@ -1,0 +1,25 @@
+namespace ObvoRa.DataAccess.Implementation.Migrations
+{
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+    
+    public sealed partial class AustriaNewRates_2021 : IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(AustriaNewRates_2021));
+        
+        string IMigrationMetadata.Id
+        {
+            get { return "202102021630552_AustriaNewRates_2021"; }
+        }
+        
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

@@ -1,0 +1,29 @@
+namespace ObvoRa.DataAccess.Implementation.Migrations
+{
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.2.0-61023")]
+    public sealed partial class DayScheduleEntity_add_ModificationDate : IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(DayScheduleEntity_add_ModificationDate));
+        
+        string IMigrationMetadata.Id
+        {
+            get { return "201811260817096_DayScheduleEntity_add_ModificationDate"; }
+        }
+        
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+
+        }
+    }
+}

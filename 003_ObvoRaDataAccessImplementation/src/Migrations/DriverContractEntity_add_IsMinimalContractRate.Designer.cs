@@ -1,0 +1,31 @@
+namespace ObvoRa.DataAccess.Implementation.Migrations
+{
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations;
+    using System.Data.Entity.Migrations.Builders;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Data.Entity.Migrations.Model;
+    using System.Data.Entity.Spatial;
+    using System.Resources;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.1.3-40302")]
+    public sealed partial class DriverContractEntity_add_IsMinimalContractRate : DbMigration, IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(DriverContractEntity_add_IsMinimalContractRate));
+        
+        string IMigrationMetadata.Id
+        {
+            get { return "201608031128408_DriverContractEntity_add_IsMinimalContractRate"; }
+        }
+        
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

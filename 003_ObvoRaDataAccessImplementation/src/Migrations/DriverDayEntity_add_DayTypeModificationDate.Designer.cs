@@ -1,0 +1,22 @@
+namespace ObvoRa.DataAccess.Implementation.Migrations {
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.2.0-61023")]
+    public sealed partial class DriverDayEntity_add_DayTypeModificationDate : IMigrationMetadata {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(DriverDayEntity_add_DayTypeModificationDate));
+        
+        string IMigrationMetadata.Id {
+            get { return "201812110934513_DriverDayEntity_add_DayTypeModificationDate"; }
+        }
+        
+        string IMigrationMetadata.Source {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

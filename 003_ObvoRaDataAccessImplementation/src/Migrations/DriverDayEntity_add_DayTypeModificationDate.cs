@@ -1,0 +1,16 @@
+namespace ObvoRa.DataAccess.Implementation.Migrations {
+    using System;
+    using System.Data.Entity.Migrations;
+    
+    public partial class DriverDayEntity_add_DayTypeModificationDate : DbMigration {
+        public override void Up() {
+            // Precision 7 makes this datetime2, which can hold DateTime.MinValue; every existing
+            // day row gets that value.
+            AddColumn("dbo.DriverDayEntities", "DayTypeModificationDate", c => c.DateTime(nullable: false, precision: 7, defaultValue: DateTime.MinValue));
+        }
+        
+        public override void Down() {
+            DropColumn("dbo.DriverDayEntities", "DayTypeModificationDate");
+        }
+    }
+}

@@ -1,0 +1,28 @@
+using System.CodeDom.Compiler;
+using System.Data.Entity.Migrations;
+using System.Data.Entity.Migrations.Infrastructure;
+using System.Resources;
+
+namespace ObvoRa.DataAccess.Implementation.Migrations
+{
+    [GeneratedCode("EntityFramework.Migrations", "6.2.0-61023")]
+    public sealed partial class DriverEntity_add_new_fields : IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(DriverEntity_add_new_fields));
+        
+        string IMigrationMetadata.Id
+        {
+            get { return "201910282130455_DriverEntity_add_new_fields"; }
+        }
+        
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

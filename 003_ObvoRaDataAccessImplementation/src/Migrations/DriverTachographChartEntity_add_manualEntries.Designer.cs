@@ -1,0 +1,28 @@
+using System.CodeDom.Compiler;
+using System.Data.Entity.Migrations;
+using System.Data.Entity.Migrations.Infrastructure;
+using System.Resources;
+ 
+namespace ObvoRa.DataAccess.Implementation.Migrations
+{
+    [GeneratedCode("EntityFramework.Migrations", "6.2.0-61023")]
+    public sealed partial class DriverTachographChartEntity_add_manualEntries : IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(DriverTachographChartEntity_add_manualEntries));
+        
+        string IMigrationMetadata.Id
+        {
+            get { return "201902061117322_DriverTachographChartEntity_add_manualEntries"; }
+        }
+        
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

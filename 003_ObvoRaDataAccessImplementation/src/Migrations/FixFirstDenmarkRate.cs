@@ -1,0 +1,19 @@
+namespace ObvoRa.DataAccess.Implementation.Migrations
+{
+    using System.Data.Entity.Migrations;
+    
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("EntityFramework.Migrations", "6.2.0-61023")]
+    public sealed partial class FixFirstDenmarkRate : DbMigration
+    {
+        /// <summary>
+        /// Makes no change; applying it only adds a migration history row.
+        /// </summary>
+        public override void Up()
+        {
+        }
+        
+        public override void Down()
+        {
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using System.Data.Entity.Migrations;
+
+namespace ObvoRa.DataAccess.Implementation.Migrations
+{
+    public partial class MergeMigration_02_06_2018 : DbMigration
+    {
+        /// <summary>
+        /// Empty on purpose: this only records the merged model, with no schema change.
+        /// </summary>
+        public override void Up()
+        {
+        }
+        
+        public override void Down()
+        {
+        }
+    }
+}

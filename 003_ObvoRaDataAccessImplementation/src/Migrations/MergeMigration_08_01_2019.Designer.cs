@@ -1,0 +1,28 @@
+namespace ObvoRa.DataAccess.Implementation.Migrations
+{
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.2.0-61023")]
+    public sealed partial class MergeMigration_08_01_2019 : DbMigration, IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(MergeMigration_08_01_2019));
+        
+        string IMigrationMetadata.Id
+        {
+            get { return "201901081418162_MergeMigration_08_01_2019"; }
+        }
+        
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

@@ -1,0 +1,18 @@
+namespace ObvoRa.DataAccess.Implementation.Migrations
+{
+    using System.Data.Entity.Migrations;
+    
+    public partial class MergeMigration_08_08_2018 : DbMigration
+    {
+        /// <summary>
+        /// No schema change; only records a combined model snapshot.
+        /// </summary>
+        public override void Up()
+        {
+        }
+        
+        public override void Down()
+        {
+        }
+    }
+}

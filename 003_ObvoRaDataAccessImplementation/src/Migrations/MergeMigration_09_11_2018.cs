@@ -1,0 +1,36 @@
+using System.CodeDom.Compiler;
+using System.Data.Entity.Migrations;
+using System.Data.Entity.Migrations.Infrastructure;
+using System.Resources;
+
+namespace ObvoRa.DataAccess.Implementation.Migrations
+{
+    [GeneratedCode("EntityFramework.Migrations", "6.2.0-61023")]
+    public sealed class MergeMigration_09_11_2018 : DbMigration, IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(MergeMigration_09_11_2018));
+
+        string IMigrationMetadata.Id
+        {
+            get { return "201811091335130_MergeMigration_09_11_2018"; }
+        }
+
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+        
+        public override void Up()
+        {
+        }
+        
+        public override void Down()
+        {
+        }
+    }
+}

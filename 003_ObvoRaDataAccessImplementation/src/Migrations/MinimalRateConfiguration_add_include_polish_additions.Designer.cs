@@ -1,0 +1,29 @@
+namespace ObvoRa.DataAccess.Implementation.Migrations
+{
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.2.0-61023")]
+    public sealed partial class MinimalRateConfiguration_add_include_polish_additions : IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(MinimalRateConfiguration_add_include_polish_additions));
+        
+        string IMigrationMetadata.Id
+        {
+            get { return "201812041727554_MinimalRateConfiguration_add_include_polish_additions"; }
+        }
+        
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+
+        }
+    }
+}

@@ -1,0 +1,25 @@
+namespace ObvoRa.DataAccess.Implementation.Migrations
+{
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+    
+    public sealed partial class MinimalRates_01_2024 : IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(MinimalRates_01_2024));
+        
+        string IMigrationMetadata.Id
+        {
+            get { return "202401060337030_MinimalRates_01_2024"; }
+        }
+        
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

@@ -1,0 +1,34 @@
+namespace ObvoRa.DataAccess.Implementation.Migrations
+{
+    using System.Data.Entity.Migrations;
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("EntityFramework.Migrations", "6.2.0-61023")]
+    public sealed class QuarterExchangeRate_update_III_2021 : DbMigration, System.Data.Entity.Migrations.Infrastructure.IMigrationMetadata
+    {
+        public override void Up()
+        {
+            Sql("Delete From CurrencyExchangeRateEntities Where ExchangeRateSource = 1 AND CurrencyDate = '2021-07-01'");
+        }
+        
+        public override void Down()
+        {
+        }
+
+        string System.Data.Entity.Migrations.Infrastructure.IMigrationMetadata.Id
+        {
+            get { return "202107151056314_QuarterExchangeRate_update_III_2021"; }
+        }
+
+        string System.Data.Entity.Migrations.Infrastructure.IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+
+        string System.Data.Entity.Migrations.Infrastructure.IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+
+        private readonly System.Resources.ResourceManager Resources = new System.Resources.ResourceManager(typeof(QuarterExchangeRate_update_III_2021));
+    }
+}

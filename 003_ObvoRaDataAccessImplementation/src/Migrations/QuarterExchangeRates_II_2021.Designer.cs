@@ -1,0 +1,25 @@
+namespace ObvoRa.DataAccess.Implementation.Migrations
+{
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+    
+    public sealed partial class QuarterExchangeRates_II_2021 : IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(QuarterExchangeRates_II_2021));
+        
+        string IMigrationMetadata.Id
+        {
+            get { return "202104070941429_QuarterExchangeRates_II_2021"; }
+        }
+        
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

@@ -1,0 +1,24 @@
+using System.CodeDom.Compiler;
+using System.Data.Entity.Migrations;
+using System.Data.Entity.Migrations.Infrastructure;
+using System.Resources;
+namespace ObvoRa.DataAccess.Implementation.Migrations
+{
+    [GeneratedCode("EntityFramework.Migrations", "6.2.0-61023")]
+    public sealed partial class TimesheetAmountComponent_add_ComponentType : IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(TimesheetAmountComponent_add_ComponentType));
+        string IMigrationMetadata.Id
+        {
+            get { return "201910212030008_TimesheetAmountComponent_add_ComponentType"; }
+        }
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

@@ -1,0 +1,32 @@
+using System.CodeDom.Compiler;
+using System.Data.Entity;
+using System.Data.Entity.Infrastructure.Annotations;
+using System.Data.Entity.Migrations;
+using System.Data.Entity.Migrations.Builders;
+using System.Data.Entity.Migrations.Infrastructure;
+using System.Data.Entity.Migrations.Model;
+using System.Resources;
+		
+namespace ObvoRa.DataAccess.Implementation.Migrations
+{
+    [GeneratedCode("EntityFramework.Migrations", "6.1.3-40302")]
+    public sealed partial class TimesheetAmounts_add_minimal_amouont_for_working_hours : IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(TimesheetAmounts_add_minimal_amouont_for_working_hours));
+        
+        string IMigrationMetadata.Id
+        {
+            get { return "201708302208420_TimesheetAmounts_add_minimal_amouont_for_working_hours"; }
+        }
+        
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

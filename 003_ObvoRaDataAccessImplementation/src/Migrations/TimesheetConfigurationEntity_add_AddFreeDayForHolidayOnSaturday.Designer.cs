@@ -1,0 +1,28 @@
+namespace ObvoRa.DataAccess.Implementation.Migrations
+{
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.2.0-61023")]
+    public sealed partial class TimesheetConfigurationEntity_add_AddFreeDayForHolidayOnSaturday : IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(TimesheetConfigurationEntity_add_AddFreeDayForHolidayOnSaturday));
+        
+        string IMigrationMetadata.Id
+        {
+            get { return "202008040748365_TimesheetConfigurationEntity_add_AddFreeDayForHolidayOnSaturday"; }
+        }
+        
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

@@ -1,0 +1,27 @@
+namespace ObvoRa.DataAccess.Implementation.Migrations
+{
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+
+    [GeneratedCode("EntityFramework.Migrations", "6.1.3-40302")]
+    public sealed partial class TimesheetConfigurationEntity_modify_ShowAmountsCoveredByLumpsum : IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(TimesheetConfigurationEntity_modify_ShowAmountsCoveredByLumpsum));
+
+        string IMigrationMetadata.Id
+        {
+            get { return "201711241428336_TimesheetConfigurationEntity_modify_ShowAmountsCoveredByLumpsum"; }
+        }
+
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

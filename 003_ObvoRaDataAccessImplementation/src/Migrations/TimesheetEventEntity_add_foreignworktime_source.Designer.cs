@@ -1,0 +1,27 @@
+namespace ObvoRa.DataAccess.Implementation.Migrations
+{
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.1.3-40302")]
+    public sealed partial class TimesheetEventEntity_add_foreignworktime_source : IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(TimesheetEventEntity_add_foreignworktime_source));
+        
+        string IMigrationMetadata.Id
+        {
+            get { return "201608190921599_TimesheetEventEntity_add_foreignworktime_source"; }
+        }
+        
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

@@ -1,0 +1,28 @@
+namespace ObvoRa.DataAccess.Implementation.Migrations
+{
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.2.0-61023")]
+    public sealed partial class TimesheetPartEntities_PartStartTime_PartEndTime_nullable : IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(TimesheetPartEntities_PartStartTime_PartEndTime_nullable));
+        
+        string IMigrationMetadata.Id
+        {
+            get { return "201911251007347_TimesheetPartEntities_PartStartTime_PartEndTime_nullable"; }
+        }
+        
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

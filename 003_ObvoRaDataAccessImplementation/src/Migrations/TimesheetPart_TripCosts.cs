@@ -1,0 +1,19 @@
+using System.CodeDom.Compiler;
+using System.Data.Entity.Migrations;
+
+namespace ObvoRa.DataAccess.Implementation.Migrations
+{
+    [GeneratedCode("EntityFramework.Migrations", "6.2.0-61023")]
+    public sealed partial class TimesheetPart_TripCosts : DbMigration
+    {
+        public override void Up()
+        {
+            AddColumn("dbo.TimesheetPartEntities", "TripCosts", c => c.Decimal(nullable: false, precision: 18, scale: 2));
+        }
+        
+        public override void Down()
+        {
+            DropColumn("dbo.TimesheetPartEntities", "TripCosts");
+        }
+    }
+}

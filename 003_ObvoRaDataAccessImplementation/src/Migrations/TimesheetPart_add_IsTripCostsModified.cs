@@ -1,0 +1,20 @@
+namespace ObvoRa.DataAccess.Implementation.Migrations
+{
+    using System;
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.2.0-61023")]
+    public sealed partial class TimesheetPart_add_IsTripCostsModified : DbMigration
+    {
+        public override void Up()
+        {
+            AddColumn("dbo.TimesheetPartEntities", "IsTripCostsModified", c => c.Boolean(nullable: false, defaultValue: false));
+        }
+        
+        public override void Down()
+        {
+            DropColumn("dbo.TimesheetPartEntities", "IsTripCostsModified");
+        }
+    }
+}

@@ -1,0 +1,28 @@
+namespace ObvoRa.DataAccess.Implementation.Migrations
+{
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.1.3-40302")]
+    public sealed partial class TimsheetMinimalAmountEntity_add_table : IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(TimsheetMinimalAmountEntity_add_table));
+        
+        string IMigrationMetadata.Id
+        {
+            get { return "201612222338470_TimsheetMinimalAmountEntity_add_table"; }
+        }
+        
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

@@ -1,0 +1,28 @@
+namespace ObvoRa.DataAccess.Implementation.Migrations
+{
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.2.0-61023")]
+    public sealed partial class TripEntity_add_IsDestinationCountryModifiedByUser : IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(TripEntity_add_IsDestinationCountryModifiedByUser));
+        
+        string IMigrationMetadata.Id
+        {
+            get { return "202007031000466_TripEntity_add_IsDestinationCountryModifiedByUser"; }
+        }
+        
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

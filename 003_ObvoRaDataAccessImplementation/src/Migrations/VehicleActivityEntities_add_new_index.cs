@@ -1,0 +1,18 @@
+namespace ObvoRa.DataAccess.Implementation.Migrations
+{
+    using System.Data.Entity.Migrations;
+    
+    public partial class VehicleActivityEntities_add_new_index : DbMigration
+    {
+        /// <summary>
+        /// No schema change; the migration only records its Id and model.
+        /// </summary>
+        public override void Up()
+        {
+        }
+        
+        public override void Down()
+        {
+        }
+    }
+}

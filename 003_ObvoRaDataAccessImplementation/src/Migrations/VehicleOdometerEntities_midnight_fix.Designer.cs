@@ -1,0 +1,28 @@
+namespace ObvoRa.DataAccess.Implementation.Migrations
+{
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.2.0-61023")]
+    public sealed partial class VehicleOdometerEntities_midnight_fix : IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(VehicleOdometerEntities_midnight_fix));
+        
+        string IMigrationMetadata.Id
+        {
+            get { return "201804040530121_VehicleOdometerEntities_midnight_fix"; }
+        }
+        
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

@@ -1,0 +1,27 @@
+namespace ObvoRa.DataAccess.Implementation.Migrations
+{
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.2.0-61023")]
+    public sealed partial class add_ViolationsOutOfDateEntity : IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(add_ViolationsOutOfDateEntity));
+        
+        string IMigrationMetadata.Id
+        {
+            get { return "202010141149024_add_ViolationsOutOfDateEntity"; }
+        }
+        
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

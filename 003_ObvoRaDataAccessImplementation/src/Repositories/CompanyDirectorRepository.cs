@@ -1,0 +1,18 @@
+using ObvoRa.DataAccess.Entities;
+using ObvoRa.DataAccess.Infrastructure;
+using ObvoRa.DataAccess.Repositories;
+
+namespace ObvoRa.DataAccess.Implementation.Repositories
+{
+    /// <summary>
+    /// Repository for CompanyDirectorEntity. All behaviour comes from
+    /// EntityWithDefaultFieldsRepository.
+    /// </summary>
+    public class CompanyDirectorRepository : EntityWithDefaultFieldsRepository<CompanyDirectorEntity>
+    {
+        public CompanyDirectorRepository(ITachoContext context) : base(context)
+        {
+
+        }
+    }
+}

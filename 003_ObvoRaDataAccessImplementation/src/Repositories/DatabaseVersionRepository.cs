@@ -1,0 +1,18 @@
+using ObvoRa.DataAccess.Entities;
+using ObvoRa.DataAccess.Infrastructure;
+using ObvoRa.DataAccess.Repositories;
+
+namespace ObvoRa.DataAccess.Implementation.Repositories
+{
+    /// <summary>
+    /// Repository for DatabaseVersionEntity. All behaviour comes from
+    /// EntityWithDefaultFieldsRepository.
+    /// </summary>
+    public class DatabaseVersionRepository : EntityWithDefaultFieldsRepository<DatabaseVersionEntity>
+    {
+        public DatabaseVersionRepository(ITachoContext context) : base(context)
+        {
+
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using ObvoRa.DataAccess.Entities;
+using ObvoRa.DataAccess.Infrastructure;
+using ObvoRa.DataAccess.Repositories;
+
+namespace ObvoRa.DataAccess.Implementation.Repositories
+{
+    /// <summary>
+    /// Repository for DayTemplateScheduleEntity. It derives from the plain Repository base and adds
+    /// nothing.
+    /// </summary>
+    public class DayTemplateScheduleRepository : Repository<DayTemplateScheduleEntity>
+    {
+        public DayTemplateScheduleRepository(ITachoContext context) : base(context)
+        {
+        }
+    }
+}

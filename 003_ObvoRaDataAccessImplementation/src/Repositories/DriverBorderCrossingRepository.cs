@@ -1,0 +1,16 @@
+using ObvoRa.DataAccess.Entities;
+using ObvoRa.DataAccess.Infrastructure;
+
+namespace ObvoRa.DataAccess.Implementation.Repositories
+{
+    /// <summary>
+    /// Repository for DriverBorderCrossingEntity. All behaviour comes from
+    /// EntityWithDefaultFieldsRepository.
+    /// </summary>
+    public class DriverBorderCrossingRepository : EntityWithDefaultFieldsRepository<DriverBorderCrossingEntity>
+    {
+        public DriverBorderCrossingRepository(ITachoContext context) : base(context)
+        {
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using ObvoRa.DataAccess.Entities;
+
+namespace ObvoRa.DataAccess.Implementation.Repositories
+{
+    /// <summary>
+    /// Card activities get bulk insert and user stamping from the base class.
+    /// </summary>
+    public class DriverCardActivityRepository : EntityWithDefaultFieldsRepository<DriverCardActivityEntity>
+    {
+        public DriverCardActivityRepository(ITachoContext context) : base(context)
+        {
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using ObvoRa.DataAccess.Entities;
+using ObvoRa.DataAccess.Infrastructure;
+using ObvoRa.DataAccess.Repositories;
+
+namespace ObvoRa.DataAccess.Implementation.Repositories
+{
+    /// <summary>
+    /// Repository for DriverContractTemplateEntity. All behaviour comes from
+    /// EntityWithDefaultFieldsRepository, with no additions.
+    /// </summary>
+    public class DriverContractTemplateRepository : EntityWithDefaultFieldsRepository<DriverContractTemplateEntity>
+    {
+        public DriverContractTemplateRepository(ITachoContext context) : base(context)
+        {
+        }
+    }
+}

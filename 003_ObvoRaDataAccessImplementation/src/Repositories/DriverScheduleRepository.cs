@@ -1,0 +1,17 @@
+using ObvoRa.DataAccess.Entities;
+using ObvoRa.DataAccess.Infrastructure;
+using ObvoRa.DataAccess.Repositories;
+
+namespace ObvoRa.DataAccess.Implementation.Repositories
+{
+    /// <summary>
+    /// Repository for DriverScheduleEntity. All behaviour comes from
+    /// EntityWithDefaultFieldsRepository, with no additions.
+    /// </summary>
+    public class DriverScheduleRepository : EntityWithDefaultFieldsRepository<DriverScheduleEntity>
+    {
+        public DriverScheduleRepository(ITachoContext context) : base(context)
+        {
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using ObvoRa.DataAccess.Entities;
+using ObvoRa.DataAccess.Infrastructure;
+
+namespace ObvoRa.DataAccess.Implementation.Repositories
+{
+    /// <summary>
+    /// Repository for FranceRepresentativeEntity. All behaviour comes from
+    /// EntityWithDefaultFieldsRepository.
+    /// </summary>
+    public class FranceRepresentativeRepository : EntityWithDefaultFieldsRepository<FranceRepresentativeEntity>
+    {
+        public FranceRepresentativeRepository(ITachoContext context) : base(context)
+        {
+        }
+    }
+}

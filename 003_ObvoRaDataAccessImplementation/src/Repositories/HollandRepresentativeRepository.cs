@@ -1,0 +1,16 @@
+using ObvoRa.DataAccess.Entities;
+using ObvoRa.DataAccess.Infrastructure;
+
+namespace ObvoRa.DataAccess.Implementation.Repositories
+{
+    /// <summary>
+    /// Repository for HollandRepresentativeEntity. All behaviour comes from
+    /// EntityWithDefaultFieldsRepository.
+    /// </summary>
+    public class HollandRepresentativeRepository : EntityWithDefaultFieldsRepository<HollandRepresentativeEntity>
+    {
+        public HollandRepresentativeRepository(ITachoContext context) : base(context)
+        {
+        }
+    }
+}

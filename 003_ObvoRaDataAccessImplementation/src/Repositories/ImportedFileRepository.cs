@@ -1,0 +1,16 @@
+using ObvoRa.DataAccess.Entities;
+using ObvoRa.DataAccess.Infrastructure;
+
+namespace ObvoRa.DataAccess.Implementation.Repositories
+{
+    /// <summary>
+    /// Repository for ImportedFileEntity. All behaviour comes from
+    /// EntityWithDefaultFieldsRepository.
+    /// </summary>
+    public class ImportedFileRepository : EntityWithDefaultFieldsRepository<ImportedFileEntity>
+    {
+        public ImportedFileRepository(ITachoContext context) : base(context)
+        {
+        }
+    }
+}

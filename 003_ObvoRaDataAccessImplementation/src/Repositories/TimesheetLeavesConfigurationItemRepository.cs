@@ -1,0 +1,18 @@
+using ObvoRa.DataAccess.Entities;
+using ObvoRa.DataAccess.Infrastructure;
+using System.Data.Entity;
+using ObvoRa.DataAccess.Repositories;
+
+namespace ObvoRa.DataAccess.Implementation.Repositories
+{
+    /// <summary>
+    /// Repository for TimesheetLeavesConfigurationItemEntity. All behaviour comes from
+    /// EntityWithDefaultFieldsRepository, and it adds no queries of its own.
+    /// </summary>
+    public class TimesheetLeavesConfigurationItemRepository : EntityWithDefaultFieldsRepository<TimesheetLeavesConfigurationItemEntity>
+    {
+        public TimesheetLeavesConfigurationItemRepository(ITachoContext context) : base(context)
+        {
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using ObvoRa.DataAccess.Entities;
+using ObvoRa.DataAccess.Infrastructure;
+
+namespace ObvoRa.DataAccess.Implementation.Repositories
+{
+    /// <summary>
+    /// Repository for VehicleBorderCrossingEntity. All behaviour comes from
+    /// EntityWithDefaultFieldsRepository.
+    /// </summary>
+    public class VehicleBorderCrossingRepository : EntityWithDefaultFieldsRepository<VehicleBorderCrossingEntity>
+    {
+        public VehicleBorderCrossingRepository(ITachoContext context) : base(context)
+        {
+        }
+    }
+}

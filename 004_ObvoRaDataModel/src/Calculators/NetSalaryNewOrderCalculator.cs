@@ -1,0 +1,431 @@
+using ObvoRa.DataAccess.Entities;
+using ObvoRa.DataModel.Configurations;
+using ObvoRa.DataModel.Extensions;
+using ObvoRa.DataModel.Factories;
+using ObvoRa.DataModel.Models.Drivers.Interfaces;
+using ObvoRa.DataModel.Timesheet.Amounts;
+using ObvoRa.DataModel.Timesheet.Amounts.EventAmounts;
+using ObvoRa.DataModel.Timesheet.Extensions;
+using ObvoRa.DataModel.Timesheet.Models;
+using ObvoRa.DataModel.Timesheet.Payroll;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace ObvoRa.DataModel.Calculators
+{
+	/// <summary>
+	/// Net pay calculator for the newer tax scheme; it falls back to the earlier scheme's tax when
+	/// that tax comes out lower and the month and contract still allow it.
+	/// </summary>
+	public class NetSalaryNewOrderCalculator : INetSalaryCalculator
+	{
+		private static readonly decimal MiddleClassReductionFirstLevel = 68412M;
+
+		private static readonly decimal MiddleClassReductionSecondLevel = 102588M;
+
+		private static readonly decimal MiddleClassLimit = 133692M;
+
+		public static readonly decimal PensionInsuranceContribution = 0.0976M;
+
+		public static readonly decimal DisabilityInsuranceContribution = 0.015M;
+
+		public static readonly decimal MedicalInsuranceContribution = 0.0245M;
+
+		private static readonly decimal HealthCareContribution = 0.09M;
+
+		private static readonly decimal IncomeCosts = 250M;
+
+		private static readonly decimal IncreasedIncomeCosts = 300M;
+
+		private static readonly decimal TaxRelief = 425M;
+
+		private static readonly decimal TaxReliefSecondLevel = 300M;
+
+		private static readonly decimal TaxPercentage = 0.17M;
+
+		private static readonly decimal TaxPercentageNewOrder = 0.12M;
+
+		private static readonly decimal TaxSecondThresholdPercentage = 0.32M;
+
+		private static readonly decimal TaxPercentageForForeignTaxResidence = 0.2M;
+
+		private DateTime _month;
+
+		private IDriverContractReaderModel _driverContractReader;
+
+		private IMonthPayrollModel _monthPayrollModel;
+
+		private PpkTaxModeType _ppkConfiguration;
+
+		private IModelCreator _modelCreator;
+
+		private bool _payDecemberInJanuary;
+
+		public NetSalaryNewOrderCalculator(DateTime month, IMonthPayrollModel monthPayrollModel, IDriverContractReaderModel driverContractReader, PpkTaxModeType ppkConfiguration, IModelCreator modelCreator)
+		{
+			_month = month;
+			_monthPayrollModel = monthPayrollModel;
+			_driverContractReader = driverContractReader;
+			_ppkConfiguration = ppkConfiguration;
+			_modelCreator = modelCreator;
+			_payDecemberInJanuary = modelCreator.Create<PayDecemberTimesheetInJanuaryConfiguration, ConfigurationName>().Value;
+		}
+
+		public TimesheetNettoAmountComponent Calculate(Containers.Driver.Driver driver, TimesheetPartModel timesheetPart, List<TimesheetPartModel> previousMonths)
+		{
+			TimesheetNettoAmountComponent timesheetNettoAmountComponent = new TimesheetNettoAmountComponent();
+			Containers.Driver.DriverContract driverContract = _driverContractReader.FindActiveContractOrFirstValidAfterDate(_month);
+			// Tax base already accumulated in earlier months; the threshold split and tax-exempt
+			// limit are applied to this sum plus the current amount.
+			decimal num = previousMonths.GetTaxBaseSummary(_month, _payDecemberInJanuary, driverContract);
+			MonthPayroll modelForPart = _monthPayrollModel.GetModelForPart(driver, timesheetPart);
+			// With zero gross, every field of the result keeps its default value.
+			if (modelForPart.GrossAmounts == 0.0M)
+			{
+				return timesheetNettoAmountComponent;
+			}
+			decimal leavesDeduction = GetLeavesDeduction(timesheetPart);
+			decimal sickLeavesDeduction = GetSickLeavesDeduction(timesheetPart);
+			timesheetNettoAmountComponent.ZusBase = modelForPart.GrossAmountsForZus;
+			timesheetNettoAmountComponent.PitBase = modelForPart.GrossAmountsForPit;
+			decimal taxBaseForAmount = GetTaxBaseForAmount(driverContract, timesheetPart, modelForPart, leavesDeduction, sickLeavesDeduction, previousMonths, timesheetNettoAmountComponent);
+			timesheetNettoAmountComponent.TaxBase = taxBaseForAmount;
+			// Both bases are rounded to cents before splitting, so the threshold comparisons use
+			// cent values.
+			decimal totalTaxBase = Math.Round(num + taxBaseForAmount, 2, MidpointRounding.AwayFromZero);
+			decimal taxBaseForAmount2 = Math.Round(taxBaseForAmount, 2, MidpointRounding.AwayFromZero);
+			NetSalaryTaxBaseCalculator netSalaryTaxBaseCalculator = new NetSalaryTaxBaseCalculator();
+			SplitedTaxBase splitedTaxBase = netSalaryTaxBaseCalculator.CalculateTaxBase(totalTaxBase, taxBaseForAmount2, driverContract, allowTaxExempt: true);
+			// The second edition of the scheme applies from its start date onward, or earlier when
+			// the contract enables it.
+			bool flag = _month >= SalaryCalculatorFactory.PolishOrderSecondLevelStartDate || (driverContract?.EnabledNewOrderSecondEdition ?? false);
+			// Relief is only given to homeland tax residents whose contract includes the tax-free
+			// amount and is not an autonomous venture agreement.
+			decimal num2 = ((driverContract != null && driverContract.Type != DriverContractEntity.ContractType.AutonomousVentureAgreement && driverContract.IncludeTaxFreeAmount && driverContract.HomelandTaxResidence) ? (flag ? GetTaxRelifSecondLevel(driverContract) : TaxRelief) : 0.0M);
+			timesheetNettoAmountComponent.TaxRelief = num2;
+			decimal d = (flag ? TaxPercentageNewOrder : TaxPercentage);
+			// Foreign tax residents are taxed at the flat rate whatever the scheme, and they never
+			// get relief.
+			if (driverContract?.HomelandTaxResidence == false)
+			{
+				d = TaxPercentageForForeignTaxResidence;
+			}
+			// Example: first-threshold base 5000 at 12% gives 600; minus relief 300 gives tax 300,
+			// rounded to whole units.
+			decimal num3 = Math.Round(splitedTaxBase.FirstThresholdTaxBase * d + splitedTaxBase.SecondThresholdTaxBase * TaxSecondThresholdPercentage - num2, 0, MidpointRounding.AwayFromZero);
+			if (num3 < 0M)
+			{
+				num3 = 0M;
+			}
+			if (num3 > 0M)
+			{
+				if (driverContract?.HomelandTaxResidence ?? true)
+				{
+					bool flag2 = driverContract?.IsTaxOldVersionDisabled ?? false;
+					// The earlier scheme's tax is only compared for homeland residents, before the
+					// second-level start date, and when the contract does not disable the old
+					// version.
+					if (!(flag2 || _month >= SalaryCalculatorFactory.PolishOrderSecondLevelStartDate))
+					{
+						TimesheetNettoAmountComponent timesheetNettoAmountComponent2 = new TimesheetNettoAmountComponent();
+						NetSalaryCalculator netSalaryCalculator = new NetSalaryCalculator(_monthPayrollModel, _driverContractReader, _modelCreator);
+						decimal beforeNewOrderTaxBase = GetBeforeNewOrderTaxBase(driverContract, timesheetPart, modelForPart, leavesDeduction, sickLeavesDeduction, previousMonths);
+						decimal num4 = netSalaryCalculator.CalculateTax(driverContract, modelForPart, beforeNewOrderTaxBase, GetHealthInsuraceBase(modelForPart, driverContract, leavesDeduction, sickLeavesDeduction, forTaxBase: true), num, timesheetNettoAmountComponent2);
+						// When the earlier scheme's tax is lower, its tax base and relief replace
+						// the reported ones so that the result stays consistent with the tax
+						// actually charged.
+						if (num4 < num3)
+						{
+							num3 = num4;
+							timesheetNettoAmountComponent.TaxBase = beforeNewOrderTaxBase;
+							timesheetNettoAmountComponent.TaxRelief = timesheetNettoAmountComponent2.TaxRelief;
+						}
+					}
+				}
+			}
+			decimal num5 = 0.0M;
+			if ((driverContract?.HomelandTaxResidence ?? true) && (driverContract?.IsPpkEnabled ?? false))
+			{
+				// The employee pension plan share is a percentage of the ZUS gross. Example: 6000
+				// at 2% gives 120.00.
+				num5 = Math.Round(modelForPart.GrossAmountsForZus * (driverContract.PpkEmployee / 100.0M), 2, MidpointRounding.AwayFromZero);
+			}
+			timesheetNettoAmountComponent.HealthInsurance = GetHealtInsurance(modelForPart, driverContract, leavesDeduction, sickLeavesDeduction, forTaxBase: false);
+			// Net pay is gross minus tax, leave deduction, social and health contributions and the
+			// employee pension plan share, and it is never below zero.
+			decimal num6 = modelForPart.GrossAmounts - num3 - leavesDeduction - GetSocialContribution(modelForPart, driverContract, forTaxBase: false, leavesDeduction, sickLeavesDeduction, timesheetNettoAmountComponent) - timesheetNettoAmountComponent.HealthInsurance - num5;
+			if (num6 < 0.0M)
+			{
+				num6 = 0.0M;
+			}
+			timesheetNettoAmountComponent.BaseAmountLeavesReduction = leavesDeduction;
+			timesheetNettoAmountComponent.TaxValue = num3;
+			timesheetNettoAmountComponent.NettoAmount = num6;
+			timesheetNettoAmountComponent.EmployeePpk = num5;
+			return timesheetNettoAmountComponent;
+		}
+
+		private decimal GetTaxRelifSecondLevel(Containers.Driver.DriverContract currentContract)
+		{
+			// Before these dates only the full second-level relief applies; the date is a month
+			// earlier when December is paid in January.
+			if (currentContract == null || (!_payDecemberInJanuary && _month < new DateTime(2023, 1, 1)) || (_payDecemberInJanuary && _month < new DateTime(2022, 12, 1)))
+			{
+				return TaxReliefSecondLevel;
+			}
+			if (currentContract.TaxFreeAmount == DriverContractEntity.TaxFreeAmountValue.Amount300)
+			{
+				return TaxReliefSecondLevel;
+			}
+			if (currentContract.TaxFreeAmount == DriverContractEntity.TaxFreeAmountValue.Amount150)
+			{
+				return 150M;
+			}
+			if (currentContract.TaxFreeAmount == DriverContractEntity.TaxFreeAmountValue.Amount100)
+			{
+				return 100M;
+			}
+			// Any other tax-free setting gives no relief.
+			return 0.0M;
+		}
+
+		/// <summary>
+		/// Works out the tax base with the middle-class reduction switched off. The contract flag
+		/// is set to false for the call and then restored, so the shared contract object changes
+		/// while the call runs.
+		/// </summary>
+		private decimal GetBeforeNewOrderTaxBase(Containers.Driver.DriverContract contractForAmount, TimesheetPartModel timesheetPart, MonthPayroll monthPayroll, decimal leavesDeduction, decimal sickLeavesDeduction, List<TimesheetPartModel> previousMonths)
+		{
+			bool num = contractForAmount?.IsNewOrderEnabled ?? false;
+			if (contractForAmount != null)
+			{
+				contractForAmount.IsNewOrderEnabled = false;
+			}
+			decimal taxBaseForAmount = GetTaxBaseForAmount(contractForAmount, timesheetPart, monthPayroll, leavesDeduction, sickLeavesDeduction, previousMonths);
+			if (contractForAmount != null)
+			{
+				contractForAmount.IsNewOrderEnabled = num;
+			}
+			return taxBaseForAmount;
+		}
+
+		private decimal GetHealthInsuraceBase(MonthPayroll monthPayroll, Containers.Driver.DriverContract contract, decimal leavesDeduction, decimal sickLeavesDeduction, bool forTaxBase)
+		{
+			// Leave and sick-leave deductions are taken out of the health base before social
+			// contributions are subtracted.
+			decimal num = monthPayroll.GrossAmountsForHealth - leavesDeduction - sickLeavesDeduction;
+			if (num < 0.0M)
+			{
+				return 0.0M;
+			}
+			return num - GetSocialContribution(monthPayroll, contract, forTaxBase, leavesDeduction, sickLeavesDeduction);
+		}
+
+		private decimal GetHealtInsurance(MonthPayroll monthPayroll, Containers.Driver.DriverContract contract, decimal leavesDeduction, decimal sickLeavesDeduction, bool forTaxBase)
+		{
+			decimal num = GetHealthInsuraceBase(monthPayroll, contract, leavesDeduction, sickLeavesDeduction, forTaxBase);
+			// Health contribution is 9% of the base. Example: base 5000 gives 450.00.
+			return Math.Round(num * 0.09M, 2, MidpointRounding.AwayFromZero);
+		}
+
+		private decimal GetTaxBaseForAmount(Containers.Driver.DriverContract contractForAmount, TimesheetPartModel timesheetPart, MonthPayroll monthPayroll, decimal leavesDeduction, decimal sickLeavesDeduction, List<TimesheetPartModel> previousMonths, TimesheetNettoAmountComponent result = null)
+		{
+			GetNoTaxLeavesDeduction(timesheetPart);
+			// Foreign residents get no income costs or employer pension share. Their base is the
+			// PIT gross plus the leave deduction, or zero when PIT is not included.
+			if (contractForAmount?.HomelandTaxResidence == false)
+			{
+				if (result != null)
+				{
+					result.EmployerPpk = 0.0M;
+					result.IncomeCosts = 0.0M;
+				}
+				if (contractForAmount?.IncludePit == false)
+				{
+					return 0.0M;
+				}
+				decimal num = monthPayroll.GrossAmountsForPit + leavesDeduction;
+				if (num < 0.0M)
+				{
+					return 0.0M;
+				}
+				return num;
+			}
+			decimal num2 = 0.0M;
+			// Middle-class reduction for employment contracts. Example: gross 7000 gives
+			// 7000*12*0.0668-4566 = 1045.20 a year, then /0.17/12 = 512.35 a month.
+			if (contractForAmount?.Type.IsCivilLawAgreementOrSelfEmployment() == false && contractForAmount.IsNewOrderEnabled)
+			{
+				decimal grossAmountsForPit2 = monthPayroll.GrossAmountsForPit;
+				if (grossAmountsForPit2 >= 5701M && grossAmountsForPit2 <= 8549M)
+				{
+					decimal num3 = grossAmountsForPit2 * 12M * 0.0668M - 4566.0M;
+					decimal num4 = num3 / 0.17M / 12.0M;
+					num2 = Math.Round(num4, 2, MidpointRounding.AwayFromZero);
+				}
+				if (grossAmountsForPit2 > 8549M && grossAmountsForPit2 <= 11141M)
+				{
+					// The upper band's reduction falls as gross rises and reaches zero near the
+					// band's top.
+					decimal num5 = grossAmountsForPit2 * 12M * -0.0735M + 9829.0M;
+					num5 = num5 / 0.17M / 12.0M;
+					num2 = Math.Round(num5, 2, MidpointRounding.AwayFromZero);
+				}
+			}
+			decimal num6 = 0.0M;
+			if (contractForAmount?.IsPpkEnabled == true)
+			{
+				// The employer pension plan share is taxable income for the employee, so it is
+				// added to the base.
+				num6 = Math.Round(monthPayroll.GrossAmountsForZus * (contractForAmount.PpkEmployer / 100.0M), 2, MidpointRounding.AwayFromZero);
+			}
+			decimal socialContribution = GetSocialContribution(monthPayroll, contractForAmount, forTaxBase: true, leavesDeduction, sickLeavesDeduction);
+			decimal num7 = 0.0M;
+			if (contractForAmount == null || !contractForAmount.Type.IsCivilLawAgreementOrSelfEmployment())
+			{
+				if (contractForAmount?.IncreasedTaxCosts == DriverContractEntity.TaxCostsType.IncreasedCosts || contractForAmount?.IncreasedTaxCosts == DriverContractEntity.TaxCostsType.CompanyCareCosts)
+				{
+					num7 = ((contractForAmount?.IncreasedTaxCosts == DriverContractEntity.TaxCostsType.IncreasedCosts) ? IncreasedIncomeCosts : IncomeCosts);
+				}
+			}
+			else if (contractForAmount.CivilLawIncomeCosts != DriverContractEntity.CivilLawCostsOfIncomeType.Exempted)
+			{
+				// Civil-law costs are a percentage, 50% or 20%, of income plus the employer
+				// pension share minus social contributions.
+				decimal num8 = monthPayroll.GrossAmountsForPit + num6 - socialContribution;
+				num7 = ((contractForAmount.CivilLawIncomeCosts == DriverContractEntity.CivilLawCostsOfIncomeType.Cost50) ? Math.Round(num8 * 0.5M, 2, MidpointRounding.AwayFromZero) : Math.Round(num8 * 0.2M, 2, MidpointRounding.AwayFromZero));
+			}
+			if (result != null)
+			{
+				result.EmployerPpk = num6;
+				result.IncomeCosts = num7;
+			}
+			decimal num9 = num6;
+			// In this mode the employer share counted in the tax base is the one stored for the
+			// previous month, or zero when that month is not found.
+			if (_ppkConfiguration == PpkTaxModeType.WithoutTaxBase)
+			{
+				decimal? num10 = previousMonths.FirstOrDefault((TimesheetPartModel x) => x.MonthFirstDay == _month.AddMonths(-1))?.NettoAmountComponent?.EmployerPpk;
+				num9 = ((!num10.HasValue) ? 0.0M : num10.GetValueOrDefault());
+			}
+			decimal num11 = monthPayroll.GrossAmountsForPit + num9 - leavesDeduction - socialContribution - num7 - num2;
+			if (num11 < 0.0M)
+			{
+				num11 = 0.0M;
+			}
+			return num11;
+		}
+
+		private decimal GetLeavesDeduction(TimesheetPartModel timesheetPart)
+		{
+			// The leave amount is only deducted when the user modified it and forced the net
+			// value.
+			if (!timesheetPart.IsLeaveAmountModifiedByUser || !timesheetPart.ForceLeavesNettoValue)
+			{
+				return 0.0M;
+			}
+			decimal num = 0.0M;
+			foreach (TimesheetAmountComponentBase item in timesheetPart.PartAmounts.SelectMany((TimesheetAmounts x) => x.AdditionalAmounts))
+			{
+				if (item.AmountComponentType == TimesheetAmountComponentType.AdditionForLeave && item is TimesheetAdditionForLeaveComponent timesheetAdditionForLeaveComponent && timesheetAdditionForLeaveComponent.DayType.IsLeaveDayType())
+				{
+					num += timesheetAdditionForLeaveComponent.Amount;
+				}
+			}
+			return num;
+		}
+
+		private decimal GetSickLeavesDeduction(TimesheetPartModel timesheetPart)
+		{
+			if (!timesheetPart.IsSickLeaveAmountModifiedByUser || !timesheetPart.ForceSickLeavesNettoValue)
+			{
+				return 0.0M;
+			}
+			decimal num = 0.0M;
+			foreach (TimesheetAmountComponentBase item in timesheetPart.PartAmounts.SelectMany((TimesheetAmounts x) => x.AdditionalAmounts))
+			{
+				if (item.AmountComponentType == TimesheetAmountComponentType.AdditionForLeave && item is TimesheetAdditionForLeaveComponent timesheetAdditionForLeaveComponent && timesheetAdditionForLeaveComponent.DayType.IsSickDayType())
+				{
+					num += timesheetAdditionForLeaveComponent.Amount;
+				}
+			}
+			return num;
+		}
+
+		private decimal GetNoTaxLeavesDeduction(TimesheetPartModel timesheetPart)
+		{
+			if (timesheetPart.IsSickLeaveAmountModifiedByUser)
+			{
+				return 0.0M;
+			}
+			decimal num = 0.0M;
+			foreach (TimesheetAmountComponentBase item in timesheetPart.PartAmounts.SelectMany((TimesheetAmounts x) => x.AdditionalAmounts))
+			{
+				if (item.AmountComponentType == TimesheetAmountComponentType.AdditionForLeave && item is TimesheetAdditionForLeaveComponent timesheetAdditionForLeaveComponent && timesheetAdditionForLeaveComponent.DayType.IsNoHealthTaxSickDayType())
+				{
+					num += timesheetAdditionForLeaveComponent.Amount;
+				}
+			}
+			return num;
+		}
+
+		private decimal GetSocialContribution(MonthPayroll monthPayroll, Containers.Driver.DriverContract contract, bool forTaxBase, decimal leavesDeduction, decimal sickLeavesDeduction, TimesheetNettoAmountComponent result = null)
+		{
+			if (forTaxBase && contract?.HomelandTaxResidence == false)
+			{
+				return 0.0M;
+			}
+			decimal num = monthPayroll.GrossAmountsForZus;
+			// For the tax base, the ZUS base is capped at the PIT gross excluding sick leave.
+			if (num > monthPayroll.GrossAmountsForPitWithoutSickLeaves && forTaxBase)
+			{
+				num = monthPayroll.GrossAmountsForPitWithoutSickLeaves;
+			}
+			if ((num -= leavesDeduction) < 0.0M)
+			{
+				num = 0.0M;
+			}
+			bool num2 = IncludeSocialInsurance(contract);
+			bool includeSickInsurance = IncludeSickInsurance(contract);
+			decimal num3 = (num2 ? Math.Round(num * PensionInsuranceContribution, 2, MidpointRounding.AwayFromZero) : 0.0M);
+			decimal num4 = (num2 ? Math.Round(num * DisabilityInsuranceContribution, 2, MidpointRounding.AwayFromZero) : 0.0M);
+			decimal num5 = (includeSickInsurance ? Math.Round(num * MedicalInsuranceContribution, 2, MidpointRounding.AwayFromZero) : 0.0M);
+			if (result != null)
+			{
+				result.PensionInsurance = num3;
+				result.DisabilityInsurance = num4;
+				result.MedicalInsurance = num5;
+			}
+			return num3 + num4 + num5;
+		}
+
+		private bool IncludeSocialInsurance(Containers.Driver.DriverContract contract)
+		{
+			// Civil-law and self-employment contracts follow their own flag; homeland residents on
+			// other contracts always pay.
+			if (contract != null && contract.Type.IsCivilLawAgreementOrSelfEmployment())
+			{
+				return contract?.IncludeSocialInsurance ?? false;
+			}
+			if (contract?.HomelandTaxResidence == true)
+			{
+				return true;
+			}
+			return contract?.IncludeSocialInsurance ?? false;
+		}
+
+		private bool IncludeSickInsurance(Containers.Driver.DriverContract contract)
+		{
+			if (contract != null && contract.Type.IsCivilLawAgreementOrSelfEmployment())
+			{
+				return contract?.IncludeSickInsurance ?? false;
+			}
+			if (contract?.HomelandTaxResidence == true)
+			{
+				return true;
+			}
+			return contract?.IncludeSickInsurance ?? false;
+		}
+	}
+}

@@ -1,0 +1,26 @@
+namespace ObvoRa.DataModel.Configurations
+{
+    using ObvoRa.DataAccess;
+
+    /// <summary>
+    /// Cached yes/no setting in the main configuration table.
+    /// </summary>
+    public class CheckTaxExemptConditionConfiguration : YesNoConfigurationWithCacheBase
+    {
+        public CheckTaxExemptConditionConfiguration(IUnitOfWorkFactory unitOfWorkFactory)
+            : base(unitOfWorkFactory)
+        {
+        }
+
+        public override ConfigurationName ConfigurationName
+        {
+            get { return new ConfigurationName("CheckTaxExemptConditionConfiguration"); }
+        }
+
+        public override bool DefaultValue
+        {
+            // On unless a value has been stored.
+            get { return true; }
+        }
+    }
+}

@@ -1,0 +1,29 @@
+using ObvoRa.DataAccess;
+
+namespace ObvoRa.DataModel.Configurations
+{
+    /// <summary>
+    /// Password for the Imi service, read back exactly as stored. The default is empty.
+    /// </summary>
+    public class ImiPasswordConfiguration : ConfigurationValueBase<string>
+    {
+        public ImiPasswordConfiguration(IUnitOfWorkFactory unitOfWorkFactory) : base(unitOfWorkFactory)
+        {
+            DefaultIfEmpty = true;
+        }
+
+        public override ConfigurationName ConfigurationName
+        {
+            // This string is the storage key; renaming it loses the saved password.
+            get { return new ConfigurationName("ImiPasswordConfiguration"); }
+        }
+
+        public override string DefaultValue { get { return string.Empty; } }
+
+        protected override string ParseValue(string value)
+        {
+            // Returns the stored text as is; no transformation is applied on read.
+            return value;
+        }
+    }
+}

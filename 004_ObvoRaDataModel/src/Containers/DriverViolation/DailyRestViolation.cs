@@ -1,0 +1,19 @@
+using ObvoRa.DataModel.Extensions;
+using ObvoRa.DataModel.Containers.Driver;
+using ObvoRa.DataModel.Containers.Cycle;
+
+namespace ObvoRa.DataModel.Containers.DriverViolation
+{
+    /// <summary>
+    /// Abstract base for daily rest violations; it adds nothing to BaseViolation.
+    /// </summary>
+    public abstract class DailyRestViolation:BaseViolation
+    {
+        protected DailyRestViolation()
+                        
+        {
+            
+        }
+
+    }
+}

@@ -1,0 +1,7 @@
+namespace ObvoRa.DataModel.Containers.DriverViolation
+{
+    public class InvalidFerryTrainViolation : BaseViolation
+    {
+        
+    }
+}

@@ -1,0 +1,9 @@
+namespace ObvoRa.DataModel.Containers.DriverViolation
+{
+    /// <summary>
+    /// Marker type; ViolationTypeHelper maps it to TachographChartStartCountryViolation.
+    /// </summary>
+    public class TachographChartStartCountryViolation : BaseViolation
+    {
+    }
+}

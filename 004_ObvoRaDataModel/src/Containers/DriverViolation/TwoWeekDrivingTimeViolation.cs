@@ -1,0 +1,13 @@
+using ObvoRa.DataModel.Containers.Cycle;
+using ObvoRa.DataModel.Containers.Driver;
+using ObvoRa.DataModel.Extensions;
+
+namespace ObvoRa.DataModel.Containers.DriverViolation
+{
+    /// <summary>
+    /// Marker type; ViolationTypeHelper maps it to TwoWeekDrivingTime.
+    /// </summary>
+    public class TwoWeekDrivingTimeViolation:BaseViolation
+    {
+    }
+}

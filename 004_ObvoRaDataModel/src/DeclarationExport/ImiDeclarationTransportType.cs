@@ -1,0 +1,17 @@
+using ObvoRa.DataAccess.Attributes;
+using ObvoRa.Localization.Properties;
+
+namespace ObvoRa.DataModel.DeclarationExport
+{
+    /// <summary>
+    /// Values are fixed at 0 and 1 and their resource keys match the member names. Neither should
+    /// change independently.
+    /// </summary>
+    public enum ImiDeclarationTransportType
+    {
+        [LocalizedDescription(nameof(Resources.CarriageOfGoods), typeof (Resources))]
+        CarriageOfGoods = 0,
+        [LocalizedDescription(nameof(Resources.CarriageOfPeople), typeof (Resources))]
+        CarriageOfPeople = 1
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace ObvoRa.DataModel.DeclarationExport
+{
+    /// <summary>
+    /// Login failed in declaration login request
+    /// </summary>
+    public class LoginException : Exception
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace ObvoRa.DataModel.DeclarationExport
+{
+    /// <summary>
+    /// Temporary password has expired
+    /// </summary>
+    public class TemporaryPasswordExpiredException : Exception
+    {
+    }
+}

@@ -1,0 +1,41 @@
+using System;
+using ObvoRa.DataAccess.Entities;
+using ObvoRa.DataAccess.Implementation;
+using ObvoRa.DataModel.Containers.Driver;
+using ObvoRa.DataModel.Containers.Vehicle;
+
+namespace ObvoRa.DataModel.Extensions
+{
+    public static class MidnightFinderExtension
+    {
+        /// <summary>
+        /// Returns the first local midnight at or after the given UTC time, expressed in UTC.
+        /// </summary>
+        public static DateTime GetNearestForwardMidnight(this DateTime dateTimeUtc)
+        {
+            var midnight = DateTimeLocalUtcConverter.ConvertToLocalTime(dateTimeUtc).Date;
+
+            var candidate = DateTimeLocalUtcConverter.ConvertToUniversalTime(midnight.AddDays(1));
+
+            var oneDay = new TimeSpan(1, 0, 0, 0);
+
+            // A difference of exactly one day means the input already sits on a local midnight, so
+            // the input itself is returned instead of the next one.
+            if (candidate - dateTimeUtc == oneDay)
+            {
+                return dateTimeUtc;
+            }
+            return candidate;
+        }
+
+        /// <summary>
+        /// Returns the local midnight at or before the given UTC time, expressed in UTC.
+        /// </summary>
+        public static DateTime GetNearestBackwardMidnight(this DateTime dateTimeUtc)
+        {
+            var midnight = DateTimeLocalUtcConverter.ConvertToLocalTime(dateTimeUtc).Date;
+
+            return DateTimeLocalUtcConverter.ConvertToUniversalTime(midnight);
+        }
+    }
+}

@@ -1,0 +1,20 @@
+#region
+
+using System;
+using ObvoRa.DataModel.Holidays.Interfaces;
+
+#endregion
+
+namespace ObvoRa.DataModel.Holidays
+{
+    /// <summary>
+    /// Matches 1 January in any year, ignoring the time of day.
+    /// </summary>
+    public class NewYearChecker : IHolidayChecker
+    {
+        public bool IsHoliday(DateTime date)
+        {
+            return date.Day == 1 && date.Month == 1;
+        }
+    }
+}

@@ -1,0 +1,30 @@
+using ObvoRa.DataModel.Models.CardReading.Interfaces;
+using ObvoRa.TALBEZOFileReader.Cards;
+using ObvoRa.TALBEZOFileReader.FileStructure.Files.Vehicle;
+
+namespace ObvoRa.DataModel.Models.CardReading
+{
+    /// <summary>
+    /// Chooses the parser from the overview structure the card holds.
+    /// </summary>
+    public class VehicleFromCardParserFactory
+    {
+        public IVehicleFromCardParser GetParser(VehicleCard card)
+        {
+            // Second generation is checked before its second version, so a card holding both
+            // overviews gets the second-generation parser.
+            if (card[typeof(DataOverviewSecondGen)] != null)
+            {
+                return new VehicleFromCardSecondGenParser();
+            }
+
+            if (card[typeof(DataOverviewSecondGenSecondVer)] != null)
+            {
+                return new VehicleFromCardSecondGenSecondVerParser();
+            }
+
+            // Fallback when neither second-generation overview is present.
+            return new VehicleFromCardParser();
+        }
+    }
+}

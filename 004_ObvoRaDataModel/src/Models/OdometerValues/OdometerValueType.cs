@@ -1,0 +1,16 @@
+namespace ObvoRa.DataModel.Models.OdometerValues
+{
+    /// <summary>
+    /// Kind of odometer reading recorded.
+    /// </summary>
+    public enum OdometerValueType
+    {
+        VehicleUsed,
+        Place,
+        VehicleOdometer,
+        /// <summary>
+        /// Reading taken at midnight.
+        /// </summary>
+        Midnight
+    }
+}

@@ -1,0 +1,68 @@
+using ObvoRa.DataModel.Timesheet.Interfaces;
+
+namespace ObvoRa.DataModel.Timesheet.Amounts.EventRates
+{
+	public class TimesheetFixedRate : ITimesheetRate
+	{
+		#region Properties
+
+		public decimal RateValue { get { return _fixedRate; } }
+
+		#endregion
+
+		#region Private Fields
+
+		private readonly decimal _fixedRate;
+
+		#endregion
+
+		#region Ctor
+
+		/// <summary>
+		/// precision is ignored when round is false.
+		/// </summary>
+		public TimesheetFixedRate(decimal fixedRate, bool round, int precision)
+		{
+			if(round)
+			{
+				_fixedRate = System.Math.Round(fixedRate, precision, System.MidpointRounding.AwayFromZero);
+			}
+			else
+			{
+				_fixedRate = fixedRate;
+			}
+		}
+
+		#endregion
+
+		#region String Conversion
+
+		public override string ToString()
+		{
+			// No culture is given, so the current culture sets the separator. This shows two to
+			// four decimals: 12.5 gives "12.50 zł" and 12.34567 gives "12.3457 zł".
+			return _fixedRate.ToString("0.00##") + " zł";
+		}
+
+		#endregion
+
+		#region Comparison
+
+		public override bool Equals(object obj) { return Equals(obj as TimesheetFixedRate); }
+		public bool Equals(TimesheetFixedRate constRate)
+		{
+			if(constRate is null) return false;
+			return _fixedRate == constRate.RateValue;
+		}
+
+		public override int GetHashCode() { return _fixedRate.GetHashCode(); }
+
+		#endregion
+
+		#region Clonable
+
+		public object Clone() { return this.MemberwiseClone(); }
+
+		#endregion
+	}
+}

@@ -1,0 +1,42 @@
+using ObvoRa.Localization.Properties;
+
+namespace ObvoRa.DataModel.Timesheet.Amounts.ForeignEventAmounts
+{
+    using ObvoRa.DataModel.Containers.Dictionaries;
+    using ObvoRa.DataModel.Timesheet.Interfaces;
+
+    /// <summary>
+    /// Extra addition for one country. It is the only class here whose display name depends on the
+    /// country.
+    /// </summary>
+    public class TimesheetAmountsForeignCountryExtraAdditionComponent : TimesheetAmountsForeignCountryBaseComponent
+    {
+        public TimesheetAmountsForeignCountryExtraAdditionComponent(Country country, ITimesheetForeignCurrencyRate rate, ObvoRa.DataAccess.Entities.TimesheetAmountCalculationUnitType calculationUnit)
+            : base(country, rate, calculationUnit, false)
+        {
+        }
+
+        public override string EventName
+        {
+            get
+            {
+                // Only nation id 17 gets the general name. Every other country, whichever it is,
+                // gets the resource suffixed _Austria.
+                if (this.Country.NationId == 17)
+                {
+                    return Resources.TimesheetAmountsForeignCountryExtraAdditionComponent;
+                }
+
+                return Resources.TimesheetAmountsForeignCountryExtraAdditionComponent_Austria;
+            }
+        }
+
+        public override ObvoRa.DataAccess.Entities.TimesheetAmountComponentType AmountComponentType
+        {
+            get
+            {
+                return ObvoRa.DataAccess.Entities.TimesheetAmountComponentType.ExtraAddition;
+            }
+        }
+    }
+}

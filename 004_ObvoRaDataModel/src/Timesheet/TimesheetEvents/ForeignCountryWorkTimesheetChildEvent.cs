@@ -1,0 +1,37 @@
+using ObvoRa.DataModel.Containers.Dictionaries;
+using ObvoRa.Localization.Properties;
+namespace ObvoRa.DataModel.Timesheet.TimesheetEvents
+{
+    /// <summary>
+    /// A per-country child row for other work, named from resources with the country name.
+    /// </summary>
+    public class ForeignCountryWorkTimesheetChildEvent : TimesheetChildEventBase
+    {
+        private readonly Country _foreignCountry;
+
+        public override string EventName
+        {
+            get
+            {
+                return Resources.WorkTimesheetChildEvent + " - " + _foreignCountry.Name;
+            }
+        }
+
+        /// <summary>
+        /// The country is required; EventName reads its Name.
+        /// </summary>
+        public ForeignCountryWorkTimesheetChildEvent(Country foreignCountry)
+        {
+            _foreignCountry = foreignCountry;
+        }
+
+        public override Country Country
+        {
+            get
+            {
+                return _foreignCountry;
+            }
+        }
+    }
+
+}

@@ -1,0 +1,74 @@
+using ObvoRa.DataAccess.Entities;
+using ObvoRa.DataModel.Containers.Trips;
+
+namespace ObvoRa.DataModel.Trips
+{
+    /// <summary>
+    /// Sorts a trip leg into a TMS route type from its destination country, its second country and
+    /// whether it was loaded or unloaded.
+    /// </summary>
+    public class TmsHelper
+    {
+        public static TmsRouteType DetermineTmsType(TripItem item)
+        {
+            TmsRouteType result = TmsRouteType.Empty;
+
+            // Compares country ids, so two null countries count as the same country and give
+            // TripCrossing, because a null NationId is not 40.
+            if (item.DestinationCountry?.Id == item.TmsSecondCountry?.Id) //SAME COUNTRY
+            {
+                if (item.DestinationCountry?.NationId != 40) // NATION POLAND CODE
+                {
+                    result = TmsRouteType.TripCrossing;
+                }
+                else
+                {
+                    result = TmsRouteType.Local;
+                }
+            }
+            else
+            {
+                // Checks run in order and the first match wins; an event other than Loaded or
+                // Unloaded always falls through to CabotageInternational.
+                if ((item.TripEvent == TripEventEnum.Loaded) &&
+                    (item.DestinationCountry?.NationId == 40)) // NATION POLAND CODE
+                {
+                    result = TmsRouteType.LoadedHomeInternational;
+                }
+                else
+                {
+                    if ((item.TripEvent == TripEventEnum.Unloaded) &&
+                        (item.DestinationCountry?.NationId == 40)) // NATION POLAND CODE
+                    {
+                        result = TmsRouteType.EmptyHomeInternational;
+                    }
+                    else
+                    {
+                        // With the home country on the second side, loaded and unloaded swap
+                        // meaning compared with the destination checks above.
+                        if ((item.TripEvent == TripEventEnum.Loaded) &&
+                            (item.TmsSecondCountry?.NationId == 40)) // NATION POLAND CODE
+                        {
+                            result = TmsRouteType.EmptyHomeInternational;
+                        }
+                        else
+                        {
+                            if ((item.TripEvent == TripEventEnum.Unloaded) &&
+                                (item.TmsSecondCountry?.NationId == 40)) // NATION POLAND CODE
+                            {
+                                result = TmsRouteType.LoadedHomeInternational;
+                            }
+                            else
+                            {
+                                result = TmsRouteType.CabotageInternational;
+                            }
+                            
+                        }
+                    }
+                }
+            }
+
+            return result;
+        }
+    }
+}

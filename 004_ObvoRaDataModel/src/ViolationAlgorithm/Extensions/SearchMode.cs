@@ -1,0 +1,8 @@
+namespace ObvoRa.DataModel.ViolationAlgorithm.Extensions
+{
+    public enum SearchMode
+    {
+        StartTimeBased,
+        StartTimeEndTimeBased
+    }
+}

@@ -1,0 +1,18 @@
+using ObvoRa.TALBEZOFileReader.FileStructure.Files.Elementary;
+using ObvoRa.TALBEZOFileReader.FileStructure.Structures;
+
+namespace ObvoRa.TALBEZOFileReader.FileStructure.Files
+{
+    /// <summary>
+    /// First-generation card file 0x0502, with the base default FileType 0.
+    /// </summary>
+    public class Events_Data : ElementaryFile<CardEventData>
+    {
+        #region INHERITED FIELDS
+        public override int FileIdentifier
+        {
+            get { return 0x0502; }
+        }
+        #endregion
+    }
+}

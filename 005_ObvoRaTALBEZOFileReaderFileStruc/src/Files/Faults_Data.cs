@@ -1,0 +1,18 @@
+using ObvoRa.TALBEZOFileReader.FileStructure.Files.Elementary;
+using ObvoRa.TALBEZOFileReader.FileStructure.Structures;
+
+namespace ObvoRa.TALBEZOFileReader.FileStructure.Files
+{
+    /// <summary>
+    /// First-generation card file 0x0503, with the base default FileType 0.
+    /// </summary>
+    public class Faults_Data : ElementaryFile<CardFaultData>
+    {
+        #region INHERITED FIELDS
+        public override int FileIdentifier
+        {
+            get { return 0x0503; }
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,18 @@
+using ObvoRa.TALBEZOFileReader.FileStructure.Files.Elementary;
+using ObvoRa.TALBEZOFileReader.FileStructure.Structures;
+
+namespace ObvoRa.TALBEZOFileReader.FileStructure.Files
+{
+    /// <summary>
+    /// First-generation card file 0x0506, with the base default FileType 0.
+    /// </summary>
+    public class Places : ElementaryFile<CardPlaceDailyWorkPeriod>
+    {
+        #region INHERITED FIELDS
+        public override int FileIdentifier
+        {
+            get { return 0x0506; }
+        }
+        #endregion
+    }
+}

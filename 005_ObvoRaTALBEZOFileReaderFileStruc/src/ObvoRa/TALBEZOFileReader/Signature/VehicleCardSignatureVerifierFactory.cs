@@ -1,0 +1,17 @@
+using ObvoRa.TALBEZOFileReader.Cards;
+using ObvoRa.TALBEZOFileReader.FileStructure.Files.Vehicle;
+
+namespace ObvoRa.TALBEZOFileReader.Signature {
+  public class VehicleCardSignatureVerifierFactory {
+    public CardSignatureVerifierBase CreateVerifier(VehicleCard vehicleCard, int licenseNumber) {
+      if(((DataOverviewSecondGen) (vehicleCard[typeof(DataOverviewSecondGen)])) != null) {
+        return new VehicleCardSecondGenSignatureVerifier(vehicleCard, licenseNumber);
+      }
+      if (((DataOverviewSecondGenSecondVer)(vehicleCard[typeof(DataOverviewSecondGenSecondVer)])) != null) {
+        return new VehicleCardSecondGenSecondVerSignatureVerifier(vehicleCard, licenseNumber);
+      }
+
+      return new VehicleCardSignatureVerifier(vehicleCard, licenseNumber);
+    }
+  }
+}

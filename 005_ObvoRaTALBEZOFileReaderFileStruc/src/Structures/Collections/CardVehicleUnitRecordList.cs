@@ -1,0 +1,42 @@
+using ObvoRa.TALBEZOFileReader.FileStructure.Structures.Elementary;
+
+namespace ObvoRa.TALBEZOFileReader.FileStructure.Structures.Collections
+{
+    /// <summary>
+    /// The byte size must lie between 84 and 200 record sizes, using the record's own size limits.
+    /// </summary>
+    public class CardVehicleUnitRecordList
+        : ElementaryList<int, CardVehicleUnitRecord>
+    {
+        public CardVehicleUnitRecordList(int targetSizeOfStructure)
+            : base(targetSizeOfStructure)
+        { }
+        
+        /// <summary>
+        /// The parameterless constructor builds an empty list, so this class can be created with no
+        /// arguments.
+        /// </summary>
+        public CardVehicleUnitRecordList()
+            : base(0)
+        { }
+
+        public override int MaxPossibleDataStructureSize
+        {
+            get
+            {
+                return _maxPossibleDataStructureSize;
+            }
+        }
+
+        public override int MinPossibleDataStructureSize
+        {
+            get
+            {
+                return _minPossibleDataStructureSize;
+            }
+        }
+
+        static readonly int _maxPossibleDataStructureSize = new CardVehicleUnitRecord().MaxPossibleDataStructureSize * 200;
+        static readonly int _minPossibleDataStructureSize = new CardVehicleUnitRecord().MinPossibleDataStructureSize * 84;
+    }
+}

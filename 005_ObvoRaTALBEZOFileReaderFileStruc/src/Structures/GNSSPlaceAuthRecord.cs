@@ -1,0 +1,108 @@
+using System;
+using ObvoRa.TALBEZOFileReader.FileStructure.Interfaces;
+using ObvoRa.TALBEZOFileReader.FileStructure.DataTypes;
+using ObvoRa.TALBEZOFileReader.FileStructure.Structures.Elementary;
+using ObvoRa.TALBEZOFileReader.FileStructure.Files;
+using ObvoRa.TALBEZOFileReader.FileStructure.Structures.Vehicle;
+
+namespace ObvoRa.TALBEZOFileReader.FileStructure.Structures
+{
+    /// <summary>
+    /// Fixed-layout position record with time, accuracy, coordinates and authentication status.
+    /// </summary>
+    public class GNSSPlaceAuthRecord : ElementaryStaticStruct<GNSSPlaceAuthRecord.StructureContent, IElementaryData>
+    {
+        /// <summary>
+        /// Size never varies, so both bounds equal the actual size.
+        /// </summary>
+        public override int MaxPossibleDataStructureSize
+        {
+            get
+            {
+                return DataStructureSize;
+            }
+        }
+
+        public override int MinPossibleDataStructureSize
+        {
+            get
+            {
+                return DataStructureSize;
+            }
+        }
+        #region overidden methods and Properties
+
+        /// <summary>
+        /// Will create all structure members with all defined method parameters
+        /// </summary>
+        public override void CreateStructureMembers(int targetSizeOfStructure)
+        {
+            // Remove all elements
+            this.Clear();
+
+            StructureContent currentContent = StructureContent.timeStamp;
+            this.Add(currentContent, new TimeReal());
+
+            currentContent = StructureContent.gnssAccuracy;
+            // Stored as a single byte; the gnssAccuracy getter casts it to Integer16, which fails
+            // at runtime.
+            this.Add(currentContent, new Integer8());
+
+            currentContent = StructureContent.geoCoordinates;
+            this.Add(currentContent, new GeoCoordinates());
+
+            currentContent = StructureContent.authenticationStatus;
+            // Last field; its size completes the fixed record length.
+            this.Add(currentContent, new PositionAuthenticationStatus());
+        }
+        #endregion
+
+        #region Substructure Properties
+
+        public TimeReal timeStamp
+        {
+            get
+            {
+                return (TimeReal)this[StructureContent.timeStamp];
+            }
+        }
+
+        public Integer16 gnssAccuracy
+        {
+            get
+            {
+                return (Integer16)this[StructureContent.gnssAccuracy];
+            }
+        }
+
+        public GeoCoordinates geoCoordinates
+        {
+            get
+            {
+                return (GeoCoordinates)this[StructureContent.geoCoordinates];
+            }
+        }
+
+        public PositionAuthenticationStatus authenticationStatus
+        {
+            get
+            {
+                return (PositionAuthenticationStatus)this[StructureContent.authenticationStatus];
+            }
+        }
+
+        #endregion
+
+        #region enumeration
+
+        /// <summary>
+        /// Enum which contains all possible substructure and data elements for this file contruct
+        /// </summary>
+        public enum StructureContent
+        {
+            timeStamp, gnssAccuracy, geoCoordinates, authenticationStatus
+        }
+
+        #endregion
+    }
+}

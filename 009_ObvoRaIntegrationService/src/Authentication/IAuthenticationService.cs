@@ -1,0 +1,7 @@
+namespace ObvoRa.IntegrationService.Authentication
+{
+    public interface IAuthenticationService
+    {
+        bool CheckCredentials(Credentials credentials);
+    }
+}
