@@ -1,0 +1,2 @@
+using Xunit;
+namespace ObvoRa.Tests { public class SmokeTests { [Fact] public void Runs() { Assert.True(true); } } }
