@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Runtime.InteropServices;
 
 namespace ObvoRaLargeDataModel
@@ -7,6 +8,34 @@ namespace ObvoRaLargeDataModel
   {
 
     unsafe ImagePatternFinder* _imagePatternFinder;
+
+    /// <summary>
+    /// image points to width * height 32bpp ARGB pixels (Bitmap.LockBits, Format32bppArgb).
+    /// </summary>
+    public unsafe ImagePatternFinderWrapper(int width, int height, IntPtr image)
+    {
+      _imagePatternFinder = UnsafeNativeMethods.ImagePatternFinder_Create(width, height, image);
+    }
+
+    public unsafe PatternMatch FindPatternInImage(int left, int top, int right, int bottom, IntPtr mask, int maskPoints)
+    {
+      return UnsafeNativeMethods.FindPatternInImage(_imagePatternFinder, left, top, right, bottom, mask, maskPoints);
+    }
+
+    public unsafe List<PatternMatch> FindPatternInScalledImage(int scale, int left, int top, int right, int bottom, IntPtr masks, IntPtr masksSize)
+    {
+      return UnsafeNativeMethods.FindPatternInScalledImage(_imagePatternFinder, scale, left, top, right, bottom, masks, masksSize);
+    }
+
+    public unsafe Circle FindCircle(int centerX, int centerY)
+    {
+      return UnsafeNativeMethods.FindCircle(_imagePatternFinder, centerX, centerY);
+    }
+
+    public unsafe List<DistanceLine> FindDistanceLines(int centerX, int centerY, int radius)
+    {
+      return UnsafeNativeMethods.FindDistanceLines(_imagePatternFinder, centerX, centerY, radius);
+    }
 
     #region IDisposable Members
 

@@ -41,6 +41,8 @@ namespace ObvoRa.TALBEZOFileReader.FileStructure.DataTypes
             return DataStructureSize;
         }
 
+        public int Parse(ref byte[] data) => Parse(ref data, 0);
+
         #endregion
 
         #region Conversion

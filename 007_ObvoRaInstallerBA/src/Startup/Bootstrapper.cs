@@ -1,5 +1,5 @@
 using Caliburn.Micro;
-using Microsoft.Practices.Unity;
+using Unity;
 using Prism.Unity;
 using ObvoRa.Installer.BA.ViewModels;
 using ObvoRa.Installer.BA.Views;

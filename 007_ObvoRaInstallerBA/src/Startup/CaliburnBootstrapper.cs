@@ -4,7 +4,7 @@ using System.Reflection;
 using System.Windows;
 using System.Windows.Controls;
 using Caliburn.Micro;
-using Microsoft.Practices.Unity;
+using Unity;
 using ObvoRa.Installer.BA.Helpers;
 using ObvoRa.Installer.BA.ViewModels;
 using ObvoRa.Installer.BA.Views;

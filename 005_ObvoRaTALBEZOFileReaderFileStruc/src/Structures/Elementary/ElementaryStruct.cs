@@ -18,6 +18,10 @@ namespace ObvoRa.TALBEZOFileReader.FileStructure.Structures.Elementary
 
         public abstract void CreateStructureMembers(int targetSizeOfStructure);
 
+        public void CreateStructureMembers() => CreateStructureMembers(0);
+
+        public int Parse(ref Byte[] data) => Parse(ref data, 0);
+
         public virtual int DataStructureSize
         {
             get

@@ -3,7 +3,6 @@ using ObvoRa.TALBEZOFileReader.Exceptions;
 using ObvoRa.TALBEZOFileReader.FileStructure.DataTypes;
 using ObvoRa.TALBEZOFileReader.FileStructure.Interfaces;
 using ObvoRa.TALBEZOFileReader.FileStructure.Structures.Collections;
-using ObvoRa.TALBEZOFileReader.FileStructure.Structures.Common;
 using ObvoRa.TALBEZOFileReader.FileStructure.Structures.Elementary;
 
 namespace ObvoRa.TALBEZOFileReader.FileStructure.Structures.Vehicle

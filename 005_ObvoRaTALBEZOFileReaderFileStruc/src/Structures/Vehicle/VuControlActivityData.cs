@@ -2,7 +2,6 @@ using System;
 using ObvoRa.TALBEZOFileReader.Exceptions;
 using ObvoRa.TALBEZOFileReader.FileStructure.Interfaces;
 using ObvoRa.TALBEZOFileReader.FileStructure.Structures.Collections;
-using ObvoRa.TALBEZOFileReader.FileStructure.Structures.Common;
 using ObvoRa.TALBEZOFileReader.FileStructure.Structures.Elementary;
 using ObvoRa.TALBEZOFileReader.FileStructure.DataTypes;
 

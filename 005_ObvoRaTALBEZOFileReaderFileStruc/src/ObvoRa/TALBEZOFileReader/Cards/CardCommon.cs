@@ -5,7 +5,6 @@ using ObvoRa.TALBEZOFileReader.FileStructure.Files.Elementary;
 using System.Linq.Expressions;
 using ObvoRa.TALBEZOFileReader.FileStructure.Structures.Vehicle;
 using ObvoRa.TALBEZOFileReader.FileStructure.DataTypes;
-using ObvoRa.TALBEZOFileReader.FileStructure.Structures.Driver;
 
 namespace ObvoRa.TALBEZOFileReader.Cards
 {

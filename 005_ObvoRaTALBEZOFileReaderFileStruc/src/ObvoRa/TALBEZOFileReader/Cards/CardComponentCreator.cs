@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using ObvoRa.TALBEZOFileReader.FileStructure.Structures.Driver;
 using ObvoRa.TALBEZOFileReader.FileStructure.Interfaces;
 using ObvoRa.TALBEZOFileReader.FileStructure.DataTypes;
 using ObvoRa.TALBEZOFileReader.FileStructure.Structures.Vehicle;

@@ -1,0 +1,9 @@
+namespace ObvoRa.TALBEZOFileReader.FileStructure.Interfaces
+{
+	/// <summary>
+	/// Marks the files of a vehicle unit download, the only ones VehicleCard looks for.
+	/// </summary>
+	public interface IVuElementaryFile : IElementaryFile
+	{
+	}
+}

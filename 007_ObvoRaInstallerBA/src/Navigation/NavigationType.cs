@@ -1,0 +1,9 @@
+namespace ObvoRa.Installer.BA.Navigation
+{
+    public enum NavigationType
+    {
+        New,
+        Back,
+        Refresh
+    }
+}

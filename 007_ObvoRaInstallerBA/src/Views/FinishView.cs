@@ -1,0 +1,8 @@
+using System.Windows.Controls;
+
+namespace ObvoRa.Installer.BA.Views
+{
+    public class FinishView : UserControl
+    {
+    }
+}
