@@ -1,0 +1,97 @@
+using System;
+using System.Linq;
+using ObvoRa.TALBEZOFileReader;
+using ObvoRa.TALBEZOFileReader.Cards;
+using ObvoRa.TALBEZOFileReader.FileStructure.Files;
+using ObvoRa.TALBEZOFileReader.FileStructure.Files.Vehicle;
+using ObvoRa.TALBEZOFileReader.Signature;
+using Xunit;
+using static ObvoRa.Tests.CardFiles.CardFileBuilder;
+
+namespace ObvoRa.Tests.CardFiles
+{
+    public class CardFileTests
+    {
+        private static readonly DateTime Day = new DateTime(2024, 3, 1);
+
+        private static byte[] FirstGenFile(byte[] identificationRecords) => Concat(FirstGenHeader(),
+            Signed(0x0501, 0, new byte[] { 1, 0, 0, 6, 12, 0x15, 0xA8, 0, 84, 112 }), identificationRecords, Signed(0x0504, 0, DriverActivity(Day)));
+
+        private static T Read<T>(byte[] file) where T : CardCommon
+        {
+            var card = (T)new CardFactory(file).Get();
+            card.Parse(ref file, 0);
+            return card;
+        }
+
+        [Fact]
+        public void FirstGenDriverCard_IsReadFromTheCyclicBufferAndItsSignaturesHold()
+        {
+            var file = FirstGenFile(Signed(0x0520, 0, Identification("P0000012345678 0", "KOWALSKI")));
+
+            var card = Read<DriverCard>(file);
+            var signed = new DriverCardSignatureValidator(100).CreateDriverCardSigned(card);
+
+            var id = (Identification)card[typeof(Identification)];
+            Assert.Equal("P0000012345678 0", id.fileStructure.cardNumber.ToString());
+            var days = ((Driver_Activity_Data)card[typeof(Driver_Activity_Data)]).fileStructure.activityDailyRecords;
+            Assert.Equal(new[] { Day, Day.AddDays(1) }, days.Values.Select(d => d.activityRecordDate.RawDate));
+            Assert.Equal(3, signed.VerifyReport.SignatureInfos.Count(s => s.SignatureCorrect));
+            Assert.Empty(signed.VerifyReport.InvalidSignatureElementaryFiles);
+            Assert.Empty(card.GetAllCorrupted());
+        }
+
+        [Fact]
+        public void SecondGenDriverCard_UsesSecondGenClassesAndEcdsaSignatures()
+        {
+            var file = Concat(Record(0x0002, 0, new byte[25]), SecondGenCertificates(),
+                Signed(0x0501, 2, new byte[17]), Signed(0x0520, 2, Identification("P0000099999999 0", "NOWAK")));
+
+            var card = Read<DriverCard>(file);
+            var report = new DriverCardSignatureValidator(100).CreateDriverCardSigned(card).VerifyReport;
+
+            Assert.NotNull(card[typeof(Application_Identification_SecondGen)]);
+            Assert.Null(card[typeof(Identification)]);
+            Assert.Equal("P0000099999999 0", ((Identification_SecondGen)card[typeof(Identification_SecondGen)]).fileStructure.cardNumber.ToString());
+            Assert.Equal(2, report.SignatureInfos.Count(s => s.SignatureCorrect));
+            Assert.Empty(report.InvalidSignatureElementaryFiles);
+        }
+
+        [Fact]
+        public void CorruptedBlock_IsFlaggedAndReadingGoesOn()
+        {
+            var file = FirstGenFile(Concat(Record(0x0520, 0, new byte[100]), Record(0x0520, 1, new byte[128])));
+
+            var card = Read<DriverCard>(file);
+            var signed = new DriverCardSignatureValidator(100).CreateDriverCardSigned(card);
+
+            Assert.IsType<Identification>(Assert.Single(card.GetAllCorrupted()));
+            Assert.NotNull(card[typeof(Driver_Activity_Data)]);
+            Assert.Null(signed.DriverCardValidSignatureContetnOnly[typeof(Identification)]);
+        }
+
+        [Fact]
+        public void BadSignature_DropsOnlyTheTamperedFile()
+        {
+            var file = Concat(FirstGenHeader(), Signed(0x0501, 0, new byte[10]), Signed(0x0520, 0, Identification("P0000012345678 0", "KOWALSKI")));
+            file[file.Length - 133 - 100] ^= 0x01;
+
+            var signed = new DriverCardSignatureValidator(100).CreateDriverCardSigned(Read<DriverCard>(file));
+
+            Assert.IsType<Identification>(Assert.Single(signed.VerifyReport.InvalidSignatureElementaryFiles));
+            Assert.Null(signed.DriverCardValidSignatureContetnOnly[typeof(Identification)]);
+            Assert.NotNull(signed.DriverCardValidSignatureContetnOnly[typeof(Application_Identification)]);
+        }
+
+        [Fact]
+        public void VehicleUnitFile_IsReadAndItsSignatureHolds()
+        {
+            var card = Read<VehicleCard>(VehicleOverview("WX12345"));
+            var signed = new VehicleCardSignatureValidator(100).CreateVehicleCardSigned(card);
+
+            var overview = (DataOverview)card[typeof(DataOverview)];
+            Assert.Equal("WX12345", overview.fileStructure.VehicleRegistrationIdentification.vehicleRegistrationNumber.Decoded);
+            Assert.True(Assert.Single(signed.VerifyReport.SignatureInfos).SignatureCorrect);
+        }
+    }
+}
