@@ -8,7 +8,6 @@ using ObvoRa.DataAccess.Entities.Administration;
 using ObvoRa.DataAccess.Extensions;
 using ObvoRa.DataAccess.Implementation;
 using ObvoRa.IntegrationDataModel.Model;
-using ObvoRa.IntegrationService.ErrorHandling;
 using log4net;
 using Nancy;
 using Nancy.Extensions;
