@@ -142,6 +142,7 @@ namespace ObvoRa.DataModel.Models.CardReading
                 // progress event once more per earlier call.
                 _smartCardReader.ReadProgressEvent += SmartCardReaderOnReadProgressEvent;
                 CardContent = _smartCardReader.Read(readerIndex);
+                UpdateIdentifocations();
             }
             catch(SmartCardProtocolException error)
             {

@@ -493,6 +493,7 @@ namespace ObvoRa.SCReader.Implementation
         /// </summary>
         private IntPtr GetPciT0()
         {
+            if (global::SCReader.Protocols.SmatrCardDriver.StandIn != null) return global::SCReader.Protocols.SmatrCardDriver.StandIn.GetPci(global::SCReader.Protocols.SmatrCardDriver.SCARD_PROTOCOL_T0);
             IntPtr handle = LoadLibrary("Winscard.dll");
             IntPtr hFunction = GetProcAddress(handle, "g_rgSCardT0Pci");
             FreeLibrary(handle);
@@ -503,6 +504,7 @@ namespace ObvoRa.SCReader.Implementation
         /// </summary>
         private IntPtr GetPciT1()
         {
+            if (global::SCReader.Protocols.SmatrCardDriver.StandIn != null) return global::SCReader.Protocols.SmatrCardDriver.StandIn.GetPci(global::SCReader.Protocols.SmatrCardDriver.SCARD_PROTOCOL_T1);
             IntPtr handle = LoadLibrary("Winscard.dll");
             IntPtr hFunction = GetProcAddress(handle, "g_rgSCardT1Pci");
             FreeLibrary(handle);
