@@ -1,4 +1,4 @@
-using Microsoft.Practices.Unity;
+using Unity;
 using ObvoRa.TransicsDataCollectorService.Infrastructure;
 using System;
 using System.Configuration;

@@ -8,7 +8,10 @@ using ObvoRa.DataModel.Interfaces;
 using ObvoRa.DataModel.Models.CardReading;
 using ObvoRa.DataModel.Models.CardReading.Interfaces;
 using ObvoRa.TransicsDataCollectorService.Configuration;
-using Microsoft.Practices.Unity;
+using ObvoRa.DataModel.Violation;
+using Unity;
+using Unity.Injection;
+using Unity.Lifetime;
 
 namespace ObvoRa.TransicsDataCollectorService.Infrastructure
 {
@@ -27,6 +30,8 @@ namespace ObvoRa.TransicsDataCollectorService.Infrastructure
 
         public void ConfigureApplicationContainer()
         {
+            // The 004 code that reads administration settings resolves its storage through this helper.
+            UnityContainerHelper.Container = _container;
             // Each registration with ContainerControlledLifetimeManager gives one shared instance
             // for the container's lifetime.
             _container.RegisterType<ILoggedUserService, LoggedUserService>(new ContainerControlledLifetimeManager());
@@ -37,6 +42,11 @@ namespace ObvoRa.TransicsDataCollectorService.Infrastructure
             _container.RegisterType<IUnitOfWorkFactory, UnitOfWorkFactory>(new ContainerControlledLifetimeManager());
             _container.RegisterType<ICountryHelper, CountryHelper>(new ContainerControlledLifetimeManager());
             _container.RegisterType<IMergedActivitiesSaver, MergedActivitiesSaver>(new ContainerControlledLifetimeManager());
+            _container.RegisterType<IVehicleActivitiesLoader, VehicleActivitiesLoader>(new ContainerControlledLifetimeManager());
+            _container.RegisterType<IActivitiesLoader, ActivitiesLoader>(new ContainerControlledLifetimeManager());
+            _container.RegisterType<IDriverPlacesLoader, DriverPlacesLoader>(new ContainerControlledLifetimeManager());
+            _container.RegisterType<IViolationCalculator, ViolationCalculator>(new ContainerControlledLifetimeManager());
+            _container.RegisterType<IViolationUpdater, ViolationUpdater>(new ContainerControlledLifetimeManager());
             // Registered with no lifetime manager, so every resolve creates a new
             // VehicleSpeedLoader.
             _container.RegisterType<IVehicleSpeedLoader, VehicleSpeedLoader>(new InjectionMember[0]);

@@ -1,4 +1,4 @@
-using Microsoft.Practices.Unity;
+using Unity;
 using NLog;
 using ObvoRa.DataAccess;
 using ObvoRa.DataModel.Activities;

@@ -34,6 +34,7 @@ namespace ObvoRa.TransicsDataCollectorService.Services
             _modelCreator = modelCreator;
             _unitOfWorkFactory = unitOfWorkFactory;
             this.violationUpdater = violationUpdater;
+            _mergedActivitiesSaver = mergedActivitiesSaver;
             _vehicleSpeedLoader = vehicleSpeedLoader;
         }
 
