@@ -67,7 +67,7 @@ namespace ObvoRa.DataModel.Activities
                     NotNormalizedRegistrationNumber = entity.VehicleIdentification != null
                         ? entity.VehicleIdentification.NotNormalizedRegistrationNumber
                         : string.Empty,
-                    DriverCardActivityPresent = entity.Type != DriverActivity.ActivityTypes.Related
+                    DriverCardActivityPresent = entity.Type != (int)DriverActivity.ActivityTypes.NoData
                 })
                 .ToList()
                 .Select(x => x.ConvertToBusinessObject())

@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using ObvoRa.DataModel.Containers.Driver;
 using ObvoRa.DataModel.Containers.DriverActivity;
-using ObvoRa.DataModel.DiscontinuousActivity;
 using ObvoRa.DataModel.Extensions;
 using ObvoRa.DataModel.ViolationAlgorithm.Extensions;
+using ObvoRa.DataModel.Models.Activities;
 
 namespace ObvoRa.DataModel.Activities
 {

@@ -8,6 +8,7 @@ using ObvoRa.DataModel.Containers.DriverActivityModel;
 using ObvoRa.DataModel.Factories;
 using ObvoRa.DataModel.Helpers;
 using ObvoRa.DataModel.Storage;
+using ObvoRa.DataModel.Models.Activities;
 
 namespace ObvoRa.DataModel.Activities
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using ObvoRa.DataAccess;
 using ObvoRa.DataModel.Containers.Driver;
 using ObvoRa.DataModel.Storage;
+using ObvoRa.DataModel.Containers.DriverActivity;
 
 namespace ObvoRa.DataModel.Activities
 {

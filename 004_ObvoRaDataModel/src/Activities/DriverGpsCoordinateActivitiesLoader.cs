@@ -4,6 +4,7 @@ using System.Linq;
 using ObvoRa.DataAccess;
 using ObvoRa.DataModel.Containers.Driver;
 using ObvoRa.DataModel.Storage;
+using ObvoRa.DataModel.Containers.DriverActivity;
 
 namespace ObvoRa.DataModel.Activities
 {

@@ -11,6 +11,7 @@ using ObvoRa.DataModel.Storage;
 using ObvoRa.DataModel.Violation;
 using static ObvoRa.DataModel.Containers.DriverActivity.DriverActivity;
 using ObvoRa.DataModel.Extensions;
+using ObvoRa.DataModel.Models.Activities;
 
 namespace ObvoRa.DataModel.Activities
 {

@@ -4,6 +4,7 @@ using ObvoRa.DataModel.Containers.CardReading;
 using ObvoRa.DataModel.Containers.Vehicle;
 using ObvoRa.DataModel.Interfaces;
 using ObvoRa.DataModel.Storage;
+using ObvoRa.DataModel.Models.Activities;
 
 namespace ObvoRa.DataModel.Activities
 {

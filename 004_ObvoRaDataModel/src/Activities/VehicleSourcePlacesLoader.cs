@@ -5,6 +5,7 @@ using ObvoRa.DataAccess;
 using ObvoRa.DataModel.Containers.Driver;
 using ObvoRa.DataModel.Containers.Vehicle;
 using ObvoRa.DataModel.Storage;
+using ObvoRa.DataModel.Containers.DriverActivity;
 
 namespace ObvoRa.DataModel.Activities
 {

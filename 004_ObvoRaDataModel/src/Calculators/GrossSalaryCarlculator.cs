@@ -68,7 +68,7 @@ namespace ObvoRa.DataModel.Calculators
             var timesheetPartCopy = timesheetPart.Copy();
             // The reward component is looked up or created on the last part amount with a zero
             // fixed rate. Each search step overwrites its rate.
-            var hoursReward = timesheetPartCopy.PartAmounts.Last().AllAdditionalAmounts.GetOrCreateAmountsForEvent(() => new TimesheetRewardAmountComponent(new List<ITimesheetRate> { new TimesheetFixedRate(0m, true, 2) }, TimesheetAmountCalculationUnitType.HourNormal, TimeSpan.Zero));
+            var hoursReward = timesheetPartCopy.PartAmounts.Last().AllAdditionalAmounts.GetOrCreateAmountsForEvent(() => new TimesheetRewardAmountComponent(new List<ITimesheetRate> { new TimesheetFixedRate(0m, true, 2) }, TimesheetAmountCalculationUnitType.Hours, TimeSpan.Zero));
 
             // Starts from the reward that only covers the EU-work amount to pay. The fine search
             // then adds to that starting value.
@@ -106,7 +106,7 @@ namespace ObvoRa.DataModel.Calculators
                 return 0.0m;
             }
 
-            var rewardComponent = timesheetPart.PartAmounts.Last().AllAdditionalAmounts.GetOrCreateAmountsForEvent(() => new TimesheetRewardAmountComponent(new List<ITimesheetRate> { new TimesheetFixedRate(0m, true, 2) }, TimesheetAmountCalculationUnitType.HourNormal, TimeSpan.Zero));
+            var rewardComponent = timesheetPart.PartAmounts.Last().AllAdditionalAmounts.GetOrCreateAmountsForEvent(() => new TimesheetRewardAmountComponent(new List<ITimesheetRate> { new TimesheetFixedRate(0m, true, 2) }, TimesheetAmountCalculationUnitType.Hours, TimeSpan.Zero));
             var leastFailingEu = -1.0m;
             var returnValue = 0.0m;
             var previous = 0.0m;
@@ -140,7 +140,7 @@ namespace ObvoRa.DataModel.Calculators
         private decimal GetPredictedAdditionForSteps(Driver driver, decimal step, TimesheetPartModel timesheetPart, decimal calculatedBonus, decimal expectedNetto, List<TimesheetPartModel> previousMonths)
         {
             decimal current = 0.0m;
-            var rewardComponent = timesheetPart.PartAmounts.Last().AllAdditionalAmounts.GetOrCreateAmountsForEvent(() => new TimesheetRewardAmountComponent(new List<ITimesheetRate> { new TimesheetFixedRate(0m, true, 2) }, TimesheetAmountCalculationUnitType.HourNormal, TimeSpan.Zero));
+            var rewardComponent = timesheetPart.PartAmounts.Last().AllAdditionalAmounts.GetOrCreateAmountsForEvent(() => new TimesheetRewardAmountComponent(new List<ITimesheetRate> { new TimesheetFixedRate(0m, true, 2) }, TimesheetAmountCalculationUnitType.Hours, TimeSpan.Zero));
 
             var calculatedNetto = this.GetNettoAmountForStep(driver, current, timesheetPart, calculatedBonus, rewardComponent, previousMonths);
             // This loop does not end if the net amount never reaches expectedNetto, for example if

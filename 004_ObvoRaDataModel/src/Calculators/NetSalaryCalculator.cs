@@ -139,12 +139,12 @@ namespace ObvoRa.DataModel.Calculators
             }
 
             var incomeCosts = 0m;
-            if ((contractForAmount?.IncreasedTaxCosts == DriverContractEntity.TaxCostsType.NormalIncreased) ||
-                (contractForAmount?.IncreasedTaxCosts == DriverContractEntity.TaxCostsType.FullyIncreased))
+            if ((contractForAmount?.IncreasedTaxCosts == DriverContractEntity.TaxCostsType.Increased) ||
+                (contractForAmount?.IncreasedTaxCosts == DriverContractEntity.TaxCostsType.Normal))
             {
-                // NormalIncreased gives income costs of 300 and FullyIncreased gives 250. Any
+                // Increased gives income costs of 300 and Normal gives 250. Any
                 // other type, or no contract, gives 0.
-                incomeCosts = contractForAmount?.IncreasedTaxCosts == DriverContractEntity.TaxCostsType.NormalIncreased ? 300 : 250;
+                incomeCosts = contractForAmount?.IncreasedTaxCosts == DriverContractEntity.TaxCostsType.Increased ? 300 : 250;
             }
 
             result.IncomeCosts = incomeCosts;
@@ -230,7 +230,7 @@ namespace ObvoRa.DataModel.Calculators
             var leaveDeduction = 0.0m;
             foreach (var addition in timesheetPart.PartAmounts.SelectMany(x => x.AdditionalAmounts))
             {
-                if (addition.AmountComponentType == TimesheetAmountComponentType.Leaves)
+                if (addition.AmountComponentType == TimesheetAmountComponentType.AdditionForLeaveComponent)
                 {
                     leaveDeduction += addition.Amount;
                 }

@@ -102,7 +102,7 @@ namespace ObvoRa.DataModel.Calculators
 			bool flag = _month >= SalaryCalculatorFactory.PolishOrderSecondLevelStartDate || (driverContract?.EnabledNewOrderSecondEdition ?? false);
 			// Relief is only given to homeland tax residents whose contract includes the tax-free
 			// amount and is not an autonomous venture agreement.
-			decimal num2 = ((driverContract != null && driverContract.Type != DriverContractEntity.ContractType.AutonomousVentureAgreement && driverContract.IncludeTaxFreeAmount && driverContract.HomelandTaxResidence) ? (flag ? GetTaxRelifSecondLevel(driverContract) : TaxRelief) : 0.0M);
+			decimal num2 = ((driverContract != null && driverContract.Type != DriverContractEntity.ContractType.SelfEmployment && driverContract.IncludeTaxFreeAmount && driverContract.HomelandTaxResidence) ? (flag ? GetTaxRelifSecondLevel(driverContract) : TaxRelief) : 0.0M);
 			timesheetNettoAmountComponent.TaxRelief = num2;
 			decimal d = (flag ? TaxPercentageNewOrder : TaxPercentage);
 			// Foreign tax residents are taxed at the flat rate whatever the scheme, and they never
@@ -174,15 +174,15 @@ namespace ObvoRa.DataModel.Calculators
 			{
 				return TaxReliefSecondLevel;
 			}
-			if (currentContract.TaxFreeAmount == DriverContractEntity.TaxFreeAmountValue.Amount300)
+			if (currentContract.TaxFreeAmount == DriverContractEntity.TaxFreeAmountValue.Full)
 			{
 				return TaxReliefSecondLevel;
 			}
-			if (currentContract.TaxFreeAmount == DriverContractEntity.TaxFreeAmountValue.Amount150)
+			if (currentContract.TaxFreeAmount == DriverContractEntity.TaxFreeAmountValue.Half)
 			{
 				return 150M;
 			}
-			if (currentContract.TaxFreeAmount == DriverContractEntity.TaxFreeAmountValue.Amount100)
+			if (currentContract.TaxFreeAmount == DriverContractEntity.TaxFreeAmountValue.OneThird)
 			{
 				return 100M;
 			}
@@ -284,17 +284,17 @@ namespace ObvoRa.DataModel.Calculators
 			decimal num7 = 0.0M;
 			if (contractForAmount == null || !contractForAmount.Type.IsCivilLawAgreementOrSelfEmployment())
 			{
-				if (contractForAmount?.IncreasedTaxCosts == DriverContractEntity.TaxCostsType.IncreasedCosts || contractForAmount?.IncreasedTaxCosts == DriverContractEntity.TaxCostsType.CompanyCareCosts)
+				if (contractForAmount?.IncreasedTaxCosts == DriverContractEntity.TaxCostsType.Increased || contractForAmount?.IncreasedTaxCosts == DriverContractEntity.TaxCostsType.Normal)
 				{
-					num7 = ((contractForAmount?.IncreasedTaxCosts == DriverContractEntity.TaxCostsType.IncreasedCosts) ? IncreasedIncomeCosts : IncomeCosts);
+					num7 = ((contractForAmount?.IncreasedTaxCosts == DriverContractEntity.TaxCostsType.Increased) ? IncreasedIncomeCosts : IncomeCosts);
 				}
 			}
-			else if (contractForAmount.CivilLawIncomeCosts != DriverContractEntity.CivilLawCostsOfIncomeType.Exempted)
+			else if (contractForAmount.CivilLawIncomeCosts != DriverContractEntity.CivilLawCostsOfIncomeType.None)
 			{
 				// Civil-law costs are a percentage, 50% or 20%, of income plus the employer
 				// pension share minus social contributions.
 				decimal num8 = monthPayroll.GrossAmountsForPit + num6 - socialContribution;
-				num7 = ((contractForAmount.CivilLawIncomeCosts == DriverContractEntity.CivilLawCostsOfIncomeType.Cost50) ? Math.Round(num8 * 0.5M, 2, MidpointRounding.AwayFromZero) : Math.Round(num8 * 0.2M, 2, MidpointRounding.AwayFromZero));
+				num7 = ((contractForAmount.CivilLawIncomeCosts == DriverContractEntity.CivilLawCostsOfIncomeType.Increased) ? Math.Round(num8 * 0.5M, 2, MidpointRounding.AwayFromZero) : Math.Round(num8 * 0.2M, 2, MidpointRounding.AwayFromZero));
 			}
 			if (result != null)
 			{
@@ -304,7 +304,7 @@ namespace ObvoRa.DataModel.Calculators
 			decimal num9 = num6;
 			// In this mode the employer share counted in the tax base is the one stored for the
 			// previous month, or zero when that month is not found.
-			if (_ppkConfiguration == PpkTaxModeType.WithoutTaxBase)
+			if (_ppkConfiguration == PpkTaxModeType.NextMonth)
 			{
 				decimal? num10 = previousMonths.FirstOrDefault((TimesheetPartModel x) => x.MonthFirstDay == _month.AddMonths(-1))?.NettoAmountComponent?.EmployerPpk;
 				num9 = ((!num10.HasValue) ? 0.0M : num10.GetValueOrDefault());
@@ -328,7 +328,7 @@ namespace ObvoRa.DataModel.Calculators
 			decimal num = 0.0M;
 			foreach (TimesheetAmountComponentBase item in timesheetPart.PartAmounts.SelectMany((TimesheetAmounts x) => x.AdditionalAmounts))
 			{
-				if (item.AmountComponentType == TimesheetAmountComponentType.AdditionForLeave && item is TimesheetAdditionForLeaveComponent timesheetAdditionForLeaveComponent && timesheetAdditionForLeaveComponent.DayType.IsLeaveDayType())
+				if (item.AmountComponentType == TimesheetAmountComponentType.AdditionForLeaveComponent && item is TimesheetAdditionForLeaveComponent timesheetAdditionForLeaveComponent && timesheetAdditionForLeaveComponent.DayType.IsLeaveDayType())
 				{
 					num += timesheetAdditionForLeaveComponent.Amount;
 				}
@@ -345,7 +345,7 @@ namespace ObvoRa.DataModel.Calculators
 			decimal num = 0.0M;
 			foreach (TimesheetAmountComponentBase item in timesheetPart.PartAmounts.SelectMany((TimesheetAmounts x) => x.AdditionalAmounts))
 			{
-				if (item.AmountComponentType == TimesheetAmountComponentType.AdditionForLeave && item is TimesheetAdditionForLeaveComponent timesheetAdditionForLeaveComponent && timesheetAdditionForLeaveComponent.DayType.IsSickDayType())
+				if (item.AmountComponentType == TimesheetAmountComponentType.AdditionForLeaveComponent && item is TimesheetAdditionForLeaveComponent timesheetAdditionForLeaveComponent && timesheetAdditionForLeaveComponent.DayType.IsSickDayType())
 				{
 					num += timesheetAdditionForLeaveComponent.Amount;
 				}
@@ -362,7 +362,7 @@ namespace ObvoRa.DataModel.Calculators
 			decimal num = 0.0M;
 			foreach (TimesheetAmountComponentBase item in timesheetPart.PartAmounts.SelectMany((TimesheetAmounts x) => x.AdditionalAmounts))
 			{
-				if (item.AmountComponentType == TimesheetAmountComponentType.AdditionForLeave && item is TimesheetAdditionForLeaveComponent timesheetAdditionForLeaveComponent && timesheetAdditionForLeaveComponent.DayType.IsNoHealthTaxSickDayType())
+				if (item.AmountComponentType == TimesheetAmountComponentType.AdditionForLeaveComponent && item is TimesheetAdditionForLeaveComponent timesheetAdditionForLeaveComponent && timesheetAdditionForLeaveComponent.DayType.IsNoHealthTaxSickDayType())
 				{
 					num += timesheetAdditionForLeaveComponent.Amount;
 				}

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using Caliburn.Micro;
 using log4net;
+using ILog = log4net.ILog;
+using LogManager = log4net.LogManager;
 using ObvoRa.DataAccess;
 using ObvoRa.DataModel.Configurations.Interfaces;
 using ObvoRa.DataModel.Interfaces;

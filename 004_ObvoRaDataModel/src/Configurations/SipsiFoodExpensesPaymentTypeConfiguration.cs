@@ -1,5 +1,5 @@
 using ObvoRa.DataAccess;
-using ObvoRa.DataModel.DeclarationExport.SipsiDeclaration;
+using static ObvoRa.DataModel.DeclarationExport.SipsiDeclaration;
 
 namespace ObvoRa.DataModel.Configurations
 {

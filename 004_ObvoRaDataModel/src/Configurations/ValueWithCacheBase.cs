@@ -3,6 +3,8 @@ namespace ObvoRa.DataModel.Configurations
     using Caliburn.Micro;
     using Interfaces;
     using log4net;
+    using ILog = log4net.ILog;
+    using LogManager = log4net.LogManager;
     using System;
 
     /// <summary>

@@ -1,7 +1,7 @@
 using System;
 using ObvoRa.DataAccess;
 using ObvoRa.DataAccess.Entities;
-using ObvoRa.DataAccess.Entities.DriverContractEntity;
+using static ObvoRa.DataAccess.Entities.DriverContractEntity;
 using ObvoRa.DataModel.Containers.Company;
 using ObvoRa.DataModel.Containers.Dictionaries;
 using ObvoRa.DataModel.Containers.Driver;

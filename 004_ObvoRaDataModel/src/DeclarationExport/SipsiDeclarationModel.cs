@@ -8,7 +8,7 @@ using ObvoRa.DataModel.Timesheet.Configuration;
 using ObvoRa.Localization.Properties;
 using ObvoRa.DataModel.Containers.Company;
 using ObvoRa.DataModel.Containers.Driver;
-using ObvoRa.DataAccess.Entities.DriverContractEntity;
+using static ObvoRa.DataAccess.Entities.DriverContractEntity;
 
 namespace ObvoRa.DataModel.DeclarationExport
 {

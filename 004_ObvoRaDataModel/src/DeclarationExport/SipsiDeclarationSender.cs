@@ -3,7 +3,6 @@ using ObvoRa.DataAccess;
 using ObvoRa.DataAccess.Entities;
 using ObvoRa.DataModel.AppInfo;
 using ObvoRa.DataModel.Configurations;
-using ObvoRa.DataModel.Containers.Availability;
 using ObvoRa.DataModel.Containers.Driver;
 using ObvoRa.DataModel.Converters;
 using ObvoRa.DataModel.Extensions;
@@ -193,7 +192,7 @@ namespace ObvoRa.DataModel.DeclarationExport
                         DRCHLstSalaryQualifications = GetQualifications(),
                         DRCHDemiHeureMension = sipsiDeclaration.HourRate,
                         DispoACFSalarie = "false",
-                        DRCHGenreSalarie = sipsiDeclaration.Driver.DriverSex == DriverSex.Male ? "MASCULIN" : "FEMININ",
+                        DRCHGenreSalarie = sipsiDeclaration.Driver.DriverSex == Sex.Male ? "MASCULIN" : "FEMININ",
                         DRCHLieuNaissance = sipsiDeclaration.Driver.PlaceOfBirth
                     }
                 }

@@ -1,6 +1,7 @@
 using ObvoRa.DataAccess.Entities;
 using ObvoRa.DataModel.Containers.Company;
 using ObvoRa.DataModel.Containers.Driver;
+using Driver = ObvoRa.DataModel.Containers.Driver;
 
 namespace ObvoRa.DataModel.Extensions
 {

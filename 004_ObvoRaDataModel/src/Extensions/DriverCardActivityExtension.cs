@@ -2,6 +2,7 @@ using System.Linq;
 using ObvoRa.DataAccess.Entities;
 using ObvoRa.DataModel.Containers.Driver;
 using System.Collections.Generic;
+using ObvoRa.DataModel.Containers.DriverActivity;
 
 namespace ObvoRa.DataModel.Extensions
 {

@@ -175,7 +175,7 @@ namespace ObvoRa.DataModel.Extensions
         /// snapshot therefore always matches what ConvertToEntity would store, including the
         /// contract id on each rate.
         /// </summary>
-        public static List<DriverAdditionalRateSnapshotEntity> ConvertToSnapshotEntity(this DriverAdditionalRates additionalRates, long contractId)
+        public static List<DriverAdditionalRateSnapshotEntity> ConvertToSnapshotEntity(this DriverAdditionalRates additionalRates, long contractId = 0)
         {
             return new List<DriverAdditionalRateSnapshotEntity>()
                    {

@@ -117,7 +117,7 @@ namespace ObvoRa.DataModel.Extensions
                 ResidencePermitExpirationDate = driverEntity.ResidencePermitExpirationDate,
                 ResidencePermitIssuingAuthority = driverEntity.ResidencePermitIssuingAuthority,
                 SkipViolationCalculation = driverEntity.SkipViolationCalculation,
-                IsA1CertificateIssued = driverEntity.IsA1CertificateIssued,
+                IsA1CertificateIssued = driverEntity.IsA1CertificateIssued ?? false,
                 A1CertificateNumber = driverEntity.A1CertificateNumber,
                 DriverIdCardNumber = driverEntity.DriverIdCardNumber,
                 DriverDocumentType = (IdentityDocumentType)driverEntity.DriverDocumentType,

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using ObvoRa.DataModel.Containers.Driver;
+using static ObvoRa.DataModel.Containers.Driver.DriverCardDownload;
 using ObvoRa.DataModel.Helpers;
 using ObvoRa.DataModel.ViolationAlgorithm.Extensions;
 
@@ -74,7 +75,7 @@ namespace ObvoRa.DataModel.Extensions
         /// <summary>
         /// Merges two drivers: name, surname, card numbers, pesel, card issue country CODE
         /// </summary>
-        public static Containers.Driver.Driver MergeDriverInDriverLarge(Containers.Driver.Driver first, Containers.Driver.Driver second)
+        public static Containers.Driver.Driver MergeDriverInDriverLarge(this Containers.Driver.Driver first, Containers.Driver.Driver second)
         {
             // The first driver is modified in place and returned, not copied.
             var result = first;

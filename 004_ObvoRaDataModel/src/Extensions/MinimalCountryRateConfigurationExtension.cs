@@ -1,4 +1,4 @@
-using ObvoRa.DataAccess.Entities.DriverContractEntity;
+using static ObvoRa.DataAccess.Entities.DriverContractEntity;
 using ObvoRa.DataModel.Timesheet.Configuration;
 using System;
 using System.Collections.Generic;

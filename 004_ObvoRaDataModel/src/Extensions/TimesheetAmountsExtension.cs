@@ -3,14 +3,13 @@ using System.Collections.Generic;
 using System.Linq;
 using ObvoRa.DataAccess.Entities;
 using ObvoRa.DataModel.Containers.Driver;
-using ObvoRa.DataModel.Interfaces.Common;
 using ObvoRa.DataModel.Timesheet.Amounts;
 using ObvoRa.DataModel.Timesheet.Amounts.EventAmounts;
 using ObvoRa.DataModel.Timesheet.Amounts.EventRates;
 using ObvoRa.DataModel.Timesheet.Extensions;
 using ObvoRa.DataModel.Timesheet.Interfaces;
 using ObvoRa.Localization;
-using ObvoRa.Localization.Interface;
+using TimesheetRateType = ObvoRa.DataAccess.Entities.TimesheetRateType;
 
 namespace ObvoRa.DataModel.Extensions
 {
@@ -777,15 +776,15 @@ namespace ObvoRa.DataModel.Extensions
         {
             switch (rate.RateType)
             {
-                case TimesheetRateType.ConstantRate:
+                case TimesheetRateType.ConstRate:
                     return new TimesheetConstRate(rate.RateValue);
-                case TimesheetRateType.RateFiftyPercentFromAmount:
+                case TimesheetRateType.FiftyPercentFromAmount:
                     // The fifty-percent rate restores its base rate. The one-hundred-percent rate
                     // does not, because only its RateValue is stored.
                     return new TimesheetFiftyPercentFromAmount(rate.BaseRate ?? 0.0m, rate.RateValue);
-                case TimesheetRateType.Fixed:
+                case TimesheetRateType.FixedRate:
                     return new TimesheetFixedRate(rate.RateValue);
-                case TimesheetRateType.RateOneHundredPercentFromAmount:
+                case TimesheetRateType.OneHundredPercentFromAmount:
                     return new TimesheetOneHundredPercentFromAmount(rate.RateValue);
                 case TimesheetRateType.PercentFromAmountRate:
                     return new TimesheetPercentFromAmountRate(rate.Percent ?? 0.0m, rate.BaseRate ?? 0.0m,
@@ -808,15 +807,15 @@ namespace ObvoRa.DataModel.Extensions
         public static TimesheetAmountRateEntity ConvertToEntity(this ITimesheetRate rate)
         {
             if (rate is TimesheetConstRate constRate)
-                return new TimesheetAmountRateEntity {RateValue = constRate.RateValue, RateType = TimesheetRateType.ConstantRate};
+                return new TimesheetAmountRateEntity {RateValue = constRate.RateValue, RateType = TimesheetRateType.ConstRate};
             if (rate is TimesheetFiftyPercentFromAmount amountRate)
                 return new TimesheetAmountRateEntity
-                    {BaseRate = amountRate.BaseRate, RateValue = amountRate.RateValue, RateType = TimesheetRateType.RateFiftyPercentFromAmount};
+                    {BaseRate = amountRate.BaseRate, RateValue = amountRate.RateValue, RateType = TimesheetRateType.FiftyPercentFromAmount};
             if (rate is TimesheetFixedRate fixedRate)
-                return new TimesheetAmountRateEntity {RateValue = fixedRate.RateValue, RateType = TimesheetRateType.Fixed};
+                return new TimesheetAmountRateEntity {RateValue = fixedRate.RateValue, RateType = TimesheetRateType.FixedRate};
             if (rate is TimesheetOneHundredPercentFromAmount hundredPercentAmount)
                 return new TimesheetAmountRateEntity
-                    {RateValue = hundredPercentAmount.RateValue, RateType = TimesheetRateType.RateOneHundredPercentFromAmount};
+                    {RateValue = hundredPercentAmount.RateValue, RateType = TimesheetRateType.OneHundredPercentFromAmount};
 
             if (rate is TimesheetPercentFromAmountRate percentAmountRate)
                 return new TimesheetAmountRateEntity

@@ -3,11 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using ObvoRa.DataAccess.Entities;
 using ObvoRa.DataModel.Converters.Timesheet;
-using ObvoRa.DataModel.Converters.Timesheet.EventEntityConverters;
 using ObvoRa.DataModel.Timesheet;
 using ObvoRa.DataModel.Timesheet.Interfaces;
 using ObvoRa.DataModel.Timesheet.Models;
-using ObvoRa.DataModel.Timesheet.TimesheetEvents.ReturnedOvertime;
+using static ObvoRa.DataModel.Timesheet.TimesheetEvents.ReturnedOvertime;
 
 namespace ObvoRa.DataModel.Extensions
 {

@@ -44,7 +44,7 @@ namespace ObvoRa.DataModel.Extensions
         /// Copies scalar fields one to one. Child collections are converted only when present on
         /// the entity; a missing collection leaves the model's default in place.
         /// </summary>
-        public static TimesheetPartModel ConvertToModel(this TimesheetPartEntity entity, TimesheetModel timesheet, IUnitOfWorkFactory unitOfWorkFactory)
+        public static TimesheetPartModel ConvertToModel(this TimesheetPartEntity entity, TimesheetModel timesheet = null, IUnitOfWorkFactory unitOfWorkFactory = null)
         {
             var result = new TimesheetPartModel
             {

@@ -3,6 +3,7 @@ using System.Linq;
 using ObvoRa.DataAccess.Entities;
 using ObvoRa.DataModel.Containers.Driver;
 using ObvoRa.DataModel.Containers.Vehicle;
+using ObvoRa.DataModel.Containers.DriverActivity;
 using VehicleCardActivityEntity = ObvoRa.DataAccess.Entities.VehicleCardActivityEntity;
 
 namespace ObvoRa.DataModel.Extensions

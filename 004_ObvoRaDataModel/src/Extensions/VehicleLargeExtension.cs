@@ -5,6 +5,7 @@ using ObvoRa.DataModel.Containers.Driver;
 using ObvoRa.DataModel.Containers.Vehicle;
 using ObvoRa.DataModel.Helpers;
 using ObvoRa.DataModel.ViolationAlgorithm.Extensions;
+using ObvoRa.DataModel.Containers.DriverActivity;
 
 namespace ObvoRa.DataModel.Extensions
 {
@@ -82,7 +83,7 @@ namespace ObvoRa.DataModel.Extensions
       return vehicleLargeMerged;
     }
 
-    public static Vehicle MergeVehicleInVehicleLarge(Vehicle first, Vehicle second)
+    public static Vehicle MergeVehicleInVehicleLarge(this Vehicle first, Vehicle second)
     {
       var vehicle = first;
       // The VIN from second is used only when first has none. An existing VIN is never

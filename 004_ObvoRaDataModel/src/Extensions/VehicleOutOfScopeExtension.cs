@@ -9,7 +9,7 @@ namespace ObvoRa.DataModel.Extensions
         /// <summary>Converts to entity.</summary>
         /// <param name="vehicleOutOfScope">vehicleOutOfScope.</param>
         /// <returns></returns>
-        public static VehicleOutOfScopeEntity ConvertToEntity(this ObvoRa.DataModel.Containers.Driver.VehicleSourceOutOfScope vehicleOutOfScope)
+        public static VehicleOutOfScopeEntity ConvertToEntity(this ObvoRa.DataModel.Containers.DriverActivity.VehicleSourceOutOfScope vehicleOutOfScope)
         {
             var vehicleOutOfScopeEntityId = vehicleOutOfScope.OutOfScopeId;
 
@@ -31,9 +31,9 @@ namespace ObvoRa.DataModel.Extensions
         /// <summary>Converts to business object.</summary>
         /// <param name="entity">vehicleOutOfScopeEntity.</param>
         /// <returns></returns>
-        public static ObvoRa.DataModel.Containers.Driver.VehicleSourceOutOfScope ConvertToBusinessObject(this VehicleOutOfScopeEntity entity)
+        public static ObvoRa.DataModel.Containers.DriverActivity.VehicleSourceOutOfScope ConvertToBusinessObject(this VehicleOutOfScopeEntity entity)
         {
-            var result = new Containers.Driver.VehicleSourceOutOfScope
+            var result = new Containers.DriverActivity.VehicleSourceOutOfScope
             {
                 OutOfScopeId = entity.VehicleOutOfScopeEntityId,
                 StartTime = entity.StartTime,
@@ -67,9 +67,9 @@ namespace ObvoRa.DataModel.Extensions
         /// Builds the business object from a flattened projection, so no navigation properties need
         /// to be loaded.
         /// </summary>
-        public static ObvoRa.DataModel.Containers.Driver.VehicleSourceOutOfScope ConvertToBusinessObject(this ObvoRa.DataModel.Containers.Driver.VehicleSourceOutOfScopeLightDto entity)
+        public static ObvoRa.DataModel.Containers.DriverActivity.VehicleSourceOutOfScope ConvertToBusinessObject(this ObvoRa.DataModel.Containers.Driver.VehicleSourceOutOfScopeLightDto entity)
         {
-            var result = new Containers.Driver.VehicleSourceOutOfScope
+            var result = new Containers.DriverActivity.VehicleSourceOutOfScope
             {
                 OutOfScopeId = entity.OutOfScopeId,
                 StartTime = entity.StartTime,
@@ -107,7 +107,7 @@ namespace ObvoRa.DataModel.Extensions
         /// <summary>Converts to entity.</summary>
         /// <param name="vehicleOutOfScopes">vehicleOutOfScopes.</param>
         /// <returns></returns>
-        public static System.Collections.Generic.List<VehicleOutOfScopeEntity> ConvertToEntity(this System.Collections.Generic.ICollection<ObvoRa.DataModel.Containers.Driver.VehicleSourceOutOfScope> vehicleOutOfScopes)
+        public static System.Collections.Generic.List<VehicleOutOfScopeEntity> ConvertToEntity(this System.Collections.Generic.ICollection<ObvoRa.DataModel.Containers.DriverActivity.VehicleSourceOutOfScope> vehicleOutOfScopes)
         {
             // Materialises the result at once; a null collection throws.
             return System.Linq.Enumerable.ToList(System.Linq.Enumerable.Select(vehicleOutOfScopes, activity => activity.ConvertToEntity()));
@@ -116,13 +116,13 @@ namespace ObvoRa.DataModel.Extensions
         /// <summary>Converts to business object.</summary>
         /// <param name="entity">vehicleOutOfScopeEntity.</param>
         /// <returns></returns>
-        public static System.Collections.Generic.List<Containers.Driver.VehicleSourceOutOfScope> ConvertToBusinessObject(this System.Collections.Generic.List<VehicleOutOfScopeEntity> entity)
+        public static System.Collections.Generic.List<Containers.DriverActivity.VehicleSourceOutOfScope> ConvertToBusinessObject(this System.Collections.Generic.List<VehicleOutOfScopeEntity> entity)
         {
             // Each element is mapped eagerly; an empty list gives an empty list.
-            return System.Linq.Enumerable.ToList<Containers.Driver.VehicleSourceOutOfScope>(System.Linq.Enumerable.Select<VehicleOutOfScopeEntity, Containers.Driver.VehicleSourceOutOfScope>(entity, (VehicleOutOfScopeEntity activityEntity) => activityEntity.ConvertToBusinessObject()));
+            return System.Linq.Enumerable.ToList<Containers.DriverActivity.VehicleSourceOutOfScope>(System.Linq.Enumerable.Select<VehicleOutOfScopeEntity, Containers.DriverActivity.VehicleSourceOutOfScope>(entity, (VehicleOutOfScopeEntity activityEntity) => activityEntity.ConvertToBusinessObject()));
         }
 
-        public static System.Collections.Generic.List<Containers.Driver.VehicleSourceOutOfScope> ConvertToBusinessObject(this System.Collections.Generic.List<Containers.Driver.VehicleSourceOutOfScopeLightDto> entity)
+        public static System.Collections.Generic.List<Containers.DriverActivity.VehicleSourceOutOfScope> ConvertToBusinessObject(this System.Collections.Generic.List<Containers.Driver.VehicleSourceOutOfScopeLightDto> entity)
         {
             return entity.Select(activityEntity => activityEntity.ConvertToBusinessObject()).ToList();
         }

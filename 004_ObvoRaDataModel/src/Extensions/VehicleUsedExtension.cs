@@ -5,6 +5,7 @@ namespace ObvoRa.DataModel.Extensions
     using DataAccess.Entities.Administration;
 
     using ObvoRa.DataModel.Containers.Driver;
+    using ObvoRa.DataModel.Containers.DriverActivity;
 
     /// <summary>
     /// Provides extension on <see cref="VehiclesUsed"/> objects.

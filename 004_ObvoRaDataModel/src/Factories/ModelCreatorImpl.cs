@@ -1,9 +1,8 @@
 using System.Runtime.Caching;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Resolution;
 using ObvoRa.DataModel.Interfaces;
 using ObvoRa.DataModel.Models;
-using ObvoRa.DataModel.Models.Drivers.Aggregates;
-using ObvoRa.DataModel.Models.Properties.Aggregates;
 
 namespace ObvoRa.DataModel.Factories
 {

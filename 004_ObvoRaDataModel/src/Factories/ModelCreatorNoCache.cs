@@ -1,5 +1,6 @@
 using System.Collections.Generic;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Resolution;
 using ObvoRa.DataModel.Interfaces;
 
 namespace ObvoRa.DataModel.Factories

@@ -4,7 +4,6 @@ using System.Linq;
 using ObvoRa.DataAccess;
 using ObvoRa.DataModel.Containers.Driver;
 using ObvoRa.DataModel.Containers.DriverActivity.CalculationMethods;
-using ObvoRa.DataModel.Factories.Interfaces;
 using ObvoRa.DataModel.ViolationAlgorithm;
 using ObvoRa.DataModel.ViolationAlgorithm.Algorithms;
 using ObvoRa.DataModel.ViolationAlgorithm.Algorithms.Interfaces;

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using ObvoRa.DataModel.Containers.Driver;
+using ObvoRa.DataModel.Containers.DriverActivity;
 
 namespace ObvoRa.DataModel.Helpers
 {

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using ObvoRa.DataModel.Containers.Driver;
+using ObvoRa.DataModel.Containers.DriverActivity;
 
 namespace ObvoRa.DataModel.Helpers
 {

@@ -10,6 +10,7 @@ using ObvoRa.DataModel.Extensions;
 using ObvoRa.DataModel.Storage;
 using ObvoRa.DataModel.ValueConverters;
 using ObvoRa.DataModel.Violation;
+using ObvoRa.DataModel.Containers.DriverActivity;
 
 namespace ObvoRa.DataModel.Helpers
 {

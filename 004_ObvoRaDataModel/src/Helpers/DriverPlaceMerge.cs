@@ -31,7 +31,7 @@ namespace ObvoRa.DataModel.Helpers
                 : new List<T>();
 
             // Except also removes repeats within the incoming list, not only those already stored.
-            DriverPlaceMergeComparer<DriverPlace> comparer = new DriverPlaceMergeComparer<DriverPlace>();
+            DriverPlaceMergeComparer<T> comparer = new DriverPlaceMergeComparer<T>();
 
             List<T> newAddedElements = secondOrdered.Except(firstOrdered, comparer).OrderBy(i => i.StartTime)
                             .ThenBy(i => i.EndTime)

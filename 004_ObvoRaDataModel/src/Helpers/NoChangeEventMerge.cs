@@ -27,7 +27,7 @@ namespace ObvoRa.DataModel.Helpers
             var comparer = new BaseEventMergeComparer();
             // Only downloaded entries absent from the existing ones count as new. Matches are
             // ignored even if their other fields differ.
-            var newAddElements = secondToUse.Except(firstToUse, comparer).OrderBy(i => i.StartTime).ThenBy(i => i.EndTime).ToList();
+            var newAddElements = secondToUse.Except<T>(firstToUse, comparer).OrderBy(i => i.StartTime).ThenBy(i => i.EndTime).ToList();
 
 
 

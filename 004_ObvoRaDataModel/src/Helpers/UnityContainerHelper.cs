@@ -1,6 +1,6 @@
 namespace ObvoRa.DataModel.Helpers
 {
-    using Microsoft.Practices.Unity;
+    using Unity;
 
     public static class UnityContainerHelper
     {

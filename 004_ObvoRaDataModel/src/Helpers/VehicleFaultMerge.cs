@@ -35,7 +35,7 @@ namespace ObvoRa.DataModel.Helpers
             // Except also removes duplicates within second, so repeated entries are added once.
             // Duplicates already in first are kept.
             List<T> newElements = sortedSecond
-                .Except(sortedFirst, vehicleFaultMergeComparer)
+                .Except<T>(sortedFirst, vehicleFaultMergeComparer)
                 .OrderBy(i => i.BeginTime)
                 .ThenBy(i => i.EndTime)
                 .ToList();

@@ -31,7 +31,7 @@ namespace ObvoRa.DataModel.Helpers
 
             // Items of the new list with no stored counterpart (same card insertion date, midnight
             // date and vehicle) are new. Except also drops repeats within the new list.
-            List<T> newAddedElements = secondOrdered.Except(firstOrdered, comparer)
+            List<T> newAddedElements = secondOrdered.Except<T>(firstOrdered, comparer)
                 .OrderBy(i => i.OdometerInsertionValue).ThenBy(i => i.OdometerWithdrawalValue)
                 .ToList();
 

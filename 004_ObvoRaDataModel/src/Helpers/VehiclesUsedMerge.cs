@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using ObvoRa.DataModel.Containers.Driver;
+using ObvoRa.DataModel.Containers.DriverActivity;
 
 namespace ObvoRa.DataModel.Helpers
 {
@@ -26,11 +27,11 @@ namespace ObvoRa.DataModel.Helpers
 
             var comparer = new BaseEventMergeComparer();
 
-            var newAddElements = secondToUse.Except(firstToUse, comparer).OrderBy(i=>i.StartTime).ThenBy(i=>i.EndTime).ToList();
+            var newAddElements = secondToUse.Except<VehiclesUsed>(firstToUse, comparer).OrderBy(i=>i.StartTime).ThenBy(i=>i.EndTime).ToList();
 
             // Union lists the downloaded entries first, so where both sides match, the downloaded
             // version is kept.
-            var unitedElements = secondToUse.Union(firstToUse, comparer)
+            var unitedElements = secondToUse.Union<VehiclesUsed>(firstToUse, comparer)
                 .OrderBy(i => i.StartTime).ThenBy(i => i.EndTime).ToList();
 
             firstToUse.AddRange(newAddElements);
@@ -41,7 +42,7 @@ namespace ObvoRa.DataModel.Helpers
             {
                 // Matching stored entries are swapped for the changed versions, so each period
                 // appears only once in the merge.
-                firstToUse = firstToUse.Except(changedElements, comparer).ToList();
+                firstToUse = firstToUse.Except<VehiclesUsed>(changedElements, comparer).ToList();
                 firstToUse.AddRange(changedElements);   
             }
 

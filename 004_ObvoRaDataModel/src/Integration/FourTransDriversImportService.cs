@@ -1,7 +1,5 @@
 using ObvoRa.DataAccess;
 using ObvoRa.DataModel.Containers.Driver;
-using ObvoRa.DataModel.Containers.Person;
-using ObvoRa.DataModel.Models.Common;
 using ObvoRa.DataModel.Models.Drivers;
 using ObvoRa.DataModel.Storage;
 using ObvoRa.Localization.Properties;

@@ -13,6 +13,6 @@ namespace ObvoRa.DataModel.Interfaces
         /// Both values should be set together so that the number and the id always refer to the
         /// same vehicle.
         /// </summary>
-        void SetRelatedVehicleIdentification(VehicleRegistrationNumber vehicleRegistrationNumber, int vehicleIdentificationId);
+        void SetRelatedVehicleIdentification(VehicleRegistrationNumber vehicleRegistrationNumber, int vehicleIdentificationId = 0);
     }
 }

@@ -98,7 +98,7 @@ namespace ObvoRa.DataModel.License
         {
             switch (productLimit)
             {
-                case ProductLimit.Driver:
+                case ProductLimit.ActiveDriverCount:
                     var driversCount = GetActiveDriversCount();
                     var driverLimit = DriverLimit;
                     // Strictly below the limit: with a limit of 50 and 50 active drivers, no

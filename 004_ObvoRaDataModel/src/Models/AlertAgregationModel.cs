@@ -1,6 +1,7 @@
 using Caliburn.Micro;
 using JetBrains.Annotations;
 using ObvoRa.DataModel.Containers.Alerts;
+using ObvoRa.DataModel.Models.Alerts;
 using ObvoRa.DataModel.Extensions;
 using ObvoRa.DataModel.Helpers;
 using ObvoRa.DataModel.Interfaces;

@@ -3,6 +3,7 @@ using System.Linq;
 using Caliburn.Micro;
 using JetBrains.Annotations;
 using ObvoRa.DataModel.Containers.Alerts;
+using ObvoRa.DataModel.Models.Alerts;
 using ObvoRa.DataModel.Extensions;
 using ObvoRa.DataModel.Helpers;
 

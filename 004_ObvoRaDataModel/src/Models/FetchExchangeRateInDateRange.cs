@@ -2,6 +2,7 @@ using System;
 using ObvoRa.DataModel.Containers.ProgressWorker;
 using ObvoRa.DataModel.Exceptions.Currency;
 using ObvoRa.DataModel.Interfaces;
+using ObvoRa.DataModel.Models.Currencies;
 using log4net;
 using Resources = ObvoRa.Localization.Properties.Resources;
 

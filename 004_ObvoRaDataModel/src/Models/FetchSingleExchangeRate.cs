@@ -1,6 +1,7 @@
 using ObvoRa.DataModel.Containers.ProgressWorker;
 using ObvoRa.DataModel.Exceptions.Currency;
 using ObvoRa.DataModel.Interfaces;
+using ObvoRa.DataModel.Models.Currencies;
 using System;
 using log4net;
 using Resources = ObvoRa.Localization.Properties.Resources;

@@ -14,7 +14,6 @@ namespace ObvoRa.DataModel.Services
     using log4net;
     using Storage;
     using Localization.Properties;
-    using Containers.Session;
 
     public class ObvoRaDriversImportService : IObvoRaDriversImportService
     {
@@ -258,8 +257,8 @@ namespace ObvoRa.DataModel.Services
         {
             using (var unitOfWork = this._unitOfWorkFactory.GetConnectionForCurrentThread())
             {
-                var driverContractStorage = new DriverContractStorage(unitOfWork);
-                return driverContractStorage.LoadAllDriverContracts();
+                var driverContractStorage = new DriverContractStorage(unitOfWork, null);
+                return driverContractStorage.LoadAllDriverContracts(null);
             }
         }
 

@@ -10,7 +10,6 @@ using ObvoRa.DataAccess.Extensions;
 using ObvoRa.DataModel.Containers.Dictionaries;
 using ObvoRa.DataModel.Extensions;
 using ObvoRa.DataModel.Service.Storage;
-using DbExtension = System.Data.Entity.DbExtensions;
 
 namespace ObvoRa.DataModel.Storage
 {

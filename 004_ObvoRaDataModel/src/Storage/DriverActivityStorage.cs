@@ -302,7 +302,7 @@ namespace ObvoRa.DataModel.Storage
                 RegistrationNumber = entity.VehicleIdentification != null ? entity.VehicleIdentification.RegistrationNumber : string.Empty,
                 NotNormalizedRegistrationNumber = entity.VehicleIdentification != null ? entity.VehicleIdentification.NotNormalizedRegistrationNumber : string.Empty,
 
-                DriverCardActivityPresent = entity.Type != DriverActivity.ActivityTypes.CardInsertion,
+                DriverCardActivityPresent = entity.Type != (int)DriverActivity.ActivityTypes.NoData,
             });
         }
     }

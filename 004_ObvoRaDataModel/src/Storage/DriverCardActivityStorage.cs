@@ -5,6 +5,7 @@ using ObvoRa.DataAccess;
 using ObvoRa.DataAccess.Entities;
 using ObvoRa.DataModel.Containers.Driver;
 using ObvoRa.DataModel.Extensions;
+using ObvoRa.DataModel.Containers.DriverActivity;
 
 namespace ObvoRa.DataModel.Storage
 {

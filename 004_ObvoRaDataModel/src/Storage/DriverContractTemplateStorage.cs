@@ -46,7 +46,7 @@ namespace ObvoRa.DataModel.Storage
             var templateEntity = new DataAccess.Entities.DriverContractTemplateEntity
             {
                 TemplateName = template.TemplateName,
-                DriverContractEntity = template.Contract.ConvertToEntity()
+                DriverContractEntity = template.Contract.ConvertToEntity(null)
             };
 
             // A template must stand alone: it is never an annex, has no parent and owns no

@@ -64,7 +64,7 @@ namespace ObvoRa.DataModel.Storage
             if (entity != null)
             {
                 // Only a single loaded document carries its bytes; lists leave them out.
-                return entity.ConvertToBusinessObject(loadBytes: true);
+                return entity.ConvertToBusinessObject(includeImage: true);
             }
 
             return null;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using ObvoRa.DataAccess;
 using ObvoRa.DataModel.Containers.Driver;
+using Driver = ObvoRa.DataModel.Containers.Driver;
 using ObvoRa.DataModel.Extensions;
 using System.Linq;
 using log4net;

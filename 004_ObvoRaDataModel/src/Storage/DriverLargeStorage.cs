@@ -11,6 +11,7 @@ using ObvoRa.DataModel.Factories;
 using ObvoRa.DataModel.Helpers;
 using ObvoRa.DataModel.Storage.Interfaces;
 using ObvoRa.DataModel.Storage.UnityExtensions;
+using ObvoRa.DataModel.Containers.DriverActivity;
 
 namespace ObvoRa.DataModel.Storage
 {

@@ -6,6 +6,7 @@ using ObvoRa.DataAccess.Entities;
 using ObvoRa.DataModel.Containers.Driver;
 using ObvoRa.DataModel.Extensions;
 using ObvoRa.DataModel.Storage.Interfaces;
+using ObvoRa.DataModel.Containers.DriverActivity;
 
 namespace ObvoRa.DataModel.Storage
 {

@@ -53,7 +53,7 @@ namespace ObvoRa.DataModel.Storage
             var tachographChart = new DriverTachographChartEntity
             {
                 DriverEntityId = processedChart.Driver.DriverId?.Value ?? 0,
-                Status = processedChart.ReadStatus == TachographReadOperationStatus.Finished
+                Status = processedChart.ReadStatus == ReadChartStatus.Completed
                     ? DriverTachographChartStatus.Verified
                     : DriverTachographChartStatus.Data,
                 ScannedImageId = savedChart?.ScannedTachographChartsEntityId,
@@ -102,7 +102,7 @@ namespace ObvoRa.DataModel.Storage
                     EndTime = tachographChart.DayStartDate,
                     DriverCardEntityId = processedChart.Driver.LastValidDriverCard.DriverCardId,
                     NationCode = processedChart.BeginCountry.NationId,
-                    EntryType = (int)ChangeType.Begin,
+                    EntryType = (int)DriverPlace.PlaceEntryType.Begin,
                     OdometerValue = processedChart.ProcessedVehiclesUsed.First().OdometerBegin
 
                 });
@@ -116,7 +116,7 @@ namespace ObvoRa.DataModel.Storage
                     EndTime = tachographChart.DayEndDate,
                     DriverCardEntityId = processedChart.Driver.LastValidDriverCard.DriverCardId,
                     NationCode = processedChart.EndCountry.NationId,
-                    EntryType = (int)ChangeType.End,
+                    EntryType = (int)DriverPlace.PlaceEntryType.End,
                     OdometerValue = processedChart.ProcessedVehiclesUsed.Last().OdometerEnd
                 });
             }
@@ -243,7 +243,7 @@ namespace ObvoRa.DataModel.Storage
                     EndTime = existingChart.DayStartDate,
                     DriverCardEntityId = tachographChart.Driver.LastValidDriverCard.DriverCardId,
                     NationCode = tachographChart.BeginCountry.NationId,
-                    EntryType = (int)ChangeType.Begin,
+                    EntryType = (int)DriverPlace.PlaceEntryType.Begin,
                     OdometerValue = tachographChart.VehiclesUsedFromChart.First().OdometerBegin,
                     DriverTachographChartEntityId = existingChart.DriverTachographChartEntityId
 
@@ -258,7 +258,7 @@ namespace ObvoRa.DataModel.Storage
                     EndTime = existingChart.DayEndDate,
                     DriverCardEntityId = tachographChart.Driver.LastValidDriverCard.DriverCardId,
                     NationCode = tachographChart.EndCountry.NationId,
-                    EntryType = (int)ChangeType.End,
+                    EntryType = (int)DriverPlace.PlaceEntryType.End,
                     OdometerValue = tachographChart.VehiclesUsedFromChart.Last().OdometerEnd,
                     DriverTachographChartEntityId = existingChart.DriverTachographChartEntityId
                 });
@@ -671,10 +671,10 @@ namespace ObvoRa.DataModel.Storage
                     // Only the first begin and first end place are read, matching the single begin
                     // and end place that saving writes.
                     var beginCountry = entity.DriverPlaceEntities
-                        ?.FirstOrDefault(x => x.EntryType == (int) ChangeType.Begin);
+                        ?.FirstOrDefault(x => x.EntryType == (int) DriverPlace.PlaceEntryType.Begin);
 
                     var endCounry = entity.DriverPlaceEntities
-                        ?.FirstOrDefault(x => x.EntryType == (int) ChangeType.End);
+                        ?.FirstOrDefault(x => x.EntryType == (int) DriverPlace.PlaceEntryType.End);
 
                     if (beginCountry != null)
                     {

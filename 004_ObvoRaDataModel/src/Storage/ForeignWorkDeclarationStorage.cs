@@ -1,5 +1,6 @@
 using ObvoRa.DataAccess;
 using ObvoRa.DataModel.Containers.Driver;
+using Driver = ObvoRa.DataModel.Containers.Driver;
 using ObvoRa.DataModel.Extensions;
 using System.Collections.Generic;
 using System.Linq;

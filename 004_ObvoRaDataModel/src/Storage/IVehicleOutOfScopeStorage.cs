@@ -1,6 +1,7 @@
 using ObvoRa.DataModel.Containers.Driver;
 using ObvoRa.DataModel.Containers.Vehicle;
 using System.Collections.Generic;
+using ObvoRa.DataModel.Containers.DriverActivity;
 
 namespace ObvoRa.DataModel.Storage
 {

@@ -118,7 +118,7 @@ namespace ObvoRa.DataModel.Storage
             }
             // The co-driver sits in the other slot: slot First maps to stored slot 1, any other
             // slot maps to 0.
-            int coDriverSlot = slot != DriverActivity.TachoSlot.First ? 0 : 1;
+            int coDriverSlot = slot != DriverActivity.TachoSlot.Driver ? 0 : 1;
             using (_unitOfWork.SetNoTracking())
             {
                 var coDriversEntities = GetQueryForCoDriver(vehicleIdentificationId, startTime, endTime)

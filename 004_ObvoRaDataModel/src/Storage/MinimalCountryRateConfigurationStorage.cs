@@ -446,7 +446,7 @@ namespace ObvoRa.DataModel.Storage
                 // exchange type. Other rows without a country belong to the monthly Polish
                 // configuration.
                 var configurations = _unitOfWork.MinimalCountryRateConfigurations.GetAll().Where(x => x.CountryId == null
-                && x.ExchangeRateType == MinimalRateExchangeType.Hour ).ToList();
+                && x.ExchangeRateType == MinimalCountryRateConfigurationEntity.ExchangeRateTypes.PerHour ).ToList();
                 // Unlike the other loaders, a missing hourly configuration is not an error. An
                 // empty object is returned, so callers must cope with default values and no rows.
                 if (configurations.Count == 0)

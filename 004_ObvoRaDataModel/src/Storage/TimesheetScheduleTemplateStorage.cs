@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using ObvoRa.DataAccess;
 using ObvoRa.DataAccess.Entities;
-using ObvoRa.DataModel.Boundaries;
 using ObvoRa.DataModel.Containers.Driver;
 using ObvoRa.DataModel.Extensions;
 using ObvoRa.DataModel.Timesheet.Schedule;

@@ -54,7 +54,7 @@ namespace ObvoRa.DataModel.Storage
         /// <summary>
         /// The settled and homeland filters run in memory after the date query.
         /// </summary>
-        public ICollection<Trip> LoadAll(ICollection<DriverId> driversId, DateTime dateFrom, DateTime dateTo, TripFilter tripFilter, bool showOnlySettled, bool showOnlyPolish)
+        public ICollection<Trip> LoadAll(ICollection<DriverId> driversId, DateTime dateFrom, DateTime dateTo, TripFilter tripFilter, bool showOnlySettled, bool showOnlyPolish = false)
         {
             var trips = LoadAll(driversId, dateFrom, dateTo, tripFilter);
 

@@ -62,7 +62,7 @@ namespace ObvoRa.DataModel.Storage
                                     NotNormalizedRegistrationNumber = entity.VehicleIdentification != null ? entity.VehicleIdentification.NotNormalizedRegistrationNumber : string.Empty,
                                     // set false only for a particular case when we need to determine whether
                                     // a driver card activity has been presented at first hand
-                                    DriverCardActivityPresent = entity.Type != (int)GeneralActivityType.DriverCard
+                                    DriverCardActivityPresent = entity.Type != (int)DriverActivity.ActivityTypes.NoData
                                 }).ToList().Select(entity => entity.ConvertToUserModifiedBusinessObject());
 
                 return result.OrderBy(activity => activity.StartTime).ThenBy(activity => activity.EndTime).ToList();
@@ -98,7 +98,7 @@ namespace ObvoRa.DataModel.Storage
                                     AliasOfRegistrationNumber = entity.VehicleIdentification != null ? entity.VehicleIdentification.AliasOfRegistrationNumber : string.Empty,
                                     RegistrationNumber = entity.VehicleIdentification != null ? entity.VehicleIdentification.RegistrationNumber : string.Empty,
                                     NotNormalizedRegistrationNumber = entity.VehicleIdentification != null ? entity.VehicleIdentification.NotNormalizedRegistrationNumber : string.Empty,
-                                    DriverCardActivityPresent = entity.Type != (int)GeneralActivityType.DriverCard
+                                    DriverCardActivityPresent = entity.Type != (int)DriverActivity.ActivityTypes.NoData
                                 })
                                .ToList()
                                .Select(entity => entity.ConvertToUserModifiedBusinessObject());

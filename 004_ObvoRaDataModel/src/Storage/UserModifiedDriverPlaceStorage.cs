@@ -3,11 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using ObvoRa.DataAccess;
 using ObvoRa.DataAccess.Entities;
-using ObvoRa.DataModel.Containers.ConvertedData.Interface;
 using ObvoRa.DataModel.Containers.Driver;
 using ObvoRa.DataModel.Enums;
 using ObvoRa.DataModel.Extensions;
-using ObvoRa.DataModel.Reports.Containers;
 using ObvoRa.DataModel.Storage.Interfaces;
 
 namespace ObvoRa.DataModel.Storage

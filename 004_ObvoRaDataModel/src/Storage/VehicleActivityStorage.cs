@@ -8,8 +8,7 @@ using System.Collections.Generic;
 using System.Linq;
 using ObvoRa.DataModel.Helpers;
 using ObvoRa.DataModel.Models.Activities;
-using ObvoRa.DataModel.Utils;
-using ObvoRa.TALBEZOFileReader.Implementation.Ddd;
+using ObvoRa.DataModel.Containers.DriverActivity;
 
 namespace ObvoRa.DataModel.Storage
 {
@@ -73,7 +72,7 @@ namespace ObvoRa.DataModel.Storage
             }
         }
 
-        public ICollection<Containers.Driver.VehicleSourceDriverActivity> LoadActivities(Containers.Vehicle.Vehicle vehicle,
+        public ICollection<Containers.DriverActivity.VehicleSourceDriverActivity> LoadActivities(Containers.Vehicle.Vehicle vehicle,
             DateTime startDate, DateTime endDate)
         {
             using (_unitOfWork.SetNoTracking())
@@ -85,7 +84,7 @@ namespace ObvoRa.DataModel.Storage
             }
         }
 
-        public ICollection<Containers.Driver.VehicleSourceDriverActivity> LoadActivities(List<Containers.Vehicle.Vehicle> vehicles, DateTime startDate, DateTime endDate)
+        public ICollection<Containers.DriverActivity.VehicleSourceDriverActivity> LoadActivities(List<Containers.Vehicle.Vehicle> vehicles, DateTime startDate, DateTime endDate)
         {
             using (_unitOfWork.SetNoTracking())
             {
@@ -97,7 +96,7 @@ namespace ObvoRa.DataModel.Storage
             }
         }
 
-        public ICollection<Containers.Driver.VehicleSourceDriverActivity> LoadActivities(List<Containers.Driver.Driver> drivers, DateTime startDate, DateTime endDate)
+        public ICollection<Containers.DriverActivity.VehicleSourceDriverActivity> LoadActivities(List<Containers.Driver.Driver> drivers, DateTime startDate, DateTime endDate)
         {
             using(_unitOfWork.SetNoTracking())
             {
@@ -146,7 +145,7 @@ namespace ObvoRa.DataModel.Storage
             var registrationNumbers = vehicle.VehicleIdentifications.Select(i => i.RegistrationNumber.Value).ToList();
             // Only imported activities that overlap the period strictly are removed, and the
             // change is saved right away, unlike the other write methods.
-            _unitOfWork.VehicleActivities.DeleteByExpression(x => registrationNumbers.Contains(x.VehicleIdentification.RegistrationNumber) && x.Source == (int)VehicleActivityState.Imported && x.EndTime > startDate && x.StartTime < endDate);
+            _unitOfWork.VehicleActivities.DeleteByExpression(x => registrationNumbers.Contains(x.VehicleIdentification.RegistrationNumber) && x.Source == (int)DriverActivity.SourceType.File && x.EndTime > startDate && x.StartTime < endDate);
             _unitOfWork.SaveChanges();
         }
 
@@ -351,7 +350,7 @@ namespace ObvoRa.DataModel.Storage
                 .Where(entity => registrationNumbers.Contains(entity.VehicleIdentification.RegistrationNumber) && entity.Slot == slot && !entity.ManualEntry)
                 .Select(entity => new VehicleActivityLightDto
                 {
-                    DriverCardActivityPresent = entity.Type != (int)ActivityMethod.OUT_OF_SCOPE,
+                    DriverCardActivityPresent = entity.Type != (int)DriverActivity.ActivityTypes.NoData,
                     StartTime = entity.StartTime,
                     EndTime = entity.EndTime,
                     Type = entity.Type,
@@ -396,7 +395,7 @@ namespace ObvoRa.DataModel.Storage
                 .Select(entity => new VehicleActivityLightDto
                 {
                     VehicleActivityEntityId = entity.VehicleActivityEntityId,
-                    VehicleActivityPresent = entity.Type != (int)ActivityMethod.OUT_OF_SCOPE,
+                    VehicleActivityPresent = entity.Type != (int)DriverActivity.ActivityTypes.NoData,
                     StartTime = entity.StartTime,
                     EndTime = entity.EndTime,
                     Type = entity.Type,
@@ -404,7 +403,7 @@ namespace ObvoRa.DataModel.Storage
                     Crew = entity.Crew,
                     FerryTrainCrossing = entity.FerryTrainCrossing,
                     ManualEntry = entity.ManualEntry,
-                    IsModifiedByUser = entity.Source == (int)VehicleActivityState.Imported || entity.IsModifiedByUser,
+                    IsModifiedByUser = entity.Source == (int)DriverActivity.SourceType.File || entity.IsModifiedByUser,
                     DriverCardEntityId = entity.DriverCardEntityId,
                     DriverCardNumber = entity.DriverCard != null ? entity.DriverCard.CardNumber : null,
                     CardIssuingNationCode = entity.DriverCard != null ? entity.DriverCard.CardIssuingNationCode : (int?)null,

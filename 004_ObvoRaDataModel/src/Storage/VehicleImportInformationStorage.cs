@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using ObvoRa.DataAccess;
 using ObvoRa.DataAccess.Entities;
-using ObvoRa.DataModel.Boundaries;
 using ObvoRa.DataModel.Containers.Vehicle;
 
 namespace ObvoRa.DataModel.Storage

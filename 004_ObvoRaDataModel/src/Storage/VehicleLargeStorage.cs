@@ -11,6 +11,7 @@ using ObvoRa.DataModel.Helpers;
 using ObvoRa.DataModel.Interfaces;
 using ObvoRa.DataModel.Storage.Interfaces;
 using ObvoRa.DataModel.Storage.UnityExtensions;
+using ObvoRa.DataModel.Containers.DriverActivity;
 using Driver = ObvoRa.DataModel.Containers.Driver.Driver;
 
 namespace ObvoRa.DataModel.Storage

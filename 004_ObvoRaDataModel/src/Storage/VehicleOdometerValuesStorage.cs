@@ -31,7 +31,7 @@ namespace ObvoRa.DataModel.Storage
             _unitOfWork = unitOfWork;
         }
 
-        public List<VehicleOdometerValue> LoadOdometerValues(List<Driver> drivers, DateTime dateFrom, DateTime dateTo, bool midnight)
+        public List<VehicleOdometerValue> LoadOdometerValues(List<Driver> drivers, DateTime dateFrom, DateTime dateTo, bool midnight = false)
         {
             // Flattens every card of every driver into one list, so a driver with no cards adds
             // nothing; an empty list makes the query return no rows.
@@ -39,7 +39,7 @@ namespace ObvoRa.DataModel.Storage
             return LoadOdometerValues(driverCardIds, dateFrom, dateTo, midnight);
         }
 
-        public List<VehicleOdometerValue> LoadOdometerValues(List<int> driverCardIds, DateTime dateFrom, DateTime dateTo, bool midnight)
+        public List<VehicleOdometerValue> LoadOdometerValues(List<int> driverCardIds, DateTime dateFrom, DateTime dateTo, bool midnight = false)
         {
             // Rows are only read here, so they are loaded without change tracking.
             using (_unitOfWork.SetNoTracking())
@@ -72,7 +72,7 @@ namespace ObvoRa.DataModel.Storage
             }
         }
 
-        public List<VehicleOdometerValue> LoadOdometerValues(List<Vehicle> vehicles, DateTime dateFrom, DateTime dateTo, bool midnight)
+        public List<VehicleOdometerValue> LoadOdometerValues(List<Vehicle> vehicles, DateTime dateFrom, DateTime dateTo, bool midnight = false)
         {
             using (_unitOfWork.SetNoTracking())
             {

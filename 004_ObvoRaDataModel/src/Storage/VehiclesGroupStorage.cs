@@ -4,7 +4,6 @@ using System.Linq;
 using ObvoRa.DataAccess;
 using ObvoRa.DataAccess.Entities;
 using ObvoRa.DataModel.Containers.Base;
-using ObvoRa.DataModel.Containers.Core;
 using ObvoRa.DataModel.Containers.Driver;
 using ObvoRa.DataModel.Containers.Vehicle;
 using ObvoRa.DataModel.Extensions;

@@ -8,6 +8,7 @@ namespace ObvoRa.DataModel.Storage
     using DataModel.Containers.Driver;
     using DataModel.Containers.Vehicle;
     using DataAccess;
+    using ObvoRa.DataModel.Containers.DriverActivity;
 
     /// <summary>
     /// Reads and writes vehicle-use records through the unit of work; add and delete calls do not

@@ -7,7 +7,6 @@ using ObvoRa.DataModel.Models.Drivers;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ObvoRa.DataModel.Abstractions;
 using ObvoRa.DataModel.Extensions;
 
 namespace ObvoRa.DataModel.TachographChartImport

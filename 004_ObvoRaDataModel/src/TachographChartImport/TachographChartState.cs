@@ -9,7 +9,6 @@ namespace ObvoRa.DataModel.TachographChartImport
 	using Caliburn.Micro;
 
 	using ObvoRa.DataAccess;
-	using ObvoRa.DataAccess.Mapper;
 	using ObvoRa.DataModel.Containers.Dictionaries;
 	using ObvoRa.DataModel.Containers.DriverActivity;
 	using ObvoRa.DataModel.Containers.Gps;
@@ -27,7 +26,7 @@ namespace ObvoRa.DataModel.TachographChartImport
 		private readonly ICountriesDictionary _countriesDictionary;
 
 		public List<DriverActivity> ChartActivities { get; set; }
-		public List<Containers.Driver.VehiclesUsed> ChartVehiclesUsed { get; set; }
+		public List<Containers.DriverActivity.VehiclesUsed> ChartVehiclesUsed { get; set; }
 		public List<TachographChartDistance> DistanceStartPoints { get; set; }
 		public List<TachographChartDistance> DistanceEndPoints { get; set; }
 		public List<GpsData> CountryChanges { get; set; }
@@ -289,7 +288,7 @@ namespace ObvoRa.DataModel.TachographChartImport
 
 			for (int i = 1; i < ChartVehiclesUsed.Count; i++)
 			{
-				Containers.Driver.VehiclesUsed item = ChartVehiclesUsed[i];
+				Containers.DriverActivity.VehiclesUsed item = ChartVehiclesUsed[i];
 				if (!activitiesByStartTime.ContainsKey(item.StartTime))
 					continue;
 
@@ -596,10 +595,10 @@ namespace ObvoRa.DataModel.TachographChartImport
 			return orderedActivities;
 		}
 
-		private List<Containers.Driver.VehiclesUsed> ConvertToVehicleUsed(TachographChart chart, Containers.Driver.Driver driver)
+		private List<Containers.DriverActivity.VehiclesUsed> ConvertToVehicleUsed(TachographChart chart, Containers.Driver.Driver driver)
 		{
-			List<Containers.Driver.VehiclesUsed> vehiclesUsed = new List<Containers.Driver.VehiclesUsed>();
-			Containers.Driver.VehiclesUsed currentVehOperation = null;
+			List<Containers.DriverActivity.VehiclesUsed> vehiclesUsed = new List<Containers.DriverActivity.VehiclesUsed>();
+			Containers.DriverActivity.VehiclesUsed currentVehOperation = null;
 			foreach (TachographChartActivity chartActivity in chart.Activities)
 			{
 				// A vehicle change on an activity ends the current vehicle period, so the same
@@ -618,7 +617,7 @@ namespace ObvoRa.DataModel.TachographChartImport
 				}
 				else if (chartActivity.VehicleChange != null)
 				{
-					currentVehOperation = new Containers.Driver.VehiclesUsed
+					currentVehOperation = new Containers.DriverActivity.VehiclesUsed
 					{
 						StartTime = chart.GetTimeInUniversalTime(chartActivity.ShiftedStartTime),
 						EndTime = chart.GetTimeInUniversalTime(chartActivity.ShiftedEndTime),

@@ -51,8 +51,8 @@ namespace ObvoRa.DataModel.Timesheet
         {
             get
             {
-                return (TypeModificationSource == TimesheetDayChange.User ||
-                        TypeModificationSource == TimesheetDayChange.Automatic) &&
+                return (TypeModificationSource == TimesheetDayChange.ByUser ||
+                        TypeModificationSource == TimesheetDayChange.FromCalendar) &&
                         DayType == DriverDayType.W;
             }
         }

@@ -258,7 +258,7 @@ namespace ObvoRa.DataModel.Timesheet
             // into work time.
             _dataCalculationActions.Add(new TimesheetWeekOvertimeReducer(_contractReader));
 
-            if (timesheetDriverConfigurationModel.Configuration.ShortBreakMode == ShortBreakMode.CalculateInTimesheet)
+            if (timesheetDriverConfigurationModel.Configuration.ShortBreakMode == ShortBreakMode.BySchedule)
             {
                 _dataCalculationActions.Add(new TimesheetRevertShortBreakCalculator(_contractReader, _modelCreator));
                 _dataCalculationActions.Add(new TimesheetWeekOvertimeReducer(_contractReader));

@@ -5,7 +5,7 @@ using ObvoRa.DataModel.Timesheet.Configuration;
 using ObvoRa.DataModel.Timesheet.Interfaces;
 using ObvoRa.DataModel.Timesheet.Models;
 using ObvoRa.DataModel.Timesheet.TimesheetEvents;
-using ObvoRa.DataModel.Timesheet.TimesheetEvents.ReturnedOvertime;
+using static ObvoRa.DataModel.Timesheet.TimesheetEvents.ReturnedOvertime;
 
 namespace ObvoRa.DataModel.Timesheet
 {

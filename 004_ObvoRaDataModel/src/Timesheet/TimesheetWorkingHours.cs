@@ -6,7 +6,6 @@ using ObvoRa.DataModel.Containers.Driver;
 using ObvoRa.DataModel.Holidays;
 using ObvoRa.DataModel.Models.Drivers.Interfaces;
 using ObvoRa.DataModel.Timesheet.Configuration;
-using ObvoRa.DataModel.Timesheet.Enums;
 using ObvoRa.DataModel.Timesheet.Extensions;
 using ObvoRa.DataModel.Timesheet.Models;
 using ObvoRa.DataModel.Timesheet.TimesheetEvents;

@@ -20,6 +20,7 @@ using ObvoRa.DataModel.Helpers;
 using ObvoRa.DataModel.Interfaces;
 using ObvoRa.DataModel.Models.TmsNawigator;
 using ObvoRa.DataModel.Storage;
+using ObvoRa.DataModel.Containers.DriverActivity;
 
 namespace ObvoRa.DataModel.TmsNawigator
 {

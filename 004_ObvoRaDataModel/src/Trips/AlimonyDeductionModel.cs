@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using ObvoRa.DataAccess.Container;
 using ObvoRa.DataModel.Containers.Driver;
 using ObvoRa.DataModel.Containers.Trips;
 using ObvoRa.DataModel.Extensions;
@@ -73,7 +72,7 @@ namespace ObvoRa.DataModel.Trips
 				return false;
 
 			var driverContractReaderModel = _modelCreator.Create<DriverContractReaderModel, Driver>(driver);
-			DriverContractContainer fetch = driverContractReaderModel.FindActiveContract(date);
+			DriverContract fetch = driverContractReaderModel.FindActiveContract(date);
 			// No active contract on that date means no deduction.
 			return fetch?.AlimonyDeduction ?? false;
 		}

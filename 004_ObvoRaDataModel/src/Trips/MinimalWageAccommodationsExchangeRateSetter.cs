@@ -5,6 +5,7 @@ using ObvoRa.DataModel.Converters.Currencies;
 using ObvoRa.DataModel.Dictionaries;
 using ObvoRa.DataModel.Exceptions.Currency;
 using ObvoRa.DataModel.Factories;
+using ObvoRa.DataModel.Models;
 using ObvoRa.DataModel.Models.Currencies;
 using ObvoRa.DataModel.Holidays;
 using ObvoRa.DataModel.Storage;

@@ -5,7 +5,6 @@ using ObvoRa.DataAccess.Entities;
 using ObvoRa.DataModel.Configurations;
 using ObvoRa.DataModel.Containers.Driver;
 using ObvoRa.DataModel.Containers.Trips;
-using ObvoRa.DataModel.Containers.TripStatus;
 using ObvoRa.DataModel.Dictionaries;
 using ObvoRa.DataModel.Extensions;
 using ObvoRa.DataModel.Factories;
@@ -57,9 +56,9 @@ namespace ObvoRa.DataModel.Trips
                 .ToList()
                 .ForEach(x => trip.TripInvoices.Remove(x));
 
-            // Removal happens before this check, so switching the mode to None clears old
+            // Removal happens before this check, so switching the mode to Off clears old
             // accommodation invoices.
-            if (_accommodationInvoiceMode == TripAccommodationInvoiceMode.None)
+            if (_accommodationInvoiceMode == TripAccommodationInvoiceMode.Off)
             {
                 return tripInvoices;
             }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using ObvoRa.DataAccess;
 using ObvoRa.DataAccess.Entities;
-using ObvoRa.DataModel.Comparers;
 using ObvoRa.DataModel.Configurations;
 using ObvoRa.DataModel.Containers.Dictionaries;
 using ObvoRa.DataModel.Containers.Gps;
@@ -48,10 +47,10 @@ namespace ObvoRa.DataModel.Trips
             using (_unitOfWorkFactory.GetConnectionForCurrentThread(true))
             {
                 var timesheetSource = _modelCreator.Create<TimesheetMinimalPeriodsConfiguration, ConfigurationName>().Value;
-                // None means both trip and GPS sources are used.
-                if (timesheetSource == TimesheetMinimalPeriodsSource.None || timesheetSource == TimesheetMinimalPeriodsSource.Trip)
+                // MixMode means both trip and GPS sources are used.
+                if (timesheetSource == TimesheetMinimalPeriodsSource.MixMode || timesheetSource == TimesheetMinimalPeriodsSource.Trip)
                     changes.AddRange(FindAllChangesFromTrips(driver, rangeStartDate, rangeEndTime));
-                if (timesheetSource == TimesheetMinimalPeriodsSource.None || timesheetSource == TimesheetMinimalPeriodsSource.Gps)
+                if (timesheetSource == TimesheetMinimalPeriodsSource.MixMode || timesheetSource == TimesheetMinimalPeriodsSource.Gps)
                     changes.AddRange(FindAllChangesFromGps(driver, rangeStartDate, rangeEndTime));
             }
 
@@ -115,7 +114,7 @@ namespace ObvoRa.DataModel.Trips
             using (IUnitOfWork unitOfWork = _unitOfWorkFactory.GetConnectionForCurrentThread(true))
             {
                 var tripStorage = new TripStorage(unitOfWork);
-                foreach (var trip in tripStorage.LoadTripsContainingPeriod(driver, rangeStartDate, rangeEndTime, includeFerryCrossing: true, includeBorderSwitching: true).OrderBy(x=>x.StartDate).ToList())
+                foreach (var trip in tripStorage.LoadTripsContainingPeriod(driver, rangeStartDate, rangeEndTime, roundEndDate: true, loadTmpTrips: true).OrderBy(x=>x.StartDate).ToList())
                 {
                     var itemsStorage = new TripItemStorage(unitOfWork);
                     // A null item list becomes empty in ApplyTmsData, so the trip adds no changes.
@@ -145,7 +144,7 @@ namespace ObvoRa.DataModel.Trips
                         {
                             ChangeTime = item.ArriveDate.Value.ProcessInvalidLocalDate().ConvertToUniversalTime().Truncate(),
                             Country = _countriesDictionary.FindCountryByName(item.Country, true),
-                            TargetCountry = _countriesDictionary.FindCountryByName(item.TargetCountry, asRateCountry: false),
+                            TargetCountry = _countriesDictionary.FindCountryByName(item.TargetCountry, nullAsHomeland: false),
                             IsTransit = item.IsTransit,
                             Source = TripCountryChangeSource.Gps
                         });

@@ -10,7 +10,6 @@ using ObvoRa.DataModel.Dictionaries;
 using ObvoRa.DataModel.Factories;
 using ObvoRa.DataModel.Models.Currencies;
 using ObvoRa.DataModel.Trips.Allowance;
-using ObvoRa.DataModel.Trips.Model;
 using ObvoRa.DataModel.Trips.TripParts;
 
 namespace ObvoRa.DataModel.Trips

@@ -55,10 +55,10 @@ namespace ObvoRa.DataModel.Trips
             }
             // Previous sanitary entries are found only by the description prefix, so any entry
             // whose description starts with it is removed. This runs before the mode check, so
-            // DoNotGenerate still clears old entries.
+            // Off still clears old entries.
             trip.TripInvoices.Where(x => !string.IsNullOrEmpty(x.Description) && x.Description.StartsWith(SanitarityDescription))
                 .ToList().ForEach(x => trip.TripInvoices.Remove(x));
-            if (_sanitarityMode == TripSanitarityMode.DoNotGenerate)
+            if (_sanitarityMode == TripSanitarityMode.Off)
             {
                 return result;
             }
@@ -88,9 +88,9 @@ namespace ObvoRa.DataModel.Trips
 
         private Country GetCountryForAllowance(DayDetails day)
         {
-            // In OnlyEuropeanCosts mode every day uses the Europe rate, whatever country was
+            // In EuropeMode every day uses the Europe rate, whatever country was
             // visited.
-            if (_sanitarityCostMode == TripSanitarityCostMode.OnlyEuropeanCosts)
+            if (_sanitarityCostMode == TripSanitarityCostMode.EuropeMode)
             {
                 return _countriesDictionary.Europe;
             }

@@ -62,7 +62,7 @@ namespace ObvoRa.DataModel.ValueConverters
                 return Resources.ContractTypeSelfEmployment;
             }
 
-            // NoOption and any value not listed show as empty text.
+            // NotSet and any value not listed show as empty text.
             return string.Empty;
         }
 
@@ -80,9 +80,9 @@ namespace ObvoRa.DataModel.ValueConverters
             var typeString = value as string;
             if (typeString == null)
             {
-                // Null gives NoOption, never null, so the bound property always receives a
+                // Null gives NotSet, never null, so the bound property always receives a
                 // contract type.
-                return DriverContractEntity.ContractType.NoOption;
+                return DriverContractEntity.ContractType.NotSet;
             }
 
             // The comparison is exact and case-sensitive.
@@ -121,8 +121,8 @@ namespace ObvoRa.DataModel.ValueConverters
                 return DriverContractEntity.ContractType.SelfEmployment;
             }
 
-            // Unknown text, including empty text, also maps to NoOption.
-            return DriverContractEntity.ContractType.NoOption;
+            // Unknown text, including empty text, also maps to NotSet.
+            return DriverContractEntity.ContractType.NotSet;
         }
     }
 }

@@ -21,14 +21,14 @@ namespace ObvoRa.DataModel.ValueConverters
 
             // Monthly and contract settlement show the minimal-rate label only for ordinary
             // employment contracts.
-            if ((driverContract.Settlement == DriverContractEntity.SettlementType.MonthlySettlement || driverContract.Settlement == DriverContractEntity.SettlementType.ContractSettlement) && !driverContract.Type.IsCivilLawAgreementOrSelfEmployment() && driverContract.IsMinimalContractRate)
+            if ((driverContract.Settlement == DriverContractEntity.SettlementType.Month || driverContract.Settlement == DriverContractEntity.SettlementType.ForContract) && !driverContract.Type.IsCivilLawAgreementOrSelfEmployment() && driverContract.IsMinimalContractRate)
             {
                 return Resources.MinimalRate;
             }
 
             // Hourly settlement shows the same label only for civil-law or self-employment
             // contracts, the reverse of the rule above.
-            if (driverContract.Settlement == DriverContractEntity.SettlementType.HourlySettlement && driverContract.Type.IsCivilLawAgreementOrSelfEmployment() && driverContract.IsMinimalContractRate)
+            if (driverContract.Settlement == DriverContractEntity.SettlementType.Hour && driverContract.Type.IsCivilLawAgreementOrSelfEmployment() && driverContract.IsMinimalContractRate)
             {
                 return Resources.MinimalRate;
             }

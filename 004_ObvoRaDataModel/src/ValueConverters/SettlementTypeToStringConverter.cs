@@ -18,22 +18,22 @@ namespace ObvoRa.DataModel.ValueConverters
             // A non-null value of another type throws on this cast.
             var settlementType = (DriverContractEntity.SettlementType)value;
 
-            if (settlementType == DriverContractEntity.SettlementType.MonthlySettlement)
+            if (settlementType == DriverContractEntity.SettlementType.Month)
             {
                 return Resources.Monthly;
             }
 
-            if (settlementType == DriverContractEntity.SettlementType.ContractSettlement)
+            if (settlementType == DriverContractEntity.SettlementType.ForContract)
             {
                 return Resources.SettlementTypeForContract;
             }
 
-            if (settlementType == DriverContractEntity.SettlementType.HourlySettlement)
+            if (settlementType == DriverContractEntity.SettlementType.Hour)
             {
                 return Resources.Hourly;
             }
 
-            // MonthAndContractSettlement and other values have no label.
+            // NotSet and other values have no label.
             return "";
         }
 
@@ -41,24 +41,24 @@ namespace ObvoRa.DataModel.ValueConverters
         {
             var settlementType = value as string;
 
-            // Null and any unrecognised text both map back to MonthAndContractSettlement, so a
+            // Null and any unrecognised text both map back to NotSet, so a
             // round trip of that value through "" restores it.
             if (settlementType == null)
             {
-                return DriverContractEntity.SettlementType.MonthAndContractSettlement;
+                return DriverContractEntity.SettlementType.NotSet;
             }
 
             if (settlementType == Resources.Monthly)
             {
-                return DriverContractEntity.SettlementType.MonthlySettlement;
+                return DriverContractEntity.SettlementType.Month;
             }
 
             if (settlementType == Resources.SettlementTypeForContract)
             {
-                return DriverContractEntity.SettlementType.ContractSettlement;
+                return DriverContractEntity.SettlementType.ForContract;
             }
 
-            return settlementType == Resources.Hourly ? DriverContractEntity.SettlementType.HourlySettlement : DriverContractEntity.SettlementType.MonthAndContractSettlement;
+            return settlementType == Resources.Hourly ? DriverContractEntity.SettlementType.Hour : DriverContractEntity.SettlementType.NotSet;
         }
     }
 }

@@ -59,16 +59,16 @@ namespace ObvoRa.DataModel.Containers.Absences
         {
         }
 
-        public AbsenceData(string date, DriverDayType type, Driver.Driver driver)
+        public AbsenceData(string date, DriverDayType type, Driver driver)
         {
             // The date text goes through PrepareNullableDate, so Date may be null when the text
             // gives no date.
-            Date = date.PrepareNullableDate(false);
+            Date = DateTimeExtensions.PrepareNullableDate(date, false);
             Type = type;
             Driver = driver;
         }
 
-        public AbsenceData(DateTime date, DriverDayType type, Driver.Driver driver)
+        public AbsenceData(DateTime date, DriverDayType type, Driver driver)
         {
             // DaysCount is not set by either typed constructor and stays zero.
             Date = date;

@@ -8,6 +8,8 @@ namespace ObvoRa.DataModel.Containers.Attestation
    /// </summary>
    public enum AttestationType
    {
+      None = 0,
+
       [LocalizedDescription(nameof(Resources.AttestationTypeDriving), typeof(Resources))]
       Driving = 1,
 

@@ -247,19 +247,19 @@ namespace ObvoRa.DataModel.Containers.Calendar
             var activityDayExists = this.DayActivitiesExist(dayActivity);
             // InitialDayType always records the type derived from activities, even when a user-set
             // type then overrides the current type.
-            dayActivity.InitialDayType = activityDayExists ? DriverDayType.DriverSpan : DriverDayType.NotDriverSpan;
+            dayActivity.InitialDayType = activityDayExists ? DriverDayType.P : DriverDayType.W;
 
-            // A stored day type other than NotDefined is treated as a user override and takes
+            // A stored day type other than None is treated as a user override and takes
             // priority. Otherwise the type is derived only for days inside the activity span, so
             // days beyond scope keep their default.
-            if (driverDays.ContainsKey(currentDate) && driverDays[currentDate].DayType != DriverDayType.NotDefined)
+            if (driverDays.ContainsKey(currentDate) && driverDays[currentDate].DayType != DriverDayType.None)
             {
                 dayActivity.SetDayType(driverDays[currentDate].DayType);
                 dayActivity.IsChangedByUser = true;
             }
             else if (!beyondScope)
             {
-                dayActivity.SetDayType(activityDayExists ? DriverDayType.DriverSpan : DriverDayType.NotDriverSpan);
+                dayActivity.SetDayType(activityDayExists ? DriverDayType.P : DriverDayType.W);
             }
         }
 

@@ -32,6 +32,11 @@ namespace ObvoRa.DataModel.Containers.Driver
             /// Data stworzenia Ostatniego Znacznika zawartego w pliku zebranych informacji o ruchu pojazdu
             /// </summary>
             LastDownloadMarker = 3,
+
+            /// <summary>
+            /// Data ustawiona przy naprawie karty; nie wskazuje ostatniego ściągnięcia
+            /// </summary>
+            FixCard = 4,
         }
     }
 }

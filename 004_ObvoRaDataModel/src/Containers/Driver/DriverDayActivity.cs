@@ -257,7 +257,7 @@ namespace ObvoRa.DataModel.Containers.Driver
             }
 
             // True only if at least one hour has some vehicle source.
-            HasTachographActivities = TachographActivities.Any(t => t.Source != ActivitySource.None);
+            HasTachographActivities = TachographActivities.Any(t => t.Source != ActivitySource.Empty);
             NotifyOfPropertyChange(() => HasTachographActivities);
         }
 
@@ -387,10 +387,10 @@ namespace ObvoRa.DataModel.Containers.Driver
             }
         }
 
-        DriverDayType _initialDayType = DriverDayType.DefaultValue;
+        DriverDayType _initialDayType = DriverDayType.None;
         public DriverDayType InitialDayType { get => _initialDayType; set => _initialDayType = value; }
 
-        DriverDayType _dayType = DriverDayType.DefaultValue;
+        DriverDayType _dayType = DriverDayType.None;
         public DriverDayType DayType
         {
             get => _dayType;
@@ -435,7 +435,7 @@ namespace ObvoRa.DataModel.Containers.Driver
             IsChangedByUser = false;
         }
 
-        public bool DayTypePresent => DayType != DriverDayType.DefaultValue;
+        public bool DayTypePresent => DayType != DriverDayType.None;
 
         #endregion
 

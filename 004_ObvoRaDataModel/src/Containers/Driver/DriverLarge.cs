@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using ObvoRa.DataModel.Containers.Vehicle;
 using ObvoRa.DataModel.Interfaces;
+using ObvoRa.DataModel.Containers.DriverActivity;
 
 namespace ObvoRa.DataModel.Containers.Driver
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using ObvoRa.DataAccess;
-using ObvoRa.DataModel.Repositories;
 using ObvoRa.DataModel.Storage;
 
 namespace ObvoRa.DataModel.Containers.DriverActivity

@@ -1,5 +1,4 @@
 using ObvoRa.DataAccess;
-using ObvoRa.DataModel.Repositories;
 using ObvoRa.DataModel.Storage;
 
 namespace ObvoRa.DataModel.Containers.DriverActivity

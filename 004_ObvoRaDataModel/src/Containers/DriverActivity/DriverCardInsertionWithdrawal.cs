@@ -1,6 +1,7 @@
 using System;
 using ObvoRa.DataModel.Containers.DriverActivity.Abstracts;
 using ObvoRa.DataModel.Containers.Vehicle;
+using ObvoRa.DataModel.Containers.Driver;
 
 namespace ObvoRa.DataModel.Containers.DriverActivity
 {

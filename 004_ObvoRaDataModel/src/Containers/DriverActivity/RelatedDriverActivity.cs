@@ -1,5 +1,6 @@
 using ObvoRa.DataModel.Interfaces;
 using System;
+using ObvoRa.DataModel.Containers.Driver;
 
 namespace ObvoRa.DataModel.Containers.DriverActivity
 {

@@ -1,4 +1,5 @@
 using ObvoRa.DataModel.Interfaces;
+using ObvoRa.DataModel.Containers.Driver;
 
 namespace ObvoRa.DataModel.Containers.DriverActivity
 {

@@ -1,3 +1,4 @@
+using ObvoRa.DataModel.Containers.Driver;
 namespace ObvoRa.DataModel.Containers.DriverActivity
 {
     /// <summary>

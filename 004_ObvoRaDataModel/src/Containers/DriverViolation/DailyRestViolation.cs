@@ -1,6 +1,5 @@
 using ObvoRa.DataModel.Extensions;
 using ObvoRa.DataModel.Containers.Driver;
-using ObvoRa.DataModel.Containers.Cycle;
 
 namespace ObvoRa.DataModel.Containers.DriverViolation
 {

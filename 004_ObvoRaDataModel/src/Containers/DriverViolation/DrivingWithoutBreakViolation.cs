@@ -1,5 +1,4 @@
 using ObvoRa.DataModel.Extensions;
-using ObvoRa.DataModel.Containers.Cycle;
 using ObvoRa.DataModel.Containers.Driver;
 
 namespace ObvoRa.DataModel.Containers.DriverViolation

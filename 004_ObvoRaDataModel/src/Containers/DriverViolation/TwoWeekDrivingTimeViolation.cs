@@ -1,4 +1,3 @@
-using ObvoRa.DataModel.Containers.Cycle;
 using ObvoRa.DataModel.Containers.Driver;
 using ObvoRa.DataModel.Extensions;
 

@@ -2,6 +2,8 @@ using System.Drawing;
 
 namespace ObvoRa.DataModel.Containers.Image
 {
+    using Image = System.Drawing.Image;
+
     /// <summary>
     /// A decoded System.Drawing image together with its display name.
     /// </summary>

@@ -3,10 +3,11 @@ using Caliburn.Micro;
 using ObvoRa.DataAccess.Entities;
 using ObvoRa.DataModel.Containers.Driver;
 using ObvoRa.DataModel.Containers.Gps;
-using Vehicle = ObvoRa.DataModel.Containers.Vehicle.Vehicle;
 
 namespace ObvoRa.DataModel.Containers.Tms
 {
+    using Vehicle = ObvoRa.DataModel.Containers.Vehicle.Vehicle;
+
     /// <summary>
     /// Transport order row bound to the UI; every setter with a backing field raises change
     /// notification so bound views refresh.

@@ -15,9 +15,9 @@ namespace ObvoRa.DataModel.Containers.Trips
     {
         public TripItem()
         {
-            // Starts with an explicit Undefined vehicle type rather than relying on the enum's
+            // Starts with an explicit NotSet vehicle type rather than relying on the enum's
             // default value.
-            VehicleType = TripVehicleType.Undefined;
+            VehicleType = TripVehicleType.NotSet;
         }
 
         public Guid UniqueId { get; set; }

@@ -112,11 +112,11 @@ namespace ObvoRa.DataModel.Containers.Vehicle
                     // spanning several hours is included in each of them. Cast throws if an
                     // element is not a VehicleSourceDriverActivity.
                     List<VehicleSourceDriverActivity> vehicleActivitiesInCurrentTimegap = vehicleDay.ActivitiesInDay
-                            ?.Where(v => v.StartTime < currentEndTimeGap && v.EndTime > currentStartTimeGap).Cast<VehicleSourceDriverActivity>().ToList() ?? new List<Driver.VehicleSourceDriverActivity>();
+                            ?.Where(v => v.StartTime < currentEndTimeGap && v.EndTime > currentStartTimeGap).Cast<VehicleSourceDriverActivity>().ToList() ?? new List<VehicleSourceDriverActivity>();
                     List<VehicleSourceDriverActivity> driver1ActivitiesInCurrentTimegap = vehicleDay.ActivitiesInDaySlot1
-                            ?.Where(v => v.StartTime < currentEndTimeGap && v.EndTime > currentStartTimeGap).Cast<VehicleSourceDriverActivity>().ToList() ?? new List<Driver.VehicleSourceDriverActivity>();
+                            ?.Where(v => v.StartTime < currentEndTimeGap && v.EndTime > currentStartTimeGap).Cast<VehicleSourceDriverActivity>().ToList() ?? new List<VehicleSourceDriverActivity>();
                     List<VehicleSourceDriverActivity> driver2ActivitiesInCurrentTimegap = vehicleDay.ActivitiesInDaySlot2
-                            ?.Where(v => v.StartTime < currentEndTimeGap && v.EndTime > currentStartTimeGap).Cast<VehicleSourceDriverActivity>().ToList() ?? new List<Driver.VehicleSourceDriverActivity>();
+                            ?.Where(v => v.StartTime < currentEndTimeGap && v.EndTime > currentStartTimeGap).Cast<VehicleSourceDriverActivity>().ToList() ?? new List<VehicleSourceDriverActivity>();
 
                     // If either slot has a crew entry in this hour, a slot without driver card
                     // data is marked NoData. Otherwise that hour is left at the default

@@ -56,7 +56,7 @@ namespace ObvoRa.DataModel.Containers.Vehicle {
         /// Sets registration number and identification id as a pair so they cannot drift apart; no
         /// check is made that they match.
         /// </summary>
-        public void SetRelatedVehicleIdentification(VehicleRegistrationNumber vehicleRegistrationNumber, int vehicleIdentificationId) {
+        public void SetRelatedVehicleIdentification(VehicleRegistrationNumber vehicleRegistrationNumber, int vehicleIdentificationId = 0) {
             VehicleRegistrationNumber = vehicleRegistrationNumber;
             VehicleIdentificationId = vehicleIdentificationId;
         }

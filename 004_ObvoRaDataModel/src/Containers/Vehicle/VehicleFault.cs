@@ -42,7 +42,7 @@ namespace ObvoRa.DataModel.Containers.Vehicle {
         /// Number and id are always written together; the id has a private setter, so this is the
         /// only way to change it.
         /// </summary>
-        public void SetRelatedVehicleIdentification(VehicleRegistrationNumber vehicleRegistrationNumber, int vehicleIdentificationId) {
+        public void SetRelatedVehicleIdentification(VehicleRegistrationNumber vehicleRegistrationNumber, int vehicleIdentificationId = 0) {
             VehicleRegistrationNumber = vehicleRegistrationNumber;
             VehicleIdentificationId = vehicleIdentificationId;
         }

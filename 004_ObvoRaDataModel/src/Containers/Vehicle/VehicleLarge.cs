@@ -2,6 +2,7 @@ using ObvoRa.DataModel.Containers.Driver;
 using ObvoRa.DataModel.Interfaces;
 
 using System.Collections.Generic;
+using ObvoRa.DataModel.Containers.DriverActivity;
 
 namespace ObvoRa.DataModel.Containers.Vehicle {
     /// <summary>

@@ -15,7 +15,7 @@ namespace ObvoRa.DataModel.Containers.Vehicle {
             _aliasOfRegistrationNumber = registrationNumberAlias;
         }
 
-        public VehicleRegistrationNumber(string registrationNumber, string registrationNumberAlias) {
+        public VehicleRegistrationNumber(string registrationNumber, string registrationNumberAlias = null) {
             SetNormalize(registrationNumber);
             _aliasOfRegistrationNumber = registrationNumberAlias;
         }

@@ -2,6 +2,7 @@
 using ObvoRa.TALBEZOFileReader.FileStructure.Structures.Collections;
 using System;
 using System.Collections.Generic;
+using ObvoRa.DataModel.Containers.DriverActivity;
 
 namespace ObvoRa.DataModel.Converters.CardReading
 {

@@ -1,7 +1,6 @@
 using ObvoRa.DataModel.Containers.Driver;
 using ObvoRa.DataModel.Containers.DriverActivity;
 using ObvoRa.DataModel.Containers.Vehicle;
-using ObvoRa.DataModel.Converters.UnitConverter;
 using ObvoRa.DataModel.Extensions;
 using ObvoRa.DataModel.ViolationAlgorithm.Extensions;
 using ObvoRa.TALBEZOFileReader.FileStructure.DataTypes;

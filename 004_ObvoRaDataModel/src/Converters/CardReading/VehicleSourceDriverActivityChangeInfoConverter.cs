@@ -5,6 +5,7 @@ using ObvoRa.TALBEZOFileReader.FileStructure.Structures.Vehicle;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using ObvoRa.DataModel.Containers.DriverActivity;
 
 namespace ObvoRa.DataModel.Converters.CardReading
 {

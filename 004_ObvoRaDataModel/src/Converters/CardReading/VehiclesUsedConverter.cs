@@ -2,8 +2,10 @@ using System.Collections.Generic;
 using System.Linq;
 using ObvoRa.DataModel.Containers.Driver;
 using ObvoRa.DataModel.Containers.Vehicle;
+using VehicleRegistrationNumber = ObvoRa.DataModel.Containers.Vehicle.VehicleRegistrationNumber;
 using ObvoRa.TALBEZOFileReader.FileStructure.Structures;
 using ObvoRa.TALBEZOFileReader.FileStructure.Structures.Collections;
+using ObvoRa.DataModel.Containers.DriverActivity;
 
 namespace ObvoRa.DataModel.Converters.CardReading
 {

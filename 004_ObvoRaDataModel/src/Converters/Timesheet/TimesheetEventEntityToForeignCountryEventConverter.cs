@@ -1,6 +1,7 @@
 namespace ObvoRa.DataModel.Converters.Timesheet
 {
     using ObvoRa.DataModel.Timesheet.Models;
+    using TimesheetEvents = ObvoRa.DataModel.Timesheet.TimesheetEvents;
     using System.Linq;
     using DataAccess.Entities;
     using Timesheet;

@@ -2,9 +2,10 @@ namespace ObvoRa.DataModel.Converters.Timesheet
 {
     using Extensions;
     using ObvoRa.DataModel.Timesheet.Models;
+    using TimesheetEvents = ObvoRa.DataModel.Timesheet.TimesheetEvents;
     using DataAccess.Entities;
     using Timesheet;
-    using Timesheet.Interfaces;
+    using ObvoRa.DataModel.Timesheet.Interfaces;
 
     /// <summary>
     /// Klasa konwertera encji POCO na model danego zdarzenia. Używana do konwersji zdarzeń

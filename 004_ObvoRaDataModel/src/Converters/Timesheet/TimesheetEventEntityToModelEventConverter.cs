@@ -4,7 +4,7 @@ namespace ObvoRa.DataModel.Converters.Timesheet
     using System;
     using DataAccess.Entities;
     using Timesheet;
-    using Timesheet.Interfaces;
+    using ObvoRa.DataModel.Timesheet.Interfaces;
     using Extensions;
 
     /// <summary>

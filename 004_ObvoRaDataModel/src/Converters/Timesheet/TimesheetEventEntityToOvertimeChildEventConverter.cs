@@ -1,11 +1,9 @@
 using System;
-using ObvoRa.ClassGlobal;
 using ObvoRa.DataAccess.Entities;
 using ObvoRa.DataModel.Extensions;
 using ObvoRa.DataModel.Timesheet;
 using ObvoRa.DataModel.Timesheet.Models;
 using ObvoRa.DataModel.Timesheet.TimesheetEvents;
-using ObvoRa.DataModel.Timesheet.TimesheetEvents.TimesheetChildEvents;
 
 namespace ObvoRa.DataModel.Converters.Timesheet
 {

@@ -1,10 +1,11 @@
 namespace ObvoRa.DataModel.Converters.Timesheet
 {
     using ObvoRa.DataModel.Timesheet.Models;
+    using TimesheetEvents = ObvoRa.DataModel.Timesheet.TimesheetEvents;
     using System;
     using DataAccess.Entities;
-    using Timesheet;
-    using Timesheet.Interfaces;
+    using ObvoRa.DataModel.Timesheet;
+    using ObvoRa.DataModel.Timesheet.Interfaces;
     using Extensions;
 
     /// <summary>

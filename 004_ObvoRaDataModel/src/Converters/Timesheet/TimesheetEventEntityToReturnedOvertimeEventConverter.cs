@@ -2,6 +2,7 @@ namespace ObvoRa.DataModel.Converters.Timesheet
 {
     using Extensions;
     using ObvoRa.DataModel.Timesheet.Models;
+    using TimesheetEvents = ObvoRa.DataModel.Timesheet.TimesheetEvents;
     using DataAccess.Entities;
     
     /// <summary>

@@ -6,7 +6,7 @@ namespace ObvoRa.DataModel.Converters.Timesheet
     using DataAccess.Entities;
     using ObvoRa.DataModel.Timesheet.Interfaces;
     using System.Collections.Generic;
-    using Timesheet.TimesheetEvents;
+    using ObvoRa.DataModel.Timesheet.TimesheetEvents;
 
     /// <summary>
     /// Klasa konwertera modelu danego zdarzenia na realizację encji. Używana do zapisu zdarzeń

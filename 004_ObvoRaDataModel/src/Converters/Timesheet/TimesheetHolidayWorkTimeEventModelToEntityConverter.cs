@@ -4,7 +4,7 @@ namespace ObvoRa.DataModel.Converters.Timesheet
     using ObvoRa.DataModel.Timesheet.Interfaces;
     using System.Collections.Generic;
     using System.Linq;
-    using Timesheet.TimesheetEvents;
+    using ObvoRa.DataModel.Timesheet.TimesheetEvents;
     using System;
 
     /// <summary>

@@ -5,7 +5,6 @@ using ObvoRa.DataModel.Containers.Driver;
 using ObvoRa.DataModel.Containers.DriverActivity;
 using ObvoRa.DataModel.Models.Events;
 using ObvoRa.DataModel.ViolationAlgorithm.Extensions;
-using ObvoRa.DataModel.Models.Extensions;
 using ObvoRa.DataModel.Storage;
 using ObvoRa.DataModel.Storage.Interfaces;
 

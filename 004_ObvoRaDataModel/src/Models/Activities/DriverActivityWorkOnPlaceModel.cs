@@ -22,7 +22,7 @@ namespace ObvoRa.DataModel.Models.Activities {
         /// is rest or availability, a one-minute Work entry is put in there.
         /// </summary>
         public List<DriverActivity> AddWorkActivityOnPlaceChange(List<DriverActivity> driverActivitiesOrdered, List<DriverPlace> driverPlaces) {
-            if (driverPlaces == null || _placeChangeAsWork == PlaceChangeAsWork.None) {
+            if (driverPlaces == null || _placeChangeAsWork == PlaceChangeAsWork.No) {
                 return driverActivitiesOrdered;
             }
 

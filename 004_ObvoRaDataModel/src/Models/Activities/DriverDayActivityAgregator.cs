@@ -75,7 +75,7 @@ namespace ObvoRa.DataModel.Models.Activities
                 // because such entries stand in for missing vehicle records.
                 if (dayActivity.ActivitiesInDay.Any(i => (i.VehicleActivityPresent ||
                         (i.ManualEntry &&
-                        (i.Type == DriverActivity.ActivityTypes.Drive ||
+                        (i.Type == DriverActivity.ActivityTypes.Driving ||
                         i.Type == DriverActivity.ActivityTypes.Availability ||
                         i.Type == DriverActivity.ActivityTypes.Work)
                         )) &&
@@ -85,7 +85,7 @@ namespace ObvoRa.DataModel.Models.Activities
                     .Where(a => a.EndTime != dayActivity.ActivityDayLocalTimeDate)
                     .All(a => a.VehicleActivityPresent ||
                             (a.ManualEntry &&
-                            (a.Type == DriverActivity.ActivityTypes.Drive ||
+                            (a.Type == DriverActivity.ActivityTypes.Driving ||
                             a.Type == DriverActivity.ActivityTypes.Availability ||
                             a.Type == DriverActivity.ActivityTypes.Work)
                             )

@@ -8,6 +8,7 @@ using ObvoRa.DataModel.Containers.DriverViolation;
 using ObvoRa.DataModel.Extensions;
 using ObvoRa.DataModel.Interfaces;
 using ObvoRa.DataModel.Violation;
+using ObvoRa.DataModel.Models.CardReader;
 
 namespace ObvoRa.DataModel.Models.Activities
 {

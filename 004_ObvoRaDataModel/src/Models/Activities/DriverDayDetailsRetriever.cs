@@ -153,10 +153,10 @@ namespace ObvoRa.DataModel.Models.Activities
                                             Type = odometerValue.Type
                                         });
 
-                                        // For break readings the end value is added here together
+                                        // For card replacement readings the end value is added here together
                                         // with the begin value; for all other types it is added in
                                         // the block below, which does not need the begin values.
-                                        if (odometerValue.Type == DriverActivity.ActivityTypes.Break)
+                                        if (odometerValue.Type == OdometerValueType.CardReplacement)
                                         {
                                             if (odometerValue.EndDate != null && odometerValue.EndValue != null)
                                             {
@@ -171,7 +171,7 @@ namespace ObvoRa.DataModel.Models.Activities
                                         }
                                     }
 
-                                    if (odometerValue.Type != DriverActivity.ActivityTypes.Break)
+                                    if (odometerValue.Type != OdometerValueType.CardReplacement)
                                     {
                                         if (odometerValue.EndDate != null && odometerValue.EndValue != null && 
                                             odometerValue.OdometerDate >= startTime && odometerValue.OdometerDate <= endTime)
@@ -360,7 +360,7 @@ namespace ObvoRa.DataModel.Models.Activities
             // Break and NoData periods of 9 hours or more are left out, so only short breaks count
             // and a long rest is not added to break time.
             return dayActivities.Where(x =>
-                    (x.Type == DriverActivity.ActivityTypes.Break || x.Type == DriverActivity.ActivityTypes.NoData) &&
+                    (x.Type == DriverActivity.ActivityTypes.Rest || x.Type == DriverActivity.ActivityTypes.NoData) &&
                      x.Duration < new TimeSpan(9,0,0))
                 .Aggregate(TimeSpan.Zero, (sum, activity) => sum + activity.Duration);
         }

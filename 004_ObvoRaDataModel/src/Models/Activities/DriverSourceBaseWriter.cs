@@ -6,6 +6,7 @@ using ObvoRa.DataModel.Interfaces;
 using ObvoRa.DataModel.Models.Events;
 using ObvoRa.DataModel.Storage.Interfaces;
 using ObvoRa.DataModel.Containers.Driver;
+using ObvoRa.DataModel.Containers.DriverActivity;
 
 namespace ObvoRa.DataModel.Models.Activities
 {

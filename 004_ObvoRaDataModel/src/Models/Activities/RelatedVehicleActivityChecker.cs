@@ -3,12 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using ObvoRa.DataModel.Containers.Driver;
 using ObvoRa.DataModel.Containers.DriverActivity;
-using ObvoRa.DataModel.FullPeriod;
-using ObvoRa.DataModel.Property;
-using ObvoRa.DataModel.Utils;
 using ObvoRa.DataModel.Models.Events;
 using ObvoRa.DataModel.Extensions;
-using ObvoRa.DataModel.LowLevel.Tacho;
 using ObvoRa.DataModel.ViolationAlgorithm.Extensions;
 
 namespace ObvoRa.DataModel.Models.Activities

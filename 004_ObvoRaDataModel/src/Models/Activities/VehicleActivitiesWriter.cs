@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using ObvoRa.DataAccess;
 using ObvoRa.DataModel.Containers.Driver;
 using ObvoRa.DataModel.Extensions;
+using ObvoRa.DataModel.Containers.DriverActivity;
 
 namespace ObvoRa.DataModel.Models.Activities
 {

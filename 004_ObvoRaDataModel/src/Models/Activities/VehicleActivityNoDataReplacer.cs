@@ -4,7 +4,6 @@ using System.Linq;
 using ObvoRa.DataModel.Containers.Driver;
 using ObvoRa.DataModel.Containers.DriverActivity;
 using ObvoRa.DataModel.Extensions;
-using ObvoRa.DataModel.Utils;
 using ObvoRa.DataModel.ViolationAlgorithm.Extensions;
 
 namespace ObvoRa.DataModel.Models.Activities

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using ObvoRa.DataAccess;
 using ObvoRa.DataModel.Activities;
-using ObvoRa.DataModel.Containers.Activity;
 using ObvoRa.DataModel.Containers.CardReading;
 using ObvoRa.DataModel.Containers.Vehicle;
 using ObvoRa.DataModel.Extensions;

@@ -4,6 +4,7 @@ using System.Linq;
 using ObvoRa.DataModel.Containers.Driver;
 using ObvoRa.DataModel.Models.Events;
 using ObvoRa.DataModel.Storage.Interfaces;
+using ObvoRa.DataModel.Containers.DriverActivity;
 
 namespace ObvoRa.DataModel.Models.Activities
 {

@@ -18,7 +18,7 @@ namespace ObvoRa.DataModel.Models.Alerts
         public Alert CreateAlert(Driver driver)
         {
             var driverCard = driver.LastValidDriverCard;
-            if (!driver.IsActive || driverCard == null || !driver.DriverId.HasValue)
+            if (!driver.IsActive || driverCard == null || driver.DriverId == null)
             {
                 return null;
             }

@@ -22,7 +22,7 @@ namespace ObvoRa.DataModel.Models.Alerts
             var driverCard = driver.LastValidDriverCard;
             // A card with no download date, or one whose source is Unknown, gives no alert because
             // no due date can be derived.
-            if (!driver.IsActive || driverCard == null || !driver.DriverId.HasValue || driverCard.CardDownloadDate == null || driverCard.CardDownloadDate.DateSource == DriverCardDownloadDateSource.Unknown)
+            if (!driver.IsActive || driverCard == null || driver.DriverId == null || driverCard.CardDownloadDate == null || driverCard.CardDownloadDate.DateSource == DriverCardDownload.DownloadDateSource.Unknown)
             {
                 return null;
             }

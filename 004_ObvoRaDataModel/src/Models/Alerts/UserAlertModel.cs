@@ -4,10 +4,7 @@ using ObvoRa.DataAccess;
 using ObvoRa.DataModel.Configurations;
 using ObvoRa.DataModel.Containers.Alerts;
 using ObvoRa.DataModel.Containers.Driver;
-using ObvoRa.DataModel.Events;
 using ObvoRa.DataModel.Factories;
-using ObvoRa.DataModel.Handlers;
-using ObvoRa.DataModel.Serialization;
 using ObvoRa.DataModel.Storage;
 using Driver = ObvoRa.DataModel.Containers.Driver.Driver;
 

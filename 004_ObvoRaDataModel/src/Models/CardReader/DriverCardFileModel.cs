@@ -4,6 +4,7 @@ using ObvoRa.DataAccess;
 using ObvoRa.DataModel.Containers.CardReading;
 using ObvoRa.DataModel.Containers.Driver;
 using ObvoRa.DataModel.Interfaces;
+using ObvoRa.DataModel.Models.Activities;
 using ObvoRa.DataModel.Storage;
 
 namespace ObvoRa.DataModel.Models.CardReader

@@ -7,7 +7,6 @@ using ObvoRa.DataModel.Containers.Vehicle;
 using ObvoRa.DataModel.Models.CardReading.Interfaces;
 using ObvoRa.DataModel.Containers.DriverActivity;
 using ObvoRa.DataModel.AppInfo;
-using ObvoRa.DataModel.Containers.Activity;
 using ObvoRa.TALBEZOFileReader;
 using ObvoRa.TALBEZOFileReader.Cards;
 using ObvoRa.TALBEZOFileReader.Exceptions;

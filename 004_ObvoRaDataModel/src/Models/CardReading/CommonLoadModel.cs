@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 
-using ObvoRa.DataModel.Common;
 using ObvoRa.DataModel.Interfaces;
 using ObvoRa.DataModel.Models.CardReading.Interfaces;
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using ObvoRa.DataModel.Containers.Driver;
 using ObvoRa.DataModel.Containers.Vehicle;
+using ObvoRa.DataModel.Containers.DriverActivity;
 using Driver = ObvoRa.DataModel.Containers.Driver.Driver;
 
 namespace ObvoRa.DataModel.Models.CardReading

@@ -83,7 +83,7 @@ namespace ObvoRa.DataModel.Models.CardReading
                     // when activities refer to them.
                     AddOrUpdateStatus status = SaveToStorage(driverLarge, unitOfWork, isPro);
                     SaveToUserModifiedOutOfScopeStorage(driverLarge, unitOfWork,listOfStoredRecords,listProperties);
-                    if (status == AddOrUpdateStatus.New)
+                    if (status == AddOrUpdateStatus.Add)
                         this._newObjects.Add(driverLarge.Driver);
                     if (status == AddOrUpdateStatus.Update)
                         this._modifiedObjects.Add(driverLarge.Driver);

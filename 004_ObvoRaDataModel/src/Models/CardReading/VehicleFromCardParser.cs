@@ -1,18 +1,19 @@
 using ObvoRa.DataModel.Containers.Driver;
 using ObvoRa.DataModel.Containers.Vehicle;
+using VehicleRegistrationNumber = ObvoRa.DataModel.Containers.Vehicle.VehicleRegistrationNumber;
 using ObvoRa.DataModel.Converters.CardReading;
 using ObvoRa.DataModel.Extensions;
 using ObvoRa.DataModel.Interfaces;
 using ObvoRa.DataModel.Models.CardReading.Interfaces;
 using ObvoRa.TALBEZOFileReader;
 using ObvoRa.TALBEZOFileReader.Cards;
-using ObvoRa.TALBEZOFileReader.FileStructure.DataTypes.ActivityChangeInfoBase;
+using static ObvoRa.TALBEZOFileReader.FileStructure.DataTypes.ActivityChangeInfoBase;
 using ObvoRa.TALBEZOFileReader.FileStructure.Files.Vehicle;
 using ObvoRa.TALBEZOFileReader.FileStructure.Structures;
-using ObvoRa.TALBEZOFileReader.FileStructure.Structures.VehicleUnitData.Activity;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using ObvoRa.DataModel.Containers.DriverActivity;
 
 namespace ObvoRa.DataModel.Models.CardReading
 {

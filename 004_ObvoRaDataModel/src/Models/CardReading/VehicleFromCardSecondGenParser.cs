@@ -1,5 +1,6 @@
 using ObvoRa.DataModel.Containers.Driver;
 using ObvoRa.DataModel.Containers.Vehicle;
+using VehicleRegistrationNumber = ObvoRa.DataModel.Containers.Vehicle.VehicleRegistrationNumber;
 using ObvoRa.DataModel.Converters.CardReading;
 using ObvoRa.DataModel.Extensions;
 using ObvoRa.DataModel.Interfaces;
@@ -11,6 +12,7 @@ using ObvoRa.TALBEZOFileReader.FileStructure.Structures.Vehicle;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using ObvoRa.DataModel.Containers.DriverActivity;
 
 namespace ObvoRa.DataModel.Models.CardReading
 {

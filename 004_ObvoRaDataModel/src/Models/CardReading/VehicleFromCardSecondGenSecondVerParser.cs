@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using ObvoRa.DataModel.Containers.Driver;
 using ObvoRa.DataModel.Containers.Vehicle;
+using VehicleRegistrationNumber = ObvoRa.DataModel.Containers.Vehicle.VehicleRegistrationNumber;
 using ObvoRa.DataModel.Converters.CardReading;
 using ObvoRa.DataModel.Extensions;
 using ObvoRa.DataModel.Interfaces;
@@ -12,6 +13,7 @@ using ObvoRa.TALBEZOFileReader.FileStructure.DataTypes;
 using ObvoRa.TALBEZOFileReader.FileStructure.Files.Vehicle;
 using ObvoRa.TALBEZOFileReader.FileStructure.Structures;
 using ObvoRa.TALBEZOFileReader.FileStructure.Structures.Vehicle;
+using ObvoRa.DataModel.Containers.DriverActivity;
 
 namespace ObvoRa.DataModel.Models.CardReading
 {

@@ -70,7 +70,7 @@ namespace ObvoRa.DataModel.Models.CardReading
                     var vehicleLarge = new VehicleLargeStorage(unitOfWork);
                     var result = vehicleLarge.AddOrUpdateOnlyId(largeObject);
 
-                    if (result == AddOrUpdateStatus.Create)
+                    if (result == AddOrUpdateStatus.Add)
                     {
                         _newObjects.Add(largeObject.Vehicle);
                     }
@@ -111,7 +111,7 @@ namespace ObvoRa.DataModel.Models.CardReading
 
                     var result = SaveToStorage(largeObject, driversOnVehicle, unitOfWork);
 
-                    if (result == AddOrUpdateStatus.Create)
+                    if (result == AddOrUpdateStatus.Add)
                     {
                         _newObjects.Add(largeObject.Vehicle);
                     }

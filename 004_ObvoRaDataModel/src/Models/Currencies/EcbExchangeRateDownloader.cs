@@ -112,7 +112,7 @@ namespace ObvoRa.DataModel.Models.Currencies
                             AddedManually = false,
                             Currency = GetCurrencyDictionaryValue(Resources.EuroCurrencySymbol),
                             StoredCurrencyRate = Convert.ToDecimal(currencyExchangeRateXmlNode.Attributes[RateTagName].Value, System.Globalization.CultureInfo.InvariantCulture),
-                            ExchangeRateSource = DataAccess.Entities.CurrencyExchangeRateSourceType.ECB,
+                            ExchangeRateSource = DataAccess.Entities.CurrencyExchangeRateSourceType.Ecb,
                             CurrencyDate = date
                         }
                 };

@@ -13,7 +13,7 @@ namespace ObvoRa.DataModel.Models.Currencies
         public static IExchangeRateDownloader CreateDownloader(CurrencyExchangeRateSourceType exchangeRateSource, IUnitOfWorkFactory unitOfWorkFactory, IModelCreator modelCreator)
         {
             var fileDownloader = new ExchangeRatesFileDownloader();
-            if (exchangeRateSource == CurrencyExchangeRateSourceType.ECB)
+            if (exchangeRateSource == CurrencyExchangeRateSourceType.Ecb)
             {
                 return new EcbExchangeRateDownloader(unitOfWorkFactory, modelCreator, fileDownloader);
             }

@@ -88,7 +88,7 @@ namespace ObvoRa.DataModel.Models.Drivers
             // driving counts against the stint.
             var eventsBetween =
                 drivingWithoutBreakViolationAlgo.GetDrivingTimeBeteweenBreaks(lastBreak?.EndTime ?? DateTime.MinValue,
-                    endTime: null, drivingActivities);
+                    nextBreakEnd: null, drivingActivities);
             // The stint limit uses the day of the last break's end, or the check moment if there
             // was no break.
             var remainingDrivingWithoutBreak = drivingWithoutBreakViolationAlgo.GetMaxDrivingWithoutBreakForDay(lastBreak?.EndTime ?? _checkDateTime) -
@@ -184,10 +184,10 @@ namespace ObvoRa.DataModel.Models.Drivers
             // Keeps activities that start within that day, then those that overlap the span from
             // day start to the check moment.
             var eventsBetween = _driverActivities.ToList().SortedListGetEventsBetween(
-                    startTime: lastDayActivity.StartTime,
-                    endTime: lastDayActivity.EndTime,
-                    mode: SearchMode.StartTimeBased).ToList()
-                .SortedListGetEventsBetweenCovering(startTime: lastDayActivity.StartTime, endTime: _checkDateTime);
+                    startDate: lastDayActivity.StartTime,
+                    endDate: lastDayActivity.EndTime,
+                    searchMode: SearchMode.StartTimeBased).ToList()
+                .SortedListGetEventsBetweenCovering(startDate: lastDayActivity.StartTime, endDate: _checkDateTime);
 
             // Each driving activity is clipped to the span from day start to the check moment, so
             // activity after the check is not counted.
@@ -236,7 +236,7 @@ namespace ObvoRa.DataModel.Models.Drivers
             var weekLastDateTime = weekFirstDateTime.Value.AddDays(7);
 
             var driverActivities = GetDrivingCalculationMethod();
-            var eventsBetween = _driverActivities.SortedListGetEventsBetweenCovering(startTime: weekFirstDateTime.Value.ConvertToUniversalTime(), endTime: weekLastDateTime.ConvertToUniversalTime());
+            var eventsBetween = _driverActivities.SortedListGetEventsBetweenCovering(startDate: weekFirstDateTime.Value.ConvertToUniversalTime(), endDate: weekLastDateTime.ConvertToUniversalTime());
 
             // Driving is clipped to the week's bounds, so activity crossing Monday midnight counts
             // only for its part inside the week.
@@ -275,7 +275,7 @@ namespace ObvoRa.DataModel.Models.Drivers
             var weekLastDateTime = weekFirstDateTime.Value.AddDays(7 + 7);
 
             var driverActivities = GetDrivingCalculationMethod();
-            var eventsBetween = _driverActivities.SortedListGetEventsBetweenCovering(startTime: weekFirstDateTime.Value.ConvertToUniversalTime(), endTime: weekLastDateTime.ConvertToUniversalTime());
+            var eventsBetween = _driverActivities.SortedListGetEventsBetweenCovering(startDate: weekFirstDateTime.Value.ConvertToUniversalTime(), endDate: weekLastDateTime.ConvertToUniversalTime());
 
             var sum = new TimeSpan(eventsBetween.Where(x => driverActivities.IsDriving(x))
                 .Sum(i => i.DurationBetween(weekFirstDateTime.Value.ConvertToUniversalTime(), weekLastDateTime.ConvertToUniversalTime()).Ticks));
@@ -385,7 +385,7 @@ namespace ObvoRa.DataModel.Models.Drivers
             return localDateTime.Date.AddDays(localDateTime.DayOfWeek ==
                                               DayOfWeek.Sunday
                 ? -6
-                : -(localDateTime.DayOfWeek - 1));
+                : -((int)localDateTime.DayOfWeek - 1));
         }
 
         public DateTime? GetLastActivityDate() => _lastActivity?.EndTime;

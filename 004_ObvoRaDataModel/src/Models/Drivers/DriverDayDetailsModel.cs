@@ -137,7 +137,7 @@ namespace ObvoRa.DataModel.Models.Drivers
 
                 // A driver-card reading whose begin and end values are equal covers no distance,
                 // so it is left out.
-                if (odometerValue.EndValue == odometerValue.BeginValue && odometerValue.Source == ObvoRa.DataModel.Containers.VdoCartValue.VdoCartValue.ValueSource.DriverCard)
+                if (odometerValue.EndValue == odometerValue.BeginValue && odometerValue.Source == OdometerValueSource.Card)
                     continue;
                 if (odometerValue.EndValue == 0xffffff)
                 {
@@ -179,7 +179,7 @@ namespace ObvoRa.DataModel.Models.Drivers
                         // For a card replacement, the end value goes on the begin day and never on
                         // its own end date. The later block skips this type so the value is not
                         // added twice.
-                        if (odometerValue.Type == ObvoRa.DataModel.Models.OdometerValues.OdometerValue.OdometerValueType.CardReplacement)
+                        if (odometerValue.Type == OdometerValueType.CardReplacement)
                         {
                             if (odometerValue.EndDate != null && odometerValue.EndValue != null)
                             {
@@ -195,7 +195,7 @@ namespace ObvoRa.DataModel.Models.Drivers
                     }
                 }
 
-                if (odometerValue.Type != ObvoRa.DataModel.Models.OdometerValues.OdometerValue.OdometerValueType.CardReplacement)
+                if (odometerValue.Type != OdometerValueType.CardReplacement)
                 {
                     if (odometerValue.EndDate != null && odometerValue.EndValue != null)
                     {
@@ -339,7 +339,7 @@ namespace ObvoRa.DataModel.Models.Drivers
             // Breaks and no-data periods of 9 hours or more count as rest and are left out. For
             // example, 30 min of break plus a 10 h gap adds only the 30 min.
             return dayActivities
-                .Where(x => (x.Type == DriverActivity.ActivityTypes.Break || x.Type == DriverActivity.ActivityTypes.NoData) && x.Duration < new TimeSpan(9, 0, 0))
+                .Where(x => (x.Type == DriverActivity.ActivityTypes.Rest || x.Type == DriverActivity.ActivityTypes.NoData) && x.Duration < new TimeSpan(9, 0, 0))
                 .Aggregate(TimeSpan.Zero, (sum, activity) => sum + activity.Duration);
         }
         private Dictionary<DriverCardNumber, Driver> GetDriversByCardNumber()

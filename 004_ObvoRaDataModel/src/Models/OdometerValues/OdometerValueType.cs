@@ -11,6 +11,10 @@ namespace ObvoRa.DataModel.Models.OdometerValues
         /// <summary>
         /// Reading taken at midnight.
         /// </summary>
-        Midnight
+        Midnight,
+        /// <summary>
+        /// Reading at a driver card replacement.
+        /// </summary>
+        CardReplacement
     }
 }

@@ -74,7 +74,7 @@ namespace ObvoRa.DataModel.Models.OdometerValues
                     // A place entry carries a single reading, so a Begin entry fills only the
                     // begin fields and any other entry fills only the end fields, both dated by
                     // EndTime.
-                    if (driverPlace.EntryType == EntryType.Begin)
+                    if (driverPlace.EntryType == DriverPlace.PlaceEntryType.Begin)
                     {
                         odometerValues.Add(new OdometerValue
                         {

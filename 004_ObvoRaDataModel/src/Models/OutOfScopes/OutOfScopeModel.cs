@@ -12,7 +12,7 @@ using OutOfScope = ObvoRa.DataModel.Containers.DriverActivity.OutOfScope;
 
 namespace ObvoRa.DataModel.Models.OutOfScopes
 {
-    public class OutOfScopeModel : IOutOfScopeModel
+    public class OutOfScopeModel : IOutOfScopeModel, IIdentifiable<OutOfScopeModel, Driver>
     {
         private readonly IUnitOfWorkFactory _unitOfWorkFactory;
 

@@ -1,22 +1,17 @@
-using Microsoft.Practices.ObjectBuilder2;
 using ObvoRa.DataAccess;
 using ObvoRa.DataAccess.Administration;
 using ObvoRa.DataAccess.Entities;
-using ObvoRa.DataAccess.Helpers;
 using ObvoRa.DataModel.Containers.DriverActivity;
 using ObvoRa.DataModel.Extensions;
 using ObvoRa.DataModel.Factories;
 using ObvoRa.DataModel.Models.Drivers;
-using ObvoRa.DataModel.Models.Timesheet.Driver;
 using ObvoRa.DataModel.Storage;
-using ObvoRa.DataModel.Storage.Drivers;
 using ObvoRa.DataModel.Timesheet.Amounts;
 using ObvoRa.DataModel.Timesheet.Models;
 using ObvoRa.DataModel.Timesheet.TimesheetEvents;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ApplicationStorage = ObvoRa.DataModel.Storage.ApplicationStorage;
 
 namespace ObvoRa.DataModel.Models.Timesheet
 {
@@ -63,16 +58,16 @@ namespace ObvoRa.DataModel.Models.Timesheet
 
             // With no lump sum or a single-month lump sum there is nothing to compare, so the
             // summary stays empty instead of keeping the result from a previous call.
-            if (coveredOption == LumpSumAmountsCoveredOptions.None || coveredOption == LumpSumAmountsCoveredOptions.One) {
+            if (coveredOption == LumpSumAmountsCoveredOptions.Hide || coveredOption == LumpSumAmountsCoveredOptions.ShowCovered) {
                 return;
             }
-            else if (coveredOption == LumpSumAmountsCoveredOptions.TwoMonthsTimesheetPartOnly) {
+            else if (coveredOption == LumpSumAmountsCoveredOptions.ShowSettlementOnEveryMonth) {
                 _summaryTable.AddRange(CreateLumpSumToPayModelForTimesheetPart(timesheetPart, timesheetPart.MonthFirstDay, timesheetPart.MonthFirstDay.ToMonthLastDay()));
             }
-            else if (coveredOption == LumpSumAmountsCoveredOptions.TwoMonthsTimesheetOnly) {
+            else if (coveredOption == LumpSumAmountsCoveredOptions.ShowSettlementOnLastMonth) {
                 _summaryTable.AddRange(CreateLumpSumToPayModelForTimesheet(timesheetPart.Timesheet, timesheetPart.MonthFirstDay, timesheetPart.MonthFirstDay.ToMonthLastDay()));
             }
-            else if (coveredOption == LumpSumAmountsCoveredOptions.OneMonthPreviousTimesheet) {
+            else if (coveredOption == LumpSumAmountsCoveredOptions.ShowSettlementOnNextPeriod) {
                 // get timesheet parts for previous edit month 
                 TimesheetModel previousTimesheet = LoadTimesheetForPreviousPeriod(driver, timesheetPart);
 		        // The previous month is used both to pick the timesheet and to filter its
@@ -168,7 +163,7 @@ namespace ObvoRa.DataModel.Models.Timesheet
                 }
             }
 
-            using (var unitOfWork = _unitOfWorkFactory.GetConnectionForCurrentThread(Persist: true))
+            using (var unitOfWork = _unitOfWorkFactory.GetConnectionForCurrentThread(true))
             {
                 // load timesheet for previous month
                 TimesheetStorage timesheetStorage = new TimesheetStorage(unitOfWork, _unitOfWorkFactory, _modelCreator, firstPart.Timesheet.Driver);
@@ -197,12 +192,12 @@ namespace ObvoRa.DataModel.Models.Timesheet
     {
         private readonly IUnitOfWorkFactory _unitOfWorkFactory;
         private readonly Models.Drivers.Interfaces.IDriverContractReaderModel _contractReaderModel;
-        private readonly Activities.IActivitiesLoader _activitiesLoader;
+        private readonly DataModel.Activities.IActivitiesLoader _activitiesLoader;
 
         public TimesheetExpectedNettoModel(
             IUnitOfWorkFactory unitOfWorkFactory,
             Models.Drivers.Interfaces.IDriverContractReaderModel contractReaderModel,
-            Activities.IActivitiesLoader activitiesLoader)
+            DataModel.Activities.IActivitiesLoader activitiesLoader)
         {
             _unitOfWorkFactory = unitOfWorkFactory;
             _contractReaderModel = contractReaderModel;
@@ -242,12 +237,12 @@ namespace ObvoRa.DataModel.Models.Timesheet
                             expectedNetto += (Decimal)(driverDayDetailsModel.GetPrintModel(
                                 new List<Containers.Driver.Driver>() { driver }).FirstOrDefault()?.DistanceSummary ?? 0) * activeContract.ContractNettoRate.Value;
                         }
-                        else if (activeContract.NettoType == NettoRateType.WorkDayRate || activeContract.NettoType == NettoRateType.WorkDayRateActivities)
+                        else if (activeContract.NettoType == NettoRateType.DayRate || activeContract.NettoType == NettoRateType.DayRateSepareted)
                         {
                             expectedNetto += GetNettoRateForDayRate(activeContract, timesheetPart, timesheetAmounts.PeriodStartDate, timesheetAmounts.PeriodEndDate);
                         }
                         // calculate as daily rate indexed by calendar
-                        else if (activeContract.NettoType == NettoRateType.WorkDayRateIndexedByCalendar)
+                        else if (activeContract.NettoType == NettoRateType.DayRateFromCalendar)
                         {
                             expectedNetto += GetNettoRateForDayRateFromCalendar(activeContract, timesheetPart, timesheetAmounts.PeriodStartDate, timesheetAmounts.PeriodEndDate);
                         }
@@ -331,8 +326,8 @@ namespace ObvoRa.DataModel.Models.Timesheet
         {
             // Flat-rate types always pay the base rate. For the remaining type, which includes
             // activities, the additional rate is paid on days that have a foreign-country entry.
-            if (activeContract.NettoType == NettoRateType.WorkDayRate
-                || activeContract.NettoType == NettoRateType.WorkDayRateIndexedByCalendar)
+            if (activeContract.NettoType == NettoRateType.DayRate
+                || activeContract.NettoType == NettoRateType.DayRateFromCalendar)
             {
                 return activeContract.ContractNettoRate ?? 0.0m;
             }

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ObvoRa.DataAccess.Entities;
-using ObvoRa.DataModel.Events.TimesheetDomain.Model;
-using ObvoRa.DataModel.Settlement;
 using ObvoRa.DataModel.Timesheet.Amounts;
 using ObvoRa.DataModel.Timesheet.Amounts.EventAmounts;
 using ObvoRa.DataModel.Timesheet.Models;
@@ -231,54 +229,50 @@ namespace ObvoRa.DataModel.Models.Timesheet
         }
 
         /// <summary>
-        /// Maps each calculated component to its category. Travel, moving and minimum-rest time
-        /// count as overtime hours. Some components add money to overtime but no hours. Types that
+        /// Maps each calculated component to its category. Combined and week overtime count as
+        /// overtime hours. Overtime additions add money to overtime but no hours. Types that
         /// are not listed are ignored.
         /// </summary>
         private void ConvertCalculatedAmountToSettlementTable(TimesheetAmountComponentBase amount)
         {
             switch (amount.AmountComponentType)
             {
-                case TimesheetAmountComponentType.DutyHour100Percent:
+                case TimesheetAmountComponentType.Duty100:
                     Duty100Hours.CalculatedHours += amount.Duration;
                     Duty.CalculatedAmount += amount.Amount;
                     break;
-                case TimesheetAmountComponentType.DutyHour50Percent:
+                case TimesheetAmountComponentType.Duty50:
                     Duty50Hours.CalculatedHours += amount.Duration;
                     Duty.CalculatedAmount += amount.Amount;
                     break;
-                case TimesheetAmountComponentType.OvertimeHour100Percent:
-                case TimesheetAmountComponentType.TravelTime100Percent:
-                case TimesheetAmountComponentType.MovingTime100Percent:
-                case TimesheetAmountComponentType.OvertimeHourMinimumRest100Percent:
+                case TimesheetAmountComponentType.Overtime100:
+                case TimesheetAmountComponentType.Overtime100WithAddition:
+                case TimesheetAmountComponentType.WeekOvertime:
                     Overtime100Hours.CalculatedHours += amount.Duration;
                     Overtime.CalculatedAmount += amount.Amount;
                     break;
-                case TimesheetAmountComponentType.OvertimeHour50Percent:
-                case TimesheetAmountComponentType.TravelTime50Percent:
-                case TimesheetAmountComponentType.MovingTime50Percent:
-                case TimesheetAmountComponentType.OvertimeHourMinimumRest50Percent:
+                case TimesheetAmountComponentType.Overtime50:
+                case TimesheetAmountComponentType.Overtime50WithAddition:
                     Overtime50Hours.CalculatedHours += amount.Duration;
                     Overtime.CalculatedAmount += amount.Amount;
                     break;
-                case TimesheetAmountComponentType.NightworkHour:
+                case TimesheetAmountComponentType.NightWork:
                     NightWorkHours.CalculatedHours += amount.Duration;
                     NightWork.CalculatedAmount += amount.Amount;
                     break;
-                case TimesheetAmountComponentType.LunchBreakUnpaid:
-                case TimesheetAmountComponentType.ForeignMainlyTraining:
-                case TimesheetAmountComponentType.HigherPayguarantee:
+                case TimesheetAmountComponentType.AdditionForOvertime50:
+                case TimesheetAmountComponentType.AdditionForOvertime100:
                     Overtime.CalculatedAmount += amount.Amount;
                     break;
-                case TimesheetAmountComponentType.BreakPaid:
-                case TimesheetAmountComponentType.UnsettledOvertimeTransferred:
-                case TimesheetAmountComponentType.LumpSum:
-                case TimesheetAmountComponentType.BalanceAllowanceTransfer:
-                case TimesheetAmountComponentType.UnsettledDifferenceAmount:
-                case TimesheetAmountComponentType.AdditionalHoursWithoutSurcharge:
-                case TimesheetAmountComponentType.CustomMultipliedHours:
-                case TimesheetAmountComponentType.OvertimeHourLapplandSurcharge:
-                case TimesheetAmountComponentType.DtoStorage:
+                case TimesheetAmountComponentType.LumpSumAllRates:
+                case TimesheetAmountComponentType.LumpSumNightWork:
+                case TimesheetAmountComponentType.LumpSumDuty:
+                case TimesheetAmountComponentType.LumpSumDuty50:
+                case TimesheetAmountComponentType.LumpSumDuty100:
+                case TimesheetAmountComponentType.LumpSumOvertime:
+                case TimesheetAmountComponentType.LumpSumOvertime50:
+                case TimesheetAmountComponentType.LumpSumOvertime100:
+                case TimesheetAmountComponentType.LumpSumTaskOvertime:
                     //nothing
                     break;
                 default:
@@ -296,33 +290,33 @@ namespace ObvoRa.DataModel.Models.Timesheet
             var lumpSumType = lumpSum.AmountComponentType;
             switch (lumpSumType)
             {
-                case TimesheetAmountComponentType.AllRatesLumpSum:
+                case TimesheetAmountComponentType.LumpSumAllRates:
                     // All-in rates have no hours, so only the amount is added.
                     LumpSumAllRates = (LumpSumAllRates ?? 0.0M) + lumpSum.Amount;
                     break;
-                case TimesheetAmountComponentType.DutyHour100PercentLumpSum:
+                case TimesheetAmountComponentType.LumpSumDuty100:
                     Duty.LumpSumAmount = (Duty.LumpSumAmount ?? 0.0M) + lumpSum.Amount;
                     Duty100Hours.LumpSumHours = (Duty100Hours.LumpSumHours ?? TimeSpan.Zero) + lumpSum.Duration;
                     break;
-                case TimesheetAmountComponentType.DutyHour50PercentLumpSum:
+                case TimesheetAmountComponentType.LumpSumDuty50:
                     Duty.LumpSumAmount = (Duty.LumpSumAmount ?? 0.0M) + lumpSum.Amount;
                     Duty50Hours.LumpSumHours = (Duty50Hours.LumpSumHours ?? TimeSpan.Zero) + lumpSum.Duration;
                     break;
-                case TimesheetAmountComponentType.DutyMindereinsatzLumpSum:
+                case TimesheetAmountComponentType.LumpSumDuty:
                     Duty.LumpSumAmount = (Duty.LumpSumAmount ?? 0.0M) + lumpSum.Amount;
                     break;
-                case TimesheetAmountComponentType.OvertimeHour100PercentPaidLumpSum:
+                case TimesheetAmountComponentType.LumpSumOvertime100:
                     Overtime.LumpSumAmount = (Overtime.LumpSumAmount ?? 0.0M) + lumpSum.Amount;
                     Overtime100Hours.LumpSumHours = (Overtime100Hours.LumpSumHours ?? TimeSpan.Zero) + lumpSum.Duration;
                     break;
-                case TimesheetAmountComponentType.OvertimeHour50PercentLumpSum:
+                case TimesheetAmountComponentType.LumpSumOvertime50:
                     Overtime.LumpSumAmount = (Overtime.LumpSumAmount ?? 0.0M) + lumpSum.Amount;
                     Overtime50Hours.LumpSumHours = (Overtime50Hours.LumpSumHours ?? TimeSpan.Zero) + lumpSum.Duration;
                     break;
-                case TimesheetAmountComponentType.OvertimeHourMindestRestLumpSum:
+                case TimesheetAmountComponentType.LumpSumOvertime:
                     Overtime.LumpSumAmount = (Overtime.LumpSumAmount ?? 0.0M) + lumpSum.Amount;
                     break;
-                case TimesheetAmountComponentType.NightWorkLumpSum:
+                case TimesheetAmountComponentType.LumpSumNightWork:
                     NightWork.LumpSumAmount = (NightWork.LumpSumAmount ?? 0.0M) + lumpSum.Amount;
                     NightWorkHours.LumpSumHours = (NightWorkHours.LumpSumHours ?? TimeSpan.Zero) + lumpSum.Duration;
                     break;

@@ -175,10 +175,10 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
             // Includes entry dates of visits of every source, not only manual ones.
             var enterDates = new HashSet<DateTime>(countryVisits.Select(x => x.EnterDate));
 
-            foreach (var countryVisit in countryVisits.Where(x => x.Source == TripCountryChangeSource.Manual))
+            foreach (var countryVisit in countryVisits.Where(x => x.Source == TripCountryChangeSource.Trip))
             {
                 var country = isDestinationCountry && countryVisit.TargetCountry != null ? countryVisit.TargetCountry : countryVisit.Country;
-                tripItems.Add(new TripItem {EventDate = countryVisit.EnterDate, DestinationCountry = country, TripEvent = TripEventEnum.CountryChange});
+                tripItems.Add(new TripItem {EventDate = countryVisit.EnterDate, DestinationCountry = country, TripEvent = TripEventEnum.ChangeCountry});
 
                 // Country changes arise from 3 different events in our system:
                 // "ForeignCountryChange", "LocationCountryChange", "DriverCountryChange". 
@@ -188,7 +188,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
 
                 if (!enterDates.Contains(countryVisit.LeaveDate))
                 {
-                    tripItems.Add(new TripItem {EventDate = countryVisit.LeaveDate, DestinationCountry = null, TripEvent = TripEventEnum.CountryChange});
+                    tripItems.Add(new TripItem {EventDate = countryVisit.LeaveDate, DestinationCountry = null, TripEvent = TripEventEnum.ChangeCountry});
                 }
             }
 

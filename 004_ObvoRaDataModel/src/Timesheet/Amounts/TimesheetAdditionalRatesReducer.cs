@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using ObvoRa.DataAccess;
 using ObvoRa.DataModel.Containers.Driver;
-using ObvoRa.DataModel.Containers.Timesheet;
 using ObvoRa.DataModel.Models.Drivers.Interfaces;
 using ObvoRa.DataModel.Timesheet.Configuration;
 using ObvoRa.DataModel.Timesheet.Interfaces;

@@ -419,7 +419,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
             List<TimesheetAdditionForLeaveComponent> results = new List<TimesheetAdditionForLeaveComponent>();
             foreach (TimesheetAmountComponentBase component in timesheetPart.PartAmounts.SelectMany(x => x.AdditionalAmounts))
             {
-                if (component.AmountComponentType == ObvoRa.DataAccess.Entities.TimesheetAmountComponentType.AdditionFromDoubleBonusComponent)
+                if (component.AmountComponentType == ObvoRa.DataAccess.Entities.TimesheetAmountComponentType.AdditionForLeaveComponent)
                 {
                     results.Add(component as TimesheetAdditionForLeaveComponent);
                 }
@@ -465,7 +465,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
         /// <summary>
         /// For a 31-day month with exactly 30 sick days deducted on employment contracts, pays the
         /// hours of the first working-day cell in the dictionary at a fixed rate from the period
-        /// hour rate, rounded to 2 places. Civil-law and Ryczałt periods are left out of the count.
+        /// hour rate, rounded to 2 places. Civil-law and Hour-settled periods are left out of the count.
         /// </summary>
         private void FixSickLeaveAmount(TimesheetModel timesheet)
         {
@@ -480,7 +480,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
 
                 foreach (TimesheetAmounts amounts in partModel.PartAmounts)
                 {
-                    if (amounts.Contract.Type.IsCivilLawAgreementOrSelfEmployment() || amounts.Contract.Settlement == DataAccess.Entities.DriverContractEntity.SettlementType.Ryczałt)
+                    if (amounts.Contract.Type.IsCivilLawAgreementOrSelfEmployment() || amounts.Contract.Settlement == DataAccess.Entities.DriverContractEntity.SettlementType.Hour)
                         continue;
 
                     sickDayAmounts += amounts.Deductions.Where(deduction => TimesheetSickLeaveDayRateCalculator.IsSickDayType(deduction.DayType))
@@ -503,7 +503,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
                 {
                     new TimesheetFixedRate(lastWorkingDayAmounts.PeriodHourRate.HourRate, true, 2)
                 };
-                lastWorkingDayAmounts.SickLeaveFix = new TimesheetAmountSickLeaveFixComponent(rates, DataAccess.Entities.TimesheetAmountCalculationUnitType.BZ, lastWorkingDayCell.CellValue.Value);
+                lastWorkingDayAmounts.SickLeaveFix = new TimesheetAmountSickLeaveFixComponent(rates, DataAccess.Entities.TimesheetAmountCalculationUnitType.Hours, lastWorkingDayCell.CellValue.Value);
             }
         }
 
@@ -760,11 +760,11 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
             SetMinimalAmount(periodAmounts, monthWorkingDays, periodWorkingDays, workingHours, workingHoursFromActualSchedule,
                 GetSickDaysInPeriod(periodStartDate, periodEndDate, timesheetPart.TimesheetPartDays));
 
-            if (activeContract.Settlement == DataAccess.Entities.DriverContractEntity.SettlementType.Ryczałt)
+            if (activeContract.Settlement == DataAccess.Entities.DriverContractEntity.SettlementType.Hour)
             {
                 periodAmounts.PeriodRate = new TimesheetMonthPaymentRate(0.0M, monthWorkingDays, periodWorkingDays, activeContract.Settlement);
 
-                // In Ryczałt settlement, a civil-law contract at the minimum rate uses the
+                // In Hour settlement, a civil-law contract at the minimum rate uses the
                 // configured minimum hour rate, rounded to 2 places; any other contract uses its
                 // own rate. The month payment rate is zero.
                 decimal hourRate = activeContract.IsMinimalContractRate && activeContract.Type.IsCivilLawAgreementOrSelfEmployment() ?
@@ -805,14 +805,14 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
                 }
 
                 periodAmounts.PeriodRate = new TimesheetMonthPaymentRate(reducedPeriodRate, monthWorkingDays, periodWorkingDays, activeContract.Settlement);
-                periodAmounts.PeriodHourRate = new TimesheetHourRate(periodAmounts.PeriodRate.PeriodRate, workingHours, DataAccess.Entities.DriverContractEntity.SettlementType.WG);
+                periodAmounts.PeriodHourRate = new TimesheetHourRate(periodAmounts.PeriodRate.PeriodRate, workingHours, DataAccess.Entities.DriverContractEntity.SettlementType.Month);
 
                 if (!activeContract.Type.IsCivilLawAgreementOrSelfEmployment())
                 {
                     // Month hours assume 8 hours per full-time working day. For example, 21 days
                     // at 0.5 time gives 84 h.
                     TimeSpan monthHours = TimeSpan.FromHours(monthWorkingDays * periodAmounts.Contract.WorkTime.ToDouble() * 8);
-                    periodAmounts.MonthWorkingDaysHourRate = new TimesheetHourRate(periodRate, monthHours, DataAccess.Entities.DriverContractEntity.SettlementType.WG);
+                    periodAmounts.MonthWorkingDaysHourRate = new TimesheetHourRate(periodRate, monthHours, DataAccess.Entities.DriverContractEntity.SettlementType.Month);
                 }
             }
 
@@ -849,10 +849,10 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
                 amounts.MinimalPeriodRate = new TimesheetMinimalAmount((decimal)minimalRateValue, monthWorkingDays, periodWorkingDays, sickDays);
                 amounts.MinimalAmountForWorkingHours = new TimesheetMinimalAmountForWorkingHours(amounts.MinimalPeriodRate.Amount, periodPlannedWorkingHours, workingHoursFromActualSchedule);
 
-                amounts.PlannedHoursMinimalHourRate = new TimesheetHourRate(amounts.MinimalPeriodRate.Rate.RateValue, periodPlannedWorkingHours, DataAccess.Entities.DriverContractEntity.SettlementType.WG);
+                amounts.PlannedHoursMinimalHourRate = new TimesheetHourRate(amounts.MinimalPeriodRate.Rate.RateValue, periodPlannedWorkingHours, DataAccess.Entities.DriverContractEntity.SettlementType.Month);
 
                 TimeSpan monthHours = TimeSpan.FromHours(monthWorkingDays * amounts.Contract.WorkTime.ToDouble() * 8);
-                amounts.WorkingHoursMinimalHourRate = new TimesheetHourRate((decimal)minimalRateValue, monthHours, DataAccess.Entities.DriverContractEntity.SettlementType.WG);
+                amounts.WorkingHoursMinimalHourRate = new TimesheetHourRate((decimal)minimalRateValue, monthHours, DataAccess.Entities.DriverContractEntity.SettlementType.Month);
             }
             else
             {

@@ -11,14 +11,10 @@ using ObvoRa.DataModel.Models.Drivers.Interfaces;
 using ObvoRa.DataModel.Models.Timesheet;
 using ObvoRa.DataModel.Timesheet.Amounts.EventAmounts;
 using ObvoRa.DataModel.Timesheet.Amounts.EventRates;
-using ObvoRa.DataModel.Timesheet.Calculator.Events;
-using ObvoRa.DataModel.Timesheet.Configurations;
 using ObvoRa.DataModel.Timesheet.Extensions;
 using ObvoRa.DataModel.Timesheet.Interfaces;
 using ObvoRa.DataModel.Timesheet.Models;
 using ObvoRa.DataModel.Timesheet.Payroll;
-using ObvoRa.DataModel.Timesheet.Settings;
-using ObvoRa.DataModel.Timesheet.Settings.Monthly;
 using ObvoRa.DataModel.Timesheet.TimesheetEvents;
 using TimesheetAmountCalculationUnitType = ObvoRa.DataAccess.Entities.TimesheetAmountCalculationUnitType;
 
@@ -84,7 +80,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
                         {
                             new TimesheetFixedRate(hourRate, false, 4)
                         },
-                        TimesheetAmountCalculationUnitType.TimesheetHour,
+                        TimesheetAmountCalculationUnitType.Hours,
                         amountsDeduction.Duration)
                     {
                         DayType = amountsDeduction.DayType

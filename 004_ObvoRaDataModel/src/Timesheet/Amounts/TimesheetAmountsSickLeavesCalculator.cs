@@ -9,8 +9,6 @@ using ObvoRa.DataModel.Timesheet.Extensions;
 using ObvoRa.DataModel.Containers.Driver;
 using ObvoRa.DataModel.Helpers;
 using ObvoRa.DataModel.Timesheet.Configuration;
-using ObvoRa.DataModel.Timesheet.Parameters;
-using ObvoRa.DataModel.Timesheet.RatesProviders;
 using ObvoRa.DataModel.Configurations;
 using ObvoRa.DataModel.Timesheet.Amounts.EventAmounts;
 using ObvoRa.DataModel.Timesheet.Amounts.EventRates;
@@ -78,7 +76,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
                     var amount = sickLeaveAmount.DayAmount * MapDayTypeToFactor(sickDeduction.DayType);
                     var additionComponent = new TimesheetAdditionForLeaveComponent(
                             new List<ITimesheetRate> { new TimesheetFixedRate(amount, false, 2) }, 
-                            TimesheetAmountCalculationUnitType.Hour, 
+                            TimesheetAmountCalculationUnitType.Hours, 
                             TimeSpan.FromDays(sickDeduction.Days))
                         {
                             DayType = sickDeduction.DayType

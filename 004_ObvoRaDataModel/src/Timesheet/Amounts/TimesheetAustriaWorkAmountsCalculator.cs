@@ -11,7 +11,6 @@ using ObvoRa.DataModel.Dictionaries;
 using ObvoRa.DataModel.Extensions;
 using ObvoRa.DataModel.Factories;
 using ObvoRa.DataModel.Models.Drivers.Interfaces;
-using ObvoRa.DataModel.Models.TimesheetPart.Abstract;
 using ObvoRa.DataModel.Storage;
 using ObvoRa.DataModel.Timesheet.Amounts.EventRates;
 using ObvoRa.DataModel.Timesheet.Amounts.ForeignEventAmounts;
@@ -83,7 +82,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
             // Components are grouped by rate, so days with the same rate add their durations into
             // one component.
             amounts.AmountsForForeignCountryNightWorkMinimalPayment.GetOrCreateAmountsComponent(foreignRate,
-                () => new TimesheetAmountsForeignCountryNightWorkmMinimalPaymentComponent(Country, foreignRate, TimesheetAmountCalculationUnitType.TimesheetRate)).Duration +=
+                () => new TimesheetAmountsForeignCountryNightWorkmMinimalPaymentComponent(Country, foreignRate, TimesheetAmountCalculationUnitType.Hours)).Duration +=
                     workEvent.MinimalNightWorkTimesheetChildEvent.TimesheetDateToValue[day].CellValue.Value;
 
         }
@@ -128,7 +127,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
             {
                 var foreignRate = new TimesheetForeignCurrencyRate(foreignCountryRateValue * (decimal)0.5, foreignCountryRateCurrency, 2);
                 amounts.AmountsForForeignCountryOverhoursMinimalPayment.GetOrCreateAmountsComponent(foreignRate,
-                () => new TimesheetAmountsForeignCountryOverhoursMinimalPaymentComponent(Country, foreignRate, TimesheetAmountCalculationUnitType.TimesheetRate)).Duration +=
+                () => new TimesheetAmountsForeignCountryOverhoursMinimalPaymentComponent(Country, foreignRate, TimesheetAmountCalculationUnitType.Hours)).Duration +=
                  overhours;
             }
         }
@@ -141,7 +140,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
             const decimal rateAmount = (decimal)2.2;
             var foreignRate = new TimesheetForeignCurrencyRate(rateAmount, foreignCountryRateCurrency, 2);
             amounts.AmountsForForeignCountryExtraAddtion.GetOrCreateAmountsComponent(foreignRate,
-                () => new TimesheetAmountsForeignCountryExtraAdditionComponent(Country, foreignRate, TimesheetAmountCalculationUnitType.TimesheetRate)).Duration +=
+                () => new TimesheetAmountsForeignCountryExtraAdditionComponent(Country, foreignRate, TimesheetAmountCalculationUnitType.Hours)).Duration +=
                     workEvent.TimesheetDateToValue[day].CellValue.Value;
         }
 
@@ -206,7 +205,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
                     return contract.Contract.DriverQualificationsAustria;
             }
             // Days outside every contract period fall back to this qualification.
-            return DriverContractEntity.AustriaDriverQualificationsType.WorkerRollingStock;
+            return DriverContractEntity.AustriaDriverQualificationsType.VehiclesTo3Comma5Standard;
         }
         
         private void ProcessWeekOvertime(DateTime weekFirstDay, decimal rateValue, CurrencyCode rateCurrency, TimesheetForeignCountryAmounts amounts)
@@ -230,7 +229,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
             var weekOvertimeRate = new TimesheetForeignCurrencyRate(rateValue * (decimal)0.5, rateCurrency, 2);
             amounts.AmountsForForeignCountryWeekOverhours.GetOrCreateAmountsComponent(weekOvertimeRate, () =>
                 new TimesheetAmountsForeignCountryWeekOvertimeComponent(Country, weekOvertimeRate,
-                    TimesheetAmountCalculationUnitType.TimesheetRate)).Duration += overworkTime;
+                    TimesheetAmountCalculationUnitType.Hours)).Duration += overworkTime;
         }
     }
 }

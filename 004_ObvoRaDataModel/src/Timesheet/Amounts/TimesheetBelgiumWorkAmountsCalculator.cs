@@ -91,7 +91,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
             // Components are keyed by rate, so hours for days that share a rate add up in one
             // component. A driver who turns 50 mid-period gets two components.
             amounts.AmountsForForeignCountryNightWorkMinimalPayment
-                .GetOrCreateAmountsComponent(foreignRate, () => new TimesheetAmountsForeignCountryNightWorkmMinimalPaymentComponent(Country, foreignRate, TimesheetAmountCalculationUnitType.Hour))
+                .GetOrCreateAmountsComponent(foreignRate, () => new TimesheetAmountsForeignCountryNightWorkmMinimalPaymentComponent(Country, foreignRate, TimesheetAmountCalculationUnitType.Hours))
                 .Duration += workEvent.MinimalNightWorkTimesheetChildEvent.TimesheetDateToValue[day].CellValue.Value;
         }
 
@@ -141,7 +141,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
                         ForeignCountryRatePrecision);
                     
                     amounts.AmountsForForeignCountryExtraAddtion
-                        .GetOrCreateAmountsComponent(foreignCountryRate, () => new TimesheetAmountsForeignCountryExtraAdditionComponent(Country, foreignCountryRate, TimesheetAmountCalculationUnitType.Day))
+                        .GetOrCreateAmountsComponent(foreignCountryRate, () => new TimesheetAmountsForeignCountryExtraAdditionComponent(Country, foreignCountryRate, TimesheetAmountCalculationUnitType.Days))
                         .Duration += new TimeSpan(1, 0, 0, 0);
                 }
             }
@@ -247,7 +247,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
                 }
             }
 
-            return DriverContractEntity.BelgiumDriverQualificationsType.Unknown;
+            return DriverContractEntity.BelgiumDriverQualificationsType.NotSet;
 
         }
     }

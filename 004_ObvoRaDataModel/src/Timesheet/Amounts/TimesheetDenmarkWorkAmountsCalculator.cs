@@ -3,14 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using ObvoRa.DataAccess;
 using ObvoRa.DataAccess.Entities;
-using ObvoRa.DataModel.Timesheet.Combiners;
 using ObvoRa.DataModel.Timesheet.Configuration;
 using ObvoRa.DataModel.Timesheet.Extensions;
 using ObvoRa.DataModel.Timesheet.Models;
-using ObvoRa.DataModel.Timesheet.Parameters;
-using CountryType = ObvoRa.DataAccess.Entities.DictionaryEntity.CountryType;
 using DenmarkDriverQualificationsType = ObvoRa.DataAccess.Entities.DriverContractEntity.DenmarkDriverQualificationsType;
-using ObvoRa.DataModel.DriverActivity;
 using ObvoRa.DataModel.Containers.Dictionaries;
 using ObvoRa.DataModel.Containers.Driver;
 using ObvoRa.DataModel.Containers.DriverActivity;
@@ -19,9 +15,7 @@ using ObvoRa.DataModel.Extensions;
 using ObvoRa.DataModel.Factories;
 using ObvoRa.DataModel.Helpers;
 using ObvoRa.DataModel.Models.Drivers.Interfaces;
-using ObvoRa.DataModel.Records;
 using ObvoRa.DataModel.Storage;
-using ObvoRa.DataModel.Timesheet.Statistic;
 using ObvoRa.DataModel.Violation;
 
 namespace ObvoRa.DataModel.Timesheet.Amounts
@@ -92,7 +86,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
                     return timesheetPartAmount.Contract.DriverQualificationsDenmark;
                 }
             }
-            return DenmarkDriverQualificationsType.Undefined;
+            return DenmarkDriverQualificationsType.NotSet;
         }
     }
 }

@@ -88,7 +88,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
                 }
             }
 
-            return DriverContractEntity.FinlandDriverQualificationsType.Unknown;
+            return DriverContractEntity.FinlandDriverQualificationsType.NotSet;
 
         }
     }

@@ -280,7 +280,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
                 if (amount > 0)
                 {
                     var exchangeRateForeign = new TimesheetForeignCurrencyRate(amount, foreignCountryAmounts1.CountryCurrency, 2);
-                    foreignCountryAmounts1.AdditionalAmountsForOvertimeLumpSum.Add(new TimesheetAmountsForeignCountryOvertimeLumpSumComponent(foreignCountryAmounts1.Country, exchangeRateForeign, TimesheetAmountCalculationUnitType.Lumpsum));
+                    foreignCountryAmounts1.AdditionalAmountsForOvertimeLumpSum.Add(new TimesheetAmountsForeignCountryOvertimeLumpSumComponent(foreignCountryAmounts1.Country, exchangeRateForeign, TimesheetAmountCalculationUnitType.Fixed));
                 }
             }
         }
@@ -320,7 +320,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
                 if (amount > 0)
                 {
                     var exchangeRateForeign = new TimesheetForeignCurrencyRate(amount, foreignCountryAmounts1.CountryCurrency, 2);
-                    foreignCountryAmounts1.AdditionalAmountsForDutyLumpSum.Add(new TimesheetAmountsForeignCountryDutyLumpSumComponent(foreignCountryAmounts1.Country, exchangeRateForeign, TimesheetAmountCalculationUnitType.Lumpsum));
+                    foreignCountryAmounts1.AdditionalAmountsForDutyLumpSum.Add(new TimesheetAmountsForeignCountryDutyLumpSumComponent(foreignCountryAmounts1.Country, exchangeRateForeign, TimesheetAmountCalculationUnitType.Fixed));
                 }
             }
         }
@@ -357,7 +357,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
                         2);
                     foreignCountryAmounts1.AdditionalAmountsForNightWorkLumpSum.Add(
                         new TimesheetAmountsForeignCountryNightWorkLumpSumComponent(foreignCountryAmounts1.Country,
-                            exchangeRateForeign, TimesheetAmountCalculationUnitType.Lumpsum));
+                            exchangeRateForeign, TimesheetAmountCalculationUnitType.Fixed));
                 }
             }
         }
@@ -400,7 +400,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
                         2);
                     foreignCountryAmounts1.AdditionalAmountsForAllRatesLumpSum.Add(
                         new TimesheetAmountsForeignCountryLumpSumComponent(foreignCountryAmounts1.Country,
-                            exchangeRateForeign, TimesheetAmountCalculationUnitType.Lumpsum));
+                            exchangeRateForeign, TimesheetAmountCalculationUnitType.Fixed));
                 }
             }
         }
@@ -465,7 +465,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
                         if (rewardAmountComponent != null && rewardAmountComponent.Amount > 0)
                         {
                             var exchangeRatePl = new TimesheetForeignCurrencyRate(amount.CountryCurrencyExchangeRate >= 0 ? Math.Round(rewardAmountComponent.Rates.First().RateValue * amountPercentage / amount.CountryCurrencyExchangeRate, 2, MidpointRounding.AwayFromZero) : 0, amount.CountryCurrency, 2);
-                            amount.AdditionalAmountsForReward.Add(new TimesheetAmountsForeignCountryRewardComponent(amount.Country, exchangeRatePl, TimesheetAmountCalculationUnitType.Lumpsum));
+                            amount.AdditionalAmountsForReward.Add(new TimesheetAmountsForeignCountryRewardComponent(amount.Country, exchangeRatePl, TimesheetAmountCalculationUnitType.Fixed));
                         }
                     }
 
@@ -473,7 +473,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
                     if (allRate > 0)
                     {
                         var exchangeRateForeign = new TimesheetForeignCurrencyRate(allRate, amount.CountryCurrency, 2);
-                        amount.AdditionalAmountsForBonus.Add(new TimesheetAmountsForeignCountryBonusComponent(amount.Country, exchangeRateForeign, TimesheetAmountCalculationUnitType.Lumpsum));
+                        amount.AdditionalAmountsForBonus.Add(new TimesheetAmountsForeignCountryBonusComponent(amount.Country, exchangeRateForeign, TimesheetAmountCalculationUnitType.Fixed));
                     }
 
                 }

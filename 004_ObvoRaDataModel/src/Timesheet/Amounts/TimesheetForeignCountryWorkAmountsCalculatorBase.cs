@@ -203,23 +203,23 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
 
             var rateValue = rateValueForDay.RateValue;
 
-            if (rateValueForDay.RateType == MinimalCountryRateType.PerWeek)
+            if (rateValueForDay.RateType == MinimalCountryRateType.Month)
             {
-                // A weekly rate is converted to an hourly figure as rate / 30 * 8, rounded to 2
-                // places away from zero; for example 600.00 per week gives 600 / 30 * 8 = 160.00.
+                // A monthly rate is converted to an hourly figure as rate / 30 * 8, rounded to 2
+                // places away from zero; for example 600.00 per month gives 600 / 30 * 8 = 160.00.
                 rateValue = Math.Round((rateValue / 30.0m) * 8.0m, 2, MidpointRounding.AwayFromZero);
             }
 
             var foreignRate = new TimesheetForeignCurrencyRate(rateValue, rateValueForDay.RateCurrency, ForeignCountryRatePrecision); //keep in foreign currency
 
-            amounts.AmountsForForeignCountryMinimalPayment.GetOrCreateAmountsComponent(foreignRate, () => new TimesheetAmountsForeignCountryMinimalPaymentComponent(Country, foreignRate, TimesheetAmountCalculationUnitType.House)).Duration += workEvent.TimesheetDateToValue[day].CellValue.Value;
+            amounts.AmountsForForeignCountryMinimalPayment.GetOrCreateAmountsComponent(foreignRate, () => new TimesheetAmountsForeignCountryMinimalPaymentComponent(Country, foreignRate, TimesheetAmountCalculationUnitType.Hours)).Duration += workEvent.TimesheetDateToValue[day].CellValue.Value;
 
             AdditionalForeignCountryDayDependentValues(workEvent, rateValue, rateValueForDay.RateCurrency, day, amounts);
 
             var rateFromContract = new TimesheetForeignCurrencyRate(GetContractRateForDayInCountryCurrency(day, amounts), GetCurrency(), 2);
 
             amounts.AmountsForForeignCountryPaymentFromContract
-                .GetOrCreateAmountsComponent(rateFromContract, () => new TimesheetAmountsForeignCountryPaymentFromContractComponent(Country, rateFromContract, TimesheetAmountCalculationUnitType.House)).Duration +=
+                .GetOrCreateAmountsComponent(rateFromContract, () => new TimesheetAmountsForeignCountryPaymentFromContractComponent(Country, rateFromContract, TimesheetAmountCalculationUnitType.Hours)).Duration +=
                     (workEvent.TimesheetDateToValue[day].CellValue.Value - workEvent.OverhoursChildEvent.TimesheetDateToValue[day].CellValue.Value);
 
             var minimalRateFromContract = new TimesheetForeignCurrencyRate(GetMinimalContractRateForDayInCountryCurrency(day, amounts), GetCurrency(), 2);//keep in foreign currency
@@ -252,7 +252,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
                     GetCurrency(), 2);
 
                 amounts.AmountsForForeignCountryAdditionForOverhours50.GetOrCreateAmountsComponent(additionForOverhours50Rate
-                    , () => new TimesheetAmountsForeignCountryAdditionForOvertime50Component(Country, additionForOverhours50Rate, TimesheetAmountCalculationUnitType.House)).Duration +=
+                    , () => new TimesheetAmountsForeignCountryAdditionForOvertime50Component(Country, additionForOverhours50Rate, TimesheetAmountCalculationUnitType.Hours)).Duration +=
                     workEvent.AdditionForOvertime50ChildEvent.TimesheetDateToValue[day].CellValue.Value;
             }
             if (workEvent.AdditionForOvertime100ChildEvent.TimesheetDateToValue.Any()
@@ -263,7 +263,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
                     GetCurrency(), 2);
 
                 amounts.AmountsForForeignCountryAdditionForOverhours100.GetOrCreateAmountsComponent(additionForOverhours100Rate
-                    , () => new TimesheetAmountsForeignCountryAdditionForOvertime100Component(Country, additionForOverhours100Rate, TimesheetAmountCalculationUnitType.House)).Duration +=
+                    , () => new TimesheetAmountsForeignCountryAdditionForOvertime100Component(Country, additionForOverhours100Rate, TimesheetAmountCalculationUnitType.Hours)).Duration +=
                     workEvent.AdditionForOvertime100ChildEvent.TimesheetDateToValue[day].CellValue.Value;
             }
             // Holiday work ignores lump sums; only the configuration flag decides.
@@ -275,7 +275,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
                     GetCurrency(), 2);
 
                 amounts.AmountsForForeignCountryWorkOnHoliday.GetOrCreateAmountsComponent(workOnHolidayRate
-                    , () => new TimesheetAmountsForeignCountryWorkOnHolidayComponent(Country, workOnHolidayRate, TimesheetAmountCalculationUnitType.House)).Duration +=
+                    , () => new TimesheetAmountsForeignCountryWorkOnHolidayComponent(Country, workOnHolidayRate, TimesheetAmountCalculationUnitType.Hours)).Duration +=
                     workEvent.WorkOnHolidayChildEvent.TimesheetDateToValue[day].CellValue.Value;
             }
             if (workEvent.Duty50ChildEvent.TimesheetDateToValue.Any()
@@ -287,7 +287,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
                     GetCurrency(), 2);
 
                 amounts.AmountsForForeignCountryDuty50.GetOrCreateAmountsComponent(duty50Rate
-                    , () => new TimesheetAmountsForeignCountryDuty50Component(Country, duty50Rate, TimesheetAmountCalculationUnitType.House)).Duration +=
+                    , () => new TimesheetAmountsForeignCountryDuty50Component(Country, duty50Rate, TimesheetAmountCalculationUnitType.Hours)).Duration +=
                     workEvent.Duty50ChildEvent.TimesheetDateToValue[day].CellValue.Value;
             }
             if (workEvent.Duty100ChildEvent.TimesheetDateToValue.Any()
@@ -300,7 +300,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
                         GetCurrency(), 2);
 
                 amounts.AmountsForForeignCountryDuty100.GetOrCreateAmountsComponent(duty100Rate
-                    , () => new TimesheetAmountsForeignCountryDuty100Component(Country, duty100Rate, TimesheetAmountCalculationUnitType.House)).Duration +=
+                    , () => new TimesheetAmountsForeignCountryDuty100Component(Country, duty100Rate, TimesheetAmountCalculationUnitType.Hours)).Duration +=
                     workEvent.Duty100ChildEvent.TimesheetDateToValue[day].CellValue.Value;
             }
 
@@ -312,7 +312,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
                     GetCurrency(), 2);
 
                 amounts.AmountsForForeignCountryNightWork.GetOrCreateAmountsComponent(nightWorkRate
-                    , () => new TimesheetAmountsForeignCountryNightWorkComponent(Country, nightWorkRate, TimesheetAmountCalculationUnitType.House)).Duration +=
+                    , () => new TimesheetAmountsForeignCountryNightWorkComponent(Country, nightWorkRate, TimesheetAmountCalculationUnitType.Hours)).Duration +=
                     workEvent.NightWorkTimesheetChildEvent.TimesheetDateToValue[day].CellValue.Value;
             }
         }
@@ -368,10 +368,10 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
             // planned-hours minimal rate; on a tie the contract component is used.
             if (minimalRateFromContract.RateValue > rateFromContract.RateValue)
             {
-                return amounts.AmountsForForeignCountryMinimalPaymentFromContract.GetOrCreateAmountsComponent(minimalRateFromContract, () => new TimesheetAmountsForeignCountryMinimalPaymentFromContractComponent(Country, minimalRateFromContract, TimesheetAmountCalculationUnitType.House));
+                return amounts.AmountsForForeignCountryMinimalPaymentFromContract.GetOrCreateAmountsComponent(minimalRateFromContract, () => new TimesheetAmountsForeignCountryMinimalPaymentFromContractComponent(Country, minimalRateFromContract, TimesheetAmountCalculationUnitType.Hours));
             }
 
-            return amounts.AmountsForForeignCountryPaymentFromContract.GetOrCreateAmountsComponent(rateFromContract, () => new TimesheetAmountsForeignCountryPaymentFromContractComponent(Country, rateFromContract, TimesheetAmountCalculationUnitType.House));
+            return amounts.AmountsForForeignCountryPaymentFromContract.GetOrCreateAmountsComponent(rateFromContract, () => new TimesheetAmountsForeignCountryPaymentFromContractComponent(Country, rateFromContract, TimesheetAmountCalculationUnitType.Hours));
         }
 
         private TimesheetAmountsForeignCountryAllowanceComponent CreateAllowanceComponent(TimesheetForeignCountryAmounts foreignAmounts, TMinimalCountryRate minimalRateConfiguration)
@@ -422,9 +422,9 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
                     if (minimalRateConfiguration.CompensateMinimumSubsistenceLevelForFood && minimalAllowanceAmount != null)
                     {
                         var rate = minimalAllowanceAmount.AllowanceValue;
-                        if (minimalAllowanceAmount.AllowanceType == MinimalCountryAllowanceType.PerWeek)
+                        if (minimalAllowanceAmount.AllowanceType == MinimalCountryAllowanceType.Month)
                         {
-                            // A weekly minimal allowance becomes daily by dividing by 30, for
+                            // A monthly minimal allowance becomes daily by dividing by 30, for
                             // example 150.00 / 30 = 5.00, and MinimalLevel is then size times that
                             // rate.
                             rate = Math.Round(rate / 30.0m, 2, MidpointRounding.AwayFromZero);
@@ -478,9 +478,9 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
             {
                 var rate = minimalAccomodationAmount.AccomodationValue;
 
-                if (minimalAccomodationAmount.AccomodationType == MinimalCountryAccomodationType.PerWeek)
+                if (minimalAccomodationAmount.AccomodationType == MinimalCountryAccomodationType.Month)
                 {
-                    // A weekly minimal accommodation level becomes daily the same way, dividing by
+                    // A monthly minimal accommodation level becomes daily the same way, dividing by
                     // 30 and rounding to 2 places.
                     rate = Math.Round(rate / 30.0m, 2, MidpointRounding.AwayFromZero);
                 }

@@ -9,11 +9,9 @@ using ObvoRa.DataModel.Dictionaries;
 using ObvoRa.DataModel.Extensions;
 using ObvoRa.DataModel.Factories;
 using ObvoRa.DataModel.Holidays;
-using ObvoRa.DataModel.Localization;
 using ObvoRa.DataModel.Models.Drivers.Interfaces;
 using ObvoRa.DataModel.Timesheet.Amounts.EventRates;
 using ObvoRa.DataModel.Timesheet.Amounts.ForeignEventAmounts;
-using ObvoRa.DataModel.Timesheet.Amounts.OtherCountry;
 using ObvoRa.DataModel.Timesheet.Configuration;
 using ObvoRa.DataModel.Timesheet.Models;
 using ObvoRa.DataModel.Timesheet.TimesheetEvents;
@@ -67,9 +65,9 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
             if (minimalCountryRateValue == null) return;
 
             decimal rateValue = minimalCountryRateValue.RateValue;
-            // A per-km rate is turned into an hourly rate as one thirtieth times eight. For
+            // A monthly rate is turned into an hourly rate as one thirtieth times eight. For
             // example, 300 becomes 300 / 30 * 8 = 80.00.
-            if (minimalCountryRateValue.RateType == MinimalCountryRateType.PerKm)
+            if (minimalCountryRateValue.RateType == MinimalCountryRateType.Month)
             {
                 rateValue = Math.Round((rateValue / 30.0M) * 8.0M, 2, MidpointRounding.AwayFromZero);
             }
@@ -216,11 +214,11 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
             DriverContractEntity.FranceDriverQualificationsType qualifications = GetDriverQualificationsForDay(day);
             switch (qualifications)
             {
-                case DriverContractEntity.FranceDriverQualificationsType.FranceTIRwith10YearsExperience:
-                case DriverContractEntity.FranceDriverQualificationsType.FranceTIRwith15YearsExperience:
-                case DriverContractEntity.FranceDriverQualificationsType.FranceTIRwith2YearsExperience:
-                case DriverContractEntity.FranceDriverQualificationsType.FranceTIRwith5YearsExperience:
-                case DriverContractEntity.FranceDriverQualificationsType.FranceTIRwithoutExperience:
+                case DriverContractEntity.FranceDriverQualificationsType.VehiclesAbove19:
+                case DriverContractEntity.FranceDriverQualificationsType.HighQualifiedTruckDriver:
+                case DriverContractEntity.FranceDriverQualificationsType.VehiclesFrom3Comma5To11:
+                case DriverContractEntity.FranceDriverQualificationsType.VehiclesFrom11To19:
+                case DriverContractEntity.FranceDriverQualificationsType.VehiclesTo3Comma5:
                     // TIR qualifications get 24.20 for 3 hours or more and 10.40 below that. All
                     // other qualifications get 28.36 or 14.34.
                     if (workTime >= new TimeSpan(3, 0, 0))
@@ -376,7 +374,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
                 }
             }
 
-            return DriverContractEntity.FranceDriverQualificationsType.FranceTIRwithoutExperience;
+            return DriverContractEntity.FranceDriverQualificationsType.VehiclesTo3Comma5;
         }
     }
 }

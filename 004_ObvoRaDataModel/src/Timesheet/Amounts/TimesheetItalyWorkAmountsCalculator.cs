@@ -10,7 +10,6 @@ using ObvoRa.DataModel.Factories;
 using ObvoRa.DataModel.Models.Drivers.Interfaces;
 using ObvoRa.DataModel.Timesheet.Amounts.EventRates;
 using ObvoRa.DataModel.Timesheet.Amounts.ForeignEventAmounts;
-using ObvoRa.DataModel.Timesheet.Amounts.OtherCountry;
 using ObvoRa.DataModel.Timesheet.Configuration;
 using ObvoRa.DataModel.Timesheet.Models;
 using ObvoRa.DataModel.Timesheet.TimesheetEvents;
@@ -83,7 +82,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
                 }
             }
 
-            return DriverContractEntity.ItalyDriverQualificationsType.NoQualifications;
+            return DriverContractEntity.ItalyDriverQualificationsType.NotSet;
         }
     }
 }

@@ -49,15 +49,15 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
 
             var amountDeductions = currentMonthAmounts.Deductions;
            
-            // Percentage-settled contracts deduct at a rate of 0. Example: 4000.00 over 160 hours
+            // ForContract-settled contracts deduct at a rate of 0. Example: 4000.00 over 160 hours
             // gives 25.0000 per hour, rounded to 4 places.
-            var hourReductionAmount = new TimesheetFixedRate(currentMonthAmounts.Contract.Settlement == DriverContractEntity.SettlementType.Percentage
+            var hourReductionAmount = new TimesheetFixedRate(currentMonthAmounts.Contract.Settlement == DriverContractEntity.SettlementType.ForContract
                     ? 0.0m
                     : Math.Round(currentMonthAmounts.PeriodHourRate.Amount / (decimal)currentMonthAmounts.PeriodHourRate.Hours.TotalHours, 4, MidpointRounding.AwayFromZero), false, 4);
 
             // Deductions are pooled per day type and rate, so repeated leave days add to one entry
             // rather than creating new ones.
-            var hourLeaveDeduction = amountDeductions.GetOrCreateAmountsDeduction(currentCell.DaySettings.DayType, hourReductionAmount, TimesheetAmountCalculationUnitType.EventUnitHour);
+            var hourLeaveDeduction = amountDeductions.GetOrCreateAmountsDeduction(currentCell.DaySettings.DayType, hourReductionAmount, TimesheetAmountCalculationUnitType.Hours);
             hourLeaveDeduction.Duration += currentCell.CellValue.Value;
             hourLeaveDeduction.Days += 1;
             hourLeaveDeduction.WorkTimeDuration += currentCell.CellValue.Value;

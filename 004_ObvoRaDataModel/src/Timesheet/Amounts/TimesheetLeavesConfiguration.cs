@@ -214,7 +214,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
             }
             if (ComponentType == TimesheetLeavesComponentType.LumpSumDuty)
             {
-                return new List<TimesheetAmountComponentType>() { TimesheetAmountComponentType.LumpSumDutyFor12h };
+                return new List<TimesheetAmountComponentType>() { TimesheetAmountComponentType.LumpSumDuty };
             }
             if (ComponentType == TimesheetLeavesComponentType.LumpSumNightWork)
             {
@@ -259,29 +259,29 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
             // Duty pay combines both duty component types.
             if (ComponentType == TimesheetLeavesComponentType.DutyAmount)
             {
-                return new List<TimesheetAmountComponentType>() { TimesheetAmountComponentType.Duty1, TimesheetAmountComponentType.Duty2 };
+                return new List<TimesheetAmountComponentType>() { TimesheetAmountComponentType.Duty50, TimesheetAmountComponentType.Duty100 };
             }
             if (ComponentType == TimesheetLeavesComponentType.NightWorkAmount)
             {
                 return new List<TimesheetAmountComponentType>() { TimesheetAmountComponentType.NightWork };
             }
-            // Overtime pay combines every overtime variant: rates A and B, holiday, Sunday, and
-            // their night-work combinations. A new overtime component type must be added here, or
+            // Overtime pay combines every overtime variant: 50% and 100%, their additions, week
+            // overtime and Sunday or holiday work. A new overtime component type must be added here, or
             // it will not count toward leave or sick pay.
             if (ComponentType == TimesheetLeavesComponentType.OvertimeAmount)
             {
-                return new List<TimesheetAmountComponentType>() { TimesheetAmountComponentType.OvertimeA, 
-                    TimesheetAmountComponentType.OvertimeB,
-                    TimesheetAmountComponentType.OvertimeHoliday,
-                    TimesheetAmountComponentType.OvertimeHolidayNightWork,
-                    TimesheetAmountComponentType.OvertimeSunday,
-                    TimesheetAmountComponentType.OvertimeSundayAndHoliday,
-                    TimesheetAmountComponentType.OvertimeSundayNightWork,
-                    TimesheetAmountComponentType.OvertimeSundayAndHolidayNightWork };
+                return new List<TimesheetAmountComponentType>() { TimesheetAmountComponentType.Overtime50, 
+                    TimesheetAmountComponentType.Overtime100,
+                    TimesheetAmountComponentType.SundayOrHolidayWork,
+                    TimesheetAmountComponentType.Overtime50WithAddition,
+                    TimesheetAmountComponentType.WeekOvertime,
+                    TimesheetAmountComponentType.Overtime100WithAddition,
+                    TimesheetAmountComponentType.AdditionForOvertime50,
+                    TimesheetAmountComponentType.AdditionForOvertime100 };
             }
             if (ComponentType == TimesheetLeavesComponentType.EuWorkToPay)
             {
-                return new List<TimesheetAmountComponentType>() { TimesheetAmountComponentType.EuWorkSettlement };
+                return new List<TimesheetAmountComponentType>() { TimesheetAmountComponentType.EuWorkToPay };
             }
             if (ComponentType == TimesheetLeavesComponentType.Bonus)
             {
@@ -289,27 +289,27 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
             }
             if (ComponentType == TimesheetLeavesComponentType.RewardA)
             {
-                return new List<TimesheetAmountComponentType>() { TimesheetAmountComponentType.RewardAForCard };
+                return new List<TimesheetAmountComponentType>() { TimesheetAmountComponentType.Reward };
             }
             if (ComponentType == TimesheetLeavesComponentType.RewardB)
             {
-                return new List<TimesheetAmountComponentType>() { TimesheetAmountComponentType.RewardAForCard };
+                return new List<TimesheetAmountComponentType>() { TimesheetAmountComponentType.Reward };
             }
             if (ComponentType == TimesheetLeavesComponentType.RewardC)
             {
-                return new List<TimesheetAmountComponentType>() { TimesheetAmountComponentType.RewardAForCard };
+                return new List<TimesheetAmountComponentType>() { TimesheetAmountComponentType.Reward };
             }
             if (ComponentType == TimesheetLeavesComponentType.RewardD)
             {
-                return new List<TimesheetAmountComponentType>() { TimesheetAmountComponentType.RewardAForCard };
+                return new List<TimesheetAmountComponentType>() { TimesheetAmountComponentType.Reward };
             }
             if (ComponentType == TimesheetLeavesComponentType.Leaves)
             {
-                return new List<TimesheetAmountComponentType>() { TimesheetAmountComponentType.LeaveAmount };
+                return new List<TimesheetAmountComponentType>() { TimesheetAmountComponentType.AdditionForLeaveComponent };
             }
             if (ComponentType == TimesheetLeavesComponentType.FixToMinimal)
             {
-                return new List<TimesheetAmountComponentType>() {TimesheetAmountComponentType.FixToMinimalAmount };
+                return new List<TimesheetAmountComponentType>() {TimesheetAmountComponentType.FixToMinimal };
             }
             return new List<TimesheetAmountComponentType>();
         }

@@ -21,7 +21,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
         private readonly TimesheetConfiguration _configuration;
         private readonly List<ITimesheetLumpSumRateReducer> _rateReducers = new List<ITimesheetLumpSumRateReducer>();
 
-        public TimesheetLumpSumReducer(IDriverContractReaderModel contractReader, Models.Timesheet.ITimesheetDriverConfigurationModel timesheetConfiguration, IUnitOfWorkFactory unitOfWorkFactory)
+        public TimesheetLumpSumReducer(IDriverContractReaderModel contractReader, DataModel.Models.Timesheet.ITimesheetDriverConfigurationModel timesheetConfiguration, IUnitOfWorkFactory unitOfWorkFactory)
         {
             _configuration = timesheetConfiguration.Configuration;
             _workingHoursCalculator = new TimesheetWorkingHours(contractReader, unitOfWorkFactory, _configuration);

@@ -10,7 +10,6 @@ using ObvoRa.DataModel.Dictionaries;
 using ObvoRa.DataModel.Extensions;
 using ObvoRa.DataModel.Factories;
 using ObvoRa.DataModel.Models.Drivers.Interfaces;
-using ObvoRa.DataModel.Models.TimesheetPart.Abstract;
 using ObvoRa.DataModel.Storage;
 using ObvoRa.DataModel.Timesheet.Configuration;
 using ObvoRa.DataModel.Timesheet.Extensions;
@@ -80,7 +79,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
             }
             // Days outside every contract period fall back to this qualification rather than
             // failing.
-            return DriverContractEntity.LuxembourgDriverQualificationsType.WorkerLongDistanceTransport;
+            return DriverContractEntity.LuxembourgDriverQualificationsType.UnqualifiedDriver;
         }
     }
 }

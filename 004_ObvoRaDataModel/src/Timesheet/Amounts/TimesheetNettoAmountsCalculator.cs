@@ -4,7 +4,6 @@ using ObvoRa.DataAccess;
 using ObvoRa.DataAccess.Entities;
 using ObvoRa.DataModel.Activities;
 using ObvoRa.DataModel.Calculators;
-using ObvoRa.DataModel.Calculators.SickDay;
 using ObvoRa.DataModel.Configurations;
 using ObvoRa.DataModel.Extensions;
 using ObvoRa.DataModel.Factories;

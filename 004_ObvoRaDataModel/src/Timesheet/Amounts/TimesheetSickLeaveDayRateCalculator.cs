@@ -49,7 +49,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
 
             // Wo-prefixed types are mapped to their plain counterparts, so both kinds add to the
             // same deduction entry.
-            var sickLeaveDeduction = currentMonthAmounts.Deductions.GetOrCreateAmountsDeduction(MapReducingScheduleSickLeave(currentCell.DaySettings.DayType), dayReductionAmount, TimesheetAmountCalculationUnitType.EventUnitDay);
+            var sickLeaveDeduction = currentMonthAmounts.Deductions.GetOrCreateAmountsDeduction(MapReducingScheduleSickLeave(currentCell.DaySettings.DayType), dayReductionAmount, TimesheetAmountCalculationUnitType.Days);
             sickLeaveDeduction.Days += 1;
             sickLeaveDeduction.WorkTimeDuration += currentCell.CellValue.Value;
         }

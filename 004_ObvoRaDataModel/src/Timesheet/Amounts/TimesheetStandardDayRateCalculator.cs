@@ -43,7 +43,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
             // cell's own value.
             if (activeContract.Type.IsCivilLawAgreementOrSelfEmployment())
             {
-                if (activeContract.Settlement == DriverContractEntity.SettlementType.ActualScheduleWorkTime)
+                if (activeContract.Settlement == DriverContractEntity.SettlementType.Hour)
                 {
                     var ActuaSchedulelWorkTimeEvent =
                         _timesheetPart.GetEvent<CivilLawActualScheduleWorkTimeTimesheetEvent>();
@@ -58,7 +58,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
 
             // For other contract types the base time is this cell's own value, and only when the
             // contract settles by actual schedule work time.
-            if (activeContract.Settlement == DriverContractEntity.SettlementType.ActualScheduleWorkTime)
+            if (activeContract.Settlement == DriverContractEntity.SettlementType.Hour)
                 currentMonthAmounts.AmountBasis.Duration += currentCell.CellValue.Value;
 
             AddAmountsForNightWorkTime(currentMonthAmounts, currentCell, activeContract);

@@ -12,7 +12,7 @@ namespace ObvoRa.DataModel.Timesheet.Configuration
         /// <summary>
         /// A new entry starts at the first category, so it never holds an unset qualification.
         /// </summary>
-        private DriverContractEntity.AustriaDriverQualificationsType _driverQualifications = DriverContractEntity.AustriaDriverQualificationsType.AustriaLicenseCategory1;
+        private DriverContractEntity.AustriaDriverQualificationsType _driverQualifications = DriverContractEntity.AustriaDriverQualificationsType.VehiclesTo3Comma5Standard;
 
         public override DriverContractEntity.AustriaDriverQualificationsType DriverQualifications
         {
@@ -30,22 +30,22 @@ namespace ObvoRa.DataModel.Timesheet.Configuration
         /// </summary>
         public override List<DriverContractEntity.AustriaDriverQualificationsType> AvailableDriverQualifications
         {
-            get => new List<DriverContractEntity.AustriaDriverQualificationsType>() { DriverContractEntity.AustriaDriverQualificationsType.AustriaLicenseCategory1,
-                                                                                      DriverContractEntity.AustriaDriverQualificationsType.AustriaLicenseCategory2,
-                                                                                      DriverContractEntity.AustriaDriverQualificationsType.AustriaLicenseCategory3,
-                                                                                      DriverContractEntity.AustriaDriverQualificationsType.AustriaLicenseCategoryOder1OrOderNOver1_5Total1,
-                                                                                      DriverContractEntity.AustriaDriverQualificationsType.AustriaLicenseCategoryOder1OrOderNOver1_5Total2,
-                                                                                      DriverContractEntity.AustriaDriverQualificationsType.AustriaLicenseCategoryOder1OrOderNOver1_5Total3,
-                                                                                      DriverContractEntity.AustriaDriverQualificationsType.AustriaLicenseCategoryOder1OrOder2OrOderNOver1_5Total1,
-                                                                                      DriverContractEntity.AustriaDriverQualificationsType.AustriaLicenseCategoryOder1OrOder2OrOderNOver1_5Total2,
-                                                                                      DriverContractEntity.AustriaDriverQualificationsType.AustriaLicenseCategoryOder1OrOder2OrOderNOver1_5Total3,
-                                                                                      DriverContractEntity.AustriaDriverQualificationsType.AustriaLicenseCategoryOth1OrDriverOutOfMoreThan2Hours,
-                                                                                      DriverContractEntity.AustriaDriverQualificationsType.AustriaLicenseCategoryOth2Total1,
-                                                                                      DriverContractEntity.AustriaDriverQualificationsType.AustriaLicenseCategoryOth2Total2,
-                                                                                      DriverContractEntity.AustriaDriverQualificationsType.AustriaLicenseCategoryOth3Total1,
-                                                                                      DriverContractEntity.AustriaDriverQualificationsType.AustriaLicenseCategoryOth3Total2,
-                                                                                      DriverContractEntity.AustriaDriverQualificationsType.AustriaLicenseCategoryOth4Total1,
-                                                                                      DriverContractEntity.AustriaDriverQualificationsType.AustriaLicenseCategoryOth4Total2 };
+            get => new List<DriverContractEntity.AustriaDriverQualificationsType>() { DriverContractEntity.AustriaDriverQualificationsType.VehiclesTo3Comma5Standard,
+                                                                                      DriverContractEntity.AustriaDriverQualificationsType.VehiclesAbove3Comma5Below3Axis,
+                                                                                      DriverContractEntity.AustriaDriverQualificationsType.VehiclesAbove3Comma5Abov3Axis,
+                                                                                      DriverContractEntity.AustriaDriverQualificationsType.VehicleCombination,
+                                                                                      DriverContractEntity.AustriaDriverQualificationsType.DangerousGoods,
+                                                                                      DriverContractEntity.AustriaDriverQualificationsType.EmployeesWithSpecialistQualifications,
+                                                                                      DriverContractEntity.AustriaDriverQualificationsType.ProfessionalDriverVehiclesAbove3Comma5Below3Axis,
+                                                                                      DriverContractEntity.AustriaDriverQualificationsType.ProfessionalDriverVehiclesAbove3Comma5Abov3Axis,
+                                                                                      DriverContractEntity.AustriaDriverQualificationsType.ProfessionalDriverVehicleCombination,
+                                                                                      DriverContractEntity.AustriaDriverQualificationsType.TankDriver,
+                                                                                      DriverContractEntity.AustriaDriverQualificationsType.TransportOfPeopleDriver,
+                                                                                      DriverContractEntity.AustriaDriverQualificationsType.TransportOfPeopleProfessionalDriver,
+                                                                                      DriverContractEntity.AustriaDriverQualificationsType.TransportOfPeopleQualifiedWorker,
+                                                                                      DriverContractEntity.AustriaDriverQualificationsType.TransportOfPeopleSemiSkilledWorker,
+                                                                                      DriverContractEntity.AustriaDriverQualificationsType.TransportOfPeopleForeman,
+                                                                                      DriverContractEntity.AustriaDriverQualificationsType.TransportOfPeopleGarageWorker };
         }
     }
 }

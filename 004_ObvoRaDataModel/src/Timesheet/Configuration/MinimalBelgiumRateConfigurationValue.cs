@@ -13,7 +13,7 @@ namespace ObvoRa.DataModel.Timesheet.Configuration
         /// New entries default to the manager qualification, which is also the third item in the
         /// offered list rather than the first.
         /// </summary>
-        private DriverContractEntity.BelgiumDriverQualificationsType _driverQualifications = DriverContractEntity.BelgiumDriverQualificationsType.BelgianLicenceDriverEmployeeManager;
+        private DriverContractEntity.BelgiumDriverQualificationsType _driverQualifications = DriverContractEntity.BelgiumDriverQualificationsType.VhiclesBelow7;
 
         public DriverContractEntity.BelgiumDriverQualificationsType DriverQualifications 
         { 
@@ -30,13 +30,13 @@ namespace ObvoRa.DataModel.Timesheet.Configuration
         /// </summary>
         public List<DriverContractEntity.BelgiumDriverQualificationsType> AvailableDriverQualifications 
         {
-            get => new List<DriverContractEntity.BelgiumDriverQualificationsType>() { DriverContractEntity.BelgiumDriverQualificationsType.BelgianLicenceDriverEmployee,
-                                                                                      DriverContractEntity.BelgiumDriverQualificationsType.BelgianLicenceDriverEmployeeSupervisor,
-                                                                                      DriverContractEntity.BelgiumDriverQualificationsType.BelgianLicenceDriverEmployeeManager,
-                                                                                      DriverContractEntity.BelgiumDriverQualificationsType.BelgianLicenceDriverExecutive,
-                                                                                      DriverContractEntity.BelgiumDriverQualificationsType.BelgianLicenceDriverExecutiveSubstitute,
-                                                                                      DriverContractEntity.BelgiumDriverQualificationsType.BelgianLicenceDriverEmployed80PercentAndMore,
-                                                                                      DriverContractEntity.BelgiumDriverQualificationsType.BelgianLicenceDriverEmployedLess80Percent};
+            get => new List<DriverContractEntity.BelgiumDriverQualificationsType>() { DriverContractEntity.BelgiumDriverQualificationsType.Guard,
+                                                                                      DriverContractEntity.BelgiumDriverQualificationsType.DriverDuringTraining,
+                                                                                      DriverContractEntity.BelgiumDriverQualificationsType.VhiclesBelow7,
+                                                                                      DriverContractEntity.BelgiumDriverQualificationsType.JouniorCourier,
+                                                                                      DriverContractEntity.BelgiumDriverQualificationsType.VehiclesAbove7Below15,
+                                                                                      DriverContractEntity.BelgiumDriverQualificationsType.SeniorCourier,
+                                                                                      DriverContractEntity.BelgiumDriverQualificationsType.VehiclesAbove15};
         }
     }
 }

@@ -83,14 +83,14 @@ namespace ObvoRa.DataModel.Timesheet.Configuration
         public abstract List<TQualification> AvailableDriverQualifications { get; }
 
         /// <summary>
-        /// DefaultYears is never produced by ConvertYearsToEnum, so a row set to the default never
+        /// None is never produced by ConvertYearsToEnum, so a row set to the default never
         /// matches CheckWorkYears.
         /// </summary>
         public DriverWorkYearsPeriods DefaultDriverYears
         {
             get
             {
-                return DriverWorkYearsPeriods.DefaultYears;
+                return DriverWorkYearsPeriods.None;
             }
         }
 
@@ -105,8 +105,8 @@ namespace ObvoRa.DataModel.Timesheet.Configuration
 
         /// <summary>
         /// Builds one period from each of three separate scales, so a row may use whichever scale
-        /// its country needs. For example, 10 years gives _10To15Years, UpTo10Years and
-        /// UpTo12Years. Negative years go into the lowest band of each scale.
+        /// its country needs. For example, 10 years gives Above10Below15, Above2Below10 and
+        /// Above8Below12. Negative years go into the lowest band of each scale.
         /// </summary>
         private List<DriverWorkYearsPeriods> ConvertYearsToEnum(int driverYears)
         {
@@ -114,58 +114,58 @@ namespace ObvoRa.DataModel.Timesheet.Configuration
 
             if (driverYears < 5)
             {
-                result.Add(DriverWorkYearsPeriods._0To5Years);
+                result.Add(DriverWorkYearsPeriods.Below5);
             }
             else if (driverYears < 10)
             {
-                result.Add(DriverWorkYearsPeriods._5To10Years);
+                result.Add(DriverWorkYearsPeriods.Above5Below10);
             }
             else if (driverYears < 15)
             {
-                result.Add(DriverWorkYearsPeriods._10To15Years);
+                result.Add(DriverWorkYearsPeriods.Above10Below15);
             }
             else if (driverYears < 20)
             {
-                result.Add(DriverWorkYearsPeriods._15To20Years);
+                result.Add(DriverWorkYearsPeriods.Above15Below20);
             }
             else
             {
-                result.Add(DriverWorkYearsPeriods.ManyThan20Years);
+                result.Add(DriverWorkYearsPeriods.Above20);
             }
             // This scale's boundaries are inclusive, so 10 still counts as up to 10 years, and 0
-            // is the only value that gives OneYear.
+            // is the only value that gives Below1.
             if (driverYears < 1)
             {
-                result.Add(DriverWorkYearsPeriods.OneYear);
+                result.Add(DriverWorkYearsPeriods.Below1);
             }
             else if (driverYears < 11)
             {
-                result.Add(DriverWorkYearsPeriods.UpTo10Years);
+                result.Add(DriverWorkYearsPeriods.Above2Below10);
             }
             else if (driverYears < 21)
             {
-                result.Add(DriverWorkYearsPeriods.OneYearTo20Years);
+                result.Add(DriverWorkYearsPeriods.Above11Below20);
             }
             else
             {
-                result.Add(DriverWorkYearsPeriods.MoreThan20Years);
+                result.Add(DriverWorkYearsPeriods.Above21);
             }
             // Bands of four years each: under 4, under 8, under 12, and everything above.
             if (driverYears < 4)
             {
-                result.Add(DriverWorkYearsPeriods.UpTo4Years);
+                result.Add(DriverWorkYearsPeriods.Below4);
             }
             else if (driverYears < 8)
             {
-                result.Add(DriverWorkYearsPeriods.UpTo8Years);
+                result.Add(DriverWorkYearsPeriods.Above4Below8);
             }
             else if (driverYears < 12)
             {
-                result.Add(DriverWorkYearsPeriods.UpTo12Years);
+                result.Add(DriverWorkYearsPeriods.Above8Below12);
             }
             else
             {
-                result.Add(DriverWorkYearsPeriods.MoreThan12Years);
+                result.Add(DriverWorkYearsPeriods.Above12);
             }
 
             return result;

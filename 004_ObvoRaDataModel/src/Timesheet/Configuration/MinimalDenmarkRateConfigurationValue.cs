@@ -27,9 +27,9 @@ namespace ObvoRa.DataModel.Timesheet.Configuration
         /// </summary>
         public List<DriverContractEntity.DenmarkDriverQualificationsType> AvailableDriverQualifications
         {
-            get => new List<DriverContractEntity.DenmarkDriverQualificationsType>() { DriverContractEntity.DenmarkDriverQualificationsType.DenmarkLicenseUnder21,
-                                                                                      DriverContractEntity.DenmarkDriverQualificationsType.DenmarkLicenseOver21,
-                                                                                      DriverContractEntity.DenmarkDriverQualificationsType.DenmarkLicenseOtherCountry};
+            get => new List<DriverContractEntity.DenmarkDriverQualificationsType>() { DriverContractEntity.DenmarkDriverQualificationsType.CarriageOfGoods,
+                                                                                      DriverContractEntity.DenmarkDriverQualificationsType.CabotageInPassengerTransport,
+                                                                                      DriverContractEntity.DenmarkDriverQualificationsType.TouristTransport};
         }
     }
 }

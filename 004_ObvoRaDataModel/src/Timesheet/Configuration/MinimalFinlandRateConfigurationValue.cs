@@ -12,7 +12,7 @@ namespace ObvoRa.DataModel.Timesheet.Configuration
         /// <summary>
         /// New rows start at OldQualificationsNotAllowed until a qualification is chosen.
         /// </summary>
-        private DriverContractEntity.FinlandDriverQualificationsType _driverQualifications = DriverContractEntity.FinlandDriverQualificationsType.OldQualificationsNotAllowed;
+        private DriverContractEntity.FinlandDriverQualificationsType _driverQualifications = DriverContractEntity.FinlandDriverQualificationsType.FinlandBusDriver;
 
         public override DriverContractEntity.FinlandDriverQualificationsType DriverQualifications
         {
@@ -30,10 +30,10 @@ namespace ObvoRa.DataModel.Timesheet.Configuration
         /// </summary>
         public override List<DriverContractEntity.FinlandDriverQualificationsType> AvailableDriverQualifications => new List<DriverContractEntity.FinlandDriverQualificationsType>()
         {
-            DriverContractEntity.FinlandDriverQualificationsType.OldQualificationsNotAllowed,
-            DriverContractEntity.FinlandDriverQualificationsType.QualificationProof3,
-            DriverContractEntity.FinlandDriverQualificationsType.KortinKompensointi,
-            DriverContractEntity.FinlandDriverQualificationsType.QualificationsApproved
+            DriverContractEntity.FinlandDriverQualificationsType.FinlandBusDriver,
+            DriverContractEntity.FinlandDriverQualificationsType.TrackDriverWithTrailer,
+            DriverContractEntity.FinlandDriverQualificationsType.TractorDriver,
+            DriverContractEntity.FinlandDriverQualificationsType.RegularDriver
         };
     }
 }

@@ -27,15 +27,15 @@ namespace ObvoRa.DataModel.Timesheet.Configuration
         public List<DriverContractEntity.FranceDriverQualificationsType> AvailableDriverQualifications =>
             new List<DriverContractEntity.FranceDriverQualificationsType>
             {
-                DriverContractEntity.FranceDriverQualificationsType.Other,
-                DriverContractEntity.FranceDriverQualificationsType.OrdinaryDriver,
-                DriverContractEntity.FranceDriverQualificationsType.IndividualDriver,
-                DriverContractEntity.FranceDriverQualificationsType.Driver2,
-                DriverContractEntity.FranceDriverQualificationsType.Officer50km,
-                DriverContractEntity.FranceDriverQualificationsType.AgencyCadre,
-                DriverContractEntity.FranceDriverQualificationsType.Officer,
-                DriverContractEntity.FranceDriverQualificationsType.SpecialMachineOperator,
-                DriverContractEntity.FranceDriverQualificationsType.Officer230km
+                DriverContractEntity.FranceDriverQualificationsType.VehiclesTo3Comma5,
+                DriverContractEntity.FranceDriverQualificationsType.VehiclesFrom3Comma5To11,
+                DriverContractEntity.FranceDriverQualificationsType.VehiclesFrom11To19,
+                DriverContractEntity.FranceDriverQualificationsType.VehiclesAbove19,
+                DriverContractEntity.FranceDriverQualificationsType.HighQualifiedTruckDriver,
+                DriverContractEntity.FranceDriverQualificationsType.BusDriver,
+                DriverContractEntity.FranceDriverQualificationsType.BusDriverAndConductor,
+                DriverContractEntity.FranceDriverQualificationsType.TouristBusDriver,
+                DriverContractEntity.FranceDriverQualificationsType.BigBusDriver
             };
 
         private DriverContractEntity.FranceDriverQualificationsType _driverQualifications;

@@ -9,7 +9,7 @@ namespace ObvoRa.DataModel.Timesheet.Configuration
     /// </summary>
     public class MinimalItalyRateConfigurationValue : MinimalCountryRateConfigurationValue, IMinimalRateWithQualificationConfigurationValue<DriverContractEntity.ItalyDriverQualificationsType>
     {
-        private DriverContractEntity.ItalyDriverQualificationsType _driverQualifications=DriverContractEntity.ItalyDriverQualificationsType.OldQualificationsNotAllowed;
+        private DriverContractEntity.ItalyDriverQualificationsType _driverQualifications=DriverContractEntity.ItalyDriverQualificationsType.VehiclesBelow8Group3;
 
         public DriverContractEntity.ItalyDriverQualificationsType DriverQualifications
         {
@@ -27,8 +27,8 @@ namespace ObvoRa.DataModel.Timesheet.Configuration
         /// </summary>
         public List<DriverContractEntity.ItalyDriverQualificationsType> AvailableDriverQualifications => new List<DriverContractEntity.ItalyDriverQualificationsType>()
         {
-            DriverContractEntity.ItalyDriverQualificationsType.OldQualificationsNotAllowed,
-            DriverContractEntity.ItalyDriverQualificationsType.QualificationsApproved
+            DriverContractEntity.ItalyDriverQualificationsType.VehiclesBelow8Group3,
+            DriverContractEntity.ItalyDriverQualificationsType.VehiclesAbove8Group3Super
         };
     }
 }

@@ -9,7 +9,7 @@ namespace ObvoRa.DataModel.Timesheet.Configuration
     /// </summary>
     public class MinimalLuxembourgRateConfigurationValue : MinimalCountryRateConfigurationValue, IMinimalRateWithQualificationConfigurationValue<DriverContractEntity.LuxembourgDriverQualificationsType>
     {
-        private DriverContractEntity.LuxembourgDriverQualificationsType _driverQualifications=DriverContractEntity.LuxembourgDriverQualificationsType.OldQualificationsLost;
+        private DriverContractEntity.LuxembourgDriverQualificationsType _driverQualifications=DriverContractEntity.LuxembourgDriverQualificationsType.UnqualifiedDriver;
 
         public DriverContractEntity.LuxembourgDriverQualificationsType DriverQualifications
         {
@@ -27,8 +27,8 @@ namespace ObvoRa.DataModel.Timesheet.Configuration
         /// </summary>
         public List<DriverContractEntity.LuxembourgDriverQualificationsType> AvailableDriverQualifications => new List<DriverContractEntity.LuxembourgDriverQualificationsType>()
         {
-            DriverContractEntity.LuxembourgDriverQualificationsType.OldQualificationsLost,
-            DriverContractEntity.LuxembourgDriverQualificationsType.QualificationsApproved
+            DriverContractEntity.LuxembourgDriverQualificationsType.UnqualifiedDriver,
+            DriverContractEntity.LuxembourgDriverQualificationsType.QualifiedDriver
         };
     }
 }

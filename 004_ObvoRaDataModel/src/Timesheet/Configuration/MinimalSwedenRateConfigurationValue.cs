@@ -39,8 +39,8 @@ namespace ObvoRa.DataModel.Timesheet.Configuration
 
         /// <summary>
         /// Checks run from the top band down, so each year count lands in exactly one band: 1 -&gt;
-        /// Under2, 3 -&gt; From2To4, 5 -&gt; From4To6, 6 or more -&gt; Overr6. Negative counts fall
-        /// into Under2.
+        /// Below2, 3 -&gt; Above2, 5 -&gt; Above4, 6 or more -&gt; Above6. Negative counts fall
+        /// into Below2.
         /// </summary>
         private List<SwedenDriverWorkYearsPeriods> ConvertYearsToEnum(int driverYears)
         {
@@ -48,19 +48,19 @@ namespace ObvoRa.DataModel.Timesheet.Configuration
 
             if (driverYears < 2)
 			{
-                result.Add(SwedenDriverWorkYearsPeriods.DriverWorkYearsSwedenUnder2);
+                result.Add(SwedenDriverWorkYearsPeriods.Below2);
             }
             else if (driverYears >= 6)
             {
-                result.Add(SwedenDriverWorkYearsPeriods.DriverWorkYearsSwedenOverr6);
+                result.Add(SwedenDriverWorkYearsPeriods.Above6);
             }
             else if (driverYears >= 4)
             {
-                result.Add(SwedenDriverWorkYearsPeriods.DriverWorkYearsSwedenFrom4To6);
+                result.Add(SwedenDriverWorkYearsPeriods.Above4);
             }
             else if (driverYears >= 2)
             {
-                result.Add(SwedenDriverWorkYearsPeriods.DriverWorkYearsSwedenFrom2To4);
+                result.Add(SwedenDriverWorkYearsPeriods.Above2);
             }
 
             return result;

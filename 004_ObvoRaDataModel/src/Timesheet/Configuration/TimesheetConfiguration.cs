@@ -76,7 +76,7 @@ namespace ObvoRa.DataModel.Timesheet.Configuration
             OverhoursAtTheRequest = false;
             NotPaidLeaveAlywasReducePayment = true;
             PrintForeignTimesheetToPayAmount = true;
-            ShowAmountsCoveredByLumpsum = LumpSumAmountsCoveredOptions.AllIncludingLumpsum;
+            ShowAmountsCoveredByLumpsum = LumpSumAmountsCoveredOptions.ShowCovered;
             // Planned hours are rounded in 15-minute steps, while calculations use 1-minute steps.
             PlannedHoursRounding = new TimeSpan(0, 15, 0);
             CalculationRounding = new TimeSpan(0, 1, 0);
@@ -112,7 +112,7 @@ namespace ObvoRa.DataModel.Timesheet.Configuration
 
             if (versionModel?.GetInitialDatabaseVersion() >= new Version(2, 3, 66, 0))
             {
-                ShortBreakMode = ShortBreakMode.DriveTime;
+                ShortBreakMode = ShortBreakMode.ByActivities;
             }
         }
 

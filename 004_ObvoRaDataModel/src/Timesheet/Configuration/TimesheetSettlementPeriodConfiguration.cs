@@ -140,21 +140,21 @@ namespace ObvoRa.DataModel.Timesheet.Configuration
         }
 
         /// <summary>
-        /// Months per period: Quarter 4, Trimester 3, Semester 2, anything else 1.
+        /// Months per period: FourMonths 4, ThreeMonths 3, TwoMonths 2, anything else 1.
         /// </summary>
         public int GetCurrentPeriodDuration()
         {
-            if (CurrentSettlementType == TimesheetSettlementType.Quarter)
+            if (CurrentSettlementType == TimesheetSettlementType.FourMonths)
             {
                 return 4;
             }
 
-            if (CurrentSettlementType == TimesheetSettlementType.Trimester)
+            if (CurrentSettlementType == TimesheetSettlementType.ThreeMonths)
             {
                 return 3;
             }
 
-            if (CurrentSettlementType == TimesheetSettlementType.Semester)
+            if (CurrentSettlementType == TimesheetSettlementType.TwoMonths)
             {
                 return 2;
             }

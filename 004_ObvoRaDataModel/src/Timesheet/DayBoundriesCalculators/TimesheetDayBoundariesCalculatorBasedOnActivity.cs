@@ -295,7 +295,7 @@ namespace ObvoRa.DataModel.Timesheet.DayBoundriesCalculators
 
         private DriverActivity GetFirstActivityReleventToPeriod()
         {
-           return PeriodActivities.FirstOrDefault(activity => !activity.IsRest() && _activityForActiveVehicleValidator.IsActivityForActiveVehicle(activity) && activity.EndTime >= PeriodUtcStartDate.AddDays(-1));
+           return PeriodActivities.FirstOrDefault(activity => !RestCondition.IsRest(activity) && _activityForActiveVehicleValidator.IsActivityForActiveVehicle(activity) && activity.EndTime >= PeriodUtcStartDate.AddDays(-1));
         }
 
         private DriverActivity GetMaxWorkActivityBetweenMaxDayDates(DateTime dayStartTime, DateTime dayMaxEndTime)
@@ -309,7 +309,7 @@ namespace ObvoRa.DataModel.Timesheet.DayBoundriesCalculators
             {
                 DriverActivity activity = PeriodActivities[activityIndex];
 
-                if (activity.IsRest() || !_activityForActiveVehicleValidator.IsActivityForActiveVehicle(activity))
+                if (RestCondition.IsRest(activity) || !_activityForActiveVehicleValidator.IsActivityForActiveVehicle(activity))
                 {
                     continue;
                 }
@@ -357,7 +357,7 @@ namespace ObvoRa.DataModel.Timesheet.DayBoundriesCalculators
                 DriverActivity driverActivity = PeriodActivities[activityIndex];
                 if (driverActivity.StartTime >= time)
                 {
-                    if (!driverActivity.IsRest() && _activityForActiveVehicleValidator.IsActivityForActiveVehicle(driverActivity))
+                    if (!RestCondition.IsRest(driverActivity) && _activityForActiveVehicleValidator.IsActivityForActiveVehicle(driverActivity))
                     {
                         // A later activity is returned only when the previous work activity ended
                         // before the time; otherwise a previous activity that is still running at
@@ -379,7 +379,7 @@ namespace ObvoRa.DataModel.Timesheet.DayBoundriesCalculators
                     }
                 }
 
-                if (!driverActivity.IsRest() && _activityForActiveVehicleValidator.IsActivityForActiveVehicle(driverActivity))
+                if (!RestCondition.IsRest(driverActivity) && _activityForActiveVehicleValidator.IsActivityForActiveVehicle(driverActivity))
                 {
                     lastProcessedActivityIndex = activityIndex;
                     prevoiusDriverActivity = driverActivity;
@@ -404,7 +404,7 @@ namespace ObvoRa.DataModel.Timesheet.DayBoundriesCalculators
                 DriverActivity driverActivity = PeriodActivities[activityIndex];
                 if (driverActivity.StartTime >= time)
                 {
-                    if (!driverActivity.IsRest() && _activityForActiveVehicleValidator.IsActivityForActiveVehicle(driverActivity))
+                    if (!RestCondition.IsRest(driverActivity) && _activityForActiveVehicleValidator.IsActivityForActiveVehicle(driverActivity))
                     {
                         if ((prevoiusDriverActivity == null) || (prevoiusDriverActivity.EndTime < time))
                         {
@@ -422,7 +422,7 @@ namespace ObvoRa.DataModel.Timesheet.DayBoundriesCalculators
                     }
                 }
 
-                if (!driverActivity.IsRest() && _activityForActiveVehicleValidator.IsActivityForActiveVehicle(driverActivity))
+                if (!RestCondition.IsRest(driverActivity) && _activityForActiveVehicleValidator.IsActivityForActiveVehicle(driverActivity))
                 {
                     prevoiusDriverActivity = driverActivity;
                 }

@@ -176,7 +176,7 @@ namespace ObvoRa.DataModel.Timesheet.DayBoundriesCalculators
             }
 
             // PeriodActivities must be set before the first day is calculated, or this line fails.
-            var lastActivityEvent = PeriodActivities.ToList().SortedListGetEventsBetweenCutAtBorder(startTime.Value, endTime.Value).LastOrDefault(x => !x.IsRest() && _activityForActiveVehicleValidator.IsActivityForActiveVehicle(x));
+            var lastActivityEvent = PeriodActivities.ToList().SortedListGetEventsBetweenCutAtBorder(startTime.Value, endTime.Value).LastOrDefault(x => !RestCondition.IsRest(x) && _activityForActiveVehicleValidator.IsActivityForActiveVehicle(x));
 
             if (lastActivityEvent == null)
             {

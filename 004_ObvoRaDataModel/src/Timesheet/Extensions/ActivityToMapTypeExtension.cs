@@ -7,7 +7,7 @@ namespace ObvoRa.DataModel.Timesheet.Extensions
     public static class ActivityToMapTypeExtension
     {
         /// <summary>
-        /// Returns a new list on each call, so callers may modify it. RestAndNoData expands to two
+        /// Returns a new list on each call, so callers may modify it. Rest expands to two
         /// activity types, and every value not listed, crew availability included, maps to
         /// Availability.
         /// </summary>
@@ -15,7 +15,7 @@ namespace ObvoRa.DataModel.Timesheet.Extensions
         {
             switch (activityToMap)
             {
-                case ActivityToMapType.RestAndNoData:
+                case ActivityToMapType.Rest:
                     return new List<DriverActivity.ActivityTypes>() { DriverActivity.ActivityTypes.Rest, DriverActivity.ActivityTypes.NoData };
 
                 case ActivityToMapType.Work:

@@ -11,12 +11,12 @@ namespace ObvoRa.DataModel.Timesheet.Extensions
             // value, including any added later, falls to false.
             switch (driverQualificationsType)
             {
-                case DriverContractEntity.AustriaDriverQualificationsType.DPF_M:
-                case DriverContractEntity.AustriaDriverQualificationsType.DFP_KLOMVD:
-                case DriverContractEntity.AustriaDriverQualificationsType.DFP_KLOMVDME:
-                case DriverContractEntity.AustriaDriverQualificationsType.DFP_GP:
-                case DriverContractEntity.AustriaDriverQualificationsType.DFPVD_M:
-                case DriverContractEntity.AustriaDriverQualificationsType.DFPVD_GP:
+                case DriverContractEntity.AustriaDriverQualificationsType.TransportOfPeopleDriver:
+                case DriverContractEntity.AustriaDriverQualificationsType.TransportOfPeopleProfessionalDriver:
+                case DriverContractEntity.AustriaDriverQualificationsType.TransportOfPeopleQualifiedWorker:
+                case DriverContractEntity.AustriaDriverQualificationsType.TransportOfPeopleSemiSkilledWorker:
+                case DriverContractEntity.AustriaDriverQualificationsType.TransportOfPeopleForeman:
+                case DriverContractEntity.AustriaDriverQualificationsType.TransportOfPeopleGarageWorker:
                     return true;
 
                 default:

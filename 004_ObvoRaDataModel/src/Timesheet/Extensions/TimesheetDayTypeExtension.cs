@@ -19,9 +19,9 @@ namespace ObvoRa.DataModel.Timesheet.Extensions
 
         public static bool IsDayWithWorkDayType(this DriverDayType dayType)
         {
-            // Empty and Wo count as days with work alongside the working and returned-overhours
+            // None and Wo count as days with work alongside the working and returned-overhours
             // types, so Wo is both a not-working type and a day with work.
-            if (dayType.IsWorkingDayType() || dayType.IsDayWithReturnedOverhours() || dayType == DriverDayType.Wo || dayType == DriverDayType.Empty)
+            if (dayType.IsWorkingDayType() || dayType.IsDayWithReturnedOverhours() || dayType == DriverDayType.Wo || dayType == DriverDayType.None)
             {
                 return true;
             }

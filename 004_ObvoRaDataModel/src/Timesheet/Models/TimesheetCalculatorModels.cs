@@ -6,25 +6,20 @@ using ObvoRa.DataModel.Containers.Driver;
 using ObvoRa.DataModel.Containers.DriverActivity;
 using ObvoRa.DataModel.Containers.DriverActivity.Abstracts;
 using ObvoRa.DataModel.Containers.DriverActivity.WeeklyRest;
-using ObvoRa.DataModel.Containers.DriverContracts;
 using ObvoRa.DataModel.Dictionaries;
 using ObvoRa.DataModel.Exceptions;
 using ObvoRa.DataModel.Extensions;
 using ObvoRa.DataModel.Factories;
 using ObvoRa.DataModel.License.Interfaces;
 using ObvoRa.DataModel.Models.Currencies;
-using ObvoRa.DataModel.Models.DriverActivityFile.EventModels.WorkTimeModels;
 using ObvoRa.DataModel.Models.Drivers.Interfaces;
 using ObvoRa.DataModel.Models.Timesheet;
-using ObvoRa.DataModel.Projectable.SplittedTime;
-using ObvoRa.DataModel.Timesheet.Abstracts;
 using ObvoRa.DataModel.Timesheet.Amounts;
 using ObvoRa.DataModel.Timesheet.Amounts.EventAmounts;
 using ObvoRa.DataModel.Timesheet.Configuration;
-using ObvoRa.DataModel.Timesheet.Details;
 using ObvoRa.DataModel.Timesheet.Payroll;
 using ObvoRa.DataModel.Timesheet.TimesheetEvents;
-using ObvoRa.DataModel.Timesheet.TimesheetEvents.ForeignCountryWorkTimeTimesheetEvent;
+using static ObvoRa.DataModel.Timesheet.TimesheetEvents.ForeignCountryWorkTimeTimesheetEvent;
 using ObvoRa.DataModel.Violation;
 using ObvoRa.DataAccess;
 
@@ -48,9 +43,9 @@ namespace ObvoRa.DataModel.Timesheet.Models
     [System.Diagnostics.DebuggerDisplay("{StartTime}, {EndTime}")]
     public class TimesheetCalculatorDriverActivity
     {
-        private readonly DriverActivity.DriverActivity.ActivityTypes _originalType;
+        private readonly DriverActivity.ActivityTypes _originalType;
 
-        public TimesheetCalculatorDriverActivity(DriverActivity.DriverActivity.ActivityTypes type, DateTime startTime, DateTime endTime)
+        public TimesheetCalculatorDriverActivity(DriverActivity.ActivityTypes type, DateTime startTime, DateTime endTime)
         {
             Type = type;
             _originalType = Type;
@@ -66,7 +61,7 @@ namespace ObvoRa.DataModel.Timesheet.Models
             _originalDuration = EndTime - StartTime;
         }
 
-        public TimesheetCalculatorDriverActivity(DriverActivity.DriverActivity sourceActivity)
+        public TimesheetCalculatorDriverActivity(DriverActivity sourceActivity)
         {
             Type = sourceActivity.Type;
             _originalType = Type;
@@ -86,7 +81,7 @@ namespace ObvoRa.DataModel.Timesheet.Models
         /// </summary>
         public TimesheetCalculatorDriverActivity(TimesheetCalculatorDayRest rest)
         {
-            Type = DriverActivity.DriverActivity.ActivityTypes.Rest;
+            Type = DriverActivity.ActivityTypes.Rest;
             _originalType = Type;
             StartTime = rest.StartTime.Truncate();
             EndTime = rest.EndTime.Truncate();
@@ -96,7 +91,7 @@ namespace ObvoRa.DataModel.Timesheet.Models
             _originalDuration = EndTime - StartTime;
         }
 
-        public DriverActivity.DriverActivity.ActivityTypes OriginalType
+        public DriverActivity.ActivityTypes OriginalType
         {
             get
             {
@@ -104,7 +99,7 @@ namespace ObvoRa.DataModel.Timesheet.Models
             }
         }
 
-        public DriverActivity.DriverActivity.ActivityTypes Type
+        public DriverActivity.ActivityTypes Type
         {
             get;
             set;
@@ -315,7 +310,7 @@ namespace ObvoRa.DataModel.Timesheet.Models
             IViolationRetriever violationRetriever, IActivitiesLoader activitiesLoader, IDriverPlacesLoader driverPlacesLoader, ILicenseVerifierService licenseVerifierService)
         {
             _timesheet = timesheet;
-            _contractReader = modelCreator.Create<Models.Drivers.DriverContractReaderModel, Driver>(_timesheet.Driver);
+            _contractReader = modelCreator.Create<DataModel.Models.Drivers.DriverContractReaderModel, Driver>(_timesheet.Driver);
             _modelCreator = modelCreator;
             _unitOfWorkFactory = unitOfWorkFactory;
             _driverPlacesLoader = driverPlacesLoader;
@@ -350,7 +345,7 @@ namespace ObvoRa.DataModel.Timesheet.Models
             DateTime endDate = _timesheet.TimesheetParts.Last().MonthFirstDay.ToMonthLastDayWithHours();
             // Activities are loaded one day beyond each end, in UTC, so that activities crossing
             // the period edges are included when amounts are calculated.
-            List<DriverActivity.DriverActivity> activities = _activitiesLoader.LoadActivities(_timesheet.Driver,
+            List<DriverActivity> activities = _activitiesLoader.LoadActivities(_timesheet.Driver,
                 startDate.ConvertToUniversalTime().AddDays(-1),
                 endDate.ConvertToUniversalTime().AddDays(1), true);
             configModel.RefreshModel();

@@ -13,7 +13,6 @@ using ObvoRa.DataModel.Timesheet.Amounts;
 using ObvoRa.DataModel.Timesheet.Amounts.EventAmounts;
 using ObvoRa.DataModel.Timesheet.Amounts.EventRates;
 using ObvoRa.DataModel.Timesheet.Amounts.ForeignEventAmounts;
-using ObvoRa.DataModel.Timesheet.Attributes;
 using ObvoRa.DataModel.Timesheet.Configuration;
 using ObvoRa.DataModel.Timesheet.Extensions;
 using ObvoRa.DataModel.Timesheet.Interfaces;
@@ -526,7 +525,7 @@ namespace ObvoRa.DataModel.Timesheet.Models
             }
         }
 
-        public void SettleLumpSum(Driver.Driver driver, LumpSumSettlementModel lumpSumModel, bool splitAdditionalPaymentProportionally, TimesheetConfiguration timesheetConfiguration)
+        public void SettleLumpSum(Driver driver, LumpSumSettlementModel lumpSumModel, bool splitAdditionalPaymentProportionally, TimesheetConfiguration timesheetConfiguration)
         {
             // Settlement runs once per part. It is a no-op when the part is already settled, when
             // it has no amounts, or when the summary table is empty. The flag is set before any
@@ -588,7 +587,7 @@ namespace ObvoRa.DataModel.Timesheet.Models
             }
         }
 
-        public void ClearLumpSumSettlement(Driver.Driver driver, LumpSumSettlementModel settlementModel, TimesheetConfiguration timesheetConfiguration)
+        public void ClearLumpSumSettlement(Driver driver, LumpSumSettlementModel settlementModel, TimesheetConfiguration timesheetConfiguration)
         {
             IsLumpSumSetteled = false;
 
@@ -616,7 +615,7 @@ namespace ObvoRa.DataModel.Timesheet.Models
 
         }
 
-        public void ReloadRates(Driver.Driver driver, LumpSumSettlementModel settlementModel, TimesheetConfiguration configuration)
+        public void ReloadRates(Driver driver, LumpSumSettlementModel settlementModel, TimesheetConfiguration configuration)
         {
             // Without the reward added to the bonus, rates are reloaded once with a zero extra
             // hourly rate and no payroll is built.
@@ -689,7 +688,7 @@ namespace ObvoRa.DataModel.Timesheet.Models
         /// We use this method only to remove addition to Foreign component while removing lump sum
         /// We don't want to recalculate the EU PIT, we want to restore to the previous state
         /// </summary>
-        private void RemoveAdditionFromForeignComponent(Driver.Driver driver, LumpSumSettlementModel settlementModel, TimesheetConfiguration timesheetConfiguration)
+        private void RemoveAdditionFromForeignComponent(Driver driver, LumpSumSettlementModel settlementModel, TimesheetConfiguration timesheetConfiguration)
         {
             RemoveAdditionFromForeignComponent(driver, ForeignCountryAmountsContainer.ToList(), settlementModel, timesheetConfiguration);
         }
@@ -698,7 +697,7 @@ namespace ObvoRa.DataModel.Timesheet.Models
         /// We use this method only to remove addition to Foreign component while removing lump sum
         /// We don't want to recalculate the EU PIT, we want to restore to the previous state
         /// </summary>
-        private void RemoveAdditionFromForeignComponent(Driver.Driver driver, List<TimesheetForeignCountryAmounts> supportedForeignAmounts, LumpSumSettlementModel settlementModel, TimesheetConfiguration timesheetConfiguration)
+        private void RemoveAdditionFromForeignComponent(Driver driver, List<TimesheetForeignCountryAmounts> supportedForeignAmounts, LumpSumSettlementModel settlementModel, TimesheetConfiguration timesheetConfiguration)
         {
             foreach (var supportedForeignAmount in supportedForeignAmounts)
             {
@@ -710,7 +709,7 @@ namespace ObvoRa.DataModel.Timesheet.Models
             RefreshEuWorkToPayAmountComponent(driver, settlementModel, timesheetConfiguration);
         }
 
-        public void CreateAndFillLumpSumSettlementForForeignComponent(Driver.Driver driver,
+        public void CreateAndFillLumpSumSettlementForForeignComponent(Driver driver,
             decimal lumpSumDutySettlementAmount,
             decimal lumpSumOvertimeSettlementAmount,
             bool splitAdditionalPaymentProportionally, LumpSumSettlementModel settlementModel, TimesheetConfiguration timesheetConfiguration)
@@ -725,7 +724,7 @@ namespace ObvoRa.DataModel.Timesheet.Models
             AddAdditionForForeignComponent(driver, lumpSumOvertimeSettlementAmount, splitAdditionalPaymentProportionally, supportedForAdditionOvertimeForeignAmounts, settlementModel, timesheetConfiguration);
         }
 
-        private void AddAdditionForForeignComponent(Driver.Driver driver,
+        private void AddAdditionForForeignComponent(Driver driver,
             decimal amountToAdd,
             bool splitAdditionalPaymentProportionally, 
             List<TimesheetForeignCountryAmounts> supportedForeignAmounts,
@@ -773,13 +772,13 @@ namespace ObvoRa.DataModel.Timesheet.Models
                 // The list is cleared and rebuilt, so it always holds at most one lump-sum
                 // component per country.
                 supportedForeignAmount.AdditionalAmountsForLumpSumSettlements.Clear();
-                supportedForeignAmount.AdditionalAmountsForLumpSumSettlements.Add(new TimesheetAmountsForeignCountryLumpSumSettlementComponent(supportedForeignAmount.Country, foreignCurrencyRate, TimesheetAmountCalculationUnitType.Day));
+                supportedForeignAmount.AdditionalAmountsForLumpSumSettlements.Add(new TimesheetAmountsForeignCountryLumpSumSettlementComponent(supportedForeignAmount.Country, foreignCurrencyRate, TimesheetAmountCalculationUnitType.Days));
             }
 
             RefreshEuWorkToPayAmountComponent(driver, settlementModel, timesheetConfiguration);
         }
 
-        public void RefreshEuWorkToPayAmountComponent(Driver.Driver driver, LumpSumSettlementModel settlementModel, TimesheetConfiguration timesheetConfiguration)
+        public void RefreshEuWorkToPayAmountComponent(Driver driver, LumpSumSettlementModel settlementModel, TimesheetConfiguration timesheetConfiguration)
         {
             if (!PartAmounts.Any())
             {

@@ -161,7 +161,7 @@ namespace ObvoRa.DataModel.Timesheet.Payroll
             var diff = 0.0M;
             foreach (var timesheetPartPartAmount in timesheetPart.PartAmounts.SelectMany(x => x.AdditionalAmounts))
             {
-                if (timesheetPartPartAmount.AmountComponentType == DataAccess.Entities.TimesheetAmountComponentType.AdditionForLeave)
+                if (timesheetPartPartAmount.AmountComponentType == DataAccess.Entities.TimesheetAmountComponentType.AdditionForLeaveComponent)
                 {
                     var componentAmounts = timesheetPartPartAmount as TimesheetAdditionForLeaveComponent;
                     if (componentAmounts != null && componentAmounts.DayType.IsSickDayType() && !componentAmounts.DayType.IsNoHealthTaxSickDayType())
@@ -179,7 +179,7 @@ namespace ObvoRa.DataModel.Timesheet.Payroll
             var diff = 0.0M;
             foreach (var timesheetPartPartAmount in timesheetPart.PartAmounts.SelectMany(x => x.AdditionalAmounts))
             {
-                if (timesheetPartPartAmount.AmountComponentType == DataAccess.Entities.TimesheetAmountComponentType.AdditionForLeave)
+                if (timesheetPartPartAmount.AmountComponentType == DataAccess.Entities.TimesheetAmountComponentType.AdditionForLeaveComponent)
                 {
                     var componentAmounts = timesheetPartPartAmount as TimesheetAdditionForLeaveComponent;
                     if (componentAmounts != null && componentAmounts.DayType.IsNoHealthTaxSickDayType())

@@ -265,8 +265,8 @@ namespace ObvoRa.DataModel.Timesheet.Payroll
             TripPartArithmetic tripPartArithmetic = new TripPartArithmetic();
             DateTime startItemCutDateUtc = DateTimeLocalUtcConverter.ConvertToUniversalTime(startItemCutDate);
             DateTime endItemCutDateUtc = DateTimeLocalUtcConverter.ConvertToUniversalTime(endItemCutDate);
-            TripItem loadingItem = trimmedTrip.TripItems.FirstOrDefault(x => x.TripEvent == TripEventEnum.LoadingTrip);
-            TripItem unloadingItem = trimmedTrip.TripItems.FirstOrDefault(x => x.TripEvent == TripEventEnum.UnloadingTrip);
+            TripItem loadingItem = trimmedTrip.TripItems.FirstOrDefault(x => x.TripEvent == TripEventEnum.Loading);
+            TripItem unloadingItem = trimmedTrip.TripItems.FirstOrDefault(x => x.TripEvent == TripEventEnum.Unloading);
 
             // Without both a loading and an unloading event there is nothing to cut, so the copy's
             // stored parts are summed as they are.
@@ -290,7 +290,7 @@ namespace ObvoRa.DataModel.Timesheet.Payroll
                 trimmedTrip.TripItems.Add(
                     new TripItem()
                     {
-                        TripEvent = TripEventEnum.LoadingTrip,
+                        TripEvent = TripEventEnum.Loading,
                         DestinationCountry = GetDestinationCountryFromPreviousCountryChange(trip.TripItems.ToList(), startItemCutDateUtc),
                         EventDate = startItemCutDateUtc
                     });
@@ -303,7 +303,7 @@ namespace ObvoRa.DataModel.Timesheet.Payroll
                 trimmedTrip.TripItems.Add(
                     new TripItem()
                     {
-                        TripEvent = TripEventEnum.UnloadingTrip,
+                        TripEvent = TripEventEnum.Unloading,
                         EventDate = endItemCutDateUtc
                     });
             }
@@ -346,7 +346,7 @@ namespace ObvoRa.DataModel.Timesheet.Payroll
         {
             // Items are sorted by date because the stored order is not relied on. Events at
             // exactly the cut time are left out.
-            TripItem lastItemBeforeTrim = tripItems.OrderBy(x => x.EventDate).LastOrDefault(x => x.EventDate < trimDate && (x.TripEvent == TripEventEnum.CountryChange || x.TripEvent == TripEventEnum.LoadingTrip));
+            TripItem lastItemBeforeTrim = tripItems.OrderBy(x => x.EventDate).LastOrDefault(x => x.EventDate < trimDate && (x.TripEvent == TripEventEnum.ChangeCountry || x.TripEvent == TripEventEnum.Loading));
 
             return lastItemBeforeTrim?.DestinationCountry;
         }

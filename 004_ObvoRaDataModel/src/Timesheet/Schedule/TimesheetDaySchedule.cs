@@ -40,14 +40,14 @@ namespace ObvoRa.DataModel.Timesheet.Schedule
         }
 
         /// <summary>
-        /// Shows Empty and NoContract as "-"; any other type is shown as at most the first two
+        /// Shows None and NoContract as "-"; any other type is shown as at most the first two
         /// letters of its enum name.
         /// </summary>
         public string DayTypeSymbol
         {
             get
             {
-                if (DayType == DriverDayType.NoContract || DayType == DriverDayType.Empty)
+                if (DayType == DriverDayType.NoContract || DayType == DriverDayType.None)
                     return "-";
 
                 var dayType = DayType.ToString();
@@ -107,13 +107,13 @@ namespace ObvoRa.DataModel.Timesheet.Schedule
 
         /// <summary>
         /// A day that FreeDaysChecker reports free gets zero hours and becomes NoContract;
-        /// otherwise it is Normal and starts at 08:00.
+        /// otherwise it is P and starts at 08:00.
         /// </summary>
         public TimesheetDaySchedule GetDefaultDay(DateTime dayDate, TimeSpan dayWorkingHours)
         {
             TimeSpan scheduleTimeForDay = _freeDaysChecker.IsFreeDay(dayDate) ? TimeSpan.Zero : dayWorkingHours;
             // A zero dayWorkingHours on a working day also yields NoContract.
-            DriverDayType dayType = scheduleTimeForDay > TimeSpan.Zero ? DriverDayType.Normal : DriverDayType.NoContract;
+            DriverDayType dayType = scheduleTimeForDay > TimeSpan.Zero ? DriverDayType.P : DriverDayType.NoContract;
 
             return new TimesheetDaySchedule()
                    {

@@ -202,8 +202,8 @@ namespace ObvoRa.DataModel.Timesheet.Schedule
                 {
                     var daySchedule = new TimesheetDaySchedule()
                     {
-                        IsTypeModified = timesheetDays[i].TypeModificationSource == TimesheetDayChange.Template_changed ||
-                        timesheetDays[i].TypeModificationSource == TimesheetDayChange.User_changed,
+                        IsTypeModified = timesheetDays[i].TypeModificationSource == TimesheetDayChange.FromCalendar ||
+                        timesheetDays[i].TypeModificationSource == TimesheetDayChange.ByUser,
                         DayDate = timesheetDays[i].DayDate,
                         DayType = timesheetDays[i].DayType,
                         DayStartTime = timesheetPartStartTimes[i] != DateTime.MinValue ? timesheetPartStartTimes[i].ConvertToLocalTime() : (DateTime?)null,

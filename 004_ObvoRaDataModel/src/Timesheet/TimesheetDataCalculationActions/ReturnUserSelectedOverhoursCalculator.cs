@@ -2,7 +2,7 @@ using ObvoRa.DataModel.Timesheet.Configuration;
 using ObvoRa.DataModel.Timesheet.Extensions;
 using ObvoRa.DataModel.Timesheet.Models;
 using ObvoRa.DataModel.Timesheet.TimesheetEvents;
-using ObvoRa.DataModel.Timesheet.TimesheetEvents.ReturnedOvertime;
+using static ObvoRa.DataModel.Timesheet.TimesheetEvents.ReturnedOvertime;
 using System;
 using System.Linq;
 
@@ -14,9 +14,9 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
     /// </summary>
     public class ReturnUserSelectedOverhoursCalculator : TimesheetDayBasedCalculatorBase
     {
-        private readonly Models.Drivers.Interfaces.IDriverContractReaderModel _contractReader;
+        private readonly DataModel.Models.Drivers.Interfaces.IDriverContractReaderModel _contractReader;
 
-        public ReturnUserSelectedOverhoursCalculator(Models.Drivers.Interfaces.IDriverContractReaderModel contractReader)
+        public ReturnUserSelectedOverhoursCalculator(DataModel.Models.Drivers.Interfaces.IDriverContractReaderModel contractReader)
         {
             _contractReader = contractReader;
         }
@@ -92,7 +92,7 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
         private TimeSpan GetTimeToReturn(TimeSpan overtimeToReturn, OverhoursType type, TimesheetConfiguration timesheetConfiguration, TimesheetExtendedDaySettings dayData)
         {
             // Converts overtime into free time. Example: 2h at rate 1.5 gives 3h.
-            var calculatedTime = (overtimeToReturn.MultiplyBy(GetReduceRate(type, dayData))).GetTimeSpanInMinutesPrecision();
+            var calculatedTime = (overtimeToReturn.MultiplyBy(GetReduceRate(type, dayData))).GetTimeSpanInMinutesPrecision(true);
             if (timesheetConfiguration.RoundAllTimesheetEvents)
                 calculatedTime = calculatedTime.RoundToFloor(timesheetConfiguration.CalculationRounding);
             return calculatedTime;

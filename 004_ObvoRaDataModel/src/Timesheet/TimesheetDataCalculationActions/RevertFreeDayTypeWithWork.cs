@@ -17,7 +17,7 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
         {
             // Only W days set by the user are reverted; W days from other sources keep their type.
             if (dayData.DayType != DriverDayType.W ||
-                dayData.TypeModificationSource != TimesheetDayChange.User)
+                dayData.TypeModificationSource != TimesheetDayChange.ByUser)
             {
                 return;
             }
@@ -29,7 +29,7 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
                 // Work recorded on the day means it was a standard working day.
                 dayData.DayType = DriverDayType.None;
                 // Resetting the source and date as well makes the day count as never changed.
-                dayData.TypeModificationSource = TimesheetDayChange.InitValues;
+                dayData.TypeModificationSource = TimesheetDayChange.None;
                 dayData.ModificationDate = DateTime.MinValue;
             }
         }

@@ -4,8 +4,6 @@ using System.Linq;
 using ObvoRa.DataModel.Containers.Driver;
 using ObvoRa.DataModel.Containers.DriverActivity;
 using ObvoRa.DataModel.Models.Drivers.Interfaces;
-using ObvoRa.DataModel.Timesheet.Components;
-using ObvoRa.DataModel.Timesheet.Components.Interfaces;
 using ObvoRa.DataModel.Timesheet.Configuration;
 using ObvoRa.DataModel.Timesheet.Extensions;
 using ObvoRa.DataModel.Timesheet.Interfaces;
@@ -80,7 +78,7 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
         {
           // A daily rest or no-data activity starting exactly where the rest part ends is extended
           // backwards instead of adding a second activity.
-          TimesheetCalculatorDriverActivity calculatorDriverActivity = dayData.DayActivitiesWithoutRests.FirstOrDefault<TimesheetCalculatorDriverActivity>((Func<TimesheetCalculatorDriverActivity, bool>) (x => (x.Type == DriverActivity.ActivityTypes.DailyRest || x.Type == DriverActivity.ActivityTypes.NoData) && x.StartTime == newActivity.EndTime));
+          TimesheetCalculatorDriverActivity calculatorDriverActivity = dayData.DayActivitiesWithoutRests.FirstOrDefault<TimesheetCalculatorDriverActivity>((Func<TimesheetCalculatorDriverActivity, bool>) (x => (x.Type == DriverActivity.ActivityTypes.Rest || x.Type == DriverActivity.ActivityTypes.NoData) && x.StartTime == newActivity.EndTime));
           if (calculatorDriverActivity != null)
           {
             calculatorDriverActivity.StartTime = newActivity.StartTime;

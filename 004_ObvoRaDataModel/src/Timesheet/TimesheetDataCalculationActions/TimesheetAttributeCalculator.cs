@@ -1,5 +1,3 @@
-using ObvoRa.DataModel.Timesheet.Components;
-using ObvoRa.DataModel.Timesheet.Components.Interfaces;
 using ObvoRa.DataModel.Timesheet.Configuration;
 using ObvoRa.DataModel.Timesheet.Models;
 using ObvoRa.DataModel.Timesheet.TimesheetEvents;
@@ -16,7 +14,7 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
       TimesheetPartModel timesheetPart,
       TimesheetConfiguration configuration)
     {
-      timesheetPart.GetEvent<AttributeTimesheetEvent>().RefreshValue((ITimesheetExtendedDaySettings) dayData, string.Empty);
+      timesheetPart.GetEvent<AttributeTimesheetEvent>().RefreshValue((TimesheetExtendedDaySettings) dayData, string.Empty);
     }
   }
 }

@@ -121,7 +121,7 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
 
         private bool IsMapingEventWorkingEvent(BreaksMappingDestination mapping)
         {
-            if (mapping == BreaksMappingDestination.IsWorking)
+            if (mapping == BreaksMappingDestination.Work)
             {
                 return true;
             }

@@ -14,9 +14,9 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
     /// </summary>
     public class TimesheetDutyReducer : TimesheetDayBasedCalculatorBase
     {
-        private readonly Models.Drivers.Interfaces.IDriverContractReaderModel _contractReader;
+        private readonly DataModel.Models.Drivers.Interfaces.IDriverContractReaderModel _contractReader;
 
-        public TimesheetDutyReducer(Models.Drivers.Interfaces.IDriverContractReaderModel contractReader)
+        public TimesheetDutyReducer(DataModel.Models.Drivers.Interfaces.IDriverContractReaderModel contractReader)
         {
             _contractReader = contractReader;
         }
@@ -130,9 +130,9 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
             var contract = _contractReader.FindActiveContract(dayData.DayDate);
             // Only employment contracts take part; civil law and self-employment contracts are
             // skipped.
-            if (contract == null || contract.Type == DataAccess.Entities.DriverContractEntity.ContractType.UmowaZlecenie
-                || contract.Type == DataAccess.Entities.DriverContractEntity.ContractType.Samozatrudnienie 
-                || contract.Type == DataAccess.Entities.DriverContractEntity.ContractType.UmowaOProwadzenieDzialalnosci 
+            if (contract == null || contract.Type == DataAccess.Entities.DriverContractEntity.ContractType.CivilLawAgreement
+                || contract.Type == DataAccess.Entities.DriverContractEntity.ContractType.SelfEmployment 
+                || contract.Type == DataAccess.Entities.DriverContractEntity.ContractType.SelfEmployment 
                 || contract.Type.IsCivilLawAgreementOrSelfEmployment())
                 return false;
 

@@ -5,6 +5,7 @@ using ObvoRa.DataAccess;
 using ObvoRa.DataModel.Containers.Dictionaries;
 using ObvoRa.DataModel.Containers.Driver;
 using ObvoRa.DataModel.Containers.DriverActivity;
+using ObvoRa.DataModel.Converters.NationalCodes;
 using ObvoRa.DataModel.Dictionaries;
 using ObvoRa.DataModel.Extensions;
 using ObvoRa.DataModel.Models.Drivers.Interfaces;
@@ -64,7 +65,7 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
         protected override void BeforeProcessing(TimesheetPartModel timesheetPart, TimesheetConfiguration configuration)
         {
             _homeland = _countriesDictionary.Homeland;
-            _france = _countriesDictionary.GetCountryByCode((int)CountryCode.France);
+            _france = _countriesDictionary.GetCountryByCode(NationalityCodesConverter.FranceCountryCode);
             _countryToIsCalculateAmountsForCountrySetDictionary.Clear();
 
             // Must run before the visit refresh below, which reads _countryChanges.
@@ -299,7 +300,7 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
                 {
                     //Dyspo liczymy tylko do Francji
 
-                    if (activity.OriginalType == DriverActivity.ActivityTypes.Availability && country.NationId == (int)CountryCode.France)
+                    if (activity.OriginalType == DriverActivity.ActivityTypes.Availability && country.NationId == NationalityCodesConverter.FranceCountryCode)
                     {
                         eventItem.AvailabilityChildEvent.TimesheetDateToValue[dayData.DayDate].CellValue.Value += activity.Duration;
                     }

@@ -71,7 +71,7 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
             {
                 // The source is set to Calculated before any replacement, so it always shows where
                 // the final values came from.
-                foreignWorkTimeEvent.CalculatedWorkTimeEvent.WorkTimeSource = TimesheeteEventForeignWorkTimeSourceType.Calculated;
+                foreignWorkTimeEvent.CalculatedWorkTimeEvent.WorkTimeSource = TimesheeteEventForeignWorkTimeSourceType.Events;
                 foreach (var workTime in foreignWorkTimeEvent.TimesheetDateToValue.Values)
                 {
                     foreignWorkTimeEvent.CalculatedWorkTimeEvent.RefreshValue(workTime.DaySettings, workTime.CellValue.Value);
@@ -81,7 +81,7 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
 
         private void SetWorkTimeAsAmplitudePart(ForeignCountryWorkTimeTimesheetEvent foreignWorkEvent)
         {
-            foreignWorkEvent.CalculatedWorkTimeEvent.WorkTimeSource = TimesheeteEventForeignWorkTimeSourceType.Amplitude;
+            foreignWorkEvent.CalculatedWorkTimeEvent.WorkTimeSource = TimesheeteEventForeignWorkTimeSourceType.AmplitudePart;
             TimeSpan amplitudeWorkTimeTotal = foreignWorkEvent.AmplitudeEvent.TimesheetDateToValue.Values.Aggregate(TimeSpan.Zero,
                 (sum, value) => sum + value.CellValue.Value);
             // Keeps 75% of the amplitude by spreading a cut of the remaining 25% over the days.

@@ -80,7 +80,7 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
                     else if (!configuration.CalculateAllMonthsForPeriod &&
                         timesheet.ActiveTimesheetPart.MonthFirstDay.ToMonthLastDay() < day)
                     {
-                        if (part.TimesheetPartDays.Count() < day.Day || part.TimesheetPartDays[day.Day - 1].TypeModificationSource != TimesheetDayChange.RolledOver)
+                        if (part.TimesheetPartDays.Count() < day.Day || part.TimesheetPartDays[day.Day - 1].TypeModificationSource != TimesheetDayChange.FromCalendar)
                         {
                             if (driverDays.ContainsKey(day) && driverDays[day].DayType.IsFreeDayReducingScheduleDayType())
                             {
@@ -105,8 +105,8 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
 
             // Paid sick days always pass; other days only pass as working days with default type
             // and an unchanged source.
-            if (!dayData.DayType.IsPaidSickDayType() && (!dayData.IsWorkingDay || dayData.TypeModificationSource != TimesheetDayChange.Default
-                || dayData.DayType != DriverDayType.Undefined)) return false;
+            if (!dayData.DayType.IsPaidSickDayType() && (!dayData.IsWorkingDay || dayData.TypeModificationSource != TimesheetDayChange.None
+                || dayData.DayType != DriverDayType.None)) return false;
 
             return true;
         }
@@ -138,7 +138,7 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
             // no-data.
             if (dayData.IsWorkingDay && ((dayData.DayActivitiesWithoutRests == null) || !dayData.DayActivitiesWithoutRests.Any(x => x.Type != DataModel.Containers.DriverActivity.DriverActivity.ActivityTypes.Rest && x.Type != DataModel.Containers.DriverActivity.DriverActivity.ActivityTypes.NoData)))
             {
-                dayData.DayType = dayData.DayType.IsPaidSickDayType() ? dayData.DayType.MapSickLeaveToReducingSchedule() : DriverDayType.HolidayOnSaturday;
+                dayData.DayType = dayData.DayType.IsPaidSickDayType() ? dayData.DayType.MapSickLeaveToReducingSchedule() : DriverDayType.Wo;
                 _holidaysOnSaturdayToSetCounter -= 1;
                 _holidaysOnSaturdayToSetInCurrentPeriodCounter -= 1;
             }

@@ -1,5 +1,4 @@
 using ObvoRa.DataModel.Containers.Driver;
-using ObvoRa.DataModel.Settings;
 using ObvoRa.DataModel.Timesheet.Configuration;
 using ObvoRa.DataModel.Timesheet.Extensions;
 using ObvoRa.DataModel.Timesheet.Interfaces;
@@ -12,7 +11,6 @@ using System.Collections.Generic;
 using System.Linq;
 using ObvoRa.DataAccess;
 using ObvoRa.DataModel.Holidays;
-using ObvoRa.DataModel.ORM;
 using ObvoRa.DataAccess.Entities;
 
 namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
@@ -73,7 +71,7 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
 
         protected override void ProcessPart(TimesheetPartModel timesheetPart, TimesheetConfiguration configuration)
         {
-            IWeekFreeDayChecker weekFreeDayChecker = new WeekFreeDayChecker(configuration);
+            WeekFreeDayChecker weekFreeDayChecker = new WeekFreeDayChecker(configuration);
 
             // Holidays are served before Saturdays and Sundays, and longer work before shorter, so
             // the most valuable days get first pick of free days.
@@ -133,7 +131,7 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
             // it; a type changed since then is left alone.
             if (returnedDaySettings.DayType == GetReturnedDayType(holidayDate, configuration, _unitOfWorkFactory))
             {
-                returnedDaySettings.TypeModificationSource = TimesheetDayChange.Auto;
+                returnedDaySettings.TypeModificationSource = TimesheetDayChange.None;
                 dayTypesCalculator.SetDayType(returnedDaySettings, returnedDayPart, configuration);
             }
 
@@ -289,14 +287,14 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
                 
                 // Candidates are W days or days whose type was not set by the schedule, by hand or
                 // by training, so those choices are kept.
-                if (dayData.DayType == DriverDayType.W || (dayData.TypeModificationSource != TimesheetDayChange.Schedule && dayData.TypeModificationSource != TimesheetDayChange.Manual && dayData.TypeModificationSource != TimesheetDayChange.Trainin))
+                if (dayData.DayType == DriverDayType.W || (dayData.TypeModificationSource != TimesheetDayChange.FromSchedule && dayData.TypeModificationSource != TimesheetDayChange.ByUser && dayData.TypeModificationSource != TimesheetDayChange.FromCalendar))
                 {
                     if (CheckReturningDayCondition(dayData, timesheetPart, driverContract))
                     {
                         if (freeDayForHolidayVerifier.CanChangeDayType(dayData.DayDate, GetReturnedDayType(sundayOrHolidayToReturn.DayToReturn.DayDate, configuration, _unitOfWorkFactory)).CanChangeDayType)
                         {
-                            // Only P, W or Undefined days may be turned into the off type.
-                            if (dayData.DayType == DriverDayType.P || dayData.DayType == DriverDayType.W || dayData.DayType == DriverDayType.Undefined)
+                            // Only P, W or None days may be turned into the off type.
+                            if (dayData.DayType == DriverDayType.P || dayData.DayType == DriverDayType.W || dayData.DayType == DriverDayType.None)
                             {
                                 dayData.DayType = GetReturnedDayType(sundayOrHolidayToReturn.DayToReturn.DayDate, configuration, _unitOfWorkFactory);
 
@@ -344,7 +342,7 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
         /// </summary>
         public static DriverDayType GetReturnedDayType(DateTime sundayOrHolidayDayDate, TimesheetConfiguration configuration, IUnitOfWorkFactory unitOfWorkFactory)
         {
-            ISundayChecker sundayChecker = new SundayChecker();
+            SundayChecker sundayChecker = new SundayChecker();
             if (sundayChecker.IsHoliday(sundayOrHolidayDayDate))
             {
                 return DriverDayType.Wn;

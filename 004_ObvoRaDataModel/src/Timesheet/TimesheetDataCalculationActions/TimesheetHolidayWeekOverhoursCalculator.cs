@@ -2,7 +2,6 @@ using System;
 using ObvoRa.DataModel.Containers.Driver;
 using ObvoRa.DataModel.Extensions;
 using ObvoRa.DataModel.Models.Drivers.Interfaces;
-using ObvoRa.DataModel.Settings;
 using ObvoRa.DataModel.Timesheet.Configuration;
 using ObvoRa.DataModel.Timesheet.Extensions;
 using ObvoRa.DataModel.Timesheet.Models;

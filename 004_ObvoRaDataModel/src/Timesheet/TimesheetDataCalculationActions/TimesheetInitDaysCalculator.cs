@@ -5,18 +5,14 @@ using ObvoRa.DataModel.Containers.DriverActivity;
 using ObvoRa.DataModel.Containers.DriverActivity.Abstracts;
 using ObvoRa.DataModel.Containers.DriverActivity.Breaks;
 using ObvoRa.DataModel.Containers.Driver;
-using ObvoRa.DataModel.DriverCalender;
 using ObvoRa.DataModel.Extensions;
 using ObvoRa.DataModel.Factories;
-using ObvoRa.DataModel.Home;
 using ObvoRa.DataModel.Models.Drivers;
 using ObvoRa.DataModel.Models.Drivers.Interfaces;
-using ObvoRa.DataModel.Settings;
 using ObvoRa.DataModel.Timesheet;
 using ObvoRa.DataModel.Timesheet.Configuration;
 using ObvoRa.DataModel.Timesheet.Models;
 using ObvoRa.DataModel.Timesheet.Schedule;
-using ObvoRa.DataModel.Timesheet.Storage;
 using ObvoRa.DataModel.Timesheet.TimesheetEvents;
 using ObvoRa.DataModel.Violation;
 using System;
@@ -255,9 +251,8 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
                 if (existingDaysSettings.ContainsKey(newDayType.DayDate))
                 {
                     //Пользователь не изменял данные дни вручную, или день был изменен в расписании, но пользователь выбрал перезить дни
-                    if (existingDaysSettings[newDayType.DayDate].DayType == TimesheetDayType.Unknoun ||
-                        existingDaysSettings[newDayType.DayDate].TypeModificationSource == TimesheetDayChange.DriverCalendarDayModified ||
-                        existingDaysSettings[newDayType.DayDate].TypeModificationSource == TimesheetDayChange.WholeMonthChanged
+                    if (existingDaysSettings[newDayType.DayDate].DayType == DriverDayType.None ||
+                        existingDaysSettings[newDayType.DayDate].TypeModificationSource == TimesheetDayChange.FromCalendar
                     )
                     {
                         newDayType.DayType = existingDaysSettings[newDayType.DayDate].DayType;
@@ -288,22 +283,22 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
         }
 
         /// <summary>
-        /// An Unknoun schedule type counts as unmodified. A user edit on the schedule counts as a
+        /// A None schedule type counts as unmodified. A user edit on the schedule counts as a
         /// user change. Any other change counts as a calendar change.
         /// </summary>
         private TimesheetDayChange GetTypeModificationSource(TimesheetDaySchedule daySchedule)
         {
-            if (daySchedule.DayType == TimesheetDayType.Unknoun)
+            if (daySchedule.DayType == DriverDayType.None)
             {
-                return TimesheetDayChange.NotModified;
+                return TimesheetDayChange.None;
             }
             else if (daySchedule.IsTypeModifiedByUserOnSchedule)
             {
-                return TimesheetDayChange.UserChange;
+                return TimesheetDayChange.ByUser;
             }
             else
             {
-                return TimesheetDayChange.DriverCalendarDayModified;
+                return TimesheetDayChange.FromCalendar;
             }
         }
     }

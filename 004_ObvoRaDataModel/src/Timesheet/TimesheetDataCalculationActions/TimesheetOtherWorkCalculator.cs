@@ -5,8 +5,6 @@ using ObvoRa.DataModel.Containers.DriverActivity;
 using ObvoRa.DataModel.Models.Drivers.Interfaces;
 using ObvoRa.DataModel.Timesheet.Configuration;
 using ObvoRa.DataModel.Timesheet.TimesheetEvents;
-using ObvoRa.DataModel.Timesheet.TimesheetExtendedDayProcessing;
-using ObvoRa.LargeDataModel.Helpers;
 using System.Collections.Generic;
 using ObvoRa.DataModel.Timesheet.Models;
 

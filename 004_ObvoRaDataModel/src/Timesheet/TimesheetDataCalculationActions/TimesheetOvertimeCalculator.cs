@@ -58,7 +58,7 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
             var activeContract = _contractReader.FindActiveContract(dayData.DayDate);
             // Days with no active contract, or with a mandate, civil-law or self-employment
             // contract, get no overtime and fall back to the zero defaults.
-            if (activeContract == null || activeContract.Type == DriverContractEntity.ContractType.ContractOfMandate || activeContract.Type.IsCivilLawAgreementOrSelfEmployment()) return false;
+            if (activeContract == null || activeContract.Type == DriverContractEntity.ContractType.CivilLawAgreement || activeContract.Type.IsCivilLawAgreementOrSelfEmployment()) return false;
             
             return true;
         }

@@ -9,7 +9,7 @@ using ObvoRa.DataModel.Timesheet.Configuration;
 using ObvoRa.DataModel.Timesheet.Extensions;
 using ObvoRa.DataModel.Timesheet.Models;
 using ObvoRa.DataModel.Timesheet.TimesheetEvents;
-using ObvoRa.DataModel.Timesheet.TimesheetEvents.OvertimeDetails;
+using static ObvoRa.DataModel.Timesheet.TimesheetEvents.OvertimeDetails;
 
 namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
 {
@@ -216,15 +216,15 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
         {
             // Only days changed by hand, or days of type Xd, are relabelled; other days keep the
             // type they have.
-            if(dayToReturn.TypeModificationSource == TimesheetDayChange.Manual || dayToReturn.DayType == DriverDayType.Xd)
+            if(dayToReturn.TypeModificationSource == TimesheetDayChange.ByUser || dayToReturn.DayType == DriverDayType.Xd)
                 dayToReturn.DayType = ReturnedDayType;
         }
 
         private bool CheckDayToReturn(TimesheetExtendedDaySettings dayToReturn, TimesheetConfiguration configuration)
         {
-            // Only working days, Xb, Xw, Xd and Empty days can take time off.
+            // Only working days, Xb, Xw, Xd and None days can take time off.
             if (!dayToReturn.DayType.IsWorkingDayType() && dayToReturn.DayType != DriverDayType.Xb && 
-                dayToReturn.DayType != DriverDayType.Xw && dayToReturn.DayType != DriverDayType.Xd && dayToReturn.DayType != DriverDayType.Empty) 
+                dayToReturn.DayType != DriverDayType.Xw && dayToReturn.DayType != DriverDayType.Xd && dayToReturn.DayType != DriverDayType.None) 
                     return false;
 
             return true;
@@ -280,7 +280,7 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
         {
             // A day set by hand uses the configured rate; otherwise Xb is always 1.5 and Xw is
             // always 1, whatever the configuration says.
-            if (dayToReturn.TypeModificationSource != TimesheetDayChange.Manual)
+            if (dayToReturn.TypeModificationSource != TimesheetDayChange.ByUser)
             {
                 if (dayToReturn.DayType == DriverDayType.Xb)
                     return 1.5M;

@@ -4,7 +4,6 @@ using ObvoRa.DataModel.Models.Drivers.Interfaces;
 using ObvoRa.DataModel.Timesheet.Configuration;
 using ObvoRa.DataModel.Timesheet.Extensions;
 using ObvoRa.DataModel.Timesheet.Models;
-using ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions.Base;
 using ObvoRa.DataModel.Timesheet.TimesheetEvents;
 
 namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions

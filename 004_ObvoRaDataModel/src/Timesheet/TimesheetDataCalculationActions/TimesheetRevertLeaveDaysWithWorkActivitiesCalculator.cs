@@ -20,7 +20,7 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
             if (dayData.DayType == Containers.Driver.DriverDayType.Wo && dayData.IsWorkingDay == false)
             {
                 dayData.DayType = DriverDayType.None;
-                dayData.TypeModificationSource = TimesheetDayChange.Default;
+                dayData.TypeModificationSource = TimesheetDayChange.None;
             }
         }
     }

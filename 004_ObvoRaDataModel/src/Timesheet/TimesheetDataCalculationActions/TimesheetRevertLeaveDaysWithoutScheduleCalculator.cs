@@ -24,7 +24,7 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
                 plannedScheduledWorkTimeEvent.TimesheetDateToValue[dayData.DayDate].CellValue.Value == TimeSpan.Zero)
             {
                 dayData.DayType = DriverDayType.None;
-                dayData.TypeModificationSource = TimesheetDayChange.Default;
+                dayData.TypeModificationSource = TimesheetDayChange.None;
             }
         }
     }

@@ -103,7 +103,7 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
         {
             // Only day types the user never changed go back to None, so manual day types persist
             // across recalculations.
-            if (dayData.TypeModificationSource == TimesheetDayChange.NotModified)
+            if (dayData.TypeModificationSource == TimesheetDayChange.None)
             {
                dayData.DayType = DriverDayType.None;
             }
@@ -146,7 +146,7 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
                 if (partLeftWorkTime <= TimeSpan.Zero)
                 {
                     partDay.DaySettings.DayType = DriverDayType.None;
-                    partDay.DaySettings.TypeModificationSource = TimesheetDayChange.NotModified;
+                    partDay.DaySettings.TypeModificationSource = TimesheetDayChange.None;
                     continue;
                 }
 

@@ -13,8 +13,6 @@ using ObvoRa.DataModel.Timesheet.Extensions;
 using ObvoRa.DataModel.Timesheet.Interfaces;
 using ObvoRa.DataModel.Timesheet.Models;
 using ObvoRa.DataModel.Timesheet.TimesheetEvents;
-using ObvoRa.DataModel.Timesheet.TimesheetExtendedDayProcessing;
-using ObvoRa.LargeDataModel.Helpers;
 using DriverActivity = ObvoRa.DataModel.Containers.DriverActivity.DriverActivity;
 
 namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
@@ -57,9 +55,9 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
                             x.Type == DriverActivity.ActivityTypes.Work)
                 .Aggregate(new TimeSpan(), (sum, activity) => sum + activity.Duration);
 
-            // In MasterOnceWeek mode a day with under 6 hours of driving plus work gets no break
+            // In ByActivities mode a day with under 6 hours of driving plus work gets no break
             // at all.
-            if (configuration.ShortBreakMode == ShortBreakMode.MasterOnceWeek && workTime < new TimeSpan(6, 0, 0))
+            if (configuration.ShortBreakMode == ShortBreakMode.ByActivities && workTime < new TimeSpan(6, 0, 0))
             {
                 return;
             }
@@ -89,26 +87,26 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
                 .OrderByDescending(x => CanFitShortBreakNotInNightTime(x, dayData, configuration))
                 .ThenByDescending(x => IsActivityWithoutEvent(fitOnEmptyActivities, x, dayData))
                 .ToList();
-            // The first break is placed before the NoShortBreaks check, so even that type still
+            // The first break is placed before the DriversWorkingHours check, so even that type still
             // gets one.
             FindShortBreak(true, activitiesInNoNightWorkOrder, timesheetPart, dayData, configuration);
-            if (configuration.ShortBreakType == ShortBreakType.NoShortBreaks)
+            if (configuration.ShortBreakType == ShortBreakType.DriversWorkingHours)
             {
                 return;
             }
 
-            // A second break is due over 9 hours: in MasterOnceWeek by actual work time, in
-            // MasterOnceDay by planned scheduled time.
-            if (configuration.ShortBreakMode == ShortBreakMode.MasterOnceWeek
+            // A second break is due over 9 hours: in ByActivities by actual work time, in
+            // BySchedule by planned scheduled time.
+            if (configuration.ShortBreakMode == ShortBreakMode.ByActivities
                 && workTime > new TimeSpan(9, 0, 0)
-                || configuration.ShortBreakMode == ShortBreakMode.MasterOnceDay
+                || configuration.ShortBreakMode == ShortBreakMode.BySchedule
                 && plannedScheduledWorkTime > new TimeSpan(9, 0, 0))
             {
                 FindShortBreak(false, activitiesInNoNightWorkOrder, timesheetPart, dayData, configuration);
             }
 
-            // A third break is due only in MasterOnceWeek above 16 hours of work.
-            if (configuration.ShortBreakMode == ShortBreakMode.MasterOnceWeek
+            // A third break is due only in ByActivities above 16 hours of work.
+            if (configuration.ShortBreakMode == ShortBreakMode.ByActivities
                 && workTime > new TimeSpan(16, 0, 0))
             {
                 FindShortBreak(false, activitiesInNoNightWorkOrder, timesheetPart, dayData, configuration);

@@ -42,7 +42,7 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
             IList<ITimesheetCell<TimeSpan>> scheduleCells = GetSchedulCellsForAllParts(timesheet, configuration);
 
             // Without at least one W day set by the user, the planned schedule is left as it is.
-            if (!scheduleCells.Any(x => x.DaySettings.TypeModificationSource == TimesheetDayChange.UserAction && x.DaySettings.DayType == DriverDayType.W))
+            if (!scheduleCells.Any(x => x.DaySettings.TypeModificationSource == TimesheetDayChange.ByUser && x.DaySettings.DayType == DriverDayType.W))
             {
                 return;
             }
@@ -51,7 +51,7 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
             // These are the days that may receive hours again: days that had hours and are not W
             // days set by the user.
             IDictionary<DateTime, ITimesheetCell<TimeSpan>> scheduleCellToClear = scheduleCells
-                .Where(x => x.CellValue.Value > TimeSpan.Zero && (x.DaySettings.TypeModificationSource != TimesheetDayChange.UserAction || x.DaySettings.DayType != DriverDayType.W))
+                .Where(x => x.CellValue.Value > TimeSpan.Zero && (x.DaySettings.TypeModificationSource != TimesheetDayChange.ByUser || x.DaySettings.DayType != DriverDayType.W))
                 .ToDictionary(x => x.DaySettings.DayDate);
 
             // The daily share must be computed before ClearCurrentSchedule, because it counts
@@ -98,7 +98,7 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
             else
             {
                 foreach (ITimesheetCell<TimeSpan> scheduleCell in scheduleCells
-                    .Where(x => x.DaySettings.TypeModificationSource == TimesheetDayChange.UserAction && x.DaySettings.DayType == DriverDayType.W)
+                    .Where(x => x.DaySettings.TypeModificationSource == TimesheetDayChange.ByUser && x.DaySettings.DayType == DriverDayType.W)
                     .OrderBy(x => x.DaySettings.DayDate))
                 {
                     if (scheduleValueToDistribute <= TimeSpan.Zero)
@@ -127,7 +127,7 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
         /// </summary>
         private TimeSpan GetDayWorkingHours(IList<ITimesheetCell<TimeSpan>> scheduleCells, TimeSpan scheduleToDistribute)
         {
-            var numberOfCells = scheduleCells.Count(x => x.CellValue.Value > TimeSpan.Zero && !(x.DaySettings.DayType == DriverDayType.W && x.DaySettings.TypeModificationSource == TimesheetDayChange.UserAction));
+            var numberOfCells = scheduleCells.Count(x => x.CellValue.Value > TimeSpan.Zero && !(x.DaySettings.DayType == DriverDayType.W && x.DaySettings.TypeModificationSource == TimesheetDayChange.ByUser));
             if (numberOfCells <= 0)
             {
                 return TimeSpan.Zero;

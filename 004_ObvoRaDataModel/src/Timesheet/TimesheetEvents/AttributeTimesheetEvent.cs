@@ -48,7 +48,7 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetEvents
         private void UpdateValue(TimesheetDaySettings dayData)
         {
             // Days without a contract or with no type show "-".
-            if (dayData.DayType == DriverDayType.NoContract || dayData.DayType == DriverDayType.Unspecified)
+            if (dayData.DayType == DriverDayType.NoContract || dayData.DayType == DriverDayType.None)
             {
                 base.RefreshValue(dayData, "-");
             }

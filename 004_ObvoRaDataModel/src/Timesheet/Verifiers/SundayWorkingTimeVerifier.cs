@@ -166,10 +166,10 @@ namespace ObvoRa.DataModel.Timesheet.Verifiers
             if (_potencialWorkingSundays.Contains(sundayToVerify))
                 return false;
 
-            // Empty and NoContract also count as free, even in case IsWorkingDayType treats them
+            // None and NoContract also count as free, even in case IsWorkingDayType treats them
             // as working.
             return !_extendedPeriodDays[sundayToVerify].DayType.IsWorkingDayType() ||
-                   _extendedPeriodDays[sundayToVerify].DayType == DriverDayType.Empty ||
+                   _extendedPeriodDays[sundayToVerify].DayType == DriverDayType.None ||
                    _extendedPeriodDays[sundayToVerify].DayType == DriverDayType.NoContract;
         }
     }

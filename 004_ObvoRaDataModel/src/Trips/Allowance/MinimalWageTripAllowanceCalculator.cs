@@ -8,6 +8,7 @@ using ObvoRa.DataModel.Dictionaries;
 using ObvoRa.DataModel.Exceptions.Currency;
 using ObvoRa.DataModel.Factories;
 using ObvoRa.DataModel.Holidays;
+using ObvoRa.DataModel.Models;
 using ObvoRa.DataModel.Models.Currencies;
 using ObvoRa.DataModel.Storage;
 using ObvoRa.DataModel.Trips.TripParts;

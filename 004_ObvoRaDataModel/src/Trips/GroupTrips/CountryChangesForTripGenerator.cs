@@ -49,8 +49,8 @@ namespace ObvoRa.DataModel.Trips.GroupTrips
 
             var configuration = _modelCreator.Create<GeneratedTripCountrySourceConfiguration>();
 
-            // Activity mode returns only the filtered activity places, and GPS is not read.
-            if (configuration.Value == GeneratedTripCountrySourceType.ActivityMode)
+            // FromTacho returns only the filtered activity places, and GPS is not read.
+            if (configuration.Value == GeneratedTripCountrySourceType.FromTacho)
             {
                 return FilterCountryChanges(
                     _driverPlacesLoader.LoadDriverPlaces(

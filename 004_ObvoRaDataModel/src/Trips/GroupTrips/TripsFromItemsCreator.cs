@@ -19,7 +19,6 @@ using ObvoRa.DataModel.Models.Currencies;
 using ObvoRa.DataModel.Models.Drivers;
 using ObvoRa.DataModel.Storage;
 using ObvoRa.DataModel.Trips.Allowance;
-using ObvoRa.DataModel.Trips.Commands;
 using ObvoRa.DataModel.Trips.TripParts;
 using ObvoRa.DataModel.Activities;
 using ObvoRa.Localization.Properties; 
@@ -311,7 +310,7 @@ namespace ObvoRa.DataModel.Trips.GroupTrips
             var generateTripAccommodations =
                 _modelCreator.Create<GenerateTripAccommodationsConfiguration, ConfigurationName>();
             // With accommodation generation off, trip.TripAccommodations is left untouched.
-            if (generateTripAccommodations.Value == GenerateTripAccommodationsEnum.None)
+            if (generateTripAccommodations.Value == GenerateTripAccommodationsConfiguration.GenerateTripAccommodations.False)
             {
                 return;
             }
@@ -373,7 +372,7 @@ namespace ObvoRa.DataModel.Trips.GroupTrips
 
             var generateTripAccommodations =
                 _modelCreator.Create<GenerateTripAccommodationsConfiguration, ConfigurationName>();
-            if (generateTripAccommodations.Value == GenerateTripAccommodationsEnum.None)
+            if (generateTripAccommodations.Value == GenerateTripAccommodationsConfiguration.GenerateTripAccommodations.False)
             {
                 return;
             }

@@ -8,7 +8,6 @@ using ObvoRa.DataModel.Configurations;
 using ObvoRa.DataModel.Containers.Dictionaries;
 using ObvoRa.DataModel.Containers.Driver;
 using ObvoRa.DataModel.Containers.DriverActivity;
-using ObvoRa.DataModel.Containers.Places.Stop;
 using ObvoRa.DataModel.Containers.Trips;
 using ObvoRa.DataModel.Extensions;
 using ObvoRa.DataModel.RecentEntries;

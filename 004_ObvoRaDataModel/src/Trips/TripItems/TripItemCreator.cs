@@ -53,7 +53,7 @@ namespace ObvoRa.DataModel.Trips.TripItems
             var tripItem = new TripItem
             {
                 DestinationCountry = _countriesDictionary.Homeland,
-                VehicleType = TripVehicleType.Unknown,
+                VehicleType = TripVehicleType.NotSet,
                 TripEvent = TripEventEnum.Crossing
             };
             if (existingItems == null || existingItems.Count == 0)

@@ -6,7 +6,7 @@ using ObvoRa.DataAccess.Entities;
  using ObvoRa.DataModel.Containers.Dictionaries;
 using ObvoRa.DataModel.Containers.Trips;
 using ObvoRa.DataModel.Factories;
-using ObvoRa.DataModel.Timesheet.TimesheetEvents.ForeignCountryWorkTimeTimesheetEvent;
+using static ObvoRa.DataModel.Timesheet.TimesheetEvents.ForeignCountryWorkTimeTimesheetEvent;
 using ObvoRa.DataModel.Trips.Allowance;
 
 namespace ObvoRa.DataModel.Trips.TripParts
@@ -29,7 +29,7 @@ namespace ObvoRa.DataModel.Trips.TripParts
         public override IList<TripPart> GenerateTripParts(IList<CountryVisit> items)
         {
             // Only visits from this source are counted; every other visit in the input is ignored.
-            var shiftCountryToBorderCountryInOtherCountryEAT = items.Where(x => x.Source == TripCountryChangeSource.ShiftCountryToBorderCountryInOtherCountryEAT).ToList();
+            var shiftCountryToBorderCountryInOtherCountryEAT = items.Where(x => x.Source == TripCountryChangeSource.Gps).ToList();
             
             var timesheetDayBeginningWithFewHoursBefore = _periodStartDate;
             var i = 0;

@@ -10,6 +10,7 @@ using ObvoRa.DataModel.ViolationAlgorithm.Extensions;
 using ObvoRa.DataModel.Models.Timesheet;
 using ObvoRa.DataModel.Timesheet.Configuration;
 using ObvoRa.DataModel.Extensions;
+using ObvoRa.DataModel.Containers.DriverActivity;
 
 namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms
 {
@@ -34,7 +35,7 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms
             _unitOfWorkFactory = unitOfWorkFactory;
         }
 
-        public void Processs(List<DriverActivity.DriverActivity> driverActivities,
+        public void Processs(List<DriverActivity> driverActivities,
             List<BaseEvent> algorithmEventsOrdered)
         {
             _violations = new List<IDriverViolation>();
@@ -45,7 +46,7 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms
             // left out so they add no duration.
             var activities = driverActivities
                 .Where(x => x.StartTime > DateTime.MinValue && x.EndTime < DateTime.MaxValue &&
-                            (x.Type == DriverActivity.DriverActivity.ActivityTypes.Driving || x.Type == DriverActivity.DriverActivity.ActivityTypes.Work)).ToList();
+                            (x.Type == DriverActivity.ActivityTypes.Driving || x.Type == DriverActivity.ActivityTypes.Work)).ToList();
             if (!activities.Any()) return;
             // The list is assumed to be in time order, so the first and last items give the range
             // covered.
@@ -76,7 +77,7 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms
             }
         }
 
-        private void CheckViolationForPeriod(DateTime periodStartDate, DateTime periodEndDate, List<DriverActivity.DriverActivity> workActivities)
+        private void CheckViolationForPeriod(DateTime periodStartDate, DateTime periodEndDate, List<DriverActivity> workActivities)
         {
             var periodFirstDayForGoodWeek = GetFirstDayForPeriodForGoodWeek(periodStartDate);
             var periodLastDayForGoodWeek = GetLastDayForPeriodForGoodWeek(periodEndDate);

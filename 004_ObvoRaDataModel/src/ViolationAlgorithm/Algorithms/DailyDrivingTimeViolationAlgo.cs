@@ -40,7 +40,7 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms
             }
         }
 
-        public List<Abstracts.BaseEvent> PostAlgorithmEventsOrdered { get; set; }
+        public List<Abstracts::BaseEvent> PostAlgorithmEventsOrdered { get; set; }
 
         public List<IDriverViolation> PostAlgorithmViolations { get; set; }
 
@@ -80,7 +80,7 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms
             get { return _violation; }
         }
 
-        public IEnumerable<Abstracts.BaseEvent> AlgorithmEvents
+        public IEnumerable<Abstracts::BaseEvent> AlgorithmEvents
         {
             get { return _dayActivities; }
         }
@@ -116,12 +116,12 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms
         }
 
         [EnvelopeMethodProtectionAttributes(Protect = true)]
-        public void Processs(List<DriverActivity.DriverActivity> driverActivities, List<Abstracts.BaseEvent> algorithmEvents)
+        public void Processs(List<DriverActivity.DriverActivity> driverActivities, List<Abstracts::BaseEvent> algorithmEvents)
         {
             // The violation list is rebuilt on every call, so results from an earlier run are not
             // kept.
             _violation = new List<IDriverViolation>();
-            var startOfWeekEvents = new List<Abstracts.BaseEvent>();
+            var startOfWeekEvents = new List<Abstracts::BaseEvent>();
 
             // With no activities, or when the first activity is infinite, no days or weeks are
             // built and the violation list stays empty.
@@ -234,7 +234,7 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms
             }
         }
 
-        private List<WeekWithDayActivities> CreateWeekActivities(List<DayActivity> dayActivities, List<Abstracts.BaseEvent> startOfWeekEvents)
+        private List<WeekWithDayActivities> CreateWeekActivities(List<DayActivity> dayActivities, List<Abstracts::BaseEvent> startOfWeekEvents)
         {
             var weeks = new List<WeekWithDayActivities>();
 
@@ -244,7 +244,7 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms
                 // A week runs until the next start-of-week event. After the last event, it runs
                 // for a fixed seven days.
                 var endTime = startOfWeekEvents.GetNextEventEndTime(startOfWeekEvent) ?? startOfWeekEvent.StartTime + oneWeekTimeSpan;
-                var selectedDayActivities = dayActivities.SortedListGetEventsBetween(startOfWeekEvent.StartTime, endTime);
+                var selectedDayActivities = dayActivities.SortedListGetEventsBetween(startOfWeekEvent.StartTime, endTime, SearchMode.StartTimeBased);
 
                 var weekActivity = new WeekWithDayActivities()
                 {
@@ -266,7 +266,7 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms
             // Only rests whose major part reaches MinimalDetectedRestDuration split days, so
             // shorter rests stay inside a day. Sorting by start and then duration puts duplicate
             // rests next to each other.
-            var dailyRests = dailyRestsUnsorted.Where(x => x.GetRestDurationMajorPartOnly() >= MinimalDetectedRestDuration).OrderBy(i => i.MainRestActivityStartTime).ThenBy(i => i.Duration).ToList();
+            var dailyRests = dailyRestsUnsorted.Where(x => DailyRestDescription.GetRestDurationMajorPartOnly(x, DateTime.MaxValue) >= MinimalDetectedRestDuration).OrderBy(i => i.MostSignificantPartStartTime).ThenBy(i => i.Duration).ToList();
 
             foreach (var dailyRest in dailyRests)
             {
@@ -286,12 +286,12 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms
                 // activity.
                 var endTime = GetNextDailyRestStartTime(nextDailyRest);
 
-                day.DayActivities = sortedActivities.SortedListGetEventsBetween(startTime, endTime);
+                day.DayActivities = sortedActivities.SortedListGetEventsBetween(startTime, endTime, SearchMode.StartTimeBased);
 
                 // The day ends with its last activity that is neither a break nor NoData, so a
                 // trailing break does not extend the day. With no such activity, the day is
                 // zero-length at its start.
-                var lastActivity = day.DayActivities.LastOrDefault(i => i.Type != DriverActivity.DriverActivity.ActivityTypes.NoData && i.Type != DriverActivity.DriverActivity.ActivityTypes.Break);
+                var lastActivity = day.DayActivities.LastOrDefault(i => i.Type != DriverActivity.DriverActivity.ActivityTypes.NoData && i.Type != DriverActivity.DriverActivity.ActivityTypes.Rest);
                 day.StartTime = startTime;
                 day.EndTime = lastActivity != null ? lastActivity.EndTime : startTime;
                 dayActivities.Add(day);
@@ -299,7 +299,7 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms
             return dayActivities;
         }
 
-        private DateTime GetNextDailyRestStartTime(Abstracts.BaseEvent nextDailyRest)
+        private DateTime GetNextDailyRestStartTime(Abstracts::BaseEvent nextDailyRest)
         {
             // For a split regular rest, the day ends where the second part begins. The first part
             // of the rest and any driving after it then stay in the day.
@@ -310,21 +310,21 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms
             return nextDailyRest?.StartTime ?? DateTime.MaxValue;
         }
 
-        private bool AreDailyRestEquals(Abstracts.BaseEvent dailyRest, Abstracts.BaseEvent nextDailyRest)
+        private bool AreDailyRestEquals(DailyRestActivity dailyRest, DailyRestActivity nextDailyRest)
         {
             if (dailyRest == null || nextDailyRest == null)
             {
                 return false;
             }
-            return dailyRest.MainRestActivityStartTime == nextDailyRest.MainRestActivityStartTime &&
-                   dailyRest.MainRestActivityEndTime == nextDailyRest.MainRestActivityEndTime;
+            return dailyRest.MostSignificantPartStartTime == nextDailyRest.MostSignificantPartStartTime &&
+                   dailyRest.MostSignificantPartEndTime == nextDailyRest.MostSignificantPartEndTime;
         }
 
         public TimeSpan GetPermissibleDailyDrivingTime(DateTime dayStartTime, int drivingTimeExtensionCount)
         {
             // The extension period overrides the weekly extension count: eleven hours apply
             // whatever the count is.
-            if (_covid19TimeExtensionModel.IsDayInConvid19ExtensionPeriod(dayStartTime))
+            if (_covid19TimeExtensionModel.IsDayInConvid19ExtensionPeriod(dayStartTime, false))
             {
                 return PermissibleDailyDrivingTimeCovid19Extension;
             }
@@ -360,7 +360,7 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms
                 ViolationSize = GetViolationSize(drivingTime, permissibleDailyDrivingTime),
                 PermissibleDailyDrivingTime = permissibleDailyDrivingTime,
                 MaxDayBreakTime =
-                    dayActivity.DayActivities.Where(x => (x.Type == DriverActivity.DriverActivity.ActivityTypes.Break || x.Type == DriverActivity.DriverActivity.ActivityTypes.NoData) &&
+                    dayActivity.DayActivities.Where(x => (x.Type == DriverActivity.DriverActivity.ActivityTypes.Rest || x.Type == DriverActivity.DriverActivity.ActivityTypes.NoData) &&
                         x.StartTime >= dayActivity.StartTime && x.EndTime <= dayActivity.EndTime).Select(x => x.Duration).DefaultIfEmpty(TimeSpan.Zero).Max()
             };
         }
@@ -368,7 +368,7 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms
         private bool DrivingTimeExtensionOccured(DayActivity dayActivity, DateTime? endOfWeek)
         {
             // Days in the extension period never use up one of the two weekly ten-hour days.
-            if (_covid19TimeExtensionModel.IsDayInConvid19ExtensionPeriod(dayActivity.StartTime))
+            if (_covid19TimeExtensionModel.IsDayInConvid19ExtensionPeriod(dayActivity.StartTime, false))
             {
                 return false;
             }
@@ -417,13 +417,13 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms
             return drivingTime - permissibleDrivingTime;
         }
 
-        private class WeekWithDayActivities : Abstracts.BaseEvent
+        private class WeekWithDayActivities : Abstracts::BaseEvent
         {
             public List<DayActivity> DayActivities { get; set; }
 
-            public override Abstracts.EventType EventType
+            public override Abstracts::EventType EventType
             {
-                get { return Abstracts.EventType.WeekWithDayActivities; }
+                get { return Abstracts::EventType.WeekWithDayActivities; }
             }
         }
     }

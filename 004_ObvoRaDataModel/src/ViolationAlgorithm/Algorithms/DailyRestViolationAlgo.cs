@@ -9,20 +9,13 @@ using ObvoRa.DataModel.Containers.DriverActivity.Abstracts;
 using ObvoRa.DataModel.Containers.DriverActivity.AlgorithmArtefacts;
 using ObvoRa.DataModel.Containers.DriverActivity.CalculationMethods;
 using ObvoRa.DataModel.Containers.DriverActivity.DailyRest;
-using ObvoRa.DataModel.Containers.DriverActivity.FerryTrain;
-using ObvoRa.DataModel.Containers.DriverActivity.Rest;
 using ObvoRa.DataModel.Containers.DriverActivity.WeeklyRest;
 using ObvoRa.DataModel.Containers.DriverViolation;
-using ObvoRa.DataModel.Containers.DriverViolation.Exceptional;
-using ObvoRa.DataModel.Containers.DriverViolation.Regular;
-using ObvoRa.DataModel.DataDictionaries;
 using ObvoRa.DataModel.ViolationAlgorithm.Algorithms.Containers;
 using ObvoRa.DataModel.ViolationAlgorithm.Algorithms.Interfaces;
 using ObvoRa.DataModel.ViolationAlgorithm.EventConditions;
 using ObvoRa.DataModel.ViolationAlgorithm.EventConditions.Abstracts;
 using ObvoRa.DataModel.ViolationAlgorithm.Extensions;
-using ObvoRa.DataModel.ViolationAlgorithm.Interfaces;
-using ObvoRa.Language;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -226,7 +219,7 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms
                 return;
 
             DriverActivity firstRealActivity = activities
-                .FirstOrDefault(i => i.Type != DriverActivity.ActivityTypes.NoData && i.Type != DriverActivity.ActivityTypes.Other);
+                .FirstOrDefault(i => i.Type != DriverActivity.ActivityTypes.NoData && i.Type != DriverActivity.ActivityTypes.Artificial);
 
             if (firstRealActivity == null)
                 return;

@@ -3,7 +3,6 @@
 using ObvoRa.DataModel.Containers.DriverActivity.Abstracts;
 using ObvoRa.DataModel.Containers.DriverActivity.AlgorithmArtefacts;
 using ObvoRa.DataModel.Containers.DriverActivity.DailyRest;
-using ObvoRa.DataModel.Containers.DriverActivity.Rest;
 using ObvoRa.DataModel.ViolationAlgorithm.Algorithms.Interfaces;
 using System;
 using System.Collections.Generic;

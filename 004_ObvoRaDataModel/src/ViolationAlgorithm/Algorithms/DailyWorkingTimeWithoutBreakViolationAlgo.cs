@@ -55,7 +55,7 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms
     public IEnumerable<BaseEvent> AlgorithmEvents => null;
 
     [EnvelopeMethodProtectionAttributes(Protect = true)]
-    public void Processs(List<DriverActivity.DriverActivity> driverActivities,
+    public void Processs(List<DriverActivity> driverActivities,
       List<BaseEvent> algorithmEventsOrdered)
     {
       _violation = new List<IDriverViolation>();
@@ -194,8 +194,8 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms
     private DateTime GetWorkingEndTime(DayActivity dayActivity)
     {
       var orderedWorkAndDrivingPeriods = dayActivity.DayActivities
-        .Where(i => i.Type == DriverActivity.DriverActivity.ActivityTypes.Driving ||
-                    i.Type == DriverActivity.DriverActivity.ActivityTypes.Work).OrderBy(i => i.StartTime)
+        .Where(i => i.Type == DriverActivity.ActivityTypes.Driving ||
+                    i.Type == DriverActivity.ActivityTypes.Work).OrderBy(i => i.StartTime)
         .ThenBy(i => i.EndTime).ToList();
 
       var durationSum = new TimeSpan();
@@ -268,8 +268,8 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms
       DateTime workingEndTime)
     {
       var possibleLunchBreak = dayActivity.DayActivities
-        .Where(x => (x.Type == DriverActivity.DriverActivity.ActivityTypes.NoData
-                     || x.Type == DriverActivity.DriverActivity.ActivityTypes.Break)
+        .Where(x => (x.Type == DriverActivity.ActivityTypes.NoData
+                     || x.Type == DriverActivity.ActivityTypes.Rest)
                     && x.StartTime > workingStartTime
                     && x.StartTime < workingEndTime)
         .Cast<BaseEvent>().ToList().OrderByDescending(x => x.Duration).FirstOrDefault();
@@ -301,8 +301,8 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms
     {
       return dayActivity.DayActivities
         .Where(x =>
-          ((x.Type == DriverActivity.DriverActivity.ActivityTypes.NoData ||
-            x.Type == DriverActivity.DriverActivity.ActivityTypes.Break) &&
+          ((x.Type == DriverActivity.ActivityTypes.NoData ||
+            x.Type == DriverActivity.ActivityTypes.Rest) &&
            x.Duration < FirstPartialBreakActivity.FirstPartialBreakTime)).Cast<BaseEvent>().ToList()
         .SortedListGetEventsBetweenIncludeEventAtEndBorder(workingStartTime, workingEndTime).Select(x =>
           new FirstPartialBreakActivity

@@ -11,7 +11,6 @@ using ObvoRa.DataModel.Containers.DriverActivity.DailyRest;
 using ObvoRa.DataModel.Containers.DriverViolation;
 using ObvoRa.DataModel.Extensions;
 using ObvoRa.DataModel.Models.Timesheet;
-using ObvoRa.DataModel.Utils.XmlSerialization;
 using ObvoRa.DataModel.ViolationAlgorithm.Algorithms.Interfaces;
 using ObvoRa.DataModel.ViolationAlgorithm.EventConditions;
 using ObvoRa.DataModel.ViolationAlgorithm.Extensions;
@@ -66,7 +65,7 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms
         public List<BaseEvent> PostAlgorithmEventsOrdered { get; set; }
         public List<IDriverViolation> PostAlgorithmViolations { get; set; }
 
-        public IEnumerable<IDriverViolation> GetViolations(IEnumerable<DriverActivity.DriverActivity> driverActivities)
+        public IEnumerable<IDriverViolation> GetViolations(IEnumerable<DriverActivity> driverActivities)
         {
             // Break events come from the activities via the four conditions; GetViolations then
             // runs the same processing a post-process caller would.
@@ -95,7 +94,7 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms
         }
 
         [EnvelopeMethodProtectionAttributes(Protect = true, FeatureId = 0, Frequency = default(EnvelopeMethodProtectionFrequency))]
-        public void Processs(List<DriverActivity.DriverActivity> driverActivities, List<BaseEvent> algorithmEventsOrdered)
+        public void Processs(List<DriverActivity> driverActivities, List<BaseEvent> algorithmEventsOrdered)
         {
             // Both result lists are replaced on every run, so Violations and AlgorithmEvents only
             // hold the latest call's output.
@@ -122,7 +121,7 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms
                                 .ToList<BaseEvent>();
 
             var workingEvents = driverActivities
-                                .Where(i => i.Type == DriverActivity.DriverActivity.ActivityTypes.Work)
+                                .Where(i => i.Type == DriverActivity.ActivityTypes.Work)
                                 .OrderBy(i => i.StartTime)
                                 .ThenBy(i => i.EndTime)
                                 .ToList<BaseEvent>();
@@ -157,7 +156,7 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms
                 // A zero-length long break at the end of the previous rest acts as the starting
                 // break, so the first stretch is measured from that moment.
                 var breakEnd = dayEnd?.MostSignificantPartEndTime ?? DateTime.MinValue;
-                var beforeBreak = new LongBreakActivity()
+                BreakEvent beforeBreak = new LongBreakActivity()
                                   {
                                       StartTime = breakEnd,
                                       EndTime = breakEnd,

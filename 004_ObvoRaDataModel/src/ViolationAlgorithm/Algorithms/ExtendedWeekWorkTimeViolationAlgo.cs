@@ -8,7 +8,6 @@ using ObvoRa.DataModel.Containers.DriverViolation;
 using ObvoRa.DataModel.ViolationAlgorithm.EventConditions;
 using ObvoRa.DataModel.ViolationAlgorithm.EventConditions.Abstracts;
 using ObvoRa.DataModel.ViolationAlgorithm.Extensions;
-using ObvoRa.DataModel.ViolationAlgorithm.WeekWorkTimeExceed;
 using ObvoRa.Localization;
 
 namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms

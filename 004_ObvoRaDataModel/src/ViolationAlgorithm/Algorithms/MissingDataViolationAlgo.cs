@@ -12,7 +12,6 @@ using ObvoRa.DataModel.Extensions;
 using ObvoRa.DataModel.ViolationAlgorithm.EventConditions;
 using ObvoRa.DataModel.ViolationAlgorithm.EventConditions.Abstracts;
 using ObvoRa.DataModel.ViolationAlgorithm.Extensions;
-using ObvoRa.DataModel.ViolationAlgorithm.KeyComparers;
 using ObvoRa.DataModel.ViolationsCharges;
 
 namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms
@@ -228,11 +227,11 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms
             // kontrola platnost sa robi len ak je na den potvrdena regulerna prevadzka
             // ak je den len ciastocne komplikovany a nic sa na ceskej karte nevypisalo tak sa negenereje chyba
             if (dayActivities.Any() &&
-                dayActivities.Any(x => !x.Changed && x.Source == DriverTachographChart.CardTypesEnum.DriverCard &&
+                dayActivities.Any(x => !x.Changed && x.Source == DriverActivity.SourceType.Normal &&
                                        x.Type == DriverActivity.ActivityTypes.Driving))
             {
                 var firstDriving = dayActivities.FirstOrDefault(x => x.Type == DriverActivity.ActivityTypes.Driving);
-                if (firstDriving != null && firstDriving.Source == DriverTachographChart.CardTypesEnum.DriverCard)
+                if (firstDriving != null && firstDriving.Source == DriverActivity.SourceType.Normal)
                 {
                     if (!firstDriving.DriverTachographChartId.HasValue && !firstDriving.IsModifiedByUser)
                     {
@@ -309,11 +308,11 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms
                 return;
 
             if (dayActivities.Any() &&
-            dayActivities.Any(x => !x.Changed && x.Source == DriverTachographChart.CardTypesEnum.DriverCard &&
+            dayActivities.Any(x => !x.Changed && x.Source == DriverActivity.SourceType.Normal &&
                                     x.Type == DriverActivity.ActivityTypes.Driving))
             {
                 var lastActivity = dayActivities.LastOrDefault(x => x.Type == DriverActivity.ActivityTypes.Driving);
-                if (lastActivity != null && lastActivity.Source == DriverTachographChart.CardTypesEnum.DriverCard)
+                if (lastActivity != null && lastActivity.Source == DriverActivity.SourceType.Normal)
                 {
                     if (!lastActivity.DriverTachographChartId.HasValue && !lastActivity.IsModifiedByUser)
                     {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using ObvoRa.DataModel.Containers.DriverActivity.Abstracts;
 using ObvoRa.DataModel.Containers.DriverViolation;
 using ObvoRa.DataModel.ViolationAlgorithm.Algorithms.Abstracts;
-using ObvoRa.DataModel.ViolationAlgorithm.Algorithms.PostProcessAlgorithms;
 using ObvoRa.DataModel.ViolationAlgorithm.Extensions;
 using ObvoRa.DataModel.Extensions;
 

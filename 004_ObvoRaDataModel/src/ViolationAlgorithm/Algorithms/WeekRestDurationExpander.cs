@@ -7,7 +7,6 @@ using ObvoRa.DataModel.Containers.DriverViolation;
 using ObvoRa.DataModel.ViolationAlgorithm.Algorithms.Interfaces;
 using ObvoRa.DataModel.ViolationAlgorithm.DataRepresentations;
 using ObvoRa.DataModel.ViolationAlgorithm.Extensions;
-using ObvoRa.DataModel.ViolationAlgorithm.Helpers;
 
 namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms
 {
@@ -107,7 +106,7 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms
 
             // The split is taken from the end of the rest, so the earlier part stays with the
             // original rest.
-            var restSplitResult = restThatCanBeExpanded.SplitMeAtEnd(restDurationToExtendRestTo);
+            var restSplitResult = restThatCanBeExpanded.SplitMeAtEnd(restDurationToExtendRestTo, null, true);
 
             return new ExpandedRest {OryginalWeekRest = restThatCanBeExpanded, ExpandedWeekRest = restSplitResult.SplitedRest };
         }

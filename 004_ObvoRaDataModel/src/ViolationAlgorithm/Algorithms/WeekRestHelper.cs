@@ -5,7 +5,6 @@ using System.Linq;
 using ObvoRa.DataModel.Containers.DriverActivity;
 using ObvoRa.DataModel.Containers.DriverActivity.Abstracts;
 using ObvoRa.DataModel.Containers.DriverActivity.WeeklyRest;
-using ObvoRa.DataModel.Containers.Violations;
 
 using ObvoRa.DataModel.Extensions;
 using ObvoRa.DataModel.ViolationAlgorithm.DataRepresentations;

@@ -2,9 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using ObvoRa.DataModel.Containers.DriverActivity;
 using ObvoRa.DataModel.Containers.DriverActivity.WeeklyRest;
-using ObvoRa.DataModel.ViolationAlgorithm.ActivityHelper;
 using ObvoRa.DataModel.ViolationAlgorithm.DataRepresentations;
-using ObvoRa.DataModel.ViolationAlgorithm.Helpers;
 
 namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms
 {

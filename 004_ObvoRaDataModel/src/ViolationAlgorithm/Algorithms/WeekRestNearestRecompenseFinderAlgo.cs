@@ -1,9 +1,7 @@
 using ObvoRa.DataModel.Containers.DriverActivity.Abstracts;
 using ObvoRa.DataModel.Containers.DriverActivity.DailyRest;
 using ObvoRa.DataModel.Containers.DriverActivity.WeeklyRest;
-using ObvoRa.DataModel.ViolationAlgorithm.ActivityHelper;
 using ObvoRa.DataModel.ViolationAlgorithm.DataRepresentations;
-using ObvoRa.DataModel.ViolationAlgorithm.Helpers;
 
 namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms
 {

@@ -51,9 +51,9 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms
     public List<WeeklyRestReplace> WeeklyRestReplacement { get; private set; }
     public List<DailyRestReplace> DailyRestReplacement { get; private set; }
 
-    private List<DriverActivity.DriverActivity> _driverActivities;
+    private List<DriverActivity> _driverActivities;
 
-    public void Processs(List<DriverActivity.DriverActivity> driverActivities, List<BaseEvent> algorithmEventsOrdered)
+    public void Processs(List<DriverActivity> driverActivities, List<BaseEvent> algorithmEventsOrdered)
     {
       _algorithmEvents = new List<WeekRecompenseActivity>();
       _violations = new List<IDriverViolation>();

@@ -141,7 +141,7 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms
 
                     var stillIsViolation = _weekRestViolationChecker.IsRestViolationAfterRestCut(restToCut, restCuted, postAlgorithmRests);
 
-                    postAlgorithmRests.ReplaceRest(redundandRegularRest);
+                    postAlgorithmRests.ReplaceRest(redundandRegularRest, null);
                     
                     return stillIsViolation == false ? redundandRegularRest : null;
                 }

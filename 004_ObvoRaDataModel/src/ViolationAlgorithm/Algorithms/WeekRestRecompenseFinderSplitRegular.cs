@@ -9,7 +9,6 @@ using ObvoRa.DataModel.ViolationAlgorithm.Extensions;
 using ObvoRa.DataModel.Extensions;
 
 using ObvoRa.DataModel.Containers.DriverActivity.WeeklyRest;
-using ObvoRa.DataModel.Containers.Violations;
 
 namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms
 {

@@ -32,7 +32,7 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms
         private readonly bool _recompenseWeekRestInFirstFreeSpace;
         private readonly bool _violationsCostOptimalization;
         private readonly bool _combinePenalties;
-        private readonly Containers.Driver.Driver _driver;
+        private readonly ObvoRa.DataModel.Containers.Driver.Driver _driver;
 
         private List<IDriverViolation> _previousViolations;
 
@@ -50,7 +50,7 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms
             bool mobilityPackageWeeklyRestsAllowActivityStartTime,
             bool recompenseWeekRestInFirstFreeSpace,
             bool violationsCostOptimalization, bool combinePenalties,
-            Containers.Driver.Driver driver)
+            ObvoRa.DataModel.Containers.Driver.Driver driver)
         {
             _weekRestViolationAlgo = weekRestViolationAlgo;
             _weekRestRecompenseAlgo = weekRestRecompenseAlgo;
@@ -78,7 +78,7 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms
             _previousViolations.AddRange(_weekRestRecompenseAlgo.Violations.ToList());
         }
 
-        public List<WeeklyRestActivity> GetEventToChangeToClearViolation(List<Containers.DriverActivity.DriverActivity> driverActivities)
+        public List<WeeklyRestActivity> GetEventToChangeToClearViolation(List<ObvoRa.DataModel.Containers.DriverActivity.DriverActivity> driverActivities)
         {
 
             var eventsToAdd = new List<WeeklyRestActivity>();
@@ -230,7 +230,7 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms
             WeekRestViolationAlgo weekRestViolationAlgo,
             WeekRestRecompenseAlgo weekRestRecompenseAlgo,
             List<BaseEvent> algorithmActivities,
-            List<Containers.DriverActivity.DriverActivity> driverActivities,
+            List<ObvoRa.DataModel.Containers.DriverActivity.DriverActivity> driverActivities,
             List<WeeklyRestActivity> previousRemovedEvents)
         {
             var driverActivitiesDeepCopy = driverActivities.ToList();

@@ -61,7 +61,7 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms
             var potencialRestToMergeEnd = secondWeekRests.FirstOrDefault(x => x.StartTime == restToMerge.EndTime);
             if (potencialRestToMergeEnd == null || potencialRestToMergeEnd.IsAddedRedundandRest) return;
             // The merged rest replaces both parts, so the list shrinks by one.
-            var newResult = restToMerge.SplitMeAtEnd(potencialRestToMergeEnd.RestDuration);
+            var newResult = restToMerge.SplitMeAtEnd(potencialRestToMergeEnd.RestDuration, null, true);
             secondWeekRests.Remove(restToMerge);
             secondWeekRests.Remove(potencialRestToMergeEnd);
             secondWeekRests.Add(newResult.SplitedRest);

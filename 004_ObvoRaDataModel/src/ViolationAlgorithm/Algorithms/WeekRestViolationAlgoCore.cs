@@ -1,5 +1,4 @@
 using Aladdin.HASP.Envelope;
-using ObvoRa.DataModel.Algorithms;
 using ObvoRa.DataModel.Containers.Driver;
 using ObvoRa.DataModel.Containers.DriverActivity;
 using ObvoRa.DataModel.Containers.DriverActivity.AlgorithmArtefacts;
@@ -14,8 +13,6 @@ using ObvoRa.DataModel.Containers.DriverActivity.Abstracts;
 using ObvoRa.DataModel.ViolationAlgorithm.Algorithms;
 using ObvoRa.DataModel.ViolationAlgorithm.Algorithms.Interfaces;
 using ObvoRa.DataModel.ViolationAlgorithm.Extensions;
-using ObvoRa.DataModel.ViolationAlgorithm.Violations;
-using ObvoRa.DataModel.ViolationAlgorithm.Violations.ViolationCodes;
 
 namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms
 {
@@ -24,7 +21,7 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms
         private List<IDriverViolation> _violation;
         private List<WeeklyRestActivity> _algorithmEvents;
 
-        private readonly List<Containers.DriverActivity.DriverActivity> _driverActivities;
+        private readonly List<ObvoRa.DataModel.Containers.DriverActivity.DriverActivity> _driverActivities;
         private readonly List<StartOfWeekActivity> _startOfWeeksOrdered;
         private readonly List<DailyRestActivity> _dailyRests;
         private readonly List<DriverPlace> _driverPlaces;
@@ -38,10 +35,10 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms
         private readonly bool _combinePenalties;
         private readonly WeekRestRecompenseFinderAlgo _weekRestRecompenseFinderAlgo;
         private readonly DailyRestViolationAlgo _dailyRestViolationAlgo;
-        private readonly Containers.Driver.Driver _driver;
+        private readonly ObvoRa.DataModel.Containers.Driver.Driver _driver;
         private readonly AlgorithmRests _goodCandidatesForRecompensateAlgorithmRests;
 
-        public WeekRestViolationAlgoCore(List<Containers.DriverActivity.DriverActivity> driverActivities, List<StartOfWeekActivity> startOfWeeksOrdered, List<BaseEvent> goodCandidatesForRecompensate, IWeekRestViolationChecker weekRestViolationChecker, WeekRestRecompenseFinderAlgo weekRestRecompenseFinderAlgo, bool forceRegularRestInMobilityPackage, bool checkCountryOnMobilityPackageViolation, bool mobilityPackageWeeklyRestsAllowActivityStartTime, bool recompenseWeekRestInFirstFreeSpace, bool combinePenalties, List<DailyRestActivity> dailyRests, List<DriverPlace> driverPlaces, List<BaseEvent> postAlgorithmEvents, DailyRestViolationAlgo dailyRestViolationAlgo, Containers.Driver.Driver driver)
+        public WeekRestViolationAlgoCore(List<ObvoRa.DataModel.Containers.DriverActivity.DriverActivity> driverActivities, List<StartOfWeekActivity> startOfWeeksOrdered, List<BaseEvent> goodCandidatesForRecompensate, IWeekRestViolationChecker weekRestViolationChecker, WeekRestRecompenseFinderAlgo weekRestRecompenseFinderAlgo, bool forceRegularRestInMobilityPackage, bool checkCountryOnMobilityPackageViolation, bool mobilityPackageWeeklyRestsAllowActivityStartTime, bool recompenseWeekRestInFirstFreeSpace, bool combinePenalties, List<DailyRestActivity> dailyRests, List<DriverPlace> driverPlaces, List<BaseEvent> postAlgorithmEvents, DailyRestViolationAlgo dailyRestViolationAlgo, ObvoRa.DataModel.Containers.Driver.Driver driver)
         {
             _driverActivities = driverActivities;
             _startOfWeeksOrdered = startOfWeeksOrdered;

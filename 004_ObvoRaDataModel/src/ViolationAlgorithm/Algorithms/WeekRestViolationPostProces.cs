@@ -79,7 +79,7 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms
         }
 
         public List<WeeklyRestActivity> TryToPreventViolationByAddingRestBelowMinValueBeforeViolation(DateTime violationStartTime, DateTime violationEndTime,
-            List<Containers.DriverActivity.DriverActivity> driverActivities, List<WeeklyRestActivity> weeklyRestsSplitted, List<BaseEvent> originalAlgorithmEvents)
+            List<ObvoRa.DataModel.Containers.DriverActivity.DriverActivity> driverActivities, List<WeeklyRestActivity> weeklyRestsSplitted, List<BaseEvent> originalAlgorithmEvents)
         {
             var maxDistanceBetweenWeekRests = _weekRestViolationChecker.WeekRestViolationDeterminants.MaxDistanceBetweenWeekRests;
             var restsCovering = violationEndTime - violationStartTime;

@@ -5,7 +5,6 @@ using ObvoRa.DataModel.Containers.DriverActivity.AlgorithmArtefacts;
 using ObvoRa.DataModel.Containers.DriverActivity.DailyRest;
 using ObvoRa.DataModel.Extensions;
 using ObvoRa.DataModel.ViolationAlgorithm.EventConditions.Abstracts;
-using ObvoRa.DataModel.ViolationAlgorithm.HelperClasses;
 
 namespace ObvoRa.DataModel.ViolationAlgorithm.EventConditions
 {

@@ -14,7 +14,7 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Extensions
         /// of weekly rests. WeekRests is changed in place, so later pairs see rests added by
         /// earlier ones.
         /// </summary>
-        public static void FillWithRestsEnsuringRestQuantity(this List<WeekActivity> weekActivities, List<DriverActivity.DriverActivity> sortedDriverActivities, IWeekRestViolationDeterminants weekRestViolationDeterminants)
+        public static void FillWithRestsEnsuringRestQuantity(this List<WeekActivity> weekActivities, List<DriverActivity> sortedDriverActivities, IWeekRestViolationDeterminants weekRestViolationDeterminants)
         {
             for (var i = 0; i < weekActivities.Count - 1; i++)
             {
@@ -157,7 +157,7 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Extensions
         /// Trims restToCheck so it no longer overlaps rests already assigned, comparing against
         /// RealRestEndTime rather than EndTime.
         /// </summary>
-        private static void RemoveWeekRests(List<WeeklyRestActivity> twoWeekRests, DriverActivity.DriverActivity restToCheck, List<DriverActivity.DriverActivity> rests)
+        private static void RemoveWeekRests(List<WeeklyRestActivity> twoWeekRests, DriverActivity restToCheck, List<DriverActivity> rests)
         {
             foreach (var twoWeekRest in twoWeekRests)
             {
@@ -183,7 +183,7 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Extensions
                     {
                         // An assigned rest inside the candidate splits it in two: the part before
                         // is cloned into a new candidate, the original keeps the part after.
-                        var leftoverRestActivity = (DriverActivity.DriverActivity)restToCheck.Clone();
+                        var leftoverRestActivity = (DriverActivity)restToCheck.Clone();
                         leftoverRestActivity.EndTime = twoWeekRest.StartTime;
                         rests.Add(leftoverRestActivity);
 

@@ -13,7 +13,7 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Extensions
         /// Expects weeklyRests sorted by start. Every original rest is kept, and between neighbours
         /// too far apart the longest rests found in the gap are added after the earlier one.
         /// </summary>
-        public static List<WeeklyRestActivity> FillWithRestsEnsuringRestInterval(this List<WeeklyRestActivity> weeklyRests, List<DriverActivity.DriverActivity> sortedDriverActivities, TimeSpan maxDistanceBetweenWeekRests, int minimalWeekRestDuration)
+        public static List<WeeklyRestActivity> FillWithRestsEnsuringRestInterval(this List<WeeklyRestActivity> weeklyRests, List<DriverActivity> sortedDriverActivities, TimeSpan maxDistanceBetweenWeekRests, int minimalWeekRestDuration)
         {
             var resultList = new List<WeeklyRestActivity>();
 
@@ -48,7 +48,7 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Extensions
             return resultList;
         }
 
-        private static List<WeeklyRestActivity> GetDurationTopRestsBetween(List<DriverActivity.DriverActivity> sortedDriverActivities, DateTime noRestPeriodStartTime, DateTime noRestPeriodEndTime, int missingRestsNumber, int minimalWeekRestDuration)
+        private static List<WeeklyRestActivity> GetDurationTopRestsBetween(List<DriverActivity> sortedDriverActivities, DateTime noRestPeriodStartTime, DateTime noRestPeriodEndTime, int missingRestsNumber, int minimalWeekRestDuration)
         {
             var missingRests = new List<WeeklyRestActivity>();
             var missingRest = sortedDriverActivities.SortedListGetAllRestsBetween(noRestPeriodStartTime, noRestPeriodEndTime);

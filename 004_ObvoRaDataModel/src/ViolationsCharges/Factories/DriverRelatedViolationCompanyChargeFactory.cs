@@ -1,7 +1,6 @@
 using ObvoRa.DataModel.Containers.Driver;
 using ObvoRa.DataModel.Containers.DriverViolation;
 using ObvoRa.DataModel.Extensions;
-using ObvoRa.DataModel.Extensions.Contracts;
 using ObvoRa.DataModel.Factories;
 using ObvoRa.DataModel.ViolationsCharges.CompanyCharges;
 using ObvoRa.DataModel.ViolationsCharges.Interfaces;

@@ -27,10 +27,10 @@ namespace ObvoRa.DataModel.ViolationsCharges.Factories
         /// <param name="violationType">Type of violation to user</param>
         protected void Register(Type violationType,
                                 Func<IViolationCharge> chargeCreator,
-                                DateTime startFrom)
+                                DateTime startFrom = default(DateTime))
         {
             // Several entries per type are allowed, one per start date; registration order does
-            // not decide which one applies.
+            // not decide which one applies. Without a start date the entry applies from the start.
             if (!registeredCreators.ContainsKey(violationType))
             {
                 registeredCreators[violationType] = new List<ChargeCalculator>();

@@ -10,7 +10,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventAmounts
     /// </summary>
     public class DutySummaryAmountComponent : TimesheetAmountComponentBase
     {
-        public DutySummaryAmountComponent(TimesheetAmounts amounts) : base(CreateRate(amounts), TimesheetAmountCalculationUnitType.Value)
+        public DutySummaryAmountComponent(TimesheetAmounts amounts) : base(CreateRate(amounts), TimesheetAmountCalculationUnitType.Fixed)
         {
         }
 
@@ -21,7 +21,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventAmounts
 
         public override int OrderIndex => 2;
 
-        public override TimesheetAmountComponentType AmountComponentType => TimesheetAmountComponentType.DutySummaryAmountComponent;
+        public override TimesheetAmountComponentType AmountComponentType => TimesheetAmountComponentType.DutySummary;
 
         private static ITimesheetRate CreateRate(TimesheetAmounts amounts)
         {

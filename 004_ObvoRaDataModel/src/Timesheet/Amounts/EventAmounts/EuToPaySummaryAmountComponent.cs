@@ -10,7 +10,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventAmounts
     public class EuToPaySummaryAmountComponent : TimesheetAmountComponentBase
     {
         public EuToPaySummaryAmountComponent(TimesheetAmounts amounts)
-            : base(CreateRate(amounts), TimesheetAmountCalculationUnitType.Value)
+            : base(CreateRate(amounts), TimesheetAmountCalculationUnitType.Fixed)
         { }
 
         public override string EventName => string.Empty;
@@ -20,7 +20,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventAmounts
         /// </summary>
         public override int OrderIndex => 2;
 
-        public override TimesheetAmountComponentType AmountComponentType => TimesheetAmountComponentType.EuToPaySummaryAmountComponent;
+        public override TimesheetAmountComponentType AmountComponentType => TimesheetAmountComponentType.EuToPaySummary;
 
         /// <summary>
         /// Reads only the EU work to pay component; other EU amounts do not enter this total.

@@ -9,7 +9,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventAmounts
     /// </summary>
     public class NightWorkSummaryAmountComponent : TimesheetAmountComponentBase
     {
-        public NightWorkSummaryAmountComponent(TimesheetAmounts amounts) : base(CreateRate(amounts), TimesheetAmountCalculationUnitType.Value)
+        public NightWorkSummaryAmountComponent(TimesheetAmounts amounts) : base(CreateRate(amounts), TimesheetAmountCalculationUnitType.Fixed)
         {
         }
 
@@ -17,7 +17,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventAmounts
 
         public override int OrderIndex => 8;
 
-        public override TimesheetAmountComponentType AmountComponentType => TimesheetAmountComponentType.NightWorkSummaryAmountComponent;
+        public override TimesheetAmountComponentType AmountComponentType => TimesheetAmountComponentType.NightWorkSummary;
 
         /// <summary>
         /// Copies a single component's amount into a constant rate, so later changes to that

@@ -11,7 +11,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventAmounts
     /// </summary>
     public class OvertimeSummaryAmountComponent : TimesheetAmountComponentBase
     {
-        public OvertimeSummaryAmountComponent(TimesheetAmounts amounts) : base(CreateRate(amounts), TimesheetAmountCalculationUnitType.Value)
+        public OvertimeSummaryAmountComponent(TimesheetAmounts amounts) : base(CreateRate(amounts), TimesheetAmountCalculationUnitType.Fixed)
         {
         }
 
@@ -19,7 +19,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventAmounts
 
         public override int OrderIndex => 101;
 
-        public override TimesheetAmountComponentType AmountComponentType => TimesheetAmountComponentType.OvertimeSummaryAmountComponent;
+        public override TimesheetAmountComponentType AmountComponentType => TimesheetAmountComponentType.OvertimeSummary;
 
         /// <summary>
         /// Each missing component contributes zero. E.g. overtime 50 of 120.00 and addition for

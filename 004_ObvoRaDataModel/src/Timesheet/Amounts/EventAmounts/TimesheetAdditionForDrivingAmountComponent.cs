@@ -4,6 +4,7 @@ using ObvoRa.DataModel.Containers.Driver;
 using ObvoRa.DataModel.Timesheet.Amounts.EventRates;
 using ObvoRa.DataModel.Timesheet.Interfaces;
 using ObvoRa.DataAccess.Entities;
+using TimesheetRateType = ObvoRa.DataModel.Timesheet.Amounts.EventRates.TimesheetRateType;
 using ObvoRa.Localization.Properties;
 
 namespace ObvoRa.DataModel.Timesheet.Amounts.EventAmounts
@@ -26,15 +27,15 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventAmounts
         /// </summary>
         public TimesheetAdditionForDrivingAmountComponent(TimesheetAmounts amounts,
                                                           DriverContract activeContract)
-            : base(CreateRate(amounts, activeContract, TimesheetAmountCalculationUnitType.ByHours),
-                   TimesheetAmountCalculationUnitType.ByHours)
+            : base(CreateRate(amounts, activeContract, TimesheetAmountCalculationUnitType.Hours),
+                   TimesheetAmountCalculationUnitType.Hours)
         { }
 
         public override string EventName
             => Resources.TimesheetAdditionForDrivingAmountComponent;
 
         public override TimesheetAmountComponentType AmountComponentType
-            => TimesheetAmountComponentType.AdditionForDriving;
+            => TimesheetAmountComponentType.DrivingHoursRatesComponent;
 
         /// <summary>
         /// Index 1 places driving first among the components shown here.

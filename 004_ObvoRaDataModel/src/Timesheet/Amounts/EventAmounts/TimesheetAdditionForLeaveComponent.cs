@@ -22,7 +22,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventAmounts
         { }
 
         public TimesheetAdditionForLeaveComponent(TimesheetAdditionForLeave additionForLeave)
-            : base(CreateRate(additionForLeave), TimesheetAmountCalculationUnitType.ByPeriod)
+            : base(CreateRate(additionForLeave), TimesheetAmountCalculationUnitType.Fixed)
         {
             DayType = additionForLeave.DayType;
             // Duration is zero because a ByPeriod amount does not depend on time worked.
@@ -63,7 +63,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventAmounts
             => 90;
 
         public override TimesheetAmountComponentType AmountComponentType
-            => TimesheetAmountComponentType.AdditionForLeave;
+            => TimesheetAmountComponentType.AdditionForLeaveComponent;
 
         private static ITimesheetRate CreateRate(TimesheetAdditionForLeave additionForLeave)
             => new TimesheetFixedRate(additionForLeave.Amount);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using ObvoRa.DataAccess.Entities;
+using TimesheetRateType = ObvoRa.DataModel.Timesheet.Amounts.EventRates.TimesheetRateType;
 using ObvoRa.DataModel.Containers.Driver;
 using ObvoRa.DataModel.Timesheet.Amounts.EventRates;
 using ObvoRa.DataModel.Timesheet.Interfaces;
@@ -32,7 +33,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventAmounts
         /// </summary>
         public override string ComponentEventName => Localization.Properties.Resources.TimesheetAdditionForOvertime100AmountName;
 
-        public override TimesheetAmountComponentType AmountComponentType => TimesheetAmountComponentType.TimesheetAdditionForNotReturnedOvertime100AmountComponent;
+        public override TimesheetAmountComponentType AmountComponentType => TimesheetAmountComponentType.AdditionForNotReturnedOvertime100;
 
         private static ITimesheetRate CreateRate(TimesheetAmounts amounts)
         {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using ObvoRa.DataAccess.Entities;
+using TimesheetRateType = ObvoRa.DataModel.Timesheet.Amounts.EventRates.TimesheetRateType;
 using ObvoRa.DataModel.Containers.Driver;
 using ObvoRa.DataModel.Timesheet.Amounts.EventRates;
 using ObvoRa.DataModel.Timesheet.Interfaces;
@@ -30,7 +31,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventAmounts
         public override string ComponentEventName => Localization.Properties.Resources.TimesheetAdditionForOvertime50AmountName;
 
 
-        public override TimesheetAmountComponentType AmountComponentType => TimesheetAmountComponentType.TimesheetAdditionForNotReturnedOvertime50AmountComponent;
+        public override TimesheetAmountComponentType AmountComponentType => TimesheetAmountComponentType.AdditionForNotReturnedOvertime50;
 
         private static ITimesheetRate CreateRate(TimesheetAmounts amounts)
         {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using ObvoRa.DataAccess.Entities;
+using TimesheetRateType = ObvoRa.DataModel.Timesheet.Amounts.EventRates.TimesheetRateType;
 using ObvoRa.DataModel.Timesheet.Amounts.EventRates;
 using ObvoRa.DataModel.Timesheet.Interfaces;
 
@@ -25,7 +26,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventAmounts
 
         public override string EventName => Localization.Properties.Resources.TimesheetAdditionForOvertime100AmountName;
 
-        public override TimesheetAmountComponentType AmountComponentType => TimesheetAmountComponentType.TimesheetAdditionForOvertime100AmountComponent;
+        public override TimesheetAmountComponentType AmountComponentType => TimesheetAmountComponentType.AdditionForOvertime100;
 
         private static ITimesheetRate CreateRate(TimesheetAmounts amounts)
         {

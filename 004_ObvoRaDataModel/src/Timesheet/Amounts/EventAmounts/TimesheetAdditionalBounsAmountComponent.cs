@@ -19,10 +19,10 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventAmounts
         { }
 
         public TimesheetAdditionalBounsAmountComponent(TimesheetAdditionalBonus bonus)
-            : base(CreateRate(bonus), TimesheetAmountCalculationUnitType.ByDays)
+            : base(CreateRate(bonus), TimesheetAmountCalculationUnitType.Items)
         {
             BonusType = bonus.BonusType;
-            // Quantity becomes whole days of duration, matching the ByDays unit passed to the
+            // Quantity becomes whole days of duration, matching the Items unit passed to the
             // base.
             Duration = new TimeSpan(bonus.Quantity, 0, 0, 0);
         }
@@ -42,7 +42,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventAmounts
             => 99;
 
         public override TimesheetAmountComponentType AmountComponentType
-            => TimesheetAmountComponentType.AdditionalBonus;
+            => TimesheetAmountComponentType.AdditionalBounsAmountComponent;
 
         private static ITimesheetRate CreateRate(TimesheetAdditionalBonus bonus)
             => new TimesheetFixedRate(bonus.BonusRate);

@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using ObvoRa.DataModel.Containers.Driver;
+using ObvoRa.DataAccess.Entities;
 
 namespace ObvoRa.DataModel.Timesheet.Amounts.EventAmounts
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using ObvoRa.Localization.Properties;
 using ObvoRa.DataModel.Timesheet.Interfaces;
-using ObvoRa.DataAccess.Entities.Exceptions;
 using ObvoRa.DataModel.Timesheet.Amounts.EventRates;
 using ObvoRa.DataModel.Timesheet.Extensions;
 using ObvoRa.DataAccess.Entities;
@@ -23,7 +22,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventAmounts
         /// show the monthly-rate label.
         /// </summary>
         public override string EventName => _contractType.IsCivilLawAgreementOrSelfEmployment() ? Resources.TimeshetAmountsEventRate : Resources.TimesheetAmountsEventMonthRate;
-        public override TimesheetAmountComponentType AmountComponentType => TimesheetAmountComponentType.Basic;
+        public override TimesheetAmountComponentType AmountComponentType => TimesheetAmountComponentType.BaseAmount;
 
         public TimesheetAmountBasis(
             IEnumerable<ITimesheetRate> rates,
@@ -36,20 +35,20 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventAmounts
         }
 
         /// <summary>
-        /// Daily settlement is paid per hour with netto. Any other settlement pays the whole period
+        /// Hour settlement is paid per hour with netto. Any other settlement pays the whole period
         /// rate as one amount.
         /// </summary>
         public TimesheetAmountBasis(TimesheetAmounts amounts)
-            : base(CreateRate(amounts), amounts.Contract.Settlement == SettlementType.Daily 
-                ? TimesheetAmountCalculationUnitType.HourlyWithNetto 
-                : TimesheetAmountCalculationUnitType.Amount)
+            : base(CreateRate(amounts), amounts.Contract.Settlement == SettlementType.Hour 
+                ? TimesheetAmountCalculationUnitType.Hours 
+                : TimesheetAmountCalculationUnitType.Fixed)
         {
             _contractType = amounts.Contract.Type;
         }
 
         private static ITimesheetRate CreateRate(TimesheetAmounts amounts)
         {
-            if (amounts.Contract.Settlement == SettlementType.Daily)
+            if (amounts.Contract.Settlement == SettlementType.Hour)
             {
                 // The month's working-days hour rate takes precedence; the period hour rate is
                 // used only when the former is null.

@@ -57,12 +57,12 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventAmounts
         /// </summary>
         protected virtual decimal CalculateAmount()
         {
-            if (_calculationUnit == TimesheetAmountCalculationUnitType.Events)
+            if (_calculationUnit == TimesheetAmountCalculationUnitType.Fixed)
             {
                 // Rounding is AwayFromZero, so 10.005 becomes 10.01, not the banker's 10.00.
                 return Math.Round(_rates.RatesSum, 2, MidpointRounding.AwayFromZero);
             }
-            if (_calculationUnit == TimesheetAmountCalculationUnitType.Days || _calculationUnit == TimesheetAmountCalculationUnitType.Percentage)
+            if (_calculationUnit == TimesheetAmountCalculationUnitType.Days || _calculationUnit == TimesheetAmountCalculationUnitType.Items)
             {
                 // For example, a rate sum of 45.50 over 3 days gives 136.50.
                 return Math.Round(_rates.RatesSum * Duration.Days, 2, MidpointRounding.AwayFromZero);

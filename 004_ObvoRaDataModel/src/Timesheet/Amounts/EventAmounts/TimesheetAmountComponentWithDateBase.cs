@@ -32,7 +32,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventAmounts
         public override string EventName
         {
             // For a month of 2023-03 the prefix is the text name of month 3 followed by 2023.
-            get { return $"{DateHelper.ConvertMonthNumberToText(Month.Month)} {Month.Year} - {ComponentEventName}"; }
+            get { return $"{TimeHelper.ConvertMonthToText(Month.Month)} {Month.Year} - {ComponentEventName}"; }
         }
 
         public override string EventShortName

@@ -43,7 +43,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventAmounts
 
     public override string EventName => Resources.DeductionEventName;
 
-    public override TimesheetAmountComponentType AmountComponentType => (_dayType.IsNotPaidLeaveDayType() || _dayType.IsNotPaidSickDayType()) ? TimesheetAmountComponentType.Deduction : TimesheetAmountComponentType.Undefined;
+    public override TimesheetAmountComponentType AmountComponentType => (_dayType.IsNotPaidLeaveDayType() || _dayType.IsNotPaidSickDayType()) ? TimesheetAmountComponentType.DeductionForNotPaidLeave : TimesheetAmountComponentType.Deductions;
 
     public DriverDayType DayType => _dayType;
 
@@ -54,7 +54,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventAmounts
     {
       // Per-day units multiply the summed rates by Days, e.g. rates summing to 40 over 3 days give
       // 120; other units use the base calculation.
-      if(CalculationUnit == TimesheetAmountCalculationUnitType.Day)
+      if(CalculationUnit == TimesheetAmountCalculationUnitType.Days)
       {
         return Rates.RatesSum * (new decimal(Days));
       }

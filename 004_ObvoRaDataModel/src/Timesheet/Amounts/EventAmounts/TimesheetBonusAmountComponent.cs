@@ -4,6 +4,7 @@ using ObvoRa.DataModel.Containers.Driver;
 using ObvoRa.DataModel.Timesheet.Interfaces;
 using ObvoRa.DataModel.Timesheet.Amounts.EventRates;
 using ObvoRa.DataAccess.Entities;
+using TimesheetRateType = ObvoRa.DataModel.Timesheet.Amounts.EventRates.TimesheetRateType;
 
 namespace ObvoRa.DataModel.Timesheet.Amounts.EventAmounts
 {
@@ -32,7 +33,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventAmounts
         /// agree.
         /// </summary>
         public TimesheetBonusAmountComponent(TimesheetAmounts amounts, DriverBonusAdditionalRate bonusRate)
-            : base(CreateRate(amounts, bonusRate, TimesheetAmountCalculationUnitType.Amount), TimesheetAmountCalculationUnitType.Amount)
+            : base(CreateRate(amounts, bonusRate, TimesheetAmountCalculationUnitType.Fixed), TimesheetAmountCalculationUnitType.Fixed)
         {
         }
 

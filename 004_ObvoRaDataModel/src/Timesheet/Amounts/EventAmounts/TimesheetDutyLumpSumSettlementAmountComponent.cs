@@ -16,7 +16,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventAmounts
         private readonly DateTime _periodEndDate;
 
         public TimesheetDutyLumpSumSettlementAmountComponent(DateTime periodStartDate, DateTime periodEndDate, decimal amount)
-            : base(new List<ITimesheetRate> {CreateRate(amount)}, TimesheetAmountCalculationUnitType.Value, TimeSpan.Zero)
+            : base(new List<ITimesheetRate> {CreateRate(amount)}, TimesheetAmountCalculationUnitType.Fixed, TimeSpan.Zero)
         {
             _periodStartDate = periodStartDate;
             _periodEndDate = periodEndDate;
@@ -29,7 +29,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventAmounts
         public override string EventName => string.Format(Localization.Properties.Resources.TimesheetDutyLumpSumSettlementAmountComponent,
             _periodStartDate.ToString("dd-MM-yyyy"), _periodEndDate.ToString("dd-MM-yyyy"));
 
-        public override TimesheetAmountComponentType AmountComponentType => TimesheetAmountComponentType.TimesheetDutyLumpSumSettlementAmountComponent;
+        public override TimesheetAmountComponentType AmountComponentType => TimesheetAmountComponentType.DutyLumpSumSettlementComponent;
 
         /// <summary>
         /// Order 98 places this row just before the general lump-sum settlement row at 101.

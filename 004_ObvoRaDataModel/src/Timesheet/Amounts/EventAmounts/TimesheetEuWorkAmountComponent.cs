@@ -14,7 +14,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventAmounts
     {
         public override string EventName { get { return Resources.TimesheetAmountsEuWorkRate; } }
 
-        public override TimesheetAmountComponentType AmountComponentType { get { return TimesheetAmountComponentType.EuWorkAmounts; } }
+        public override TimesheetAmountComponentType AmountComponentType { get { return TimesheetAmountComponentType.EuWork; } }
 
         public override int OrderIndex => 1;
 
@@ -26,7 +26,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventAmounts
         }
 
         public TimesheetEuWorkAmountComponent(DriverAdditionalRates additionalRates)
-            : base(CreateRate(additionalRates), TimesheetAmountCalculationUnitType.Amount)
+            : base(CreateRate(additionalRates), TimesheetAmountCalculationUnitType.Fixed)
         {
         }
 

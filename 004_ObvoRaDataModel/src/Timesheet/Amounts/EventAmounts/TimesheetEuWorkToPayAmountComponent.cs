@@ -17,7 +17,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventAmounts
             get { return Resources.TimesheetEuWorkToPayAmountComponent; }
         }
 
-        public override TimesheetAmountComponentType AmountComponentType { get { return TimesheetAmountComponentType.EuWorkToPayAmounts; } }
+        public override TimesheetAmountComponentType AmountComponentType { get { return TimesheetAmountComponentType.EuWorkToPay; } }
 
         /// <summary>
         /// Ordering key used by the dated container and other sorted views.
@@ -35,7 +35,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventAmounts
         /// amountToPay becomes the whole component value.
         /// </summary>
         public TimesheetEuWorkToPayAmountComponent(decimal amountToPay)
-            : base(CreateRate(amountToPay), TimesheetAmountCalculationUnitType.Amount)
+            : base(CreateRate(amountToPay), TimesheetAmountCalculationUnitType.Fixed)
         {
         }
 

@@ -23,14 +23,14 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventAmounts
             _amounts = amounts;
         }
 
-        public TimesheetFixToMinimalAmountComponent(decimal missingAmount, TimesheetAmounts amounts) : base(CreateRate(missingAmount), TimesheetAmountCalculationUnitType.Events)
+        public TimesheetFixToMinimalAmountComponent(decimal missingAmount, TimesheetAmounts amounts) : base(CreateRate(missingAmount), TimesheetAmountCalculationUnitType.Fixed)
         {
             _amounts = amounts;
         }
 
         public override string EventName => Resources.TimesheetAmountsEventFixToMinimal;
 
-        public override TimesheetAmountComponentType AmountComponentType => TimesheetAmountComponentType.FixIncomeToMinimum;
+        public override TimesheetAmountComponentType AmountComponentType => TimesheetAmountComponentType.FixToMinimal;
 
         public override int OrderIndex => 99;
 

@@ -20,7 +20,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventAmounts
         }
 
         public TimesheetLumpSumAllRatesAmountComponent(DriverLumpSumRates lumpSumRates)
-            : base(CreateRate(lumpSumRates), TimesheetAmountCalculationUnitType.Events)
+            : base(CreateRate(lumpSumRates), TimesheetAmountCalculationUnitType.Fixed)
         {
         }
 

@@ -27,7 +27,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventAmounts
 
         public override string EventName => Resources.TimesheetAmountsEventLumpSumDuty100;
 
-        public override TimesheetAmountComponentType AmountComponentType => TimesheetAmountComponentType.TimesheetLumpSumDuty100;
+        public override TimesheetAmountComponentType AmountComponentType => TimesheetAmountComponentType.LumpSumDuty100;
 
         /// <summary>
         /// This is the same position as the 50% lump-sum duty item, so this value alone does not

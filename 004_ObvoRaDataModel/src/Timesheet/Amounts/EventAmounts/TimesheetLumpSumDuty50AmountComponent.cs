@@ -27,7 +27,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventAmounts
 
         public override string EventName => Resources.TimesheetAmountsEventLumpSumDuty50;
 
-        public override TimesheetAmountComponentType AmountComponentType => TimesheetAmountComponentType.TimesheetLumpSumDuty50;
+        public override TimesheetAmountComponentType AmountComponentType => TimesheetAmountComponentType.LumpSumDuty50;
 
         /// <summary>
         /// This equals the 100% lump-sum duty item's position, so the two tie on this value.

@@ -20,14 +20,14 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventAmounts
         }
 
         public TimesheetLumpSumDutyAmountComponent(DriverLumpSumRates lumpSumRates)
-            : base(CreateRate(lumpSumRates), TimesheetAmountCalculationUnitType.Events)
+            : base(CreateRate(lumpSumRates), TimesheetAmountCalculationUnitType.Fixed)
         {
         }
 
         public override string EventName => Resources.TimesheetAmountsEventLumpSumDuty;
 
         public override TimesheetAmountComponentType AmountComponentType =>
-            TimesheetAmountComponentType.LumpSumOnDutyOnly;
+            TimesheetAmountComponentType.LumpSumDuty;
 
         public override int OrderIndex => 1;
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using ObvoRa.Localization.Properties;
 using ObvoRa.DataAccess.Entities;
+using TimesheetRateType = ObvoRa.DataModel.Timesheet.Amounts.EventRates.TimesheetRateType;
 using ObvoRa.DataModel.Containers.Driver;
 using ObvoRa.DataModel.Timesheet.Amounts.EventRates;
 using ObvoRa.DataModel.Timesheet.Interfaces;
@@ -31,12 +32,12 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventAmounts
         /// <summary>
         /// Lump-sum form: charged once, so Duration has no effect.
         /// </summary>
-        public TimesheetLumpSumNightWorkAmountComponent(DriverLumpSumRates rates) : base(CreateRate(rates), TimesheetAmountCalculationUnitType.Events)
+        public TimesheetLumpSumNightWorkAmountComponent(DriverLumpSumRates rates) : base(CreateRate(rates), TimesheetAmountCalculationUnitType.Fixed)
         {
         }
 
         public override string EventName => Resources.TimesheetAmountsEventLumpSumNightWork;
-        public override TimesheetAmountComponentType AmountComponentType => TimesheetAmountComponentType.LumpSumNightWorkOnly;
+        public override TimesheetAmountComponentType AmountComponentType => TimesheetAmountComponentType.LumpSumNightWork;
         public override int OrderIndex => 1;
 
         private static ITimesheetRate CreateRate(DriverLumpSumRates rates)

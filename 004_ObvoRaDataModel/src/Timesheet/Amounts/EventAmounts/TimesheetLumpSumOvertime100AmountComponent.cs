@@ -32,6 +32,6 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventAmounts
 
         public override string EventName => Resources.TimesheetAmountsEventLumpSumOvertime100;
 
-        public override TimesheetAmountComponentType AmountComponentType => TimesheetAmountComponentType.TimesheetLumpSumOvertime100;
+        public override TimesheetAmountComponentType AmountComponentType => TimesheetAmountComponentType.LumpSumOvertime100;
     }
 }

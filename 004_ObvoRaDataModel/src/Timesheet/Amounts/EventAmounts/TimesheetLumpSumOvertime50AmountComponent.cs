@@ -31,6 +31,6 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventAmounts
         /// <summary>
         /// This override keeps the item's type code apart from the one its base class reports.
         /// </summary>
-        public override TimesheetAmountComponentType AmountComponentType => TimesheetAmountComponentType.TimesheetLumpSumOvertime50;
+        public override TimesheetAmountComponentType AmountComponentType => TimesheetAmountComponentType.LumpSumOvertime50;
     }
 }

@@ -20,14 +20,14 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventAmounts
         }
 
         public TimesheetLumpSumOvertimeRateAmountComponent(DriverLumpSumRates lumpSumRates)
-            : base(CreateRate(lumpSumRates), TimesheetAmountCalculationUnitType.Events)
+            : base(CreateRate(lumpSumRates), TimesheetAmountCalculationUnitType.Fixed)
         {
         }
 
         public override string EventName => Resources.TimesheetAmountsEventLumpSumOvertimeRate;
 
         public override TimesheetAmountComponentType AmountComponentType =>
-            TimesheetAmountComponentType.LumpSumOvertimeOnly;
+            TimesheetAmountComponentType.LumpSumOvertime;
 
         public static ITimesheetRate CreateRate(DriverLumpSumRates lumpSumRates)
         {

@@ -16,7 +16,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventAmounts
         private readonly DateTime _periodEndDate;
 
         public TimesheetLumpSumSettlementAmountComponent(DateTime periodStartDate, DateTime periodEndDate, decimal allRates, decimal overhours, decimal nightWork)
-            : base(CreateRates(allRates, overhours, nightWork), TimesheetAmountCalculationUnitType.Value, TimeSpan.Zero)
+            : base(CreateRates(allRates, overhours, nightWork), TimesheetAmountCalculationUnitType.Fixed, TimeSpan.Zero)
         {
             _periodStartDate = periodStartDate;
             _periodEndDate = periodEndDate;
@@ -25,7 +25,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventAmounts
         public override string EventName => string.Format(Localization.Properties.Resources.TimesheetLumpSumSettlementAmountComponent,
             _periodStartDate.ToString("dd-MM-yyyy"), _periodEndDate.ToString("dd-MM-yyyy"));
 
-        public override TimesheetAmountComponentType AmountComponentType => TimesheetAmountComponentType.TimesheetLumpSumSettlementAmountComponent;
+        public override TimesheetAmountComponentType AmountComponentType => TimesheetAmountComponentType.LumpSumSettlementComponent;
 
         public override int OrderIndex => 101;
 

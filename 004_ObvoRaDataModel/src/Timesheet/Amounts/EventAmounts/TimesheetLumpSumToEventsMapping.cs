@@ -89,7 +89,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventAmounts
 
             // LumpSumAll covers the union of the duty, night-hours and overhours groups below.
             // Keep it in sync when a group changes.
-            if(lumpSum.AmountComponentType == TimesheetAmountComponentType.LumpSumAll)
+            if(lumpSum.AmountComponentType == TimesheetAmountComponentType.LumpSumAllRates)
             {
                 result.Add(typeof(TimesheetDuty100AmountComponent));
                 result.Add(typeof(TimesheetDuty50AmountComponent));
@@ -106,20 +106,20 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventAmounts
                 result.Add(typeof(TimesheetWeekOvertimeAmountComponent));
                 result.Add(typeof(TimesheetSundayOrHolidayWorkAmountComponent));
             } 
-            else if (lumpSum.AmountComponentType == TimesheetAmountComponentType.LumpSumDepartureAndArrival
-              || lumpSum.AmountComponentType == TimesheetAmountComponentType.LumpSumDutyOnDepartureAndArrivalDay
-              || lumpSum.AmountComponentType == TimesheetAmountComponentType.LumpSumMidtripDutyAll)
+            else if (lumpSum.AmountComponentType == TimesheetAmountComponentType.LumpSumDuty
+              || lumpSum.AmountComponentType == TimesheetAmountComponentType.LumpSumDuty50
+              || lumpSum.AmountComponentType == TimesheetAmountComponentType.LumpSumDuty100)
             {
                 result.Add(typeof(TimesheetDuty100AmountComponent));
                 result.Add(typeof(TimesheetDuty50AmountComponent));
             }
-            else if (lumpSum.AmountComponentType == TimesheetAmountComponentType.LumpSumNightHoursWork)
+            else if (lumpSum.AmountComponentType == TimesheetAmountComponentType.LumpSumNightWork)
             {
                 result.Add(typeof(TimesheetNightHoursWorkAmountComponent));
             }
-            else if (lumpSum.AmountComponentType == TimesheetAmountComponentType.LumpSumOverhoursAll
-             || lumpSum.AmountComponentType == TimesheetAmountComponentType.LumpSumOverhoursDepartureAndArrival
-             || lumpSum.AmountComponentType == TimesheetAmountComponentType.LumpSumOverhoursMidtrip)
+            else if (lumpSum.AmountComponentType == TimesheetAmountComponentType.LumpSumOvertime
+             || lumpSum.AmountComponentType == TimesheetAmountComponentType.LumpSumOvertime50
+             || lumpSum.AmountComponentType == TimesheetAmountComponentType.LumpSumOvertime100)
             {
                 result.Add(typeof(TimesheetOverPlanAmountComponent));
                 result.Add(typeof(TimesheetOvertime100WithAdditionAmountComponent));

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using ObvoRa.DataAccess.Entities;
+using TimesheetRateType = ObvoRa.DataModel.Timesheet.Amounts.EventRates.TimesheetRateType;
 using ObvoRa.DataModel.Containers.Driver;
 using ObvoRa.DataModel.Timesheet.Amounts.EventRates;
 using ObvoRa.DataModel.Timesheet.Interfaces;
@@ -25,7 +26,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventAmounts
 
         public override string EventName => Resources.TimesheetAmountsEventNightHoursWorkTime;
         public override string EventShortName => Resources.TimesheetAmountsEventNightHoursWorkTimeShortName;
-        public override TimesheetAmountComponentType AmountComponentType => TimesheetAmountComponentType.NightHoursWork;
+        public override TimesheetAmountComponentType AmountComponentType => TimesheetAmountComponentType.NightWork;
         public override int OrderIndex => 7;
 
         private static ITimesheetRate CreateRate(TimesheetAmounts amounts, DriverContract activeContract, TimesheetAmountCalculationUnitType calculationUnit)

@@ -16,7 +16,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventAmounts
         public override string EventName 
             => Resources.TimesheetAmountsEventOverPlanAmount;
         public override TimesheetAmountComponentType AmountComponentType
-            => TimesheetAmountComponentType.OverPlanAmounts;
+            => TimesheetAmountComponentType.OverPlanPayment;
         public override int OrderIndex
             => 99;
 
@@ -33,7 +33,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventAmounts
         /// addition.
         /// </summary>
         public TimesheetOverPlanAmountComponent(TimesheetAmounts amounts, TimesheetConfiguration configuration)
-            : base(CreateRate(amounts, 0.0m, configuration), TimesheetAmountCalculationUnitType.HourlyWithNetto)
+            : base(CreateRate(amounts, 0.0m, configuration), TimesheetAmountCalculationUnitType.Hours)
         {
         }
 

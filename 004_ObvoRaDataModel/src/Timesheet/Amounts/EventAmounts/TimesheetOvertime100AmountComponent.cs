@@ -15,7 +15,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventAmounts
     {
         public override string EventName { get { return Resources.TimesheetOvertime100AmountName; } }
 
-        public override TimesheetAmountComponentType AmountComponentType { get { return TimesheetAmountComponentType.HoursOvertime100Amounts; } }
+        public override TimesheetAmountComponentType AmountComponentType { get { return TimesheetAmountComponentType.Overtime100; } }
 
         public TimesheetOvertime100AmountComponent(
             IEnumerable<ITimesheetRate> rates,
@@ -30,7 +30,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventAmounts
         /// later.
         /// </summary>
         public TimesheetOvertime100AmountComponent(TimesheetAmounts amounts, TimesheetConfiguration configuration)
-            : base(CreateRate(amounts, 0.0m, configuration), TimesheetAmountCalculationUnitType.HourlyWithNetto)
+            : base(CreateRate(amounts, 0.0m, configuration), TimesheetAmountCalculationUnitType.Hours)
         {
         }
 

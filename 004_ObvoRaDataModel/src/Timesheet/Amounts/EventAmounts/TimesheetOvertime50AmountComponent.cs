@@ -15,7 +15,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventAmounts
     {
         public override string EventName { get { return Resources.TimesheetOvertime50AmountName; } }
 
-        public override TimesheetAmountComponentType AmountComponentType { get { return TimesheetAmountComponentType.HoursOvertime50Amounts; } }
+        public override TimesheetAmountComponentType AmountComponentType { get { return TimesheetAmountComponentType.Overtime50; } }
 
         public TimesheetOvertime50AmountComponent(
             IEnumerable<ITimesheetRate> rates,
@@ -29,7 +29,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventAmounts
         /// Built with an additional hour rate of 0 until ReloadRate is called.
         /// </summary>
         public TimesheetOvertime50AmountComponent(TimesheetAmounts amounts, TimesheetConfiguration configuration)
-            : base(CreateRate(amounts, 0.0m, configuration), TimesheetAmountCalculationUnitType.HourlyWithNetto)
+            : base(CreateRate(amounts, 0.0m, configuration), TimesheetAmountCalculationUnitType.Hours)
         {
         }
 

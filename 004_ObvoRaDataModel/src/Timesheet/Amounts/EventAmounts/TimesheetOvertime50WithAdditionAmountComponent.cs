@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using ObvoRa.DataAccess.Entities;
+using TimesheetRateType = ObvoRa.DataModel.Timesheet.Amounts.EventRates.TimesheetRateType;
 using ObvoRa.DataModel.Timesheet.Amounts.EventRates;
 using ObvoRa.DataModel.Timesheet.Configuration;
 using ObvoRa.DataModel.Timesheet.Interfaces;
@@ -37,7 +38,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventAmounts
         }
 
         public override string EventName => Resources.TimesheetAmountsEventOvertime50;
-        public override TimesheetAmountComponentType AmountComponentType => TimesheetAmountComponentType.WorkedOvertime50;
+        public override TimesheetAmountComponentType AmountComponentType => TimesheetAmountComponentType.Overtime50WithAddition;
 
         private static ITimesheetRate CreateAdditionalRate(TimesheetAmounts amounts)
         {

@@ -4,6 +4,7 @@ using ObvoRa.DataModel.Containers.Driver;
 using ObvoRa.DataModel.Timesheet.Interfaces;
 using ObvoRa.DataModel.Timesheet.Amounts.EventRates;
 using ObvoRa.DataAccess.Entities;
+using TimesheetRateType = ObvoRa.DataModel.Timesheet.Amounts.EventRates.TimesheetRateType;
 
 namespace ObvoRa.DataModel.Timesheet.Amounts.EventAmounts
 {
@@ -32,7 +33,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventAmounts
         /// always agree.
         /// </summary>
         public TimesheetRewardAmountComponent(TimesheetAmounts amounts, DriverRewardAdditionalRate rewardRate)
-            : base(CreateRate(amounts, rewardRate, TimesheetAmountCalculationUnitType.Amount), TimesheetAmountCalculationUnitType.Amount)
+            : base(CreateRate(amounts, rewardRate, TimesheetAmountCalculationUnitType.Fixed), TimesheetAmountCalculationUnitType.Fixed)
         {
         }
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using ObvoRa.DataModel.Timesheet.Amounts.EventRates;
 using ObvoRa.DataModel.Timesheet.Interfaces;
 using ObvoRa.DataAccess.Entities;
+using TimesheetRateType = ObvoRa.DataModel.Timesheet.Amounts.EventRates.TimesheetRateType;
 using ObvoRa.Localization.Properties;
 
 namespace ObvoRa.DataModel.Timesheet.Amounts.EventAmounts
@@ -24,7 +25,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventAmounts
 
         public override string EventName => Resources.TimesheetAmountsSundayOrHolidayWork;
         public override string EventShortName => Resources.TimesheetAmountsSundayOrHolidayWorkShortName;
-        public override TimesheetAmountComponentType AmountComponentType => TimesheetAmountComponentType.SundayAndHolidayOvertime100;
+        public override TimesheetAmountComponentType AmountComponentType => TimesheetAmountComponentType.SundayOrHolidayWork;
 
         private static ITimesheetRate CreateRate(TimesheetAmounts amounts)
         {

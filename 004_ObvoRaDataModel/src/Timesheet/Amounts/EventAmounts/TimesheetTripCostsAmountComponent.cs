@@ -16,13 +16,13 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventAmounts
         {
         }
 
-        public TimesheetTripCostsAmountComponent(decimal amount) : base(CreateRate(amount), TimesheetAmountCalculationUnitType.Value)
+        public TimesheetTripCostsAmountComponent(decimal amount) : base(CreateRate(amount), TimesheetAmountCalculationUnitType.Fixed)
         {
         }
 
         public override string EventName => Localization.Properties.Resources.TimesheetTripCostsAmountComponentEventName;
 
-        public override TimesheetAmountComponentType AmountComponentType => TimesheetAmountComponentType.TimesheetTripCostsAmountComponent;
+        public override TimesheetAmountComponentType AmountComponentType => TimesheetAmountComponentType.TripCosts;
 
         /// <summary>
         /// Order 8 is shared with the night-work summary row, so the sort order between those two

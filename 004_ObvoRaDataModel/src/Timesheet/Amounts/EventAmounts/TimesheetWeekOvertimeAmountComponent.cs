@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using ObvoRa.DataModel.Timesheet.Amounts.EventRates;
 using ObvoRa.DataModel.Timesheet.Interfaces;
 using ObvoRa.DataAccess.Entities;
+using TimesheetRateType = ObvoRa.DataModel.Timesheet.Amounts.EventRates.TimesheetRateType;
 using ObvoRa.Localization.Properties;
 
 namespace ObvoRa.DataModel.Timesheet.Amounts.EventAmounts
@@ -27,7 +28,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventAmounts
 
         public override string EventName => Resources.TimesheetAmountsEventWeekOvertime;
         public override string EventShortName => Resources.TimesheetAmountsEventWeekOvertimeShortName;
-        public override TimesheetAmountComponentType AmountComponentType => TimesheetAmountComponentType.WorkedWeekOvertime100;
+        public override TimesheetAmountComponentType AmountComponentType => TimesheetAmountComponentType.WeekOvertime;
 
         private static ITimesheetRate CreateRate(TimesheetAmounts amounts)
         {

@@ -21,7 +21,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventRates
 		/// <summary>
 		/// precision is ignored when round is false.
 		/// </summary>
-		public TimesheetFixedRate(decimal fixedRate, bool round, int precision)
+		public TimesheetFixedRate(decimal fixedRate, bool round = false, int precision = 2)
 		{
 			if(round)
 			{

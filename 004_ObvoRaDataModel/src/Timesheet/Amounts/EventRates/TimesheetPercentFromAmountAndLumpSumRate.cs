@@ -34,7 +34,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventRates
                 throw new Exception("Niepoprawne użycie TimesheetPercentFromAmountAndLumpSumRate");
             }
 
-            if (rateType == TimesheetRateType.AllRatesRate)
+            if (rateType == TimesheetRateType.AmountRate)
             {
                 // Example: base rate 4000 plus lump sums 300 and 200 gives a base of 4500. For any
                 // other rate type the base stays 0, so RateValue is 0.

@@ -42,11 +42,11 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventRates
 			{
 				_baseRate = amounts.MonthWorkingDaysHourRate?.HourRate ?? amounts.PeriodHourRate.HourRate;
 			}
-			else if(rateType == TimesheetRateType.WorkingMonthNightHourRate)
+			else if(rateType == TimesheetRateType.AmountRate)
 			{
 				// Per-amount contracts take the basic payment as base. Every other settlement
 				// takes the period base rate.
-				if(amounts.Contract.Settlement == DriverContractEntity.SettlementType.ContractPerAmount)
+				if(amounts.Contract.Settlement == DriverContractEntity.SettlementType.ForContract)
 				{
 					_baseRate = amounts.BasicPayment;
 				}

@@ -43,7 +43,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventRates
 				// A missing minimal hour rate counts as zero, which makes the rate value zero.
 				_minimalRate = amounts.WorkingHoursMinimalHourRate?.HourRate ?? 0.0m;
 			}
-			else if(rateType == TimesheetRateType.WorkingMonthNightHourRate)
+			else if(rateType == TimesheetRateType.AmountRate)
 			{
 				// A missing minimal amount counts as zero, the same as above.
 				_minimalRate = amounts.MinimalAmountForWorkingHours?.Amount ?? 0.0m;

@@ -23,7 +23,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventRates
                     // Per-period fixed values go to TimesheetConstRate with the nullable Value as
                     // is. Other units use TimesheetFixedRate, where a missing value counts as
                     // zero.
-                    if (componentCalculationUnit == TimesheetAmountCalculationUnitType.ByPeriod)
+                    if (componentCalculationUnit == TimesheetAmountCalculationUnitType.Fixed)
                         return new TimesheetConstRate(rateConfiguration.Value);
 
                     return new TimesheetFixedRate(rateConfiguration.Value ?? 0.0m);

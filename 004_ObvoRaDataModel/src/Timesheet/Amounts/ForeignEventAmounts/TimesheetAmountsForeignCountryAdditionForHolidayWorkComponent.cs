@@ -30,7 +30,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.ForeignEventAmounts
         {
             get
             {
-                return ObvoRa.DataAccess.Entities.TimesheetAmountComponentType.AdditionForHolidayWork;
+                return ObvoRa.DataAccess.Entities.TimesheetAmountComponentType.ForeignCountryAdditionForHolidayWork;
             }
         }
     }

@@ -35,7 +35,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.ForeignEventAmounts
         {
             get
             {
-                return ObvoRa.DataAccess.Entities.TimesheetAmountComponentType.ExtraAddition;
+                return ObvoRa.DataAccess.Entities.TimesheetAmountComponentType.ForeignCountryExtraAdditionComponent;
             }
         }
     }

@@ -61,11 +61,11 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.ForeignEventAmounts
         protected virtual decimal CalculateAmount()
         {
             decimal multiplier = _isNegative ? -1.0M : 1.0M;
-            if (_calculationUnit == TimesheetAmountCalculationUnitType.Constant)
+            if (_calculationUnit == TimesheetAmountCalculationUnitType.Fixed)
             {
                 return multiplier * _rate.RateValue;
             }
-            if (_calculationUnit == TimesheetAmountCalculationUnitType.MultipledByDays || _calculationUnit == TimesheetAmountCalculationUnitType.MultipledByDaysAbsoluteDays)
+            if (_calculationUnit == TimesheetAmountCalculationUnitType.Days || _calculationUnit == TimesheetAmountCalculationUnitType.Items)
             {
                 return multiplier * _rate.RateValue * Duration.Days;
             }

@@ -41,7 +41,7 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms.Abstracts
 
         public IEnumerable<BaseEvent> AlgorithmEvents => null;
 
-        public IEnumerable<IDriverViolation> GetViolations(IEnumerable<Containers.DriverActivity.DriverActivity> driverActivities)
+        public IEnumerable<IDriverViolation> GetViolations(IEnumerable<ObvoRa.DataModel.Containers.DriverActivity.DriverActivity> driverActivities)
         {
             var divingEventsFinder = new DivingEventsFinder(AlgorithmConditions.ToList());
             var algorithmEvents = divingEventsFinder.GetEvents(driverActivities);
@@ -49,7 +49,7 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms.Abstracts
             return Violations;
         }
 
-        public void Processs(List<Containers.DriverActivity.DriverActivity> driverActivities, List<BaseEvent> algorithmEventsOrdered)
+        public void Processs(List<ObvoRa.DataModel.Containers.DriverActivity.DriverActivity> driverActivities, List<BaseEvent> algorithmEventsOrdered)
         {
             // The list is rebuilt on every run, so Violations holds only the last run's results.
             // Before the first run it is null.
