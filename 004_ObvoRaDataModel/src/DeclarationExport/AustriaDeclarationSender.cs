@@ -27,9 +27,10 @@ namespace ObvoRa.DataModel.DeclarationExport
         private readonly IModelCreator _modelCreator;
         private readonly IUnitOfWorkFactory _unitOfWorkFactory;
         public static string AustriaSubfolder = "Austria";
-        private const string Url = @"https://www4.formularservice.gv.at/formularserver/user/formular.aspx?pid=fe66cedb506e495c94b3e826701443e5&pn=B0d66e914664149109b455bce26ceca4a&lang=pl";
-        private const string PostUrl = @"https://www4.formularservice.gv.at/formularserver/user/formular.aspx?__STACKPARA=lang%3d1045&__jumpie#scrollid";
-        private const string DownloadUrl = @"https://www4.formularservice.gv.at/formularserver/user/";
+        // The form server's address comes from the AustriaDeclarationServiceUrl setting (ending in a slash); the public address is the default.
+        private static readonly string DownloadUrl = System.Configuration.ConfigurationManager.AppSettings["AustriaDeclarationServiceUrl"] ?? @"https://www4.formularservice.gv.at/formularserver/user/";
+        private static readonly string Url = DownloadUrl + @"formular.aspx?pid=fe66cedb506e495c94b3e826701443e5&pn=B0d66e914664149109b455bce26ceca4a&lang=pl";
+        private static readonly string PostUrl = DownloadUrl + @"formular.aspx?__STACKPARA=lang%3d1045&__jumpie#scrollid";
         private const string MozillaAgent = @"Mozilla/5.0 (compatible; MSIE 9.0; Windows NT 6.1; Win64; x64; Trident/5.0)";
 
         public AustriaDeclarationSender(IModelCreator modelCreator, IUnitOfWorkFactory unitOfWorkFactory)
@@ -115,7 +116,7 @@ namespace ObvoRa.DataModel.DeclarationExport
                     Driver = declaration.Driver,
                     DateFrom = declaration.DateFrom,
                     DateTo = declaration.DateTo,
-                    DeclarationType = DataAccess.Entities.ForeignWorkDeclarationType.Notification,
+                    DeclarationType = DataAccess.Entities.ForeignWorkDeclarationType.Austria,
                     ConfirmationReceived = true
                 });
 

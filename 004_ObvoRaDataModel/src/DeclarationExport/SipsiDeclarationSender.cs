@@ -164,7 +164,7 @@ namespace ObvoRa.DataModel.DeclarationExport
                         CPSVille = sipsiDeclaration.Company.FranceRepresentative.City // miasto
                     },
                     Telephone = sipsiDeclaration.Company.FranceRepresentative.Phone, //Telefon
-                    LieuControle = sipsiDeclaration.Company.FranceRepresentative.DocumentLocation == SipsiDeclaration.SipsiCompanyRepresentativeDocumentLocation.Server ? "SERVEUR" : "REPRESENTANT",
+                    LieuControle = sipsiDeclaration.Company.FranceRepresentative.DocumentLocation == Containers.Company.FranceRepresentative.DocumentStorageLocation.SecureStoragePlace ? "SERVEUR" : "REPRESENTANT",
                 },
                 SalarieDetachesDAE = new[]
                 {
@@ -224,7 +224,7 @@ namespace ObvoRa.DataModel.DeclarationExport
                     Driver = declaration.Driver,
                     DateFrom = declaration.DateFrom,
                     DateTo = declaration.DateTo,
-                    DeclarationType = ForeignWorkDeclarationType.Delegation,
+                    DeclarationType = ForeignWorkDeclarationType.France,
                     DeclarationCode = result.code,
                     ConfirmationReceived = false
                 });
@@ -252,7 +252,7 @@ namespace ObvoRa.DataModel.DeclarationExport
                     return "AVANCES";
                 case SipsiDeclaration.SipsiPaymentType.LumpSum:
                     return "VERSEMENT";
-                case SipsiDeclaration.SipsiPaymentType.Other:
+                case SipsiDeclaration.SipsiPaymentType.OtherPayment:
                 default:
                     return "AUTRE";
             }
@@ -335,7 +335,7 @@ namespace ObvoRa.DataModel.DeclarationExport
                 // three version parts.
                 wc.Headers[HttpRequestHeader.UserAgent] = "ObvoRa/v" + Assembly.GetExecutingAssembly().GetName().Version.ToString(3) + " (" + GetOSInfo() + ")";
                 wc.Encoding = Encoding.UTF8;
-                wc.UploadString("https://stats.vendor.example/sipsi_log", JsonConvert.SerializeObject(registrationData));
+                wc.UploadString(System.Configuration.ConfigurationManager.AppSettings["SipsiStatisticsUrl"] ?? "https://stats.vendor.example/sipsi_log", JsonConvert.SerializeObject(registrationData));
             }
             catch
             {

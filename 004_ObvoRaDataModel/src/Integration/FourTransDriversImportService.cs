@@ -203,12 +203,12 @@ namespace ObvoRa.DataModel.Integration
                     driverContract.AdditionalRates.BonusRate.Value = GetAmount(GetColumn(BonusColumn, columns, columnNameToIndexDictionary));
                     driverContract.DriverQualifications = GetFranceDriverQualifications(GetColumn(DriverQualificationForFranceColumn, columns, columnNameToIndexDictionary));
                    
-                    driverContract.DriverQualificationsAustria = DriverContractEntity.AustriaDriverQualificationsType.Nullable;
-                    driverContract.DriverQualificationsLuxembourg = DriverContractEntity.LuxembourgDriverQualificationsType.Nullable;
-                    driverContract.DriverQualificationsItaly = DriverContractEntity.ItalyDriverQualificationsType.Nullable;
-                    driverContract.DriverQualificationsBelgium= DriverContractEntity.BelgiumDriverQualificationsType.Nullable;
-                    driverContract.DriverQualificationsFinland = DriverContractEntity.FinlandDriverQualificationsType.Nullable;
-                    driverContract.DriverQualificationsDenmark = DriverContractEntity.DenmarkDriverQualificationsType.Nullable;
+                    driverContract.DriverQualificationsAustria = DriverContractEntity.AustriaDriverQualificationsType.NotSet;
+                    driverContract.DriverQualificationsLuxembourg = DriverContractEntity.LuxembourgDriverQualificationsType.NotSet;
+                    driverContract.DriverQualificationsItaly = DriverContractEntity.ItalyDriverQualificationsType.NotSet;
+                    driverContract.DriverQualificationsBelgium= DriverContractEntity.BelgiumDriverQualificationsType.NotSet;
+                    driverContract.DriverQualificationsFinland = DriverContractEntity.FinlandDriverQualificationsType.NotSet;
+                    driverContract.DriverQualificationsDenmark = DriverContractEntity.DenmarkDriverQualificationsType.NotSet;
 
                     var driverContractStorage = new DriverContractStorage(connection, driver);
 
@@ -357,7 +357,7 @@ namespace ObvoRa.DataModel.Integration
                 return DriverContractEntity.ContractType.Task;
             }
 
-            return DriverContractEntity.ContractType.Empty;
+            return DriverContractEntity.ContractType.NotSet;
         }
 
         /// <summary>
@@ -405,7 +405,7 @@ namespace ObvoRa.DataModel.Integration
                 return DriverContractEntity.SettlementType.Month;
             }
 
-            return DriverContractEntity.SettlementType.Accounting;
+            return DriverContractEntity.SettlementType.Hour;
         }
 
         private bool GetIsMinimalRate(string amount)
@@ -435,51 +435,51 @@ namespace ObvoRa.DataModel.Integration
         {
             if (string.IsNullOrWhiteSpace(qualifications))
             {
-                return DriverContractEntity.FranceDriverQualificationsType.Nullable;
+                return DriverContractEntity.FranceDriverQualificationsType.NotSet;
             }
 
             // Checked in order by substring, so the first code found in the text wins.
             if (qualifications.Contains("120M"))
             {
-                return DriverContractEntity.FranceDriverQualificationsType.Driver_120M;
+                return DriverContractEntity.FranceDriverQualificationsType.VehiclesFrom3Comma5To11;
             }
 
             if (qualifications.Contains("128M"))
             {
-                return DriverContractEntity.FranceDriverQualificationsType.Driver_128M;
+                return DriverContractEntity.FranceDriverQualificationsType.VehiclesFrom11To19;
             }
 
             if (qualifications.Contains("138M"))
             {
-                return DriverContractEntity.FranceDriverQualificationsType.Driver_138M;
+                return DriverContractEntity.FranceDriverQualificationsType.VehiclesAbove19;
             }
 
             if (qualifications.Contains("150M"))
             {
-                return DriverContractEntity.FranceDriverQualificationsType.Driver_150M;
+                return DriverContractEntity.FranceDriverQualificationsType.HighQualifiedTruckDriver;
             }
 
             if (qualifications.Contains("138V"))
             {
-                return DriverContractEntity.FranceDriverQualificationsType.Driver_138V;
+                return DriverContractEntity.FranceDriverQualificationsType.BusDriver;
             }
 
             if (qualifications.Contains("140V"))
             {
-                return DriverContractEntity.FranceDriverQualificationsType.Driver_140V;
+                return DriverContractEntity.FranceDriverQualificationsType.BusDriverAndConductor;
             }
 
             if (qualifications.Contains("145V"))
             {
-                return DriverContractEntity.FranceDriverQualificationsType.Driver_145V;
+                return DriverContractEntity.FranceDriverQualificationsType.TouristBusDriver;
             }
 
             if (qualifications.Contains("150V"))
             {
-                return DriverContractEntity.FranceDriverQualificationsType.Driver_150V;
+                return DriverContractEntity.FranceDriverQualificationsType.BigBusDriver;
             }
 
-            return DriverContractEntity.FranceDriverQualificationsType.Nullable;
+            return DriverContractEntity.FranceDriverQualificationsType.NotSet;
         }
 
         /// <summary>

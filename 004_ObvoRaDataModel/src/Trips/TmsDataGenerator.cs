@@ -22,13 +22,13 @@ namespace ObvoRa.DataModel.Trips
                 return new List<TmsData>();
             }
 
-            // Events are sorted by date so that each TripStart/TripEnd marker splits the stream at
+            // Events are sorted by date so that each Begin/Finish marker splits the stream at
             // the right moment; every later step assumes this chronological order.
             var allSortedListGroupedItems = allTripItems.OrderBy(t => t.EventDate).ToList();
-            // A TripStart opens a new list, and a TripEnd closes the current list and opens a
-            // fresh one. A TripEnd followed by a TripStart therefore leaves an empty list in
+            // A Begin opens a new list, and a Finish closes the current list and opens a
+            // fresh one. A Finish followed by a Begin therefore leaves an empty list in
             // trips. Later steps skip it because it holds no TMS item. Events before the first
-            // TripStart go into the first list.
+            // Begin go into the first list.
             var trips = new List<List<TripItem>>();
             List<TripItem> currentTrip = new List<TripItem>();
             trips.Add(currentTrip);
@@ -38,7 +38,7 @@ namespace ObvoRa.DataModel.Trips
             for (var i = 1; i < allSortedListGroupedItems.Count; i++)
             {
                 var current = allSortedListGroupedItems[i];
-                if (current.TripEvent == TripEventEnum.TripStart)
+                if (current.TripEvent == TripEventEnum.Begin)
                 {
                     currentTrip = new List<TripItem>();
                     trips.Add(currentTrip);
@@ -49,7 +49,7 @@ namespace ObvoRa.DataModel.Trips
                     currentTrip.Add(current);
                 }
 
-                if (current.TripEvent == TripEventEnum.TripEnd)
+                if (current.TripEvent == TripEventEnum.Finish)
                 {
                     currentTrip = new List<TripItem>();
                     trips.Add(currentTrip);
@@ -86,7 +86,7 @@ namespace ObvoRa.DataModel.Trips
                                     // built field by field from the counterpart.
                                     var bilateral = firstOfBilateral.Clone() as TripItem;
                                     var eventDate = firstOfBilateral.EventDate;
-                                    var tripStart = tripEvents.FirstOrDefault(d => d.TripEvent == TripEventEnum.TripStart);
+                                    var tripStart = tripEvents.FirstOrDefault(d => d.TripEvent == TripEventEnum.Begin);
                                     // The copied event date is clamped into the trip. Example:
                                     // loading on day 1 in the previous trip, this trip starting on
                                     // day 3 and unloading on day 5 gives a synthetic loading dated
@@ -96,7 +96,7 @@ namespace ObvoRa.DataModel.Trips
                                         eventDate = tripStart.EventDate;
                                     }
 
-                                    var tripEnd = tripEvents.FirstOrDefault(d => d.TripEvent == TripEventEnum.TripEnd);
+                                    var tripEnd = tripEvents.FirstOrDefault(d => d.TripEvent == TripEventEnum.Finish);
                                     if (tripEnd != null && bilateral.EventDate > tripEnd.EventDate)
                                     {
                                         eventDate = tripEnd.EventDate;
@@ -132,9 +132,9 @@ namespace ObvoRa.DataModel.Trips
             {
                 if (trip.Any(t => t.IsTms))
                 {
-                    // A list with neither a TripStart nor a TripEnd is not a complete trip, so its
+                    // A list with neither a Begin nor a Finish is not a complete trip, so its
                     // documents produce no periods.
-                    if (!trip.Any(t => t.TripEvent == TripEventEnum.TripStart) && !trip.Any(t => t.TripEvent == TripEventEnum.TripEnd))
+                    if (!trip.Any(t => t.TripEvent == TripEventEnum.Begin) && !trip.Any(t => t.TripEvent == TripEventEnum.Finish))
                     {
                         continue;
                     }
@@ -156,8 +156,8 @@ namespace ObvoRa.DataModel.Trips
                     var crossTradeGroups =
                         tripItemsMixed.Where(d => d.IsTms &&
                                                   (d.TmsType == TmsRouteType.CrossTrade ||
-                                                   d.TmsType == TmsRouteType.CrossTradeRight ||
-                                                   d.TmsType == TmsRouteType.CrossTradeLeft))
+                                                   d.TmsType == TmsRouteType.Import ||
+                                                   d.TmsType == TmsRouteType.Export))
                             .GroupBy(d => d.DocNumber)
                             .Where(g => g.Count() == 2)
                             .ToList();
@@ -194,7 +194,7 @@ namespace ObvoRa.DataModel.Trips
                                 // An EU cross-trade period with no cross-trade document in the
                                 // trip cannot be confirmed and is stored as CrossTradeWrong. Every
                                 // other type is stored as it is.
-                                if (crossTradeGroups.Count == 0 || current.TmsType != TmsRouteType.CrossTradeEU)
+                                if (crossTradeGroups.Count == 0 || current.TmsType != TmsRouteType.CrossTrade)
                                 {
                                     tmsData.Add(new TmsData
                                     {
@@ -203,7 +203,7 @@ namespace ObvoRa.DataModel.Trips
                                         UnloadingDate = endDate,
                                         DisplayedLoadingDate = startDate,
                                         DisplayedUnloadingDate = endDate,
-                                        Type = current.TmsType == TmsRouteType.CrossTradeEU ? TmsRouteType.CrossTradeWrong : current.TmsType,
+                                        Type = current.TmsType == TmsRouteType.CrossTrade ? TmsRouteType.CrossTradeWrong : current.TmsType,
                                         IsEmptyLoad = previous.IsEmptyLoad,
                                         LoadingCountry = previous.DestinationCountry?.Name,
                                         UnloadingCountry = current.DestinationCountry?.Name
@@ -259,7 +259,7 @@ namespace ObvoRa.DataModel.Trips
         /// <summary>
         /// The caller passes the cross-trade groups as billateralGroups. Each cross-trade
         /// document's span is cut out of [groupStart, groupEnd]. Overlapped parts become
-        /// CrossTradeConflict linked to that document, and parts left uncovered by every document
+        /// CrossTradeBillateral linked to that document, and parts left uncovered by every document
         /// become CrossTradeWrong. Example: EU period 1–10 and cross-trade 3–6 give a conflict 3–6
         /// and wrong parts 1–3 and 6–10.
         /// </summary>
@@ -377,7 +377,7 @@ namespace ObvoRa.DataModel.Trips
                     UnloadingDate = groupEnd,
                     DisplayedLoadingDate = range.DateFrom,
                     DisplayedUnloadingDate = range.DateTo,
-                    Type = TmsRouteType.CrossTradeConflict,
+                    Type = TmsRouteType.CrossTradeBillateral,
                     LoadingCountry = previous.DestinationCountry?.Name,
                     UnloadingCountry = current.DestinationCountry?.Name,
                     AssociatedTms = range.AssociatedTms,
@@ -407,7 +407,7 @@ namespace ObvoRa.DataModel.Trips
         /// This method expects tmsData sorted by displayed loading date. It walks conflicts in that
         /// order and groups consecutive ones by their first associated document. The first conflict
         /// for a document is kept. A repeat becomes CrossTradeWrong unless the earliest
-        /// CrossTradeLeft ending before it is linked to no conflict. In that case only the first
+        /// Export ending before it is linked to no conflict. In that case only the first
         /// repeat is kept and later ones are converted.
         /// </summary>
         private static void DetermineWrongCrossTradePeriodsWithinBillateral(List<TmsData> tmsData)
@@ -415,7 +415,7 @@ namespace ObvoRa.DataModel.Trips
             string groupId = string.Empty;
             bool isFirst = false;
 
-            foreach (var currentTms in tmsData.Where(t => t.Type == TmsRouteType.CrossTradeConflict))
+            foreach (var currentTms in tmsData.Where(t => t.Type == TmsRouteType.CrossTradeBillateral))
             {
                 // Conflicts without an associated document are left unchanged and do not affect
                 // grouping.
@@ -425,24 +425,24 @@ namespace ObvoRa.DataModel.Trips
 
                     if (newGroupId == groupId)
                     {
-                        // The earliest CrossTradeLeft unloaded before this conflict's period, if
+                        // The earliest Export unloaded before this conflict's period, if
                         // one exists.
                         var precedingBillateral =
                             tmsData.Where(
                                 t =>
-                                    t.Type == TmsRouteType.CrossTradeLeft &&
+                                    t.Type == TmsRouteType.Export &&
                                     t.UnloadingDate < currentTms.LoadingDate)
                                 .OrderBy(t => t.UnloadingDate)
                                 .FirstOrDefault();
 
                         if (precedingBillateral != null)
                         {
-                            // This is true when that CrossTradeLeft is itself the associated
+                            // This is true when that Export is itself the associated
                             // document of some conflict.
                             bool isBillateralEU =
                                 tmsData.Any(
                                     c =>
-                                        c.Type == TmsRouteType.CrossTradeConflict &&
+                                        c.Type == TmsRouteType.CrossTradeBillateral &&
                                         c.AssociatedTms?.Count(
                                             at => at.Identifier == precedingBillateral.Identifier) > 0);
 
@@ -483,13 +483,13 @@ namespace ObvoRa.DataModel.Trips
         }
 
         /// <summary>
-        /// Each span starting at a TripStart or BorderCrossing and ending at the next border, start
+        /// Each span starting at a Begin or ChangeCountry and ending at the next border, start
         /// or end event counts as a stay in previous.DestinationCountry. The span becomes a Transit
         /// period when the country is not the PolishNationId one and no TMS event falls inside it.
         /// </summary>
         private void DetermineTransitPeriods(List<TmsData> tmsData, List<TripItem> tripItems)
         {
-            var sortedTripItems = tripItems.Where(d => d.TripEvent == TripEventEnum.BorderCrossing || d.TripEvent == TripEventEnum.TripEnd || d.TripEvent == TripEventEnum.TripStart).OrderBy(d => d.EventDate).ToList();
+            var sortedTripItems = tripItems.Where(d => d.TripEvent == TripEventEnum.ChangeCountry || d.TripEvent == TripEventEnum.Finish || d.TripEvent == TripEventEnum.Begin).OrderBy(d => d.EventDate).ToList();
 
             TripItem previous = null;
             if (sortedTripItems.Count > 0)
@@ -504,15 +504,15 @@ namespace ObvoRa.DataModel.Trips
             {
                 if (previous.EventDate != null)
                 {
-                    if (previous.TripEvent == TripEventEnum.BorderCrossing || previous.TripEvent == TripEventEnum.TripStart)
+                    if (previous.TripEvent == TripEventEnum.ChangeCountry || previous.TripEvent == TripEventEnum.Begin)
                     {
                         var isSameCountry = false;
                         // A crossing followed by a crossing or trip end into the same country id
                         // is not a transit.
-                        if (previous.TripEvent == TripEventEnum.BorderCrossing)
+                        if (previous.TripEvent == TripEventEnum.ChangeCountry)
                         {
-                            if (sortedTripItems[i].TripEvent == TripEventEnum.BorderCrossing ||
-                                sortedTripItems[i].TripEvent == TripEventEnum.TripEnd)
+                            if (sortedTripItems[i].TripEvent == TripEventEnum.ChangeCountry ||
+                                sortedTripItems[i].TripEvent == TripEventEnum.Finish)
                             {
                                 isSameCountry = previous.DestinationCountry?.Id == sortedTripItems[i].DestinationCountry?.Id;
                             }
@@ -606,7 +606,7 @@ namespace ObvoRa.DataModel.Trips
         /// </summary>
         private void DeterminePolishPeriods(List<TmsData> tmsData, List<TripItem> tripItems)
         {
-            var sortedTripItems = tripItems.Where(d => d.TripEvent == TripEventEnum.BorderCrossing || d.TripEvent == TripEventEnum.TripStart || d.TripEvent == TripEventEnum.Loading || d.TripEvent == TripEventEnum.Unloading).OrderBy(d => d.EventDate).ToList();
+            var sortedTripItems = tripItems.Where(d => d.TripEvent == TripEventEnum.ChangeCountry || d.TripEvent == TripEventEnum.Begin || d.TripEvent == TripEventEnum.Loading || d.TripEvent == TripEventEnum.Unloading).OrderBy(d => d.EventDate).ToList();
 
             TripItem previous = null;
             if (sortedTripItems.Count > 0)
@@ -617,21 +617,21 @@ namespace ObvoRa.DataModel.Trips
             var allBreakPoints = new List<TmsTransitDateRange>();
             for (int i = 1; i < sortedTripItems.Count; i++)
             {
-                // An event at the same moment as the TripStart is skipped, and previous stays on
-                // the TripStart, so the span starts at the trip start and runs to the next later
+                // An event at the same moment as the Begin is skipped, and previous stays on
+                // the Begin, so the span starts at the trip start and runs to the next later
                 // event.
-                if (previous.TripEvent == TripEventEnum.TripStart && sortedTripItems[i].EventDate == previous.EventDate)
+                if (previous.TripEvent == TripEventEnum.Begin && sortedTripItems[i].EventDate == previous.EventDate)
                 {
                     continue;
                 }
 
                 if (previous.EventDate != null)
                 {
-                    if (previous.TripEvent == TripEventEnum.BorderCrossing || previous.TripEvent == TripEventEnum.TripStart)
+                    if (previous.TripEvent == TripEventEnum.ChangeCountry || previous.TripEvent == TripEventEnum.Begin)
                     {
                         if (previous.DestinationCountry?.NationId == PolishNationId)
                         {
-                            if (previous.TripEvent == TripEventEnum.BorderCrossing && sortedTripItems[i].TripEvent == TripEventEnum.BorderCrossing)
+                            if (previous.TripEvent == TripEventEnum.ChangeCountry && sortedTripItems[i].TripEvent == TripEventEnum.ChangeCountry)
                             {
                                 // A crossing into the same country id does not end the stay.
                                 // previous is kept so the span keeps growing from the earlier
@@ -657,7 +657,7 @@ namespace ObvoRa.DataModel.Trips
                 // valid cross-trade period.
                 if (!tripItems.Any(t => t.IsTms && t.EventDate > potentialTransitPeriod.DateFrom && t.EventDate < potentialTransitPeriod.DateTo) &&
                     !tmsData.Any(t =>
-                    (t.Type == TmsRouteType.CrossTrade || t.Type == TmsRouteType.CrossTradeRight || t.Type == TmsRouteType.CrossTradeLeft) &&
+                    (t.Type == TmsRouteType.CrossTrade || t.Type == TmsRouteType.Import || t.Type == TmsRouteType.Export) &&
                     t.UnloadingDate > potentialTransitPeriod.DateFrom && t.LoadingDate < potentialTransitPeriod.DateTo))
                 {
                     breakPointsFiltered.Add(potentialTransitPeriod);
@@ -702,7 +702,7 @@ namespace ObvoRa.DataModel.Trips
                     DisplayedUnloadingDate = transitPeriod.DateTo,
                     LoadingDate = transitPeriod.DateFrom,
                     UnloadingDate = transitPeriod.DateTo,
-                    Type = TmsRouteType.Polish,
+                    Type = TmsRouteType.PolishTransit,
                     TransitCountry = transitPeriod.TransitCountry?.Name,
                     AssociatedTms = assoc
                 });
@@ -724,8 +724,8 @@ namespace ObvoRa.DataModel.Trips
                 {
                     List<TripItem> items = tripItems.Where(t => t.EventDate < cabotageItem.LoadingDate
                                                                 && (t.TripEvent == TripEventEnum.Unloading ||
-                                                                    t.TripEvent == TripEventEnum.BorderCrossing ||
-                                                                    t.TripEvent == TripEventEnum.TripStart))
+                                                                    t.TripEvent == TripEventEnum.ChangeCountry ||
+                                                                    t.TripEvent == TripEventEnum.Begin))
                         .OrderBy(t => t.EventDate)
                         .ToList();
 
@@ -734,12 +734,12 @@ namespace ObvoRa.DataModel.Trips
                         TripItem breakPoint = null;
                         // The walk back stops at the nearest unloading, which is included. It also
                         // stops at a crossing into a country other than the cabotage loading
-                        // country, or at a TripStart in the PolishNationId country, and these two
-                        // are excluded. Any other crossing or TripStart moves the start further
+                        // country, or at a Begin in the PolishNationId country, and these two
+                        // are excluded. Any other crossing or Begin moves the start further
                         // back.
                         for (int i = items.Count - 1; i >= 0; i--)
                         {
-                            if (items[i].TripEvent == TripEventEnum.TripStart)
+                            if (items[i].TripEvent == TripEventEnum.Begin)
                             {
                                 if (items[i].DestinationCountry?.NationId == PolishNationId)
                                 {
@@ -749,7 +749,7 @@ namespace ObvoRa.DataModel.Trips
                                 breakPoint = items[i];
                             }
 
-                            if (items[i].TripEvent == TripEventEnum.BorderCrossing)
+                            if (items[i].TripEvent == TripEventEnum.ChangeCountry)
                             {
                                 if (items[i].DestinationCountry.Name != cabotageItem.LoadingCountry)
                                 {
@@ -788,34 +788,34 @@ namespace ObvoRa.DataModel.Trips
 
         /// <summary>
         /// This is the same idea for EU, conflict and wrong cross-trade periods. Empty runs before
-        /// a conflict become CrossTradeRightEmpty, and all others become CrossTradeLeftEmpty.
+        /// a conflict become CrossTradeBillateralEmpty, and all others become CrossTradeWrongEmpty.
         /// </summary>
         private void DetermineEmptyCrossTradePeriods(List<TmsData> tmsData, List<TripItem> tripItems)
         {
             foreach (var crossTradeItem in
                 tmsData.Where(
                     t =>
-                        t.Type == TmsRouteType.CrossTradeEU || t.Type == TmsRouteType.CrossTradeConflict ||
+                        t.Type == TmsRouteType.CrossTrade || t.Type == TmsRouteType.CrossTradeBillateral ||
                         t.Type == TmsRouteType.CrossTradeWrong).ToList())
             {
                 if (!tmsData.Any(o => o.UnloadingDate >= crossTradeItem.LoadingDate && o.LoadingDate < crossTradeItem.LoadingDate))
                 {
                     List<TripItem> items = tripItems.Where(t => t.EventDate < crossTradeItem.LoadingDate
                                                                 && (t.TripEvent == TripEventEnum.Unloading ||
-                                                                    t.TripEvent == TripEventEnum.BorderCrossing ||
-                                                                    t.TripEvent == TripEventEnum.TripStart))
+                                                                    t.TripEvent == TripEventEnum.ChangeCountry ||
+                                                                    t.TripEvent == TripEventEnum.Begin))
                         .OrderBy(t => t.EventDate)
                         .ToList();
 
                     if (items.Count > 0)
                     {
                         TripItem breakPoint = null;
-                        // Only a TripStart in the PolishNationId country stops the walk without
+                        // Only a Begin in the PolishNationId country stops the walk without
                         // being included. Every other event is included, and an unloading ends the
                         // walk.
                         for (int i = items.Count - 1; i >= 0; i--)
                         {
-                            if (items[i].TripEvent == TripEventEnum.TripStart)
+                            if (items[i].TripEvent == TripEventEnum.Begin)
                             {
                                 if (items[i].DestinationCountry?.NationId == PolishNationId)
                                 {
@@ -841,7 +841,7 @@ namespace ObvoRa.DataModel.Trips
                                 DisplayedUnloadingDate = crossTradeItem.LoadingDate,
                                 LoadingDate = breakPoint.EventDate,
                                 UnloadingDate = crossTradeItem.LoadingDate,
-                                Type = crossTradeItem.Type == TmsRouteType.CrossTradeConflict ? TmsRouteType.CrossTradeRightEmpty : TmsRouteType.CrossTradeLeftEmpty,
+                                Type = crossTradeItem.Type == TmsRouteType.CrossTradeBillateral ? TmsRouteType.CrossTradeBillateralEmpty : TmsRouteType.CrossTradeWrongEmpty,
                                 IsEmptyLoad = true
                             });
                         }
@@ -851,21 +851,21 @@ namespace ObvoRa.DataModel.Trips
         }
 
         /// <summary>
-        /// For bilateral and valid cross-trade periods whose loading moment is uncovered, a
-        /// BilateralEmpty run is added from the nearest preceding unloading. If there is no earlier
+        /// For bilateral and valid cross-trade periods whose loading moment is uncovered, an
+        /// Empty run is added from the nearest preceding unloading. If there is no earlier
         /// unloading, it starts from the earliest border crossing before the loading.
         /// </summary>
         private void DetermineEmptyPeriods(List<TmsData> tmsData, List<TripItem> tripItems)
         {
-            foreach (var bilateralItem in tmsData.Where(t => t.Type == TmsRouteType.CrossTrade || t.Type == TmsRouteType.CrossTradeNonEU || t.Type == TmsRouteType.CrossTradeRight || t.Type == TmsRouteType.CrossTradeLeft || t.Type == TmsRouteType.Bilateral).ToList())
+            foreach (var bilateralItem in tmsData.Where(t => t.Type == TmsRouteType.CrossTrade || t.Type == TmsRouteType.Bilateral || t.Type == TmsRouteType.Import || t.Type == TmsRouteType.Export || t.Type == TmsRouteType.Bilateral).ToList())
             {
                 if (!tmsData.Any(o => o.UnloadingDate >= bilateralItem.LoadingDate && o.LoadingDate < bilateralItem.LoadingDate))
                 {
-                    // Only unloadings and border crossings are collected, so the TripStart check
+                    // Only unloadings and border crossings are collected, so the Begin check
                     // in the loop below never matches.
                     List<TripItem> items = tripItems.Where(t => t.EventDate < bilateralItem.LoadingDate
                                                                 && (t.TripEvent == TripEventEnum.Unloading ||
-                                                                    t.TripEvent == TripEventEnum.BorderCrossing))
+                                                                    t.TripEvent == TripEventEnum.ChangeCountry))
                         .OrderBy(t => t.EventDate)
                         .ToList();
 
@@ -875,7 +875,7 @@ namespace ObvoRa.DataModel.Trips
                         for (int i = items.Count - 1; i >= 0; i--)
                         {
                             breakPoint = items[i];
-                            if (items[i].TripEvent == TripEventEnum.Unloading || items[i].TripEvent == TripEventEnum.TripStart)
+                            if (items[i].TripEvent == TripEventEnum.Unloading || items[i].TripEvent == TripEventEnum.Begin)
                             {
                                 break;
                             }
@@ -889,7 +889,7 @@ namespace ObvoRa.DataModel.Trips
                                 DisplayedUnloadingDate = bilateralItem.LoadingDate,
                                 LoadingDate = breakPoint.EventDate,
                                 UnloadingDate = bilateralItem.LoadingDate,
-                                Type = TmsRouteType.BilateralEmpty,
+                                Type = TmsRouteType.Empty,
                                 UnloadingCountry = bilateralItem.UnloadingCountry,
                                 IsEmptyLoad = true
                             });
@@ -898,10 +898,10 @@ namespace ObvoRa.DataModel.Trips
                 }
             }
 
-            // These are the last unloading and last TripEnd in list order. A gap between them
+            // These are the last unloading and last Finish in list order. A gap between them
             // becomes a trailing empty run to the trip end.
             var lastUnloading = tripItems.LastOrDefault(t => t.TripEvent == TripEventEnum.Unloading);
-            var tripEnd = tripItems.LastOrDefault(t => t.TripEvent == TripEventEnum.TripEnd);
+            var tripEnd = tripItems.LastOrDefault(t => t.TripEvent == TripEventEnum.Finish);
 
             if (lastUnloading != null && tripEnd != null)
             {
@@ -913,7 +913,7 @@ namespace ObvoRa.DataModel.Trips
                         DisplayedUnloadingDate = tripEnd.EventDate,
                         LoadingDate = lastUnloading.EventDate,
                         UnloadingDate = tripEnd.EventDate,
-                        Type = TmsRouteType.BilateralEmpty,
+                        Type = TmsRouteType.Empty,
                         IsEmptyLoad = true
                     });
                 }
@@ -928,7 +928,7 @@ namespace ObvoRa.DataModel.Trips
         /// </summary>
         private void RemoveCabotageInsideTransitPeriods(List<TmsData> tmsData, List<TripItem> tripItems)
         {
-            var nationTmsDatas = tmsData.Where(t => t.Type == TmsRouteType.Transit || t.Type == TmsRouteType.Polish).ToList();
+            var nationTmsDatas = tmsData.Where(t => t.Type == TmsRouteType.Transit || t.Type == TmsRouteType.PolishTransit).ToList();
             var cabotageTmsDatas = tmsData.Where(t => t.Type == TmsRouteType.Cabotage || t.Type == TmsRouteType.CabotageEmpty).ToList();
 
             var newCabotageTmsDatas = new List<TmsData>();
@@ -969,13 +969,13 @@ namespace ObvoRa.DataModel.Trips
         }
 
         /// <summary>
-        /// This does the same splitting for CrossTradeWrong and CrossTradeLeftEmpty periods that
+        /// This does the same splitting for CrossTradeWrong and CrossTradeWrongEmpty periods that
         /// contain Transit or Polish periods.
         /// </summary>
         private void RemoveCrossTradeInsideTransitPeriods(List<TmsData> tmsData, List<TripItem> tripItems)
         {
-            var nationTmsDatas = tmsData.Where(t => t.Type == TmsRouteType.Transit || t.Type == TmsRouteType.Polish).ToList();
-            var crossTradeTmsDatas = tmsData.Where(t => t.Type == TmsRouteType.CrossTradeWrong || t.Type == TmsRouteType.CrossTradeLeftEmpty).ToList();
+            var nationTmsDatas = tmsData.Where(t => t.Type == TmsRouteType.Transit || t.Type == TmsRouteType.PolishTransit).ToList();
+            var crossTradeTmsDatas = tmsData.Where(t => t.Type == TmsRouteType.CrossTradeWrong || t.Type == TmsRouteType.CrossTradeWrongEmpty).ToList();
 
             var newCrossTradeTmsDatas = new List<TmsData>();
             var toRemove = new List<TmsData>();

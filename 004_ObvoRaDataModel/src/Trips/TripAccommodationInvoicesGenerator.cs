@@ -82,7 +82,7 @@ namespace ObvoRa.DataModel.Trips
                     CurrencyDate = trip.ExchangeRateDate,
                     Trip = trip,
                     Currency = currencyAccGroup.Key,
-                    InvoiceDate = trip.TripItems.FirstOrDefault(x => x.TripEvent == TripEventEnum.TripEnd)?.EventDate?.ConvertToLocalTime().Date ?? DateTime.Now.Date,
+                    InvoiceDate = trip.TripItems.FirstOrDefault(x => x.TripEvent == TripEventEnum.Finish)?.EventDate?.ConvertToLocalTime().Date ?? DateTime.Now.Date,
                     PaymentMethod = _paymentMethodsDictionary.Payroll,
                     CurrencyAvailableStatus = CurrencyAvailableStatus.Retrieved,
                     Rate = rate,

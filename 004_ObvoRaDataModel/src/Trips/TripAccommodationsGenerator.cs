@@ -75,8 +75,8 @@ namespace ObvoRa.DataModel.Trips
             // Items are ordered by date and then by event type order, so events with the same
             // timestamp have a fixed sequence for the lookups below.
             var items = trip.TripItems.OrderBy(x => x.EventDate).ThenBy(x => x.EventTypeOrder).ToList();
-            var startDate = items.Where(x => x.TripEvent == TripEventEnum.TOURSTARTED).Select(x => x.EventDate).FirstOrDefault();
-            var finishDate = items.Where(x => x.TripEvent == TripEventEnum.TOURTERMINATED).Select(x => x.EventDate).FirstOrDefault();
+            var startDate = items.Where(x => x.TripEvent == TripEventEnum.Begin).Select(x => x.EventDate).FirstOrDefault();
+            var finishDate = items.Where(x => x.TripEvent == TripEventEnum.Finish).Select(x => x.EventDate).FirstOrDefault();
 
             // A trip without both a start and a termination event gets no accommodations.
             if(!startDate.HasValue || !finishDate.HasValue)
@@ -98,8 +98,8 @@ namespace ObvoRa.DataModel.Trips
         {
             var items = tripItems.OrderBy(x => x.EventDate).ThenBy(x => x.EventTypeOrder).ToList();
             _tripDestinationCountry = destinationCountry;
-            DateTime? startDate = items.Where(x => x.TripEvent == TripEventEnum.TOURSTARTED).Select(x => x.EventDate).FirstOrDefault();
-            DateTime? finishDate = items.Where(x => x.TripEvent == TripEventEnum.TOURTERMINATED).Select(x => x.EventDate).FirstOrDefault();
+            DateTime? startDate = items.Where(x => x.TripEvent == TripEventEnum.Begin).Select(x => x.EventDate).FirstOrDefault();
+            DateTime? finishDate = items.Where(x => x.TripEvent == TripEventEnum.Finish).Select(x => x.EventDate).FirstOrDefault();
 
             if (!startDate.HasValue || !finishDate.HasValue)
             {
@@ -1097,7 +1097,7 @@ namespace ObvoRa.DataModel.Trips
             var result = new List<Exclusion>();
 
             var startEvents = trip.TripItems.Where(x =>
-                    (x.TripEvent == TripEventEnum.BREAKSTARTED || x.TripEvent == TripEventEnum.BREAKTERMINATED) &&
+                    (x.TripEvent == TripEventEnum.TripExclusionStart || x.TripEvent == TripEventEnum.TripExclusionEnd) &&
                     x.EventDate.HasValue)
                 .OrderBy(x => x.EventDate);
 
@@ -1109,11 +1109,11 @@ namespace ObvoRa.DataModel.Trips
                     continue;
                 }
 
-                if (tripItem.TripEvent == TripEventEnum.BREAKSTARTED)
+                if (tripItem.TripEvent == TripEventEnum.TripExclusionStart)
                 {
                     activeEvent = tripItem;
                 }
-                else if (activeEvent != null && tripItem.TripEvent == TripEventEnum.BREAKTERMINATED)
+                else if (activeEvent != null && tripItem.TripEvent == TripEventEnum.TripExclusionEnd)
                 {
                     result.Add(new Exclusion
                         {StartTime = activeEvent.EventDate.Value, EndTime = tripItem.EventDate.Value});

@@ -86,7 +86,7 @@ namespace ObvoRa.DataModel.Trips
                     || !countryChanges.Last().Country.Equals(item.DestinationCountry)
                     || countryChanges.Last().IsTransit != item.IsTransit)
                 {
-                    if (item.TripEvent == TripEventEnum.TripBorderSwitching || item.TripEvent == TripEventEnum.TripBegin)
+                    if (item.TripEvent == TripEventEnum.ChangeCountry || item.TripEvent == TripEventEnum.Begin)
                     {
                         if(item.EventDate.HasValue)
                             countryChanges.Add(new TripCountryChange {ChangeTime = item.EventDate.Value.Truncate(), Country = item.DestinationCountry, IsTransit = item.IsTransit, Source = TripCountryChangeSource.Trip});
@@ -176,7 +176,7 @@ namespace ObvoRa.DataModel.Trips
             // These are copies taken before any transit flags change, so country and transit
             // lookups see the original values.
             var allCountryChanges = tripItems
-                .Where(x => x.TripEvent == TripEventEnum.TripBorderSwitching)
+                .Where(x => x.TripEvent == TripEventEnum.ChangeCountry)
                 .OrderBy(x => x.EventDate)
                 .Select(x => x.Copy())
                 .ToList();
@@ -202,7 +202,7 @@ namespace ObvoRa.DataModel.Trips
             // Items in the half-open range [loading, unloading) become non-transit unless they
             // follow a transit border switch or their country's configuration excludes that route
             // type.
-            foreach (var tms in tmsData.Where(x=>(x.Type == TmsRouteType.HRC || x.Type == TmsRouteType.HRCRet || x.Type == TmsRouteType.HRT || x.Type == TmsRouteType.HRTRet) 
+            foreach (var tms in tmsData.Where(x=>(x.Type == TmsRouteType.Cabotage || x.Type == TmsRouteType.CabotageEmpty || x.Type == TmsRouteType.CrossTradeBillateral || x.Type == TmsRouteType.CrossTradeWrong) 
                                                  && x.DisplayedLoadingDate!=null && x.DisplayedUnloadingDate!=null))
             {
                 // Find outgoing country change that covers the same period and determine configuration and cabotage status based on its country
@@ -214,9 +214,9 @@ namespace ObvoRa.DataModel.Trips
                     {
                         var minimalConfiguration = _countryToMinimalConfiguration[country.Id];
                         // && binds tighter than ||, so an item is skipped when the country
-                        // excludes cabotage and the route is HRC/HRCRet, or when it excludes
-                        // cross-trade and the route is HRT/HRTRet.
-                        if (!minimalConfiguration.IncludeCabotage && (tms.Type == TmsRouteType.HRC || tms.Type == TmsRouteType.HRCRet) || !minimalConfiguration.IncludeCrossTrade && (tms.Type == TmsRouteType.HRT || tms.Type == TmsRouteType.HRTRet))
+                        // excludes cabotage and the route is Cabotage/CabotageEmpty, or when it excludes
+                        // cross-trade and the route is CrossTradeBillateral/CrossTradeWrong.
+                        if (!minimalConfiguration.IncludeCabotage && (tms.Type == TmsRouteType.Cabotage || tms.Type == TmsRouteType.CabotageEmpty) || !minimalConfiguration.IncludeCrossTrade && (tms.Type == TmsRouteType.CrossTradeBillateral || tms.Type == TmsRouteType.CrossTradeWrong))
                         {
                             continue;
                         }
@@ -236,17 +236,17 @@ namespace ObvoRa.DataModel.Trips
         {
             // Non-border items dated exactly at a TMS loading or unloading time are removed, so
             // the steps below replace them with border-switching items at that date.
-            tripItems.RemoveAll(x => x.TripEvent != TripEventEnum.TripBorderSwitching && x.TripEvent != TripEventEnum.TripBegin && x.TripEvent != TripEventEnum.TripEnd &&
+            tripItems.RemoveAll(x => x.TripEvent != TripEventEnum.ChangeCountry && x.TripEvent != TripEventEnum.Begin && x.TripEvent != TripEventEnum.Finish &&
                                      x.EventDate != null && tmsData.Any(y =>
                                          y.DisplayedLoadingDate == x.EventDate ||
                                          y.DisplayedUnloadingDate == x.EventDate));
                                    
             // Add missing country changes from TMS Data
-            var countryChangesFromLoadingDate = tmsData.Where(x => x.DisplayedLoadingDate != null && tripItems.All(y => y.EventDate != x.DisplayedLoadingDate)).Select(x => new TripItem { TripEvent = TripEventEnum.TripBorderSwitching, EventDate = x.DisplayedLoadingDate}).ToList();
+            var countryChangesFromLoadingDate = tmsData.Where(x => x.DisplayedLoadingDate != null && tripItems.All(y => y.EventDate != x.DisplayedLoadingDate)).Select(x => new TripItem { TripEvent = TripEventEnum.ChangeCountry, EventDate = x.DisplayedLoadingDate}).ToList();
             tripItems.AddRange(countryChangesFromLoadingDate);
             // This runs after the loading-date items are added, so an unloading date equal to some
             // loading date is not added twice.
-            var countryChangesFromUnloadingDate = tmsData.Where(x => x.DisplayedUnloadingDate != null && tripItems.All(y => y.EventDate != x.DisplayedUnloadingDate)).Select(x => new TripItem { TripEvent = TripEventEnum.TripBorderSwitching, EventDate = x.DisplayedUnloadingDate }).ToList();
+            var countryChangesFromUnloadingDate = tmsData.Where(x => x.DisplayedUnloadingDate != null && tripItems.All(y => y.EventDate != x.DisplayedUnloadingDate)).Select(x => new TripItem { TripEvent = TripEventEnum.ChangeCountry, EventDate = x.DisplayedUnloadingDate }).ToList();
             tripItems.AddRange(countryChangesFromUnloadingDate);
 
             // Mark all country changes as transit, rest of code will set them to false when needed
@@ -286,8 +286,8 @@ namespace ObvoRa.DataModel.Trips
 
             // The last begin and the first end bound the range. Once a bound exists, items with a
             // null EventDate are dropped, because the comparison is false.
-            var beginItem = allItems.LastOrDefault(x => x.TripEvent == TripEventEnum.TripBegin);
-            var endItem = allItems.FirstOrDefault(x => x.TripEvent == TripEventEnum.TripEnd);
+            var beginItem = allItems.LastOrDefault(x => x.TripEvent == TripEventEnum.Begin);
+            var endItem = allItems.FirstOrDefault(x => x.TripEvent == TripEventEnum.Finish);
             if (beginItem != null)
                 tripItems = tripItems.Where(x => x.EventDate >= beginItem.EventDate).ToList();
             if (endItem != null)

@@ -69,7 +69,7 @@ namespace ObvoRa.DataModel.Trips
                     CurrencyDate = trip.ExchangeRateDate,
                     Trip = trip,
                     Currency = sanitarityCost.Currency,
-                    InvoiceDate = trip.TripItems.FirstOrDefault(x => x.TripEvent == TripEventEnum.End)?.EventDate
+                    InvoiceDate = trip.TripItems.FirstOrDefault(x => x.TripEvent == TripEventEnum.Finish)?.EventDate
                                   ?.ConvertToLocalTime().Date ??
                                   DateTime.Now.Date,
                     PaymentMethod = _paymentMethodsDictionary.Payroll,
@@ -220,7 +220,7 @@ namespace ObvoRa.DataModel.Trips
 
             List<DayDetails> result = new List<DayDetails>();
             TripItem beginItem = trip.TripItems.FirstOrDefault(x => x.TripEvent == TripEventEnum.Begin);
-            TripItem endItem = trip.TripItems.FirstOrDefault(x => x.TripEvent == TripEventEnum.End);
+            TripItem endItem = trip.TripItems.FirstOrDefault(x => x.TripEvent == TripEventEnum.Finish);
             if (beginItem?.EventDate is null || endItem?.EventDate is null)
             {
                 return result;
@@ -228,13 +228,13 @@ namespace ObvoRa.DataModel.Trips
 
             var itemsSortedByDate = trip.TripItems.Where(x =>
                     x.EventDate >= beginItem.EventDate && x.EventDate <= endItem.EventDate &&
-                    (x.TripEvent == TripEventEnum.Begin || x.TripEvent == TripEventEnum.End ||
-                     x.TripEvent == TripEventEnum.ItemInForeignCountry))
+                    (x.TripEvent == TripEventEnum.Begin || x.TripEvent == TripEventEnum.Finish ||
+                     x.TripEvent == TripEventEnum.ChangeCountry))
                 .ToList();
 
             // Days are cut into 24-hour windows starting at the trip's Begin time, not at
-            // midnight. The last window is clipped to the End time. For example, a Begin at 08:00
-            // and an End two days later at 12:00 give windows 08:00–08:00, 08:00–08:00 and
+            // midnight. The last window is clipped to the Finish time. For example, a Begin at 08:00
+            // and an Finish two days later at 12:00 give windows 08:00–08:00, 08:00–08:00 and
             // 08:00–12:00.
             for (DateTime day = beginItem.EventDate.Value; day < endItem.EventDate.Value; day = day.AddDays(1))
             {
@@ -253,7 +253,7 @@ namespace ObvoRa.DataModel.Trips
                     itemsInDay.Add(new TripItem
                     {
                         EventDate = day,
-                        TripEvent = TripEventEnum.ItemInForeignCountry,
+                        TripEvent = TripEventEnum.ChangeCountry,
                         DestinationCountry = itemsSortedByDate.LastOrDefault(x => x.EventDate < day)?.DestinationCountry ?? _countriesDictionary.Homeland
                     });
                 }
@@ -262,7 +262,7 @@ namespace ObvoRa.DataModel.Trips
                     itemsInDay.Add(new TripItem
                     {
                         EventDate = dayEndDate,
-                        TripEvent = TripEventEnum.ItemInForeignCountry,
+                        TripEvent = TripEventEnum.ChangeCountry,
                         DestinationCountry =
                             itemsSortedByDate.LastOrDefault(x => x.EventDate < day)?.DestinationCountry ??
                             _countriesDictionary.Homeland

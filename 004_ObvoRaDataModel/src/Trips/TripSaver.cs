@@ -24,13 +24,13 @@ namespace ObvoRa.DataModel.Trips {
         {
             // FirstOrDefault takes the first matching item in TripItems order, so with duplicate
             // departure items the earliest listed one wins.
-            DateTime? startTripDate = trip.TripItems.Where(x => x.TripEvent == TripEventEnum.DepartureFromHome).Select(x => x.EventDate).FirstOrDefault();
+            DateTime? startTripDate = trip.TripItems.Where(x => x.TripEvent == TripEventEnum.Begin).Select(x => x.EventDate).FirstOrDefault();
             if (startTripDate.HasValue)
             {
                 trip.StartDate = startTripDate.Value;
             }
 
-            DateTime? endTripDate = trip.TripItems.Where(x => x.TripEvent == TripEventEnum.ArrivalHome).Select(x => x.EventDate).FirstOrDefault();
+            DateTime? endTripDate = trip.TripItems.Where(x => x.TripEvent == TripEventEnum.Finish).Select(x => x.EventDate).FirstOrDefault();
             if (endTripDate.HasValue)
             {
                 trip.EndDate = endTripDate.Value;

@@ -25,30 +25,30 @@ namespace ObvoRa.DataModel.UserAccess
                 return false;
             }
 
-            if (user.Role == UserRole.CompanyAdministrator)
+            if (user.Role == UserRole.Admin)
             {
                 return true;
             }
 
             // Second-level support has the same rights as an operator: everything except editing
             // additional bonus rates.
-            if (user.Role == UserRole.SecondLevelSupport)
+            if (user.Role == UserRole.Manager)
             {
                 return operation != UserOperation.EditAdditionalBonusRates;
             }
 
             // Auditors only read activities and violations; analysts can also import.
-            if (user.Role == UserRole.Auditor)
+            if (user.Role == UserRole.Forwarder)
             {
                 return operation == UserOperation.AccessActivities || operation == UserOperation.AccessViolations;
             }
 
-            if (user.Role == UserRole.Analyst)
+            if (user.Role == UserRole.Importer)
             {
                 return operation == UserOperation.AccessActivities || operation == UserOperation.AccessViolations || operation == UserOperation.AccessImport;
             }
 
-            if (user.Role == UserRole.Operator)
+            if (user.Role == UserRole.StandardUser)
             {
                 return operation != UserOperation.EditAdditionalBonusRates;
             }

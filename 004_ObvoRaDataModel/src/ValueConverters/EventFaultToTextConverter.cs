@@ -1,10 +1,10 @@
 using System;
 using System.Globalization;
 using System.Windows.Data;
-using Localization = ObvoRa.Localization.Properties.Resources;
 
 namespace ObvoRa.DataModel.ValueConverters
 {
+    using Localization = ObvoRa.Localization.Properties.Resources;
     /// <summary>
     /// Translates a tachograph event or fault name into its PL resource text; null or empty input
     /// shows "-".

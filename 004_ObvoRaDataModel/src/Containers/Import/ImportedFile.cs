@@ -52,10 +52,10 @@ namespace ObvoRa.DataModel.Containers.Import
             // any new or ignored gives Partially; no existing entries gives Failure. For example,
             // 2 existing and 1 new gives Partially, and 0 existing with 3 new gives Failure.
             Status = existingAt > 0 && newAt == 0 && ignoredAt == 0
-                ? ProcessedStatus.Success
+                ? ProcessedStatus.All
                 : existingAt > 0 && (newAt > 0 || ignoredAt > 0)
-                    ? ProcessedStatus.Partially
-                    : ProcessedStatus.Failure;
+                    ? ProcessedStatus.Some
+                    : ProcessedStatus.None;
         }
     }
 }

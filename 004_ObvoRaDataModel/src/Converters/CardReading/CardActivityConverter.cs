@@ -83,7 +83,7 @@ namespace ObvoRa.DataModel.Converters.CardReading
             {
                 if (cardIsInserted)
                 {
-                    if (activityChange.CardStatus == ObvoRa.TALBEZOFileReader.FileStructure.DataTypes.ActivityChangeInfoBase.DriverCardStatus._0_NOT_INSERTED)
+                    if (activityChange.CardStatus == ObvoRa.TALBEZOFileReader.FileStructure.DataTypes.ActivityChangeInfoBase.DriverCardStatus.NotInserted)
                     {
                         cardIsInserted = false;
                         driverCardActivities.Add(NewCardActivity(DriverCardActivity.ActivityType.NotInserted, activityChange.EventTime));
@@ -91,7 +91,7 @@ namespace ObvoRa.DataModel.Converters.CardReading
                 }
                 else
                 {
-                    if (activityChange.CardStatus == ObvoRa.TALBEZOFileReader.FileStructure.DataTypes.ActivityChangeInfoBase.DriverCardStatus._1_INSERTED)
+                    if (activityChange.CardStatus == ObvoRa.TALBEZOFileReader.FileStructure.DataTypes.ActivityChangeInfoBase.DriverCardStatus.Inserted)
                     {
                         cardIsInserted = true;
                         driverCardActivities.Add(NewCardActivity(DriverCardActivity.ActivityType.Inserted, activityChange.EventTime));

@@ -142,7 +142,7 @@ namespace ObvoRa.DataModel.Converters.CardReading
         /// </summary>
         private static DriverCardInsertionWithdrawal.SlotNumber GetCardSlotNumber(TALBEZOFileReader.FileStructure.DataTypes.CardSlotNumber cardSlotNumber)
         {
-            if (cardSlotNumber.Slot == TALBEZOFileReader.FileStructure.DataTypes.CardSlotNumber.SlotNumber._0_DRIVER)
+            if (cardSlotNumber.Slot == TALBEZOFileReader.FileStructure.DataTypes.CardSlotNumber.SlotNumber.DriverSlot)
             {
                 return DriverCardInsertionWithdrawal.SlotNumber.DriverSlot;
             }
@@ -159,7 +159,7 @@ namespace ObvoRa.DataModel.Converters.CardReading
         /// </summary>
         private static DriverCardInsertionWithdrawal.InputFlag GetManualImputFlag(TALBEZOFileReader.FileStructure.DataTypes.ManualInputFlag manualInputFlag)
         {
-            if (manualInputFlag.Flag == TALBEZOFileReader.FileStructure.DataTypes.ManualInputFlag.InputFlag._0_ENTRIES_WHILE_CARD_WITHDRAWN)
+            if (manualInputFlag.Flag == TALBEZOFileReader.FileStructure.DataTypes.ManualInputFlag.InputFlag.NoEntry)
             {
                 return DriverCardInsertionWithdrawal.InputFlag.NoEntry;
             }

@@ -121,7 +121,7 @@ namespace ObvoRa.DataModel.Converters.CardReading
             {
                 StartTime = changeInfo.EventTime,
                 EndTime = activityEndTime,
-                Crew = (changeInfo.DrivingStatus == ActivityChangeInfoBase.DriveStatus.COUPLED),
+                Crew = (changeInfo.DrivingStatus == ActivityChangeInfoBase.DriveStatus.Crew),
                 Type = ToActivityTypes(changeInfo.Activity),
                 ManualEntry = IsManualEntry(changeInfo),
                 Slot = ToActivitySlot(changeInfo.Slot),
@@ -141,7 +141,7 @@ namespace ObvoRa.DataModel.Converters.CardReading
             if (specificConditionRecordList != null && driverActivitiesOrdered.Any())
             {
                 // we need those conditions only
-                List<SpecificConditionRecord> ferryOrTrainRecords = specificConditionRecordList.Where(i => i.IsValid).Where(i => i.specificConditionType.Condition == SpecificConditionType.ConditionType.FerryTrainCrossing).OrderBy(i => i.entryTime.RawDate).ToList();
+                List<SpecificConditionRecord> ferryOrTrainRecords = specificConditionRecordList.Where(i => i.IsValid).Where(i => i.specificConditionType.Condition == SpecificConditionType.ConditionType.Ferry_Train_crossing).OrderBy(i => i.entryTime.RawDate).ToList();
 
                 int driverActivityIndex = 0;
                 foreach (var ferryOrTrainRecord in ferryOrTrainRecords)
@@ -199,19 +199,19 @@ namespace ObvoRa.DataModel.Converters.CardReading
         {
             switch (activityType)
             {
-                case TALBEZOFileReader.FileStructure.DataTypes.ActivityChangeInfoBase.ActivityType.BREAK_REST:
+                case TALBEZOFileReader.FileStructure.DataTypes.ActivityChangeInfoBase.ActivityType.Rest:
                     {
                         return DriverActivity.ActivityTypes.Rest;
                     }
-                case TALBEZOFileReader.FileStructure.DataTypes.ActivityChangeInfoBase.ActivityType.AVAILABILITY:
+                case TALBEZOFileReader.FileStructure.DataTypes.ActivityChangeInfoBase.ActivityType.Availability:
                     {
                         return DriverActivity.ActivityTypes.Availability;
                     }
-                case TALBEZOFileReader.FileStructure.DataTypes.ActivityChangeInfoBase.ActivityType.WORK:
+                case TALBEZOFileReader.FileStructure.DataTypes.ActivityChangeInfoBase.ActivityType.Work:
                     {
                         return DriverActivity.ActivityTypes.Work;
                     }
-                case TALBEZOFileReader.FileStructure.DataTypes.ActivityChangeInfoBase.ActivityType.DRIVING:
+                case TALBEZOFileReader.FileStructure.DataTypes.ActivityChangeInfoBase.ActivityType.Driving:
                     {
                         return DriverActivity.ActivityTypes.Driving;
                     }

@@ -90,7 +90,7 @@ namespace ObvoRa.DataModel.Converters.CardReading
                     i => i.Value.FullCardNumber.cardNumber.ToString()).ThenBy(i => i.Value.CardInsertionTime.RawDate))
                 {
                     var driverNumber = record.Value.FullCardNumber.cardNumber.ToString();
-                    bool slotType = record.Value.CardSlotNumber.Slot == CardSlotNumber.SlotNumber._1_CO_DRIVER;
+                    bool slotType = record.Value.CardSlotNumber.Slot == CardSlotNumber.SlotNumber.CoDriverSlot;
                     var cardInsertionTime = record.Value.CardInsertionTime.RawDate;
                     // Seconds are cut from both ends because change times are whole minutes. For
                     // example, an insertion at 08:15:42 becomes 08:15:00, so a change logged at
@@ -102,7 +102,7 @@ namespace ObvoRa.DataModel.Converters.CardReading
                     // (true meaning co-driver) and carries the inserted card status. Changes
                     // marked not inserted always fall through to the empty key.
                     List<VehicleSourceDriverActivityChangeInfo> matchedDriverChanges = activityChangeInfoList.Where(
-                        i => i.EventTime >= cardInsertionTime && i.EventTime <= cardRemoveTime && i.Slot == slotType && i.CardStatus == ActivityChangeInfoBase.DriverCardStatus._1_INSERTED).ToList();
+                        i => i.EventTime >= cardInsertionTime && i.EventTime <= cardRemoveTime && i.Slot == slotType && i.CardStatus == ActivityChangeInfoBase.DriverCardStatus.Inserted).ToList();
                     // This removes from the caller's list, which was built fresh by the public
                     // methods above.
                     matchedDriverChanges.ForEach(i => activityChangeInfoList.Remove(i));
@@ -143,13 +143,13 @@ namespace ObvoRa.DataModel.Converters.CardReading
                     i => i.FullCardNumber.cardNumber.ToString()).ThenBy(i => i.CardInsertionTime.RawDate))
                 {
                     var driverNumber = record.FullCardNumber.cardNumber.ToString();
-                    bool slotType = record.CardSlotNumber.Slot == ObvoRa.TALBEZOFileReader.FileStructure.DataTypes.CardSlotNumber.SlotNumber._1_CO_DRIVER;
+                    bool slotType = record.CardSlotNumber.Slot == ObvoRa.TALBEZOFileReader.FileStructure.DataTypes.CardSlotNumber.SlotNumber.CoDriverSlot;
                     var cardInsertionTime = record.CardInsertionTime.RawDate;
                     cardInsertionTime = cardInsertionTime.AddSeconds(-cardInsertionTime.Second);
                     var cardRemoveTime = record.CardWithdrawalTime.RawDate;
                     cardRemoveTime = cardRemoveTime.AddSeconds(-cardRemoveTime.Second);
                     List<VehicleSourceDriverActivityChangeInfo> matchedDriverChanges = activityChangeInfoList.Where(
-                        i => i.EventTime >= cardInsertionTime && i.EventTime <= cardRemoveTime && i.Slot == slotType && i.CardStatus == ActivityChangeInfoBase.DriverCardStatus._1_INSERTED).ToList();
+                        i => i.EventTime >= cardInsertionTime && i.EventTime <= cardRemoveTime && i.Slot == slotType && i.CardStatus == ActivityChangeInfoBase.DriverCardStatus.Inserted).ToList();
                     matchedDriverChanges.ForEach(i => activityChangeInfoList.Remove(i));
                     if (resultDictionary.ContainsKey(driverNumber))
                     {

@@ -295,7 +295,7 @@ namespace ObvoRa.DataModel.Models.Drivers
             for (int i = _driverActivities.Count - 2; i >= 0; i--)
             {
                 if (_driverActivities[i].Type != DriverActivity.ActivityTypes.NoData
-                    && _driverActivities[i].Type != DriverActivity.ActivityTypes.BreakRest)
+                    && _driverActivities[i].Type != DriverActivity.ActivityTypes.Rest)
                 {
                     return duration;
                 }

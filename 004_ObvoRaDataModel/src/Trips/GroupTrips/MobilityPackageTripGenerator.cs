@@ -20,9 +20,9 @@ using System.Linq;
 namespace ObvoRa.DataModel.Trips.GroupTrips
 {
     /// <summary>
-    /// Builds StartTrip, EndTrip and CityChanged items for one driver and month. Leave or free
+    /// Builds Begin, Finish and ChangeCountry items for one driver and month. Leave or free
     /// days, long manual entries and long no-data stretches split the trip into several
-    /// StartTrip/EndTrip pairs.
+    /// Begin/Finish pairs.
     /// </summary>
     public class MobilityPackageTripGenerator : TripGeneratorBase
     {
@@ -65,7 +65,7 @@ namespace ObvoRa.DataModel.Trips.GroupTrips
                     }
                 }
             }
-            // Gap items are added after the StartTrip/EndTrip items and do not come out in date
+            // Gap items are added after the Begin/Finish items and do not come out in date
             // order, so the result is sorted before it is returned.
             _tripItems = _tripItems.OrderBy(x => x.EventDate).ToList();
             return _tripItems;
@@ -95,7 +95,7 @@ namespace ObvoRa.DataModel.Trips.GroupTrips
             // begins.
             var countryChanges = LoadCountryChanges(driver, startDateInUtc.AddHours(-24), endDateInUtc, activities);
 
-            // Only crossings that lie fully inside the original range become CityChanged
+            // Only crossings that lie fully inside the original range become ChangeCountry
             // candidates. The range is filtered before the no-data trimming below moves the
             // bounds.
             var countryChangesInRange = countryChanges.Where(x => x.StartTime >= startDateInUtc && x.EndTime <= endDateInUtc).ToList();
@@ -122,22 +122,22 @@ namespace ObvoRa.DataModel.Trips.GroupTrips
             // start is counted as the starting country.
             var country = placeSelector.GetFirstCountryBeforeTime(beginForeignTripTime.Value.AddMinutes(1));
 
-            _tripItems.Add(AddTripItem(beginForeignTripTime.Value, TripEventEnum.StartTrip, defaultCityName, activities, country, false, isTemporaryTrip));
+            _tripItems.Add(AddTripItem(beginForeignTripTime.Value, TripEventEnum.Begin, defaultCityName, activities, country, false, isTemporaryTrip));
 
             // False means the trip is still open at the end, because the leave runs to or past the
-            // end. In that case no closing EndTrip is added.
+            // end. In that case no closing Finish is added.
             var hasEndTrip = AddGapsForLeaves(driver, beginForeignTripTime.Value, endForeignTripTime.Value, defaultCityName, placeSelector, activities);
 
             //Add end trip in foreign trip
             if (hasEndTrip)
             {
                 var beforeEndTripCountry = placeSelector.GetFirstCountryBeforeTime(endForeignTripTime.Value);
-                _tripItems.Add(AddTripItem(endForeignTripTime.Value, TripEventEnum.EndTrip, defaultCityName,
+                _tripItems.Add(AddTripItem(endForeignTripTime.Value, TripEventEnum.Finish, defaultCityName,
                     activities, beforeEndTripCountry, false, isTemporaryTrip));
             }
 
             // This must run after the leave gaps. It relies on IsInTrip seeing the
-            // StartTrip/EndTrip items that are already in the list.
+            // Begin/Finish items that are already in the list.
             AddGapsForManualEntries(beginForeignTripTime.Value, endForeignTripTime.Value, defaultCityName,
                 placeSelector,
                 activities);
@@ -147,18 +147,18 @@ namespace ObvoRa.DataModel.Trips.GroupTrips
 
             foreach (var countryChange in countryChangesInRange)
             {
-                // When the previous crossing was followed by a StartTrip (after a leave or gap),
-                // the country is reset to that StartTrip's destination. A crossing into the same
+                // When the previous crossing was followed by a Begin (after a leave or gap),
+                // the country is reset to that Begin's destination. A crossing into the same
                 // country is then still skipped.
                 if (lastCountry != null && previousCountryChange != null &&
                     _tripItems.Any(x =>
-                        x.TripEvent == TripEventEnum.StartTrip && x.EventDate > previousCountryChange.StartTime &&
+                        x.TripEvent == TripEventEnum.Begin && x.EventDate > previousCountryChange.StartTime &&
                         x.EventDate < countryChange.StartTime))
                 {
                     lastCountry =
                         _tripItems.First(
                                 x =>
-                                    x.TripEvent == TripEventEnum.StartTrip && x.EventDate > previousCountryChange.StartTime &&
+                                    x.TripEvent == TripEventEnum.Begin && x.EventDate > previousCountryChange.StartTime &&
                                     x.EventDate < countryChange.StartTime)
                             .DestinationCountry;
                     previousCountryChange = null;
@@ -171,11 +171,11 @@ namespace ObvoRa.DataModel.Trips.GroupTrips
                 if (newCountry?.Equals(lastCountry) == true)
                     continue;
 
-                // CityChanged is added only strictly inside an open trip. It is never added at a
+                // ChangeCountry is added only strictly inside an open trip. It is never added at a
                 // boundary or inside a gap.
                 if (IsInTrip(countryChange.StartTime))
                 {
-                    _tripItems.Add(AddTripItem(countryChange.StartTime, TripEventEnum.CityChanged, defaultCityName, activities,
+                    _tripItems.Add(AddTripItem(countryChange.StartTime, TripEventEnum.ChangeCountry, defaultCityName, activities,
                         newCountry,
                         useGeneratedToTransitData, isTemporaryTrip));
                     lastCountry = newCountry;
@@ -253,13 +253,13 @@ namespace ObvoRa.DataModel.Trips.GroupTrips
         }
 
         /// <summary>
-        /// True only when the nearest boundary before the date is a StartTrip and the nearest one
-        /// after is an EndTrip. A date that falls exactly on a boundary counts as outside the trip.
+        /// True only when the nearest boundary before the date is a Begin and the nearest one
+        /// after is an Finish. A date that falls exactly on a boundary counts as outside the trip.
         /// </summary>
         private bool IsInTrip(DateTime checkDate)
         {
             var tripItems =
-                _tripItems.Where(x => x.TripEvent == TripEventEnum.StartTrip || x.TripEvent == TripEventEnum.EndTrip)
+                _tripItems.Where(x => x.TripEvent == TripEventEnum.Begin || x.TripEvent == TripEventEnum.Finish)
                     .OrderBy(x => x.EventDate)
                     .ToList();
 
@@ -269,8 +269,8 @@ namespace ObvoRa.DataModel.Trips.GroupTrips
             var test = tripItems.Any(x => x.EventDate == checkDate);
 
             if (test || lastTripItem == null || firstTripItem == null
-                || lastTripItem.TripEvent == TripEventEnum.EndTrip ||
-                firstTripItem.TripEvent == TripEventEnum.StartTrip)
+                || lastTripItem.TripEvent == TripEventEnum.Finish ||
+                firstTripItem.TripEvent == TripEventEnum.Begin)
                 return false;
 
             return true;
@@ -299,7 +299,7 @@ namespace ObvoRa.DataModel.Trips.GroupTrips
                 var leaveStartTime = FindFirstDayBeforeLeave(driver, checkDate.ToDayLastTime(), activities);
                 var leaveEndTime = FindFirstDayAfterLeave(driver, checkDate, activities);
 
-                // Returns true, meaning the caller still adds the final EndTrip, when no working
+                // Returns true, meaning the caller still adds the final Finish, when no working
                 // day comes before the leave, or the leave would end at or before the trip start.
                 if (!leaveStartTime.HasValue || (leaveStartTime >= leaveEndTime) ||
                     leaveStartTime.Value.ConvertToUniversalTime() <= startDateInUtc)
@@ -307,17 +307,17 @@ namespace ObvoRa.DataModel.Trips.GroupTrips
 
                 var startCountry = placeSelector.GetFirstCountryBeforeTime(leaveStartTime.Value.ConvertToUniversalTime());
 
-                _tripItems.Add(AddTripItem(leaveStartTime.Value.ConvertToUniversalTime(), TripEventEnum.EndTrip,
+                _tripItems.Add(AddTripItem(leaveStartTime.Value.ConvertToUniversalTime(), TripEventEnum.Finish,
                     defaultCityName, activities, startCountry));
 
-                // When the leave lasts to or past the trip end, no StartTrip follows. False tells
-                // the caller to leave the trip without a final EndTrip.
+                // When the leave lasts to or past the trip end, no Begin follows. False tells
+                // the caller to leave the trip without a final Finish.
                 if (!leaveEndTime.HasValue || (leaveEndTime.Value.ConvertToUniversalTime() >= endDateInUtc))
                     return false;
 
                 var endCountry = placeSelector.GetFirstCountryBeforeTime(leaveEndTime.Value.ConvertToUniversalTime().AddMinutes(1));
 
-                _tripItems.Add(AddTripItem(leaveEndTime.Value.ConvertToUniversalTime(), TripEventEnum.StartTrip,
+                _tripItems.Add(AddTripItem(leaveEndTime.Value.ConvertToUniversalTime(), TripEventEnum.Begin,
                     defaultCityName, activities, endCountry));
                 // The scan continues from the day the leave ends, not the day after. That day is
                 // checked again, but as a working day, so it is skipped.
@@ -457,8 +457,8 @@ namespace ObvoRa.DataModel.Trips.GroupTrips
 
             foreach (var manualEntry in manualEntries)
             {
-                // Each entry is checked only at its start. The EndTrip/StartTrip pair cuts it out
-                // of the trip, so later crossings inside it get no CityChanged.
+                // Each entry is checked only at its start. The Finish/Begin pair cuts it out
+                // of the trip, so later crossings inside it get no ChangeCountry.
                 if (IsInTrip(manualEntry.StartTime))
                 {
                     // The two names are swapped relative to their use. The country before the gap
@@ -466,10 +466,10 @@ namespace ObvoRa.DataModel.Trips.GroupTrips
                     var beforeTripEndCountry = placeSelector.GetFirstCountryBeforeTime(manualEntry.EndTime.AddMinutes(1));
                     var afterTripEndCountry = placeSelector.GetFirstCountryBeforeTime(manualEntry.StartTime);
 
-                    _tripItems.Add(AddTripItem(manualEntry.StartTime, TripEventEnum.EndTrip,
+                    _tripItems.Add(AddTripItem(manualEntry.StartTime, TripEventEnum.Finish,
                         defaultCityName, activities, afterTripEndCountry));
 
-                    _tripItems.Add(AddTripItem(manualEntry.EndTime, TripEventEnum.StartTrip,
+                    _tripItems.Add(AddTripItem(manualEntry.EndTime, TripEventEnum.Begin,
                         defaultCityName, activities, beforeTripEndCountry));
                 }
             }

@@ -27,7 +27,7 @@ using TripInvoices = ObvoRa.DataModel.Containers.Trips.TripInvoices;
 namespace ObvoRa.DataModel.Trips.GroupTrips
 {
     /// <summary>
-    /// Splits a driver's trip items into trips between TripStart and TripFinish events. It fills
+    /// Splits a driver's trip items into trips between Begin and Finish events. It fills
     /// dates, rates, parts, accommodations, invoices and hygiene allowances, then applies alimony
     /// deductions. Errors collects the rate-download messages of the last Create call.
     /// </summary>
@@ -119,18 +119,18 @@ namespace ObvoRa.DataModel.Trips.GroupTrips
             int startIndex = 0;
             for (int currenIndex = 0; currenIndex < orderedItems.Count; currenIndex++)
             {
-                bool isStartItem = orderedItems[currenIndex].TripEvent == TripEventEnum.TripStart;
+                bool isStartItem = orderedItems[currenIndex].TripEvent == TripEventEnum.Begin;
                 if (isStartItem)
                 {
                     startIndex = currenIndex;
                 }
 
-                bool isEndItem = orderedItems[currenIndex].TripEvent == TripEventEnum.TripFinish;
+                bool isEndItem = orderedItems[currenIndex].TripEvent == TripEventEnum.Finish;
                 if (isEndItem)
                 {
-                    // Takes the items from the last TripStart up to and including this TripFinish.
+                    // Takes the items from the last Begin up to and including this Finish.
                     // For example, start at index 3 and finish at index 7 gives Take(5), items 3
-                    // to 7. If no TripStart came since the previous finish, startIndex still holds
+                    // to 7. If no Begin came since the previous finish, startIndex still holds
                     // the older start, so the earlier items are grouped again. Before any start it
                     // is 0.
                     var tripItems = orderedItems.Skip(startIndex).Take(currenIndex - startIndex + 1).ToList();
@@ -343,13 +343,13 @@ namespace ObvoRa.DataModel.Trips.GroupTrips
 
         private void UpdateDestinationCountry(Trip trip)
         {
-            var firstTripEvent = trip.TripItems.FirstOrDefault(x => x.TripEvent == TripEventEnum.TripStart);
+            var firstTripEvent = trip.TripItems.FirstOrDefault(x => x.TripEvent == TripEventEnum.Begin);
             if (firstTripEvent != null)
             {
                 trip.DestinationCountry = firstTripEvent.TripDestinationCountry;
             }
 
-            // A non-empty country on the first TripStart is treated as chosen by the user.
+            // A non-empty country on the first Begin is treated as chosen by the user.
             // Otherwise one is derived from the items' DestinationCountry values.
             if (trip.DestinationCountry != null && !trip.DestinationCountry.Equals(new EmptyDestinationCountry()))
             {
@@ -397,13 +397,13 @@ namespace ObvoRa.DataModel.Trips.GroupTrips
             var orderedTripsItems = tripItems.OrderBy(x => x.EventDate).ToList();
             foreach (var tmsTripItem in orderedTripsItems)
             {
-                var isStartItem = tmsTripItem.TripEvent == TripEventEnum.TripStart;
+                var isStartItem = tmsTripItem.TripEvent == TripEventEnum.Begin;
                 if (isStartItem)
                 {
                     startItem = tmsTripItem;
                 }
 
-                bool isEndItem = tmsTripItem.TripEvent == TripEventEnum.TripFinish;
+                bool isEndItem = tmsTripItem.TripEvent == TripEventEnum.Finish;
                 // A finish with no open start is ignored. startItem is cleared after each pair, so
                 // each start is matched to at most one finish.
                 if (isEndItem && startItem != null)

@@ -10,13 +10,13 @@ namespace ObvoRa.DataModel.Trips.TripItems
 {
     /// <summary>
     /// Checks trip items for required data, non-decreasing dates, and valid
-    /// Start/Stop/Exclusion/Continuation order.
+    /// Begin/Finish/TripExclusionStart/TripExclusionEnd order.
     /// </summary>
     public class TripItemsVerifier
     {
         public TripItemsVerifierResult VerifyTripItems(IList<TripItem> tripItems)
         {
-            // Positions in the result refer to the filtered list, which begins at the first Start,
+            // Positions in the result refer to the filtered list, which begins at the first Begin,
             // not to the original list.
             var items = FilterItems(tripItems.ToList());
 
@@ -40,8 +40,8 @@ namespace ObvoRa.DataModel.Trips.TripItems
                     continue;
                 }
 
-                // Exclusion state carries only from the last good item. A Continuation is valid
-                // only right after an Exclusion.
+                // TripExclusionStart state carries only from the last good item. A TripExclusionEnd is valid
+                // only right after a TripExclusionStart.
                 isExclusion = IsExclusion(currentTripItem);
                 wrongPosition.Add(counter, true);
                 counter++;
@@ -108,15 +108,15 @@ namespace ObvoRa.DataModel.Trips.TripItems
         }
 
         /// <summary>
-        /// Drops items before the first Start and after the first Stop, so the order checks see
+        /// Drops items before the first Begin and after the first Finish, so the order checks see
         /// only the trip's own span.
         /// </summary>
         private List<TripItem> FilterItems(List<TripItem> items)
         {
             var filteredItems = items.ToList();
 
-            var start = items.FirstOrDefault(x => x.TripEvent == TripEventEnum.Start);
-            var stop = items.FirstOrDefault(x => x.TripEvent == TripEventEnum.Stop);
+            var start = items.FirstOrDefault(x => x.TripEvent == TripEventEnum.Begin);
+            var stop = items.FirstOrDefault(x => x.TripEvent == TripEventEnum.Finish);
 
             if (start != null)
             {
@@ -131,7 +131,7 @@ namespace ObvoRa.DataModel.Trips.TripItems
 
         private bool IsExclusion(TripItem tripItem)
         {
-            if (tripItem.TripEvent.Equals(TripEventEnum.Exclusion))
+            if (tripItem.TripEvent.Equals(TripEventEnum.TripExclusionStart))
             {
                 return true;
             }
@@ -140,11 +140,11 @@ namespace ObvoRa.DataModel.Trips.TripItems
 
         private bool CheckTripItem(TripItem currentTripItem)
         {
-            // Only Start, Crossing and Stop need a destination country. Other events pass this
+            // Only Begin, ChangeCountry and Finish need a destination country. Other events pass this
             // check.
-            if (currentTripItem.TripEvent != TripEventEnum.Start 
-                && currentTripItem.TripEvent != TripEventEnum.Crossing 
-                && currentTripItem.TripEvent != TripEventEnum.Stop)
+            if (currentTripItem.TripEvent != TripEventEnum.Begin 
+                && currentTripItem.TripEvent != TripEventEnum.ChangeCountry 
+                && currentTripItem.TripEvent != TripEventEnum.Finish)
             {
                 return true;
             }
@@ -178,38 +178,38 @@ namespace ObvoRa.DataModel.Trips.TripItems
         {
             if (counter == 0)
             {
-                if (!currentTripItem.TripEvent.Equals(TripEventEnum.Start))
+                if (!currentTripItem.TripEvent.Equals(TripEventEnum.Begin))
                 {
                     return false;
                 }
             }
             if (counter != 0)
             {
-                if (currentTripItem.TripEvent.Equals(TripEventEnum.Start))
+                if (currentTripItem.TripEvent.Equals(TripEventEnum.Begin))
                 {
                     return false;
                 }
             }
             if (counter != totalTripItems - 1)
             {
-                if (currentTripItem.TripEvent.Equals(TripEventEnum.Stop))
+                if (currentTripItem.TripEvent.Equals(TripEventEnum.Finish))
                 {
                     return false;
                 }
             }
             if (counter == totalTripItems - 1)
             {
-                if (!currentTripItem.TripEvent.Equals(TripEventEnum.Stop))
+                if (!currentTripItem.TripEvent.Equals(TripEventEnum.Finish))
                 {
                     return false;
                 }
             }
-            if (currentTripItem.TripEvent.Equals(TripEventEnum.Continuation) && !isExclusion)
+            if (currentTripItem.TripEvent.Equals(TripEventEnum.TripExclusionEnd) && !isExclusion)
             {
                 return false;
             }
-            // Two Exclusions in a row are rejected.
-            if (currentTripItem.TripEvent.Equals(TripEventEnum.Exclusion) & isExclusion)
+            // Two TripExclusionStarts in a row are rejected.
+            if (currentTripItem.TripEvent.Equals(TripEventEnum.TripExclusionStart) & isExclusion)
             {
                 return false;
             }

@@ -66,9 +66,9 @@ namespace ObvoRa.DataModel.Trips.TripParts
 
             foreach (var tripItem in items)
             {
-                // Sanitarity and Crossing events add no interval and do not become the previous
+                // Loading and Unloading events add no interval and do not become the previous
                 // item either.
-                if (tripItem.TripEvent == TripEventEnum.Sanitarity || tripItem.TripEvent == TripEventEnum.Crossing)
+                if (tripItem.TripEvent == TripEventEnum.Loading || tripItem.TripEvent == TripEventEnum.Unloading)
                 {
                     continue;
                 }
@@ -76,12 +76,12 @@ namespace ObvoRa.DataModel.Trips.TripParts
                 // Two events in a row in the country with NationId 500 do not split the time. The
                 // interval from the first one runs on until the next event in another country, or
                 // until the stop.
-                if (tripItem.TripEvent != TripEventEnum.TripStop && GetCountryForItem(tripItem, null)?.NationId == 500 && GetCountryForItem(previousTripItem, null)?.NationId == 500)
+                if (tripItem.TripEvent != TripEventEnum.Finish && GetCountryForItem(tripItem, null)?.NationId == 500 && GetCountryForItem(previousTripItem, null)?.NationId == 500)
                 {
                     continue;
                 }
 
-                // Time spent during a break is not counted. The interval that ends with StopBreak
+                // Time spent during a break is not counted. The interval that ends with TripExclusionEnd
                 // is skipped too, because isBreak is reset only further down.
                 if (previousTripItem?.EventDate != null && tripItem.EventDate != null && !isBreak)
                 {
@@ -98,23 +98,23 @@ namespace ObvoRa.DataModel.Trips.TripParts
                     isSanitarityAdded = false;
                 }
 
-                if (tripItem.TripEvent == TripEventEnum.CountryBorderCross)
+                if (tripItem.TripEvent == TripEventEnum.ChangeCountry)
                 {
                     // The country is switched only after the interval leading up to the crossing
                     // has been booked to the old country.
                     country = GetCountryForItem(tripItem, country);
                 }
 
-                if (tripItem.TripEvent == TripEventEnum.StartBreak)
+                if (tripItem.TripEvent == TripEventEnum.TripExclusionStart)
                 {
                     isBreak = true;
-                    // The break is timed from the event before StartBreak. For example, 08:00
-                    // drive, 10:00 StartBreak, 20:00 StopBreak gives 12 h, which is under 24, so
+                    // The break is timed from the event before TripExclusionStart. For example, 08:00
+                    // drive, 10:00 TripExclusionStart, 20:00 TripExclusionEnd gives 12 h, which is under 24, so
                     // the next interval may join an existing part.
                     breakStart = previousTripItem;
                 }
 
-                if (tripItem.TripEvent == TripEventEnum.StopBreak)
+                if (tripItem.TripEvent == TripEventEnum.TripExclusionEnd)
                 {
                     if (breakStart != null)
                     {
@@ -149,7 +149,7 @@ namespace ObvoRa.DataModel.Trips.TripParts
 
             foreach (var tripItem in items)
             {
-                if (tripItem.TripEvent != TripEventEnum.CountryBorderCross)
+                if (tripItem.TripEvent != TripEventEnum.ChangeCountry)
                 {
                     prev = null;
                     filteredList.Add(tripItem);
@@ -260,7 +260,7 @@ namespace ObvoRa.DataModel.Trips.TripParts
             // In Mix mode an interval joins the last part of the country if that part began less
             // than 24 h earlier. For example, a part from 06:00 absorbs intervals up to 05:59 the
             // next day. A stop in the NationId 500 country always joins.
-            if ((eventDate - lastContryTripPart.PartDate).TotalHours < 24 || (itemType == TripEventEnum.TripStop && country?.NationId == 500))
+            if ((eventDate - lastContryTripPart.PartDate).TotalHours < 24 || (itemType == TripEventEnum.Finish && country?.NationId == 500))
             {
                 return GetRateForExistingTripPart(lastContryTripPart, eventDate);
             }
