@@ -4,7 +4,6 @@ namespace ObvoRa.DataAccess
     using System.Data.SqlClient;
 
     using ObvoRa.DataAccess.Entities;
-    using ObvoRa.DataAccess.Migrations;
 
     /// <summary>
     /// Reports the database status, its current version, and whether migrations are pending or the

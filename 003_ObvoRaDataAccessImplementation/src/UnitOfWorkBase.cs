@@ -309,11 +309,12 @@ namespace ObvoRa.DataAccess.Implementation
         /// Detects that Dispose is running while an exception unwinds, for example from a using
         /// block that threw. In that case the transaction is rolled back even if Commit was called.
         /// A failing rollback is logged and not rethrown, so the original exception is not
-        /// replaced.
+        /// replaced. Mono does not implement the exception-pointer query; there an exception is
+        /// not detected and the Commit/no-Commit rule alone decides.
         /// </summary>
         private bool RollbackOnException()
         {
-            if (Marshal.GetExceptionPointers() == IntPtr.Zero && Marshal.GetExceptionCode() == 0)
+            if (!ExceptionInFlight())
             {
                 return false;
             }
@@ -328,6 +329,18 @@ namespace ObvoRa.DataAccess.Implementation
             }
 
             return true;
+        }
+
+        private static bool ExceptionInFlight()
+        {
+            try
+            {
+                return Marshal.GetExceptionPointers() != IntPtr.Zero || Marshal.GetExceptionCode() != 0;
+            }
+            catch (NotImplementedException)
+            {
+                return false;
+            }
         }
     }
 }

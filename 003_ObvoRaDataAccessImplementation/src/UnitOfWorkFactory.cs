@@ -5,9 +5,9 @@ namespace ObvoRa.DataAccess.Implementation
     /// </summary>
     public class UnitOfWorkFactory : UnitOfWorkFactoryBase<IUnitOfWork>, IUnitOfWorkFactory
     {
-        private readonly Entities.IObvoRaContextFactory _contextFactory;
+        private readonly Implementation.IObvoRaContextFactory _contextFactory;
         
-        public UnitOfWorkFactory(Entities.IObvoRaContextFactory contextFactory)
+        public UnitOfWorkFactory(Implementation.IObvoRaContextFactory contextFactory)
         {
             _contextFactory = contextFactory;
         }

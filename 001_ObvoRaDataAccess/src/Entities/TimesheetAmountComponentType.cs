@@ -101,7 +101,8 @@ namespace ObvoRa.DataAccess.Entities
         /// </summary>
         TripCosts,
 
-        ForeignCountryAdditionForDriving
+        ForeignCountryAdditionForDriving,
+        ForeignCountryAdditionForHolidayWork
     }
     #endregion Public
 }

@@ -14,7 +14,7 @@ namespace ObvoRa.DataAccess.Implementation.Infrastructure
     /// Builds SQL script text from the Entity Framework mapping of the context. Each method returns
     /// an empty string when the type is not mapped.
     /// </summary>
-    public class EntityFrameworkDatabaseBuilder : ObvoRa.DataAccess.Infrastructure.IDatabaseBuilder
+    public class EntityFrameworkDatabaseBuilder : ObvoRa.DataAccess.Implementation.Infrastructure.IDatabaseBuilder
     {
         readonly DbContext context;
 

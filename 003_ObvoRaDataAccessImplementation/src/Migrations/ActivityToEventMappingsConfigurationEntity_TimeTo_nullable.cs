@@ -2,7 +2,6 @@ namespace ObvoRa.DataAccess.Implementation.Migrations
 {
     using System.Data.Entity.Migrations;
     
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("EntityFramework.Migrations", "6.2.0-61023")]
     public sealed partial class ActivityToEventMappingsConfigurationEntity_TimeTo_nullable : DbMigration
     {
         public override void Up()

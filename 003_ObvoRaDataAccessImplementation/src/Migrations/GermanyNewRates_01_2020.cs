@@ -10,11 +10,11 @@ namespace ObvoRa.DataAccess.Implementation.Migrations
             // Same id 13 as the Germany rate in NewMinimalRates_2020. The allowance and
             // accommodation statements below both use it.
             int migrationId = 13;
-            var germanyAllowance = MinimalCountryRateConfiguration.GetGermanyAllowanceForJanuary2020();
+            var germanyAllowance = MinimalCountryRateConfiguration.GetGermanyAllowanceForJanuary2020(-1L);
             var germanyAllowanceSql = germanyAllowance.ToUpdateSql(migrationId);
             Sql(germanyAllowanceSql);
 
-            var germanyAccommodation = MinimalCountryRateConfiguration.GetGermanyAccommodationForJanuary2020();
+            var germanyAccommodation = MinimalCountryRateConfiguration.GetGermanyAccommodationForJanuary2020(-1L);
             var germanyAccommodationSql = germanyAccommodation.ToUpdateSql(migrationId);
             Sql(germanyAccommodationSql);
         }

@@ -45,6 +45,15 @@ namespace ObvoRa.DataAccess.Implementation.Migrations
         }
 
         /// <summary>
+        /// The script that created the initial schema is not part of these sources, so a database is
+        /// created from the model instead of by migrating from nothing.
+        /// </summary>
+        public override void Up()
+        {
+            throw new System.NotSupportedException("Init: create the database from the model.");
+        }
+
+        /// <summary>
         /// Reverting the first migration removes every table, so all stored data is lost. EF
         /// reaches this method when migrating back to an empty database (target 0,
         /// $InitialDatabase). The order is foreign keys, then indexes, then tables, because SQL

@@ -4,7 +4,6 @@ using System.Data.Entity.Migrations;
 
 namespace ObvoRa.DataAccess.Implementation.Migrations
 {
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("EntityFramework.Migrations", "6.2.0-61023")]
     public sealed partial class NewPolishMinimalRates_2021 : DbMigration
     {
         /// <summary>

@@ -3,7 +3,6 @@ using System.Data.Entity.Migrations;
 
 namespace ObvoRa.DataAccess.Implementation.Migrations
 {
-    [GeneratedCode("EntityFramework.Migrations", "6.2.0-61023")]
     public sealed partial class TimesheetPart_add_EuropePartPitSum : DbMigration
     {
         public override void Up()

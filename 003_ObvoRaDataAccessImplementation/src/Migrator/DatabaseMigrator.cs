@@ -6,6 +6,20 @@ namespace ObvoRa.DataAccess.Implementation.Migrator
 {
     public class DatabaseMigrator : IMigrateDatabase
     {
+        /// <summary>
+        /// Migrates the database that the context's configuration names (its connection string
+        /// from the application configuration).
+        /// </summary>
+        public void Run()
+        {
+            var dbMigrator = new DbMigrator(new Migrations.Configuration());
+
+            if (dbMigrator.GetPendingMigrations().Any())
+            {
+                dbMigrator.Update();
+            }
+        }
+
         public void Run(string connectionString)
         {
             var dbMigrator = new DbMigrator(GetConfiguration(connectionString));

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using EntityFramework.BulkInsert;
-using EntityFramework.BulkInsert.Extensions;
 using EntityFramework.BulkInsert.Providers;
 using ObvoRa.DataAccess.Entities;
 using System.Data.Entity.Migrations;

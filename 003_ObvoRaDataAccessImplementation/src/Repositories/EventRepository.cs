@@ -1,6 +1,4 @@
 using ObvoRa.DataAccess.Entities;
-using ObvoRa.DataAccess.Infrastructure;
-using ObvoRa.DataAccess.Repositories;
 
 namespace ObvoRa.DataAccess.Implementation.Repositories
 {

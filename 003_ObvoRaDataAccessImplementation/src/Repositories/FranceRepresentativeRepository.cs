@@ -1,5 +1,4 @@
 using ObvoRa.DataAccess.Entities;
-using ObvoRa.DataAccess.Infrastructure;
 
 namespace ObvoRa.DataAccess.Implementation.Repositories
 {

@@ -1,6 +1,5 @@
 using ObvoRa.DataAccess.Entities;
 using System.Data.Entity.Core.EntityClient;
-using EntityFramework.BulkInsert.Extensions;
 using EntityFramework.BulkInsert.Providers;
 using System.Data.SqlClient;
 

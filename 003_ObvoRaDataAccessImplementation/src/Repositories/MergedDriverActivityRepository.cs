@@ -1,6 +1,4 @@
 using ObvoRa.DataAccess.Entities;
-using ObvoRa.DataAccess.Infrastructure;
-using ObvoRa.DataAccess.Repositories;
 using System.Data.Entity;
 
 namespace ObvoRa.DataAccess.Implementation.Repositories

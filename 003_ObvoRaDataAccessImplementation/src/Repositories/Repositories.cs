@@ -1,9 +1,5 @@
 using ObvoRa.DataAccess;
-using ObvoRa.DataAccess.Criterion;
-using ObvoRa.DataAccess.Criterion.Queries;
 using ObvoRa.DataAccess.Entities;
-using ObvoRa.DataAccess.Implementation.Criteria;
-using SupertTacho.DataAccess.Implementation.Criteria;
 
 namespace ObvoRa.DataAccess.Implementation.Repositories
 {

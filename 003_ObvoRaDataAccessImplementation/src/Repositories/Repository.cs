@@ -8,9 +8,7 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Reflection;
 using EntityFramework.BulkInsert;
-using EntityFramework.BulkInsert.Extensions;
 using EntityFramework.BulkInsert.Providers;
-using ObvoRa.DataAccess.Interfaces;
 
 namespace ObvoRa.DataAccess.Implementation.Repositories
 {

@@ -1,7 +1,5 @@
 using ObvoRa.DataAccess;
 using ObvoRa.DataAccess.Entities;
-using ObvoRa.DataAccess.Infrastructure;
-using ObvoRa.DataAccess.Repositories;
 
 namespace ObvoRa.DataAccess.Implementation.Repositories
 {

@@ -7,7 +7,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 	/// <summary>
 	/// Class for the initial Austria minimum wage - transport of people configuration
 	/// </summary>
-	public class MinimalCountryRateConfiguration
+	public partial class MinimalCountryRateConfiguration
 	{
 		/// <summary>
 		/// Minimum rates for transport of people in Austria
@@ -40,7 +40,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					DateFrom = new DateTime(2021, 01, 01),
 					RateCurrencyId = 2,
 					DriverWorkYears = 1,
-                    RateType = MinimalCountryRateType.Wage,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 30
                 },
 				new MinimalCountryRateConfigurationValuesEntity()	//Für From 01.01.2021 - FahrerIn Kollektivverkehr - 2.WBD - 1-10 WBD
@@ -49,7 +49,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					DateFrom = new DateTime(2021, 01, 01),
 					RateCurrencyId = 2,
 					DriverWorkYears = 2,
-                    RateType = MinimalCountryRateType.Wage,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 30
                 },
 				new MinimalCountryRateConfigurationValuesEntity()	//Für From 01.01.2021 - FahrerIn Kollektivverkehr - 3.-12.WBD - 1-10 WBD
@@ -58,7 +58,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					DateFrom = new DateTime(2021, 01, 01),
 					RateCurrencyId = 2,
 					DriverWorkYears = 11,
-                    RateType = MinimalCountryRateType.Wage,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 30
                 },
 				new MinimalCountryRateConfigurationValuesEntity()	//Für From 01.01.2021 - FahrerIn Kollektivverkehr - 13.WBD - 1-10 WBD
@@ -67,7 +67,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					DateFrom = new DateTime(2021, 01, 01),
 					RateCurrencyId = 2,
 					DriverWorkYears = 21,
-                    RateType = MinimalCountryRateType.Wage,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 30
                 },
 				new MinimalCountryRateConfigurationValuesEntity()	//Für From 01.01.2021 - FahrerIn Kollektivverkehr - 1.WBD - 11-15 WBD
@@ -76,7 +76,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					DateFrom = new DateTime(2021, 01, 01),
 					RateCurrencyId = 2,
 					DriverWorkYears = 1,
-                    RateType = MinimalCountryRateType.Wage,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 31
                 },
 				new MinimalCountryRateConfigurationValuesEntity()	//Für From 01.01.2021 - FahrerIn Kollektivverkehr - 2.WBD - 11-15 WBD
@@ -85,7 +85,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					DateFrom = new DateTime(2021, 01, 01),
 					RateCurrencyId = 2,
 					DriverWorkYears = 2,
-                    RateType = MinimalCountryRateType.Wage,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 31
                 },
 				new MinimalCountryRateConfigurationValuesEntity()	//Für From 01.01.2021 - FahrerIn Kollektivverkehr - 3.-12.WBD - 11-15 WBD
@@ -94,7 +94,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					DateFrom = new DateTime(2021, 01, 01),
 					RateCurrencyId = 2,
 					DriverWorkYears = 11,
-                    RateType = MinimalCountryRateType.Wage,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 31
                 },
 				new MinimalCountryRateConfigurationValuesEntity()	//Für From 01.01.2021 - FahrerIn Kollektivverkehr - 13.WBD - 11-15 WBD
@@ -103,7 +103,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					DateFrom = new DateTime(2021, 01, 01),
 					RateCurrencyId = 2,
 					DriverWorkYears = 21,
-                    RateType = MinimalCountryRateType.Wage,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 31
                 },
 				new MinimalCountryRateConfigurationValuesEntity()	//Für From 01.01.2021 - FahrerIn Kollektivverkehr - 1.WBD - 16-23 WBD
@@ -112,7 +112,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					DateFrom = new DateTime(2021, 01, 01),
 					RateCurrencyId = 2,
 					DriverWorkYears = 1,
-                    RateType = MinimalCountryRateType.Wage,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 32
                 },
 				new MinimalCountryRateConfigurationValuesEntity()	//Für From 01.01.2021 - FahrerIn Kollektivverkehr - 2.WBD - 16-23 WBD
@@ -121,7 +121,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					DateFrom = new DateTime(2021, 01, 01),
 					RateCurrencyId = 2,
 					DriverWorkYears = 2,
-                    RateType = MinimalCountryRateType.Wage,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 32
                 },
 				new MinimalCountryRateConfigurationValuesEntity()	//Für From 01.01.2021 - FahrerIn Kollektivverkehr - 3.-12.WBD - 16-23 WBD
@@ -130,7 +130,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					DateFrom = new DateTime(2021, 01, 01),
 					RateCurrencyId = 2,
 					DriverWorkYears = 11,
-                    RateType = MinimalCountryRateType.Wage,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 32
                 },
 				new MinimalCountryRateConfigurationValuesEntity()	//Für From 01.01.2021 - FahrerIn Kollektivverkehr - 13.WBD - 16-23 WBD
@@ -139,7 +139,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					DateFrom = new DateTime(2021, 01, 01),
 					RateCurrencyId = 2,
 					DriverWorkYears = 21,
-                    RateType = MinimalCountryRateType.Wage,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 32
                 },
 				new MinimalCountryRateConfigurationValuesEntity()	//Für From 01.01.2021 - FahrerIn Kollektivverkehr - Überstunden - DienstnehmerIn - 16-23 WBD
@@ -148,7 +148,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					DateFrom = new DateTime(2021, 01, 01),
 					RateCurrencyId = 2,
 					DriverWorkYears = -1,
-                    RateType = MinimalCountryRateType.Wage,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 33
                 },
 				new MinimalCountryRateConfigurationValuesEntity()   //Für From 01.01.2021 - FahrerIn Kollektivverkehr - 1.WBD - Praktikant
@@ -157,7 +157,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     DateFrom = new DateTime(2021, 01, 01),
                     RateCurrencyId = 2,
                     DriverWorkYears = -1,
-                    RateType = MinimalCountryRateType.Wage,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 34
                 },
                 new MinimalCountryRateConfigurationValuesEntity()   //Für From 01.01.2021 - KFZ-Lehrling - 1.-6. WBD
@@ -166,7 +166,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     DateFrom = new DateTime(2021, 01, 01),
                     RateCurrencyId = 2,
                     DriverWorkYears = -1,
-                    RateType = MinimalCountryRateType.Wage,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 35
                 }
             };
@@ -199,7 +199,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = (decimal)11.54,
                     DateFrom = new DateTime(2024, 01, 01),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Wage,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 9,
                     DriverWorkYears = 0
                 },
@@ -208,7 +208,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = (decimal)11.81,
                     DateFrom = new DateTime(2024, 01, 01),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Wage,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 9,
                     DriverWorkYears = 5
                 },
@@ -217,7 +217,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = (decimal)12.12,
                     DateFrom = new DateTime(2024, 01, 01),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Wage,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 9,
                     DriverWorkYears = 10
                 },
@@ -226,7 +226,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = (decimal)12.41,
                     DateFrom = new DateTime(2024, 01, 01),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Wage,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 9,
                     DriverWorkYears = 15
                 },
@@ -235,7 +235,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = (decimal)12.72,
                     DateFrom = new DateTime(2024, 01, 01),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Wage,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 9,
                     DriverWorkYears = 20
                 },
@@ -244,7 +244,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = (decimal)11.81,
                     DateFrom = new DateTime(2024, 01, 01),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Wage,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 10,
                     DriverWorkYears = 0
                 },
@@ -253,7 +253,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = (decimal)12.12,
                     DateFrom = new DateTime(2024, 01, 01),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Wage,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 10,
                     DriverWorkYears = 5
                 },
@@ -262,7 +262,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = (decimal)12.41,
                     DateFrom = new DateTime(2024, 01, 01),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Wage,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 10,
                     DriverWorkYears = 10
                 },
@@ -271,7 +271,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = (decimal)12.78,
                     DateFrom = new DateTime(2024, 01, 01),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Wage,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 10,
                     DriverWorkYears = 15
                 },
@@ -280,7 +280,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = (decimal)13.07,
                     DateFrom = new DateTime(2024, 01, 01),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Wage,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 10,
                     DriverWorkYears = 20
                 },
@@ -289,7 +289,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = (decimal)11.98,
                     DateFrom = new DateTime(2024, 01, 01),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Wage,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 11,
                     DriverWorkYears = 0
                 },
@@ -298,7 +298,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = (decimal)12.26,
                     DateFrom = new DateTime(2024, 01, 01),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Wage,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 11,
                     DriverWorkYears = 5
                 },
@@ -307,7 +307,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = (decimal)12.61,
                     DateFrom = new DateTime(2024, 01, 01),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Wage,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 11,
                     DriverWorkYears = 10
                 },
@@ -316,7 +316,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = (decimal)12.94,
                     DateFrom = new DateTime(2024, 01, 01),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Wage,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 11,
                     DriverWorkYears = 15
                 },
@@ -325,7 +325,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = (decimal)13.25,
                     DateFrom = new DateTime(2024, 01, 01),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Wage,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 11,
                     DriverWorkYears = 20
                 },
@@ -334,7 +334,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = (decimal)12.12,
                     DateFrom = new DateTime(2024, 01, 01),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Wage,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 23,
                     DriverWorkYears = 0
                 },
@@ -343,7 +343,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = (decimal)12.41,
                     DateFrom = new DateTime(2024, 01, 01),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Wage,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 23,
                     DriverWorkYears = 5
                 },
@@ -352,7 +352,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = (decimal)12.78,
                     DateFrom = new DateTime(2024, 01, 01),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Wage,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 23,
                     DriverWorkYears = 10
                 },
@@ -361,7 +361,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = (decimal)13.07,
                     DateFrom = new DateTime(2024, 01, 01),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Wage,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 23,
                     DriverWorkYears = 15
                 },
@@ -370,7 +370,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = (decimal)13.38,
                     DateFrom = new DateTime(2024, 01, 01),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Wage,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 23,
                     DriverWorkYears = 20
                 },
@@ -379,7 +379,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = (decimal)12.41,
                     DateFrom = new DateTime(2024, 01, 01),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Wage,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 24,
                     DriverWorkYears = 0
                 },
@@ -388,7 +388,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = (decimal)12.78,
                     DateFrom = new DateTime(2024, 01, 01),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Wage,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 24,
                     DriverWorkYears = 5
                 },
@@ -397,7 +397,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = (decimal)13.07,
                     DateFrom = new DateTime(2024, 01, 01),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Wage,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 24,
                     DriverWorkYears = 10
                 },
@@ -406,7 +406,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = (decimal)13.38,
                     DateFrom = new DateTime(2024, 01, 01),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Wage,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 24,
                     DriverWorkYears = 15
                 },
@@ -415,7 +415,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = (decimal)13.68,
                     DateFrom = new DateTime(2024, 01, 01),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Wage,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 24,
                     DriverWorkYears = 20
                 },
@@ -424,7 +424,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = (decimal)12.41,
                     DateFrom = new DateTime(2024, 01, 01),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Wage,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 25,
                     DriverWorkYears = 0
                 },
@@ -433,7 +433,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = (decimal)12.78,
                     DateFrom = new DateTime(2024, 01, 01),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Wage,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 25,
                     DriverWorkYears = 5
                 },
@@ -442,7 +442,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = (decimal)13.07,
                     DateFrom = new DateTime(2024, 01, 01),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Wage,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 25,
                     DriverWorkYears = 10
                 },
@@ -451,7 +451,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = (decimal)13.38,
                     DateFrom = new DateTime(2024, 01, 01),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Wage,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 25,
                     DriverWorkYears = 15
                 },
@@ -460,7 +460,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = (decimal)13.68,
                     DateFrom = new DateTime(2024, 01, 01),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Wage,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 25,
                     DriverWorkYears = 20
                 }
@@ -490,7 +490,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = (decimal)12.12,
                     DateFrom = new DateTime(2024, 01, 01),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Wage,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 26,
                     DriverWorkYears = 0
                 },
@@ -499,7 +499,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = (decimal)12.41,
                     DateFrom = new DateTime(2024, 01, 01),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Wage,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 26,
                     DriverWorkYears = 5
                 },
@@ -508,7 +508,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = (decimal)12.78,
                     DateFrom = new DateTime(2024, 01, 01),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Wage,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 26,
                     DriverWorkYears = 10
                 },
@@ -517,7 +517,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = (decimal)13.07,
                     DateFrom = new DateTime(2024, 01, 01),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Wage,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 26,
                     DriverWorkYears = 15
                 },
@@ -526,7 +526,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = (decimal)13.38,
                     DateFrom = new DateTime(2024, 01, 01),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Wage,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 26,
                     DriverWorkYears = 20
                 },
@@ -535,7 +535,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = (decimal)12.47,
                     DateFrom = new DateTime(2024, 01, 01),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Wage,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 27,
                     DriverWorkYears = 0
                 },
@@ -544,7 +544,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = (decimal)12.72,
                     DateFrom = new DateTime(2024, 01, 01),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Wage,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 27,
                     DriverWorkYears = 5
                 },
@@ -553,7 +553,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = (decimal)13.07,
                     DateFrom = new DateTime(2024, 01, 01),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Wage,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 27,
                     DriverWorkYears = 10
                 },
@@ -562,7 +562,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = (decimal)13.40,
                     DateFrom = new DateTime(2024, 01, 01),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Wage,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 27,
                     DriverWorkYears = 15
                 },
@@ -571,7 +571,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = (decimal)13.68,
                     DateFrom = new DateTime(2024, 01, 01),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Wage,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 27,
                     DriverWorkYears = 20
                 },
@@ -580,7 +580,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = (decimal)12.78,
                     DateFrom = new DateTime(2024, 01, 01),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Wage,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 28,
                     DriverWorkYears = 0
                 },
@@ -589,7 +589,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = (decimal)13.07,
                     DateFrom = new DateTime(2024, 01, 01),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Wage,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 28,
                     DriverWorkYears = 5
                 },
@@ -598,7 +598,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = (decimal)13.38,
                     DateFrom = new DateTime(2024, 01, 01),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Wage,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 28,
                     DriverWorkYears = 10
                 },
@@ -607,7 +607,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = (decimal)13.69,
                     DateFrom = new DateTime(2024, 01, 01),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Wage,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 28,
                     DriverWorkYears = 15
                 },
@@ -616,7 +616,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = (decimal)14.00,
                     DateFrom = new DateTime(2024, 01, 01),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Wage,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 28,
                     DriverWorkYears = 20
                 },
@@ -625,7 +625,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = (decimal)13.07,
                     DateFrom = new DateTime(2024, 01, 01),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Wage,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 29,
                     DriverWorkYears = 0
                 },
@@ -634,7 +634,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = (decimal)13.38,
                     DateFrom = new DateTime(2024, 01, 01),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Wage,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 29,
                     DriverWorkYears = 5
                 },
@@ -643,7 +643,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = (decimal)13.70,
                     DateFrom = new DateTime(2024, 01, 01),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Wage,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 29,
                     DriverWorkYears = 10
                 },
@@ -652,7 +652,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = (decimal)14.00,
                     DateFrom = new DateTime(2024, 01, 01),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Wage,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 29,
                     DriverWorkYears = 15
                 },
@@ -661,7 +661,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = (decimal)14.28,
                     DateFrom = new DateTime(2024, 01, 01),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Wage,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 29,
                     DriverWorkYears = 20
                 }

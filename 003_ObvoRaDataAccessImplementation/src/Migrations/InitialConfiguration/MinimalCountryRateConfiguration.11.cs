@@ -26,261 +26,261 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 new MinimalCountryRateConfigurationValuesEntity
                 {
                     RateValue = 10.52M, DateFrom = new DateTime(2023,1,1), RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.DriverPayout, DriverQualifications = 9, DriverWorkYears = 0,
+                    RateType = MinimalCountryRateType.Hour, DriverQualifications = 9, DriverWorkYears = 0,
                 },
                 new MinimalCountryRateConfigurationValuesEntity
                 {
                     RateValue = 10.77M, DateFrom = new DateTime(2023,1,1), RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.DriverPayout, DriverQualifications = 9, DriverWorkYears = 5,
+                    RateType = MinimalCountryRateType.Hour, DriverQualifications = 9, DriverWorkYears = 5,
                 },
                 new MinimalCountryRateConfigurationValuesEntity
                 {
                     RateValue = 11.05M, DateFrom = new DateTime(2023,1,1), RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.DriverPayout, DriverQualifications = 9, DriverWorkYears = 10,
+                    RateType = MinimalCountryRateType.Hour, DriverQualifications = 9, DriverWorkYears = 10,
                 },
                 new MinimalCountryRateConfigurationValuesEntity
                 {
                     RateValue = 11.32M, DateFrom = new DateTime(2023,1,1), RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.DriverPayout, DriverQualifications = 9, DriverWorkYears = 15,
+                    RateType = MinimalCountryRateType.Hour, DriverQualifications = 9, DriverWorkYears = 15,
                 },
                 new MinimalCountryRateConfigurationValuesEntity
                 {
                     RateValue = 11.60M, DateFrom = new DateTime(2023,1,1), RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.DriverPayout, DriverQualifications = 9, DriverWorkYears = 20,
+                    RateType = MinimalCountryRateType.Hour, DriverQualifications = 9, DriverWorkYears = 20,
                 },
 
                 new MinimalCountryRateConfigurationValuesEntity
                 {
                     RateValue = 10.77M, DateFrom = new DateTime(2023,1,1), RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.DriverPayout, DriverQualifications = 10, DriverWorkYears = 0,
+                    RateType = MinimalCountryRateType.Hour, DriverQualifications = 10, DriverWorkYears = 0,
                 },
                 new MinimalCountryRateConfigurationValuesEntity
                 {
                     RateValue = 11.05M, DateFrom = new DateTime(2023,1,1), RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.DriverPayout, DriverQualifications = 10, DriverWorkYears = 5,
+                    RateType = MinimalCountryRateType.Hour, DriverQualifications = 10, DriverWorkYears = 5,
                 },
                 new MinimalCountryRateConfigurationValuesEntity
                 {
                     RateValue = 11.32M, DateFrom = new DateTime(2023,1,1), RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.DriverPayout, DriverQualifications = 10, DriverWorkYears = 10,
+                    RateType = MinimalCountryRateType.Hour, DriverQualifications = 10, DriverWorkYears = 10,
                 },
                 new MinimalCountryRateConfigurationValuesEntity
                 {
                     RateValue = 11.65M, DateFrom = new DateTime(2023,1,1), RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.DriverPayout, DriverQualifications = 10, DriverWorkYears = 15,
+                    RateType = MinimalCountryRateType.Hour, DriverQualifications = 10, DriverWorkYears = 15,
                 },
                 new MinimalCountryRateConfigurationValuesEntity
                 {
                     RateValue = 11.92M, DateFrom = new DateTime(2023,1,1), RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.DriverPayout, DriverQualifications = 10, DriverWorkYears = 20,
+                    RateType = MinimalCountryRateType.Hour, DriverQualifications = 10, DriverWorkYears = 20,
                 },
 
                 new MinimalCountryRateConfigurationValuesEntity
                 {
                     RateValue = 10.92M, DateFrom = new DateTime(2023,1,1), RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.DriverPayout, DriverQualifications = 11, DriverWorkYears = 0,
+                    RateType = MinimalCountryRateType.Hour, DriverQualifications = 11, DriverWorkYears = 0,
                 },
                 new MinimalCountryRateConfigurationValuesEntity
                 {
                     RateValue = 11.18M, DateFrom = new DateTime(2023,1,1), RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.DriverPayout, DriverQualifications = 11, DriverWorkYears = 5,
+                    RateType = MinimalCountryRateType.Hour, DriverQualifications = 11, DriverWorkYears = 5,
                 },
                 new MinimalCountryRateConfigurationValuesEntity
                 {
                     RateValue = 11.50M, DateFrom = new DateTime(2023,1,1), RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.DriverPayout, DriverQualifications = 11, DriverWorkYears = 10,
+                    RateType = MinimalCountryRateType.Hour, DriverQualifications = 11, DriverWorkYears = 10,
                 },
                 new MinimalCountryRateConfigurationValuesEntity
                 {
                     RateValue = 11.80M, DateFrom = new DateTime(2023,1,1), RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.DriverPayout, DriverQualifications = 11, DriverWorkYears = 15,
+                    RateType = MinimalCountryRateType.Hour, DriverQualifications = 11, DriverWorkYears = 15,
                 },
                 new MinimalCountryRateConfigurationValuesEntity
                 {
                     RateValue = 12.08M, DateFrom = new DateTime(2023,1,1), RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.DriverPayout, DriverQualifications = 11, DriverWorkYears = 20,
+                    RateType = MinimalCountryRateType.Hour, DriverQualifications = 11, DriverWorkYears = 20,
                 },
 
                 new MinimalCountryRateConfigurationValuesEntity
                 {
                     RateValue = 11.05M, DateFrom = new DateTime(2023,1,1), RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.DriverPayout, DriverQualifications = 23, DriverWorkYears = 0,
+                    RateType = MinimalCountryRateType.Hour, DriverQualifications = 23, DriverWorkYears = 0,
                 },
                 new MinimalCountryRateConfigurationValuesEntity
                 {
                     RateValue = 11.32M, DateFrom = new DateTime(2023,1,1), RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.DriverPayout, DriverQualifications = 23, DriverWorkYears = 5,
+                    RateType = MinimalCountryRateType.Hour, DriverQualifications = 23, DriverWorkYears = 5,
                 },
                 new MinimalCountryRateConfigurationValuesEntity
                 {
                     RateValue = 11.65M, DateFrom = new DateTime(2023,1,1), RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.DriverPayout, DriverQualifications = 23, DriverWorkYears = 10,
+                    RateType = MinimalCountryRateType.Hour, DriverQualifications = 23, DriverWorkYears = 10,
                 },
                 new MinimalCountryRateConfigurationValuesEntity
                 {
                     RateValue = 11.92M, DateFrom = new DateTime(2023,1,1), RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.DriverPayout, DriverQualifications = 23, DriverWorkYears = 15,
+                    RateType = MinimalCountryRateType.Hour, DriverQualifications = 23, DriverWorkYears = 15,
                 },
                 new MinimalCountryRateConfigurationValuesEntity
                 {
                     RateValue = 12.20M, DateFrom = new DateTime(2023,1,1), RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.DriverPayout, DriverQualifications = 23, DriverWorkYears = 20,
+                    RateType = MinimalCountryRateType.Hour, DriverQualifications = 23, DriverWorkYears = 20,
                 },
 
                 new MinimalCountryRateConfigurationValuesEntity
                 {
                     RateValue = 11.32M, DateFrom = new DateTime(2023,1,1), RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.DriverPayout, DriverQualifications = 24, DriverWorkYears = 0,
+                    RateType = MinimalCountryRateType.Hour, DriverQualifications = 24, DriverWorkYears = 0,
                 },
                 new MinimalCountryRateConfigurationValuesEntity
                 {
                     RateValue = 11.65M, DateFrom = new DateTime(2023,1,1), RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.DriverPayout, DriverQualifications = 24, DriverWorkYears = 5,
+                    RateType = MinimalCountryRateType.Hour, DriverQualifications = 24, DriverWorkYears = 5,
                 },
                 new MinimalCountryRateConfigurationValuesEntity
                 {
                     RateValue = 11.92M, DateFrom = new DateTime(2023,1,1), RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.DriverPayout, DriverQualifications = 24, DriverWorkYears = 10,
+                    RateType = MinimalCountryRateType.Hour, DriverQualifications = 24, DriverWorkYears = 10,
                 },
                 new MinimalCountryRateConfigurationValuesEntity
                 {
                     RateValue = 12.20M, DateFrom = new DateTime(2023,1,1), RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.DriverPayout, DriverQualifications = 24, DriverWorkYears = 15,
+                    RateType = MinimalCountryRateType.Hour, DriverQualifications = 24, DriverWorkYears = 15,
                 },
                 new MinimalCountryRateConfigurationValuesEntity
                 {
                     RateValue = 12.47M, DateFrom = new DateTime(2023,1,1), RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.DriverPayout, DriverQualifications = 24, DriverWorkYears = 20,
+                    RateType = MinimalCountryRateType.Hour, DriverQualifications = 24, DriverWorkYears = 20,
                 },
 
                 new MinimalCountryRateConfigurationValuesEntity
                 {
                     RateValue = 11.32M, DateFrom = new DateTime(2023,1,1), RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.DriverPayout, DriverQualifications = 25, DriverWorkYears = 0,
+                    RateType = MinimalCountryRateType.Hour, DriverQualifications = 25, DriverWorkYears = 0,
                 },
                 new MinimalCountryRateConfigurationValuesEntity
                 {
                     RateValue = 11.65M, DateFrom = new DateTime(2023,1,1), RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.DriverPayout, DriverQualifications = 25, DriverWorkYears = 5,
+                    RateType = MinimalCountryRateType.Hour, DriverQualifications = 25, DriverWorkYears = 5,
                 },
                 new MinimalCountryRateConfigurationValuesEntity
                 {
                     RateValue = 11.92M, DateFrom = new DateTime(2023,1,1), RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.DriverPayout, DriverQualifications = 25, DriverWorkYears = 10,
+                    RateType = MinimalCountryRateType.Hour, DriverQualifications = 25, DriverWorkYears = 10,
                 },
                 new MinimalCountryRateConfigurationValuesEntity
                 {
                     RateValue = 12.20M, DateFrom = new DateTime(2023,1,1), RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.DriverPayout, DriverQualifications = 25, DriverWorkYears = 15,
+                    RateType = MinimalCountryRateType.Hour, DriverQualifications = 25, DriverWorkYears = 15,
                 },
                 new MinimalCountryRateConfigurationValuesEntity
                 {
                     RateValue = 12.47M, DateFrom = new DateTime(2023,1,1), RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.DriverPayout, DriverQualifications = 25, DriverWorkYears = 20,
+                    RateType = MinimalCountryRateType.Hour, DriverQualifications = 25, DriverWorkYears = 20,
                 },
 
                 new MinimalCountryRateConfigurationValuesEntity
                 {
                     RateValue = 11.05M, DateFrom = new DateTime(2023,1,1), RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.DriverPayout, DriverQualifications = 26, DriverWorkYears = 0,
+                    RateType = MinimalCountryRateType.Hour, DriverQualifications = 26, DriverWorkYears = 0,
                 },
                 new MinimalCountryRateConfigurationValuesEntity
                 {
                     RateValue = 11.32M, DateFrom = new DateTime(2023,1,1), RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.DriverPayout, DriverQualifications = 26, DriverWorkYears = 5,
+                    RateType = MinimalCountryRateType.Hour, DriverQualifications = 26, DriverWorkYears = 5,
                 },
                 new MinimalCountryRateConfigurationValuesEntity
                 {
                     RateValue = 11.65M, DateFrom = new DateTime(2023,1,1), RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.DriverPayout, DriverQualifications = 26, DriverWorkYears = 10,
+                    RateType = MinimalCountryRateType.Hour, DriverQualifications = 26, DriverWorkYears = 10,
                 },
                 new MinimalCountryRateConfigurationValuesEntity
                 {
                     RateValue = 11.92M, DateFrom = new DateTime(2023,1,1), RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.DriverPayout, DriverQualifications = 26, DriverWorkYears = 15,
+                    RateType = MinimalCountryRateType.Hour, DriverQualifications = 26, DriverWorkYears = 15,
                 },
                 new MinimalCountryRateConfigurationValuesEntity
                 {
                     RateValue = 12.20M, DateFrom = new DateTime(2023,1,1), RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.DriverPayout, DriverQualifications = 26, DriverWorkYears = 20,
+                    RateType = MinimalCountryRateType.Hour, DriverQualifications = 26, DriverWorkYears = 20,
                 },
 
                 new MinimalCountryRateConfigurationValuesEntity
                 {
                     RateValue = 11.37M, DateFrom = new DateTime(2023,1,1), RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.DriverPayout, DriverQualifications = 27, DriverWorkYears = 0,
+                    RateType = MinimalCountryRateType.Hour, DriverQualifications = 27, DriverWorkYears = 0,
                 },
                 new MinimalCountryRateConfigurationValuesEntity
                 {
                     RateValue = 11.60M, DateFrom = new DateTime(2023,1,1), RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.DriverPayout, DriverQualifications = 27, DriverWorkYears = 5,
+                    RateType = MinimalCountryRateType.Hour, DriverQualifications = 27, DriverWorkYears = 5,
                 },
                 new MinimalCountryRateConfigurationValuesEntity
                 {
                     RateValue = 11.92M, DateFrom = new DateTime(2023,1,1), RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.DriverPayout, DriverQualifications = 27, DriverWorkYears = 10,
+                    RateType = MinimalCountryRateType.Hour, DriverQualifications = 27, DriverWorkYears = 10,
                 },
                 new MinimalCountryRateConfigurationValuesEntity
                 {
                     RateValue = 12.22M, DateFrom = new DateTime(2023,1,1), RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.DriverPayout, DriverQualifications = 27, DriverWorkYears = 15,
+                    RateType = MinimalCountryRateType.Hour, DriverQualifications = 27, DriverWorkYears = 15,
                 },
                 new MinimalCountryRateConfigurationValuesEntity
                 {
                     RateValue = 12.47M, DateFrom = new DateTime(2023,1,1), RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.DriverPayout, DriverQualifications = 27, DriverWorkYears = 20,
+                    RateType = MinimalCountryRateType.Hour, DriverQualifications = 27, DriverWorkYears = 20,
                 },
 
                 new MinimalCountryRateConfigurationValuesEntity
                 {
                     RateValue = 11.65M, DateFrom = new DateTime(2023,1,1), RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.DriverPayout, DriverQualifications = 28, DriverWorkYears = 0,
+                    RateType = MinimalCountryRateType.Hour, DriverQualifications = 28, DriverWorkYears = 0,
                 },
                 new MinimalCountryRateConfigurationValuesEntity
                 {
                     RateValue = 11.92M, DateFrom = new DateTime(2023,1,1), RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.DriverPayout, DriverQualifications = 28, DriverWorkYears = 5,
+                    RateType = MinimalCountryRateType.Hour, DriverQualifications = 28, DriverWorkYears = 5,
                 },
                 new MinimalCountryRateConfigurationValuesEntity
                 {
                     RateValue = 12.20M, DateFrom = new DateTime(2023,1,1), RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.DriverPayout, DriverQualifications = 28, DriverWorkYears = 10,
+                    RateType = MinimalCountryRateType.Hour, DriverQualifications = 28, DriverWorkYears = 10,
                 },
                 new MinimalCountryRateConfigurationValuesEntity
                 {
                     RateValue = 12.48M, DateFrom = new DateTime(2023,1,1), RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.DriverPayout, DriverQualifications = 28, DriverWorkYears = 15,
+                    RateType = MinimalCountryRateType.Hour, DriverQualifications = 28, DriverWorkYears = 15,
                 },
                 new MinimalCountryRateConfigurationValuesEntity
                 {
                     RateValue = 12.77M, DateFrom = new DateTime(2023,1,1), RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.DriverPayout, DriverQualifications = 28, DriverWorkYears = 20,
+                    RateType = MinimalCountryRateType.Hour, DriverQualifications = 28, DriverWorkYears = 20,
                 },
 
                 new MinimalCountryRateConfigurationValuesEntity
                 {
                     RateValue = 11.92M, DateFrom = new DateTime(2023,1,1), RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.DriverPayout, DriverQualifications = 29, DriverWorkYears = 0,
+                    RateType = MinimalCountryRateType.Hour, DriverQualifications = 29, DriverWorkYears = 0,
                 },
                 new MinimalCountryRateConfigurationValuesEntity
                 {
                     RateValue = 12.20M, DateFrom = new DateTime(2023,1,1), RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.DriverPayout, DriverQualifications = 29, DriverWorkYears = 5,
+                    RateType = MinimalCountryRateType.Hour, DriverQualifications = 29, DriverWorkYears = 5,
                 },
                 new MinimalCountryRateConfigurationValuesEntity
                 {
                     RateValue = 12.49M, DateFrom = new DateTime(2023,1,1), RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.DriverPayout, DriverQualifications = 29, DriverWorkYears = 10,
+                    RateType = MinimalCountryRateType.Hour, DriverQualifications = 29, DriverWorkYears = 10,
                 },
                 new MinimalCountryRateConfigurationValuesEntity
                 {
                     RateValue = 12.77M, DateFrom = new DateTime(2023,1,1), RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.DriverPayout, DriverQualifications = 29, DriverWorkYears = 15,
+                    RateType = MinimalCountryRateType.Hour, DriverQualifications = 29, DriverWorkYears = 15,
                 },
                 new MinimalCountryRateConfigurationValuesEntity
                 {
                     RateValue = 13.02M, DateFrom = new DateTime(2023,1,1), RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.DriverPayout, DriverQualifications = 29, DriverWorkYears = 20,
+                    RateType = MinimalCountryRateType.Hour, DriverQualifications = 29, DriverWorkYears = 20,
                 },
             };
             // The caller receives the list directly and becomes responsible for saving it. Nothing

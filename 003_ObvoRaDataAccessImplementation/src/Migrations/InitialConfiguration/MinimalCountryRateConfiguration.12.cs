@@ -39,7 +39,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 9.80M,
 					DateFrom = new DateTime(year: 2022, month: 1, day: 1),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.Normalbetrag,
+					RateType = MinimalCountryRateType.Hour,
 					DriverQualifications = 9,
 					DriverWorkYears = 0,
 				},
@@ -48,7 +48,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 10.03M,
 					DateFrom = new DateTime(year: 2022, month: 1, day: 1),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.Normalbetrag,
+					RateType = MinimalCountryRateType.Hour,
 					DriverQualifications = 9,
 					DriverWorkYears = 5
 				},
@@ -57,7 +57,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 10.29M,
 					DateFrom = new DateTime(year: 2022, month: 1, day: 1),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.Normalbetrag,
+					RateType = MinimalCountryRateType.Hour,
 					DriverQualifications = 9,
 					DriverWorkYears = 10
 				},
@@ -66,7 +66,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 10.54M,
 					DateFrom = new DateTime(year: 2022, month: 1, day: 1),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.Normalbetrag,
+					RateType = MinimalCountryRateType.Hour,
 					DriverQualifications = 9,
 					DriverWorkYears = 15
 				},
@@ -75,7 +75,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 10.80M,
 					DateFrom = new DateTime(year: 2022, month: 1, day: 1),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.Normalbetrag,
+					RateType = MinimalCountryRateType.Hour,
 					DriverQualifications = 9,
 					DriverWorkYears = 20
 				},
@@ -84,7 +84,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 10.03M,
 					DateFrom = new DateTime(year: 2022, month: 1, day: 1),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.Normalbetrag,
+					RateType = MinimalCountryRateType.Hour,
 					DriverQualifications = 10,
 					DriverWorkYears = 0
 				},
@@ -93,7 +93,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 10.29M,
 					DateFrom = new DateTime(year: 2022, month: 1, day: 1),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.Normalbetrag,
+					RateType = MinimalCountryRateType.Hour,
 					DriverQualifications = 10,
 					DriverWorkYears = 5
 				},
@@ -102,7 +102,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 10.54M,
 					DateFrom = new DateTime(year: 2022, month: 1, day: 1),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.Normalbetrag,
+					RateType = MinimalCountryRateType.Hour,
 					DriverQualifications = 10,
 					DriverWorkYears = 10
 				},
@@ -111,7 +111,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 10.85M,
 					DateFrom = new DateTime(year: 2022, month: 1, day: 1),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.Normalbetrag,
+					RateType = MinimalCountryRateType.Hour,
 					DriverQualifications = 10,
 					DriverWorkYears = 15
 				},
@@ -120,7 +120,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 11.10M,
 					DateFrom = new DateTime(year: 2022, month: 1, day: 1),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.Normalbetrag,
+					RateType = MinimalCountryRateType.Hour,
 					DriverQualifications = 10,
 					DriverWorkYears = 20
 				},
@@ -129,7 +129,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 10.17M,
 					DateFrom = new DateTime(year: 2022, month: 1, day: 1),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.Normalbetrag,
+					RateType = MinimalCountryRateType.Hour,
 					DriverQualifications = 11,
 					DriverWorkYears = 0
 				},
@@ -138,7 +138,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 10.41M,
 					DateFrom = new DateTime(year: 2022, month: 1, day: 1),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.Normalbetrag,
+					RateType = MinimalCountryRateType.Hour,
 					DriverQualifications = 11,
 					DriverWorkYears = 5
 				},
@@ -147,7 +147,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 10.71M,
 					DateFrom = new DateTime(year: 2022, month: 1, day: 1),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.Normalbetrag,
+					RateType = MinimalCountryRateType.Hour,
 					DriverQualifications = 11,
 					DriverWorkYears = 10
 				},
@@ -156,7 +156,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 10.99M,
 					DateFrom = new DateTime(year: 2022, month: 1, day: 1),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.Normalbetrag,
+					RateType = MinimalCountryRateType.Hour,
 					DriverQualifications = 11,
 					DriverWorkYears = 15
 				},
@@ -165,7 +165,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 11.25M,
 					DateFrom = new DateTime(year: 2022, month: 1, day: 1),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.Normalbetrag,
+					RateType = MinimalCountryRateType.Hour,
 					DriverQualifications = 11,
 					DriverWorkYears = 20
 				},
@@ -174,7 +174,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 10.29M,
 					DateFrom = new DateTime(year: 2022, month: 1, day: 1),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.Normalbetrag,
+					RateType = MinimalCountryRateType.Hour,
 					DriverQualifications = 23,
 					DriverWorkYears = 0
 				},
@@ -183,7 +183,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 10.54M,
 					DateFrom = new DateTime(year: 2022, month: 1, day: 1),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.Normalbetrag,
+					RateType = MinimalCountryRateType.Hour,
 					DriverQualifications = 23,
 					DriverWorkYears = 5
 				},
@@ -192,7 +192,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 10.85M,
 					DateFrom = new DateTime(year: 2022, month: 1, day: 1),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.Normalbetrag,
+					RateType = MinimalCountryRateType.Hour,
 					DriverQualifications = 23,
 					DriverWorkYears = 10
 				},
@@ -201,7 +201,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 11.10M,
 					DateFrom = new DateTime(year: 2022, month: 1, day: 1),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.Normalbetrag,
+					RateType = MinimalCountryRateType.Hour,
 					DriverQualifications = 23,
 					DriverWorkYears = 15
 				},
@@ -210,7 +210,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 11.36M,
 					DateFrom = new DateTime(year: 2022, month: 1, day: 1),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.Normalbetrag,
+					RateType = MinimalCountryRateType.Hour,
 					DriverQualifications = 23,
 					DriverWorkYears = 20
 				},
@@ -219,7 +219,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 10.54M,
 					DateFrom = new DateTime(year: 2022, month: 1, day: 1),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.Normalbetrag,
+					RateType = MinimalCountryRateType.Hour,
 					DriverQualifications = 24,
 					DriverWorkYears = 0
 				},
@@ -228,7 +228,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 10.85M,
 					DateFrom = new DateTime(year: 2022, month: 1, day: 1),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.Normalbetrag,
+					RateType = MinimalCountryRateType.Hour,
 					DriverQualifications = 24,
 					DriverWorkYears = 5
 				},
@@ -237,7 +237,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 11.10M,
 					DateFrom = new DateTime(year: 2022, month: 1, day: 1),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.Normalbetrag,
+					RateType = MinimalCountryRateType.Hour,
 					DriverQualifications = 24,
 					DriverWorkYears = 10
 				},
@@ -246,7 +246,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 11.36M,
 					DateFrom = new DateTime(year: 2022, month: 1, day: 1),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.Normalbetrag,
+					RateType = MinimalCountryRateType.Hour,
 					DriverQualifications = 24,
 					DriverWorkYears = 15
 				},
@@ -255,7 +255,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 11.61M,
 					DateFrom = new DateTime(year: 2022, month: 1, day: 1),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.Normalbetrag,
+					RateType = MinimalCountryRateType.Hour,
 					DriverQualifications = 24,
 					DriverWorkYears = 20
 				},
@@ -264,7 +264,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 10.54M,
 					DateFrom = new DateTime(year: 2022, month: 1, day: 1),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.Normalbetrag,
+					RateType = MinimalCountryRateType.Hour,
 					DriverQualifications = 25,
 					DriverWorkYears = 0
 				},
@@ -273,7 +273,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 10.85M,
 					DateFrom = new DateTime(year: 2022, month: 1, day: 1),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.Normalbetrag,
+					RateType = MinimalCountryRateType.Hour,
 					DriverQualifications = 25,
 					DriverWorkYears = 5
 				},
@@ -282,7 +282,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 11.10M,
 					DateFrom = new DateTime(year: 2022, month: 1, day: 1),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.Normalbetrag,
+					RateType = MinimalCountryRateType.Hour,
 					DriverQualifications = 25,
 					DriverWorkYears = 10
 				},
@@ -291,7 +291,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 11.36M,
 					DateFrom = new DateTime(year: 2022, month: 1, day: 1),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.Normalbetrag,
+					RateType = MinimalCountryRateType.Hour,
 					DriverQualifications = 25,
 					DriverWorkYears = 15
 				},
@@ -300,7 +300,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 11.61M,
 					DateFrom = new DateTime(year: 2022, month: 1, day: 1),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.Normalbetrag,
+					RateType = MinimalCountryRateType.Hour,
 					DriverQualifications = 25,
 					DriverWorkYears = 20
 				},
@@ -309,7 +309,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 10.29M,
 					DateFrom = new DateTime(year: 2022, month: 1, day: 1),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.Normalbetrag,
+					RateType = MinimalCountryRateType.Hour,
 					DriverQualifications = 26,
 					DriverWorkYears = 0
 				},
@@ -318,7 +318,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 10.54M,
 					DateFrom = new DateTime(year: 2022, month: 1, day: 1),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.Normalbetrag,
+					RateType = MinimalCountryRateType.Hour,
 					DriverQualifications = 26,
 					DriverWorkYears = 5
 				},
@@ -327,7 +327,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 10.85M,
 					DateFrom = new DateTime(year: 2022, month: 1, day: 1),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.Normalbetrag,
+					RateType = MinimalCountryRateType.Hour,
 					DriverQualifications = 26,
 					DriverWorkYears = 10
 				},
@@ -336,7 +336,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 11.10M,
 					DateFrom = new DateTime(year: 2022, month: 1, day: 1),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.Normalbetrag,
+					RateType = MinimalCountryRateType.Hour,
 					DriverQualifications = 26,
 					DriverWorkYears = 15
 				},
@@ -345,7 +345,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 11.36M,
 					DateFrom = new DateTime(year: 2022, month: 1, day: 1),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.Normalbetrag,
+					RateType = MinimalCountryRateType.Hour,
 					DriverQualifications = 26,
 					DriverWorkYears = 20
 				},
@@ -354,7 +354,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 10.59M,
 					DateFrom = new DateTime(year: 2022, month: 1, day: 1),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.Normalbetrag,
+					RateType = MinimalCountryRateType.Hour,
 					DriverQualifications = 27,
 					DriverWorkYears = 0
 				},
@@ -363,7 +363,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 10.80M,
 					DateFrom = new DateTime(year: 2022, month: 1, day: 1),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.Normalbetrag,
+					RateType = MinimalCountryRateType.Hour,
 					DriverQualifications = 27,
 					DriverWorkYears = 5
 				},
@@ -372,7 +372,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 11.10M,
 					DateFrom = new DateTime(year: 2022, month: 1, day: 1),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.Normalbetrag,
+					RateType = MinimalCountryRateType.Hour,
 					DriverQualifications = 27,
 					DriverWorkYears = 10
 				},
@@ -381,7 +381,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 11.38M,
 					DateFrom = new DateTime(year: 2022, month: 1, day: 1),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.Normalbetrag,
+					RateType = MinimalCountryRateType.Hour,
 					DriverQualifications = 27,
 					DriverWorkYears = 15
 				},
@@ -390,7 +390,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 11.61M,
 					DateFrom = new DateTime(year: 2022, month: 1, day: 1),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.Normalbetrag,
+					RateType = MinimalCountryRateType.Hour,
 					DriverQualifications = 27,
 					DriverWorkYears = 20
 				},
@@ -399,7 +399,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 10.85M,
 					DateFrom = new DateTime(year: 2022, month: 1, day: 1),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.Normalbetrag,
+					RateType = MinimalCountryRateType.Hour,
 					DriverQualifications = 28,
 					DriverWorkYears = 0
 				},
@@ -408,7 +408,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 11.10M,
 					DateFrom = new DateTime(year: 2022, month: 1, day: 1),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.Normalbetrag,
+					RateType = MinimalCountryRateType.Hour,
 					DriverQualifications = 28,
 					DriverWorkYears = 5
 				},
@@ -417,7 +417,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 11.36M,
 					DateFrom = new DateTime(year: 2022, month: 1, day: 1),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.Normalbetrag,
+					RateType = MinimalCountryRateType.Hour,
 					DriverQualifications = 28,
 					DriverWorkYears = 10
 				},
@@ -426,7 +426,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 11.63M,
 					DateFrom = new DateTime(year: 2022, month: 1, day: 1),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.Normalbetrag,
+					RateType = MinimalCountryRateType.Hour,
 					DriverQualifications = 28,
 					DriverWorkYears = 15
 				},
@@ -435,7 +435,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 11.89M,
 					DateFrom = new DateTime(year: 2022, month: 1, day: 1),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.Normalbetrag,
+					RateType = MinimalCountryRateType.Hour,
 					DriverQualifications = 28,
 					DriverWorkYears = 20
 				},
@@ -444,7 +444,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 11.10M,
 					DateFrom = new DateTime(year: 2022, month: 1, day: 1),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.Normalbetrag,
+					RateType = MinimalCountryRateType.Hour,
 					DriverQualifications = 29,
 					DriverWorkYears = 0
 				},
@@ -453,7 +453,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 11.36M,
 					DateFrom = new DateTime(year: 2022, month: 1, day: 1),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.Normalbetrag,
+					RateType = MinimalCountryRateType.Hour,
 					DriverQualifications = 29,
 					DriverWorkYears = 5
 				},
@@ -462,7 +462,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 11.63M,
 					DateFrom = new DateTime(year: 2022, month: 1, day: 1),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.Normalbetrag,
+					RateType = MinimalCountryRateType.Hour,
 					DriverQualifications = 29,
 					DriverWorkYears = 10
 				},
@@ -471,7 +471,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 11.89M,
 					DateFrom = new DateTime(year: 2022, month: 1, day: 1),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.Normalbetrag,
+					RateType = MinimalCountryRateType.Hour,
 					DriverQualifications = 29,
 					DriverWorkYears = 15
 				},
@@ -480,7 +480,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 12.12M,
 					DateFrom = new DateTime(year: 2022, month: 1, day: 1),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.Normalbetrag,
+					RateType = MinimalCountryRateType.Hour,
 					DriverQualifications = 29,
 					DriverWorkYears = 20
 				}

@@ -9,7 +9,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
     /// RateCurrencyId 2 and the FIXED rate type. A fresh list is built on every call, so a caller
     /// may add to or change the result without affecting later calls.
     /// </summary>
-    public class MinimalCountryRateConfiguration
+    public partial class MinimalCountryRateConfiguration
     {
         public static List<MinimalCountryRateConfigurationValuesEntity> GetAustriaRatesForJanuary2021()
         {
@@ -18,56 +18,56 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
             // work years. For example, group 9 goes 9.34, 9.56, 9.80, 10.04, 10.29.
             var configurations = new List<MinimalCountryRateConfigurationValuesEntity>()
             {
-                new() { RateValue = 9.34m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.FIXED, DriverQualifications = 9, DriverWorkYears = 0 },
-                new() { RateValue = 9.56m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.FIXED, DriverQualifications = 9, DriverWorkYears = 5 },
-                new() { RateValue = 9.80m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.FIXED, DriverQualifications = 9, DriverWorkYears = 10 },
-                new() { RateValue = 10.04m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.FIXED, DriverQualifications = 9, DriverWorkYears = 15 },
-                new() { RateValue = 10.29m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.FIXED, DriverQualifications = 9, DriverWorkYears = 20 },
-                new() { RateValue = 9.56m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.FIXED, DriverQualifications = 10, DriverWorkYears = 0 },
-                new() { RateValue = 9.80m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.FIXED, DriverQualifications = 10, DriverWorkYears = 5 },
-                new() { RateValue = 10.04m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.FIXED, DriverQualifications = 10, DriverWorkYears = 10 },
-                new() { RateValue = 10.34m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.FIXED, DriverQualifications = 10, DriverWorkYears = 15 },
-                new() { RateValue = 10.58m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.FIXED, DriverQualifications = 10, DriverWorkYears = 20 },
-                new() { RateValue = 9.69m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.FIXED, DriverQualifications = 11, DriverWorkYears = 0 },
-                new() { RateValue = 9.92m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.FIXED, DriverQualifications = 11, DriverWorkYears = 5 },
-                new() { RateValue = 10.20m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.FIXED, DriverQualifications = 11, DriverWorkYears = 10 },
-                new() { RateValue = 10.47m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.FIXED, DriverQualifications = 11, DriverWorkYears = 15 },
-                new() { RateValue = 10.72m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.FIXED, DriverQualifications = 11, DriverWorkYears = 20 },
-                new() { RateValue = 9.80m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.FIXED, DriverQualifications = 23, DriverWorkYears = 0 },
-                new() { RateValue = 10.04m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.FIXED, DriverQualifications = 23, DriverWorkYears = 5 },
-                new() { RateValue = 10.34m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.FIXED, DriverQualifications = 23, DriverWorkYears = 10 },
-                new() { RateValue = 10.58m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.FIXED, DriverQualifications = 23, DriverWorkYears = 15 },
-                new() { RateValue = 10.82m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.FIXED, DriverQualifications = 23, DriverWorkYears = 20 },
-                new() { RateValue = 10.04m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.FIXED, DriverQualifications = 24, DriverWorkYears = 0 },
-                new() { RateValue = 10.34m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.FIXED, DriverQualifications = 24, DriverWorkYears = 5 },
-                new() { RateValue = 10.58m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.FIXED, DriverQualifications = 24, DriverWorkYears = 10 },
-                new() { RateValue = 10.82m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.FIXED, DriverQualifications = 24, DriverWorkYears = 15 },
-                new() { RateValue = 11.06m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.FIXED, DriverQualifications = 24, DriverWorkYears = 20 },
-                new() { RateValue = 10.04m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.FIXED, DriverQualifications = 25, DriverWorkYears = 0 },
-                new() { RateValue = 10.34m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.FIXED, DriverQualifications = 25, DriverWorkYears = 5 },
-                new() { RateValue = 10.58m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.FIXED, DriverQualifications = 25, DriverWorkYears = 10 },
-                new() { RateValue = 10.82m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.FIXED, DriverQualifications = 25, DriverWorkYears = 15 },
-                new() { RateValue = 11.06m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.FIXED, DriverQualifications = 25, DriverWorkYears = 20 },
-                new() { RateValue = 9.80m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.FIXED, DriverQualifications = 26, DriverWorkYears = 0 },
-                new() { RateValue = 10.04m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.FIXED, DriverQualifications = 26, DriverWorkYears = 5 },
-                new() { RateValue = 10.34m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.FIXED, DriverQualifications = 26, DriverWorkYears = 10 },
-                new() { RateValue = 10.58m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.FIXED, DriverQualifications = 26, DriverWorkYears = 15 },
-                new() { RateValue = 10.82m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.FIXED, DriverQualifications = 26, DriverWorkYears = 20 },
-                new() { RateValue = 10.09m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.FIXED, DriverQualifications = 27, DriverWorkYears = 0 },
-                new() { RateValue = 10.29m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.FIXED, DriverQualifications = 27, DriverWorkYears = 5 },
-                new() { RateValue = 10.58m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.FIXED, DriverQualifications = 27, DriverWorkYears = 10 },
-                new() { RateValue = 10.84m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.FIXED, DriverQualifications = 27, DriverWorkYears = 15 },
-                new() { RateValue = 11.06m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.FIXED, DriverQualifications = 27, DriverWorkYears = 20 },
-                new() { RateValue = 10.34m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.FIXED, DriverQualifications = 28, DriverWorkYears = 0 },
-                new() { RateValue = 10.58m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.FIXED, DriverQualifications = 28, DriverWorkYears = 5 },
-                new() { RateValue = 10.82m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.FIXED, DriverQualifications = 28, DriverWorkYears = 10 },
-                new() { RateValue = 11.08m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.FIXED, DriverQualifications = 28, DriverWorkYears = 15 },
-                new() { RateValue = 11.33m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.FIXED, DriverQualifications = 28, DriverWorkYears = 20 },
-                new() { RateValue = 10.58m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.FIXED, DriverQualifications = 29, DriverWorkYears = 0 },
-                new() { RateValue = 10.82m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.FIXED, DriverQualifications = 29, DriverWorkYears = 5 },
-                new() { RateValue = 11.08m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.FIXED, DriverQualifications = 29, DriverWorkYears = 10 },
-                new() { RateValue = 11.33m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.FIXED, DriverQualifications = 29, DriverWorkYears = 15 },
-                new() { RateValue = 11.55m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.FIXED, DriverQualifications = 29, DriverWorkYears = 20 }
+                new() { RateValue = 9.34m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour, DriverQualifications = 9, DriverWorkYears = 0 },
+                new() { RateValue = 9.56m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour, DriverQualifications = 9, DriverWorkYears = 5 },
+                new() { RateValue = 9.80m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour, DriverQualifications = 9, DriverWorkYears = 10 },
+                new() { RateValue = 10.04m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour, DriverQualifications = 9, DriverWorkYears = 15 },
+                new() { RateValue = 10.29m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour, DriverQualifications = 9, DriverWorkYears = 20 },
+                new() { RateValue = 9.56m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour, DriverQualifications = 10, DriverWorkYears = 0 },
+                new() { RateValue = 9.80m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour, DriverQualifications = 10, DriverWorkYears = 5 },
+                new() { RateValue = 10.04m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour, DriverQualifications = 10, DriverWorkYears = 10 },
+                new() { RateValue = 10.34m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour, DriverQualifications = 10, DriverWorkYears = 15 },
+                new() { RateValue = 10.58m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour, DriverQualifications = 10, DriverWorkYears = 20 },
+                new() { RateValue = 9.69m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour, DriverQualifications = 11, DriverWorkYears = 0 },
+                new() { RateValue = 9.92m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour, DriverQualifications = 11, DriverWorkYears = 5 },
+                new() { RateValue = 10.20m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour, DriverQualifications = 11, DriverWorkYears = 10 },
+                new() { RateValue = 10.47m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour, DriverQualifications = 11, DriverWorkYears = 15 },
+                new() { RateValue = 10.72m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour, DriverQualifications = 11, DriverWorkYears = 20 },
+                new() { RateValue = 9.80m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour, DriverQualifications = 23, DriverWorkYears = 0 },
+                new() { RateValue = 10.04m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour, DriverQualifications = 23, DriverWorkYears = 5 },
+                new() { RateValue = 10.34m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour, DriverQualifications = 23, DriverWorkYears = 10 },
+                new() { RateValue = 10.58m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour, DriverQualifications = 23, DriverWorkYears = 15 },
+                new() { RateValue = 10.82m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour, DriverQualifications = 23, DriverWorkYears = 20 },
+                new() { RateValue = 10.04m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour, DriverQualifications = 24, DriverWorkYears = 0 },
+                new() { RateValue = 10.34m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour, DriverQualifications = 24, DriverWorkYears = 5 },
+                new() { RateValue = 10.58m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour, DriverQualifications = 24, DriverWorkYears = 10 },
+                new() { RateValue = 10.82m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour, DriverQualifications = 24, DriverWorkYears = 15 },
+                new() { RateValue = 11.06m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour, DriverQualifications = 24, DriverWorkYears = 20 },
+                new() { RateValue = 10.04m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour, DriverQualifications = 25, DriverWorkYears = 0 },
+                new() { RateValue = 10.34m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour, DriverQualifications = 25, DriverWorkYears = 5 },
+                new() { RateValue = 10.58m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour, DriverQualifications = 25, DriverWorkYears = 10 },
+                new() { RateValue = 10.82m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour, DriverQualifications = 25, DriverWorkYears = 15 },
+                new() { RateValue = 11.06m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour, DriverQualifications = 25, DriverWorkYears = 20 },
+                new() { RateValue = 9.80m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour, DriverQualifications = 26, DriverWorkYears = 0 },
+                new() { RateValue = 10.04m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour, DriverQualifications = 26, DriverWorkYears = 5 },
+                new() { RateValue = 10.34m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour, DriverQualifications = 26, DriverWorkYears = 10 },
+                new() { RateValue = 10.58m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour, DriverQualifications = 26, DriverWorkYears = 15 },
+                new() { RateValue = 10.82m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour, DriverQualifications = 26, DriverWorkYears = 20 },
+                new() { RateValue = 10.09m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour, DriverQualifications = 27, DriverWorkYears = 0 },
+                new() { RateValue = 10.29m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour, DriverQualifications = 27, DriverWorkYears = 5 },
+                new() { RateValue = 10.58m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour, DriverQualifications = 27, DriverWorkYears = 10 },
+                new() { RateValue = 10.84m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour, DriverQualifications = 27, DriverWorkYears = 15 },
+                new() { RateValue = 11.06m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour, DriverQualifications = 27, DriverWorkYears = 20 },
+                new() { RateValue = 10.34m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour, DriverQualifications = 28, DriverWorkYears = 0 },
+                new() { RateValue = 10.58m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour, DriverQualifications = 28, DriverWorkYears = 5 },
+                new() { RateValue = 10.82m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour, DriverQualifications = 28, DriverWorkYears = 10 },
+                new() { RateValue = 11.08m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour, DriverQualifications = 28, DriverWorkYears = 15 },
+                new() { RateValue = 11.33m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour, DriverQualifications = 28, DriverWorkYears = 20 },
+                new() { RateValue = 10.58m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour, DriverQualifications = 29, DriverWorkYears = 0 },
+                new() { RateValue = 10.82m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour, DriverQualifications = 29, DriverWorkYears = 5 },
+                new() { RateValue = 11.08m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour, DriverQualifications = 29, DriverWorkYears = 10 },
+                new() { RateValue = 11.33m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour, DriverQualifications = 29, DriverWorkYears = 15 },
+                new() { RateValue = 11.55m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour, DriverQualifications = 29, DriverWorkYears = 20 }
             };
 
             return configurations;
@@ -80,13 +80,13 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
             // 21), and group 22 stands alone with the highest rate, 12.2370.
             var configurations = new List<MinimalCountryRateConfigurationValuesEntity>()
             {
-                new() { RateValue = 11.1320m, DateFrom = new DateTime(2019, 10, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.FIXED, DriverQualifications = 16 },
-                new() { RateValue = 11.1320m, DateFrom = new DateTime(2019, 10, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.FIXED, DriverQualifications = 17 },
-                new() { RateValue = 11.5630m, DateFrom = new DateTime(2019, 10, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.FIXED, DriverQualifications = 18 },
-                new() { RateValue = 11.5630m, DateFrom = new DateTime(2019, 10, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.FIXED, DriverQualifications = 19 },
-                new() { RateValue = 11.8230m, DateFrom = new DateTime(2019, 10, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.FIXED, DriverQualifications = 20 },
-                new() { RateValue = 11.8230m, DateFrom = new DateTime(2019, 10, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.FIXED, DriverQualifications = 21 },
-                new() { RateValue = 12.2370m, DateFrom = new DateTime(2019, 10, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.FIXED, DriverQualifications = 22 }
+                new() { RateValue = 11.1320m, DateFrom = new DateTime(2019, 10, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour, DriverQualifications = 16 },
+                new() { RateValue = 11.1320m, DateFrom = new DateTime(2019, 10, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour, DriverQualifications = 17 },
+                new() { RateValue = 11.5630m, DateFrom = new DateTime(2019, 10, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour, DriverQualifications = 18 },
+                new() { RateValue = 11.5630m, DateFrom = new DateTime(2019, 10, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour, DriverQualifications = 19 },
+                new() { RateValue = 11.8230m, DateFrom = new DateTime(2019, 10, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour, DriverQualifications = 20 },
+                new() { RateValue = 11.8230m, DateFrom = new DateTime(2019, 10, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour, DriverQualifications = 21 },
+                new() { RateValue = 12.2370m, DateFrom = new DateTime(2019, 10, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour, DriverQualifications = 22 }
             };
 
             return configurations;
@@ -102,13 +102,13 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
         {
             var configurations = new List<MinimalCountryRateConfigurationValuesEntity>()
             {
-                new() { RateValue = 11.3425m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.FIXED, DriverQualifications = 16 },
-                new() { RateValue = 11.3425m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.FIXED, DriverQualifications = 17 },
-                new() { RateValue = 11.7810m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.FIXED, DriverQualifications = 18 },
-                new() { RateValue = 11.7810m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.FIXED, DriverQualifications = 19 },
-                new() { RateValue = 12.0460m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.FIXED, DriverQualifications = 20 },
-                new() { RateValue = 12.0460m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.FIXED, DriverQualifications = 21 },
-                new() { RateValue = 12.4680m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.FIXED, DriverQualifications = 22 }
+                new() { RateValue = 11.3425m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour, DriverQualifications = 16 },
+                new() { RateValue = 11.3425m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour, DriverQualifications = 17 },
+                new() { RateValue = 11.7810m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour, DriverQualifications = 18 },
+                new() { RateValue = 11.7810m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour, DriverQualifications = 19 },
+                new() { RateValue = 12.0460m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour, DriverQualifications = 20 },
+                new() { RateValue = 12.0460m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour, DriverQualifications = 21 },
+                new() { RateValue = 12.4680m, DateFrom = new DateTime(2021, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour, DriverQualifications = 22 }
             };
 
             return configurations;
@@ -122,7 +122,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
             // column with fewer places would round it.
             var configurations = new List<MinimalCountryRateConfigurationValuesEntity>()
             {
-                new() { RateValue = 5.53125m, DateFrom = new DateTime(2023, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.FIXED }
+                new() { RateValue = 5.53125m, DateFrom = new DateTime(2023, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour }
             };
 
             return configurations;
@@ -136,7 +136,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
             // other.
             var configurations = new List<MinimalCountryRateConfigurationValuesEntity>()
             {
-                new() { RateValue = 11.30m, DateFrom = new DateTime(2023, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.FIXED }
+                new() { RateValue = 11.30m, DateFrom = new DateTime(2023, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour }
             };
 
             return configurations;
@@ -148,7 +148,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
             // like the Cyprus and Ireland lists.
             var configurations = new List<MinimalCountryRateConfigurationValuesEntity>()
             {
-                new() { RateValue = 5.65m, DateFrom = new DateTime(2024, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.FIXED }
+                new() { RateValue = 5.65m, DateFrom = new DateTime(2024, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour }
             };
 
             return configurations;
@@ -160,7 +160,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
             // the value (12.70) and the DateFrom differing.
             var configurations = new List<MinimalCountryRateConfigurationValuesEntity>()
             {
-                new() { RateValue = 12.70m, DateFrom = new DateTime(2024, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.FIXED }
+                new() { RateValue = 12.70m, DateFrom = new DateTime(2024, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour }
             };
 
             return configurations;
@@ -172,7 +172,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
             // qualification group or work years set.
             var configurations = new List<MinimalCountryRateConfigurationValuesEntity>()
             {
-                new() { RateValue = 4.88m, DateFrom = new DateTime(2024, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.FIXED }
+                new() { RateValue = 4.88m, DateFrom = new DateTime(2024, 1, 1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour }
             };
 
             return configurations;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using ObvoRa.DataAccess.Entities;
-using ObvoRa.Shared.Enums;
 
 namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 {
@@ -12,7 +11,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
     /// are dated by DateFrom alone, with no end date, so a period runs until the next DateFrom for
     /// the same country and category.
     /// </summary>
-    public class MinimalCountryRateConfiguration
+    public partial class MinimalCountryRateConfiguration
     {
 
         /// <summary>
@@ -27,8 +26,8 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = 9.60m,
                 DriverQualifications = null,
                 DateFrom = new DateTime(2021, 7, 1),
-                RateCurrencyId = (int)Currencies.EUR,
-                RateType = MinimalCountryRateType.Daily
+                RateCurrencyId = 2,
+                RateType = MinimalCountryRateType.Hour
             };
         }
         public static MinimalCountryRateConfigurationValuesEntity GetGermanyRateForJanuary2022()
@@ -38,8 +37,8 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = 9.82m,
                 DriverQualifications = null,
                 DateFrom = new DateTime(2022, 1, 1),
-                RateCurrencyId = (int)Currencies.EUR,
-                RateType = MinimalCountryRateType.Daily
+                RateCurrencyId = 2,
+                RateType = MinimalCountryRateType.Hour
             };
         }
 
@@ -50,8 +49,8 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = 10.45m,
                 DriverQualifications = null,
                 DateFrom = new DateTime(2022, 7, 1),
-                RateCurrencyId = (int)Currencies.EUR,
-                RateType = MinimalCountryRateType.Daily
+                RateCurrencyId = 2,
+                RateType = MinimalCountryRateType.Hour
             };
         }
 
@@ -62,8 +61,8 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = 12.00m,
                 DriverQualifications = null,
                 DateFrom = new DateTime(2022, 10, 1),
-                RateCurrencyId = (int)Currencies.EUR,
-                RateType = MinimalCountryRateType.Daily
+                RateCurrencyId = 2,
+                RateType = MinimalCountryRateType.Hour
             };
         }
 
@@ -74,8 +73,8 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = 12.41m,
                 DriverQualifications = null,
                 DateFrom = new DateTime(2024, 1, 1),
-                RateCurrencyId = (int)Currencies.EUR,
-                RateType = MinimalCountryRateType.Daily
+                RateCurrencyId = 2,
+                RateType = MinimalCountryRateType.Hour
             };
         }
         /// <summary>
@@ -90,8 +89,8 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = 185.50m,
                 DriverQualifications = null,
                 DateFrom = new DateTime(2021, 7, 1),
-                RateCurrencyId = (int)Currencies.NOK,
-                RateType = MinimalCountryRateType.Daily
+                RateCurrencyId = 15,
+                RateType = MinimalCountryRateType.Hour
             };
         }
 
@@ -102,8 +101,8 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = 207.00m,
                 DriverQualifications = null,
                 DateFrom = new DateTime(2023, 6, 15),
-                RateCurrencyId = (int)Currencies.NOK,
-                RateType = MinimalCountryRateType.Daily
+                RateCurrencyId = 15,
+                RateType = MinimalCountryRateType.Hour
             };
         }
 
@@ -117,9 +116,9 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
             return new MinimalCountryRateConfigurationAllowanceEntity()
             {
                 AllowanceValue = 350m,
-                AllowanceType = MinimalCountryAllowanceType.Daily,
+                AllowanceType = MinimalCountryAllowanceType.Day,
                 DateFrom = new DateTime(2023, 9, 1),
-                AllowanceCurrencyId = (int)Currencies.NOK
+                AllowanceCurrencyId = 15
 
             };
         }
@@ -136,8 +135,8 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = 196.50m,
                 DriverQualifications = null,
                 DateFrom = new DateTime(2022, 12, 15),
-                RateCurrencyId = (int)Currencies.NOK,
-                RateType = MinimalCountryRateType.Daily
+                RateCurrencyId = 15,
+                RateType = MinimalCountryRateType.Hour
             };
         }
 
@@ -152,8 +151,8 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = 9.54m,
                 DriverQualifications = (int)DriverQualifications.OnlyQ2Qm,
                 DateFrom = new DateTime(2020, 1, 1),
-                RateCurrencyId = (int)Currencies.EUR,
-                RateType = MinimalCountryRateType.Daily
+                RateCurrencyId = 2,
+                RateType = MinimalCountryRateType.Hour
             };
         }
         public static MinimalCountryRateConfigurationValuesEntity GetHollandRateForJuly2020()
@@ -163,8 +162,8 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = 9.7m,
                 DriverQualifications = (int)DriverQualifications.OnlyQ2Qm,
                 DateFrom = new DateTime(2020, 7, 1),
-                RateCurrencyId = (int)Currencies.EUR,
-                RateType = MinimalCountryRateType.Daily
+                RateCurrencyId = 2,
+                RateType = MinimalCountryRateType.Hour
             };
         }
         public static MinimalCountryRateConfigurationValuesEntity GetHollandRateForJanuary2021()
@@ -174,8 +173,8 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = 9.72m,
                 DriverQualifications = (int)DriverQualifications.OnlyQ2Qm,
                 DateFrom = new DateTime(2021, 1, 1),
-                RateCurrencyId = (int)Currencies.EUR,
-                RateType = MinimalCountryRateType.Daily
+                RateCurrencyId = 2,
+                RateType = MinimalCountryRateType.Hour
             };
         }
         public static MinimalCountryRateConfigurationValuesEntity GetHollandRateForJuly2021()
@@ -185,8 +184,8 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = 9.82m,
                 DriverQualifications = (int)DriverQualifications.OnlyQ2Qm,
                 DateFrom = new DateTime(2021, 7, 1),
-                RateCurrencyId = (int)Currencies.EUR,
-                RateType = MinimalCountryRateType.Daily
+                RateCurrencyId = 2,
+                RateType = MinimalCountryRateType.Hour
             };
         }
         public static MinimalCountryRateConfigurationValuesEntity GetHollandRateForJanuary2022()
@@ -196,8 +195,8 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = 9.96m,
                 DriverQualifications = (int)DriverQualifications.OnlyQ2Qm,
                 DateFrom = new DateTime(2022, 1, 1),
-                RateCurrencyId = (int)Currencies.EUR,
-                RateType = MinimalCountryRateType.Daily
+                RateCurrencyId = 2,
+                RateType = MinimalCountryRateType.Hour
             };
         }
         public static MinimalCountryRateConfigurationValuesEntity GetHollandRateForJuly2022()
@@ -207,8 +206,8 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = 10.14m,
                 DriverQualifications = (int)DriverQualifications.OnlyQ2Qm,
                 DateFrom = new DateTime(2022, 7, 1),
-                RateCurrencyId = (int)Currencies.EUR,
-                RateType = MinimalCountryRateType.Daily
+                RateCurrencyId = 2,
+                RateType = MinimalCountryRateType.Hour
             };
         }
         public static MinimalCountryRateConfigurationValuesEntity GetHollandRateForJanuary2023()
@@ -218,8 +217,8 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = 11.16m,
                 DriverQualifications = (int)DriverQualifications.OnlyQ2Qm,
                 DateFrom = new DateTime(2023, 1, 1),
-                RateCurrencyId = (int)Currencies.EUR,
-                RateType = MinimalCountryRateType.Daily
+                RateCurrencyId = 2,
+                RateType = MinimalCountryRateType.Hour
             };
         }
         public static MinimalCountryRateConfigurationValuesEntity GetHollandRateForJuly2023()
@@ -229,8 +228,8 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = 11.51m,
                 DriverQualifications = (int)DriverQualifications.OnlyQ2Qm,
                 DateFrom = new DateTime(2023, 7, 1),
-                RateCurrencyId = (int)Currencies.EUR,
-                RateType = MinimalCountryRateType.Daily
+                RateCurrencyId = 2,
+                RateType = MinimalCountryRateType.Hour
             };
         }
         public static MinimalCountryRateConfigurationValuesEntity GetHollandRateForJanuary2024()
@@ -240,8 +239,8 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = 13.27m,
                 DriverQualifications = (int)DriverQualifications.OnlyQ2Qm,
                 DateFrom = new DateTime(2024, 1, 1),
-                RateCurrencyId = (int)Currencies.EUR,
-                RateType = MinimalCountryRateType.Daily
+                RateCurrencyId = 2,
+                RateType = MinimalCountryRateType.Hour
             };
         }
         /// <summary>
@@ -257,24 +256,24 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 163.50m,
                     DriverQualifications = (int)DriverQualifications.NotDriver,
                     DateFrom = new DateTime(2021, 1, 1),
-                    RateCurrencyId = (int)Currencies.DKK,
-                    RateType = MinimalCountryRateType.Daily
+                    RateCurrencyId = 8,
+                    RateType = MinimalCountryRateType.Hour
                 },
                 new MinimalCountryRateConfigurationValuesEntity()
                 {
                     RateValue = 163.30m,
                     DriverQualifications = (int)DriverQualifications.DriverConsecutive3HourWorkshift,
                     DateFrom = new DateTime(2021, 1, 1),
-                    RateCurrencyId = (int)Currencies.DKK,
-                    RateType = MinimalCountryRateType.Daily
+                    RateCurrencyId = 8,
+                    RateType = MinimalCountryRateType.Hour
                  },
                 new MinimalCountryRateConfigurationValuesEntity()
                 {
                     RateValue = 168 + 0.60m,
                     DriverQualifications = (int)DriverQualifications.DriverConsecutive6HourWorkshift,
                     DateFrom = new DateTime(2021, 1, 1),
-                    RateCurrencyId = (int)Currencies.DKK,
-                    RateType = MinimalCountryRateType.Daily
+                    RateCurrencyId = 8,
+                    RateType = MinimalCountryRateType.Hour
                 }
             };
         }
@@ -291,24 +290,24 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 168.56m,
                     DriverQualifications = (int)DriverQualifications.NotDriver,
                     DateFrom = new DateTime(2021, 3, 1),
-                    RateCurrencyId = (int)Currencies.DKK,
-                    RateType = MinimalCountryRateType.Daily
+                    RateCurrencyId = 8,
+                    RateType = MinimalCountryRateType.Hour
                 },
                 new MinimalCountryRateConfigurationValuesEntity()
                 {
                     RateValue = 168.31m,
                     DriverQualifications = (int)DriverQualifications.DriverConsecutive3HourWorkshift,
                     DateFrom = new DateTime(2021, 3, 1),
-                    RateCurrencyId = (int)Currencies.DKK,
-                    RateType = MinimalCountryRateType.Daily
+                    RateCurrencyId = 8,
+                    RateType = MinimalCountryRateType.Hour
                  },
                 new MinimalCountryRateConfigurationValuesEntity()
                 {
                     RateValue = 168.31m + 5.34m,
                     DriverQualifications = (int)DriverQualifications.DriverConsecutive6HourWorkshift,
                     DateFrom = new DateTime(2021, 3, 1),
-                    RateCurrencyId = (int)Currencies.DKK,
-                    RateType = MinimalCountryRateType.Daily
+                    RateCurrencyId = 8,
+                    RateType = MinimalCountryRateType.Hour
                 }
             };
         }
@@ -326,16 +325,16 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 173.64m,
                     DriverQualifications = (int)DriverQualifications.NotDriver,
                     DateFrom = new DateTime(2023, 11, 1),
-                    RateCurrencyId = (int)Currencies.DKK,
-                    RateType = MinimalCountryRateType.Daily
+                    RateCurrencyId = 8,
+                    RateType = MinimalCountryRateType.Hour
                 },
                 new MinimalCountryRateConfigurationValuesEntity()
                 {
                     RateValue = 178.72m,
                     DriverQualifications = (int)DriverQualifications.DriverConsecutive3HourWorkshift,
                     DateFrom = new DateTime(2023, 11, 1),
-                    RateCurrencyId = (int)Currencies.DKK,
-                    RateType = MinimalCountryRateType.Daily
+                    RateCurrencyId = 8,
+                    RateType = MinimalCountryRateType.Hour
                  }
             };
         }
@@ -353,24 +352,24 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.15m,
                     DriverQualifications = (int)DriverQualifications.NotDriver,
                     DateFrom = new DateTime(2020, 1, 1),
-                    RateCurrencyId = (int)Currencies.EUR,
-                    RateType = MinimalCountryRateType.Daily
+                    RateCurrencyId = 2,
+                    RateType = MinimalCountryRateType.Hour
                 },
                 new MinimalCountryRateConfigurationValuesEntity()
                 {
                     RateValue = 10.15m,
                     DriverQualifications = (int)DriverQualifications.DriverQualifiedWithDiffierentDrivingHoursLess2Hours,
                     DateFrom = new DateTime(2020, 1, 1),
-                    RateCurrencyId = (int)Currencies.EUR,
-                    RateType = MinimalCountryRateType.Daily
+                    RateCurrencyId = 2,
+                    RateType = MinimalCountryRateType.Hour
                  },
                 new MinimalCountryRateConfigurationValuesEntity()
                 {
                     RateValue = 10.15m,
                     DriverQualifications = (int)DriverQualifications.DriverQualifiedWithEvenWorkshift,
                     DateFrom = new DateTime(2020, 1, 1),
-                    RateCurrencyId = (int)Currencies.EUR,
-                    RateType = MinimalCountryRateType.Daily
+                    RateCurrencyId = 2,
+                    RateType = MinimalCountryRateType.Hour
                 }
             };
         }
@@ -387,8 +386,8 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 {
                     RateValue = 8.91m,
                     DateFrom = new DateTime(2022, 2, 2), //correct for valid until field
-                    RateCurrencyId = (int)Currencies.GBP,
-                    RateType = MinimalCountryRateType.Daily
+                    RateCurrencyId = 22,
+                    RateType = MinimalCountryRateType.Hour
                 }
             };
         }
@@ -404,8 +403,8 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 {
                     RateValue = 9.50m,
                     DateFrom = new DateTime(2022, 4, 1),
-                    RateCurrencyId = (int)Currencies.GBP,
-                    RateType = MinimalCountryRateType.Daily
+                    RateCurrencyId = 22,
+                    RateType = MinimalCountryRateType.Hour
                 }
             };
         }
@@ -423,32 +422,32 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.7171m,
                     DriverQualifications = (int)DriverQualifications.DriverQualifiedWithEvenWorkshifRegularTransnationale,
                     DateFrom = new DateTime(2020, 3, 1),
-                    RateCurrencyId = (int)Currencies.EUR,
-                    RateType = MinimalCountryRateType.Daily
+                    RateCurrencyId = 2,
+                    RateType = MinimalCountryRateType.Hour
                 },
                 new MinimalCountryRateConfigurationValuesEntity()
                 {
                     RateValue = 10.7954m,
                     DriverQualifications = (int)DriverQualifications.DriverPlannedRegularTransnationale,
                     DateFrom = new DateTime(2020, 3, 1),
-                    RateCurrencyId = (int)Currencies.EUR,
-                    RateType = MinimalCountryRateType.Daily
+                    RateCurrencyId = 2,
+                    RateType = MinimalCountryRateType.Hour
                 },
                 new MinimalCountryRateConfigurationValuesEntity()
                 {
                     RateValue = 11.0187m,
                     DriverQualifications = (int)DriverQualifications.DriverQualifiedWithDiffierentDrivingHoursRegularTransnational,
                     DateFrom = new DateTime(2020, 3, 1),
-                    RateCurrencyId = (int)Currencies.EUR,
-                    RateType = MinimalCountryRateType.Daily
+                    RateCurrencyId = 2,
+                    RateType = MinimalCountryRateType.Hour
                 },
                 new MinimalCountryRateConfigurationValuesEntity()
                 {
                     RateValue = 11.2865m,
                     DriverQualifications = (int)DriverQualifications.DriversNotsubjectToTheSocialRegulationsRegularTransnational,
                     DateFrom = new DateTime(2020, 3, 1),
-                    RateCurrencyId = (int)Currencies.EUR,
-                    RateType = MinimalCountryRateType.Daily
+                    RateCurrencyId = 2,
+                    RateType = MinimalCountryRateType.Hour
                 }
             };
         }
@@ -465,32 +464,32 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.25m,
                     DriverQualifications = (int)DriverQualifications.DriverClassicMain,
                     DateFrom = new DateTime(2021, 1, 1),
-                    RateCurrencyId = (int)Currencies.EUR,
-                    RateType = MinimalCountryRateType.Daily
+                    RateCurrencyId = 2,
+                    RateType = MinimalCountryRateType.Hour
                 },
                 new MinimalCountryRateConfigurationValuesEntity()
                 {
                     RateValue = 10.25m,
                     DriverQualifications = (int)DriverQualifications.DriverPlanned,
                     DateFrom = new DateTime(2021, 1, 1),
-                    RateCurrencyId = (int)Currencies.EUR,
-                    RateType = MinimalCountryRateType.Daily
+                    RateCurrencyId = 2,
+                    RateType = MinimalCountryRateType.Hour
                 },
                 new MinimalCountryRateConfigurationValuesEntity()
                 {
                     RateValue = 10.25m,
                     DriverQualifications = (int)DriverQualifications.DriverQualifiedWithDiffierentDrivingHoursMoreThan2Hours,
                     DateFrom = new DateTime(2021, 1, 1),
-                    RateCurrencyId = (int)Currencies.EUR,
-                    RateType = MinimalCountryRateType.Daily
+                    RateCurrencyId = 2,
+                    RateType = MinimalCountryRateType.Hour
                 },
                 new MinimalCountryRateConfigurationValuesEntity()
                 {
                     RateValue = 10.25m,
                     DriverQualifications = (int)DriverQualifications.DriverNotSubjectSocialRules,
                     DateFrom = new DateTime(2021, 1, 1),
-                    RateCurrencyId = (int)Currencies.EUR,
-                    RateType = MinimalCountryRateType.Daily
+                    RateCurrencyId = 2,
+                    RateType = MinimalCountryRateType.Hour
                 }
             };
         }
@@ -509,8 +508,8 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.49m,
                     DriverQualifications = (int)DriverQualifications.DriverQualifiedWithEvenWorkshif,
                     DateFrom = new DateTime(2021, 4, 1),
-                    RateCurrencyId = (int)Currencies.EUR,
-                    RateType = MinimalCountryRateType.Daily
+                    RateCurrencyId = 2,
+                    RateType = MinimalCountryRateType.Hour
                 }
             };
         }
@@ -529,64 +528,64 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.48m,
                     DriverQualifications = (int)DriverQualifications.DriverClassicMain,
                     DateFrom = new DateTime(2021, 10, 1),
-                    RateCurrencyId = (int)Currencies.EUR,
-                    RateType = MinimalCountryRateType.Daily
+                    RateCurrencyId = 2,
+                    RateType = MinimalCountryRateType.Hour
                 },
                  new MinimalCountryRateConfigurationValuesEntity()
                 {
                     RateValue = 10.48m,
                     DriverQualifications = (int)DriverQualifications.DriverPlanned,
                     DateFrom = new DateTime(2021, 10, 1),
-                    RateCurrencyId = (int)Currencies.EUR,
-                    RateType = MinimalCountryRateType.Daily
+                    RateCurrencyId = 2,
+                    RateType = MinimalCountryRateType.Hour
                  },
                  new MinimalCountryRateConfigurationValuesEntity()
                 {
                     RateValue = 10.48m,
                     DriverQualifications = (int)DriverQualifications.DriverQualifiedWithDiffierentDrivingHours,
                     DateFrom = new DateTime(2021, 10, 1),
-                    RateCurrencyId = (int)Currencies.EUR,
-                    RateType = MinimalCountryRateType.Daily
+                    RateCurrencyId = 2,
+                    RateType = MinimalCountryRateType.Hour
                  },
                   new MinimalCountryRateConfigurationValuesEntity()
                 {
                     RateValue = 10.48m,
                     DriverQualifications = (int)DriverQualifications.DriverNotSubjectSocialRules,
                     DateFrom = new DateTime(2021, 10, 1),
-                    RateCurrencyId = (int)Currencies.EUR,
-                    RateType = MinimalCountryRateType.Daily
+                    RateCurrencyId = 2,
+                    RateType = MinimalCountryRateType.Hour
                  },
                 new MinimalCountryRateConfigurationValuesEntity()
                 {
                     RateValue = 10.72m,
                     DriverQualifications = (int)DriverQualifications.DriverQualifiedWithEvenWorkshifRegularTransnationale,
                     DateFrom = new DateTime(2021, 10, 1),
-                    RateCurrencyId = (int)Currencies.EUR,
-                    RateType = MinimalCountryRateType.Daily
+                    RateCurrencyId = 2,
+                    RateType = MinimalCountryRateType.Hour
                 },
                  new MinimalCountryRateConfigurationValuesEntity()
                 {
                     RateValue = 10.80m,
                     DriverQualifications = (int)DriverQualifications.DriverPlannedRegularTransnationale,
                     DateFrom = new DateTime(2021, 10, 1),
-                    RateCurrencyId = (int)Currencies.EUR,
-                    RateType = MinimalCountryRateType.Daily
+                    RateCurrencyId = 2,
+                    RateType = MinimalCountryRateType.Hour
                  },
                  new MinimalCountryRateConfigurationValuesEntity()
                 {
                     RateValue = 11.02m,
                     DriverQualifications = (int)DriverQualifications.DriverQualifiedWithDiffierentDrivingHoursRegularTransnational,
                     DateFrom = new DateTime(2021, 10, 1),
-                    RateCurrencyId = (int)Currencies.EUR,
-                    RateType = MinimalCountryRateType.Daily
+                    RateCurrencyId = 2,
+                    RateType = MinimalCountryRateType.Hour
                  },
                   new MinimalCountryRateConfigurationValuesEntity()
                 {
                     RateValue = 11.29m,
                     DriverQualifications = (int)DriverQualifications.DriversNotsubjectToTheSocialRegulationsRegularTransnational,
                     DateFrom = new DateTime(2021, 10, 1),
-                    RateCurrencyId = (int)Currencies.EUR,
-                    RateType = MinimalCountryRateType.Daily
+                    RateCurrencyId = 2,
+                    RateType = MinimalCountryRateType.Hour
                  }
             };
         }
@@ -599,7 +598,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
         {
             return new MinimalCountryRateConfigurationCountryAdditionEntity()
             {
-                AdditionCurrencyId = (int)Currencies.EUR,
+                AdditionCurrencyId = 2,
                 AdditionValue = 58.42m,
                 DateFrom = new DateTime(2021, 4, 1)
             };
@@ -618,40 +617,40 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.57m,
                     DriverQualifications = (int)DriverQualifications.DriverClassicMain,
                     DateFrom = new DateTime(2022, 1, 1),
-                    RateCurrencyId = (int)Currencies.EUR,
-                    RateType = MinimalCountryRateType.Daily
+                    RateCurrencyId = 2,
+                    RateType = MinimalCountryRateType.Hour
                 },
                  new MinimalCountryRateConfigurationValuesEntity()
                 {
                     RateValue = 10.57m,
                     DriverQualifications = (int)DriverQualifications.DriverPlanned,
                     DateFrom = new DateTime(2022, 1, 1),
-                    RateCurrencyId = (int)Currencies.EUR,
-                    RateType = MinimalCountryRateType.Daily
+                    RateCurrencyId = 2,
+                    RateType = MinimalCountryRateType.Hour
                  },
                  new MinimalCountryRateConfigurationValuesEntity()
                 {
                     RateValue = 10.57m,
                     DriverQualifications = (int)DriverQualifications.DriverQualifiedWithDiffierentDrivingHoursRegularOnlyNationalTransports,
                     DateFrom = new DateTime(2022, 1, 1),
-                    RateCurrencyId = (int)Currencies.EUR,
-                    RateType = MinimalCountryRateType.Daily
+                    RateCurrencyId = 2,
+                    RateType = MinimalCountryRateType.Hour
                  },
                  new MinimalCountryRateConfigurationValuesEntity()
                 {
                     RateValue = 10.57m,
                     DriverQualifications = (int)DriverQualifications.DriverQualifiedWithDiffierentDrivingHoursInternationalOccasionalTransport,
                     DateFrom = new DateTime(2022, 1, 1),
-                    RateCurrencyId = (int)Currencies.EUR,
-                    RateType = MinimalCountryRateType.Daily
+                    RateCurrencyId = 2,
+                    RateType = MinimalCountryRateType.Hour
                  },
                  new MinimalCountryRateConfigurationValuesEntity()
                 {
                     RateValue = 10.57m,
                     DriverQualifications = (int)DriverQualifications.DriverNotsubjectToClassicCabotage,
                     DateFrom = new DateTime(2022, 1, 1),
-                    RateCurrencyId = (int)Currencies.EUR,
-                    RateType = MinimalCountryRateType.Daily
+                    RateCurrencyId = 2,
+                    RateType = MinimalCountryRateType.Hour
                  }
             };
         }
@@ -670,56 +669,56 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.85m,
                     DriverQualifications = (int)DriverQualifications.DriverClassicMain,
                     DateFrom = new DateTime(2022, 5, 1),
-                    RateCurrencyId = (int)Currencies.EUR,
-                    RateType = MinimalCountryRateType.Daily
+                    RateCurrencyId = 2,
+                    RateType = MinimalCountryRateType.Hour
                 },
                  new MinimalCountryRateConfigurationValuesEntity()
                 {
                     RateValue = 10.85m,
                     DriverQualifications = (int)DriverQualifications.DriverPlanned,
                     DateFrom = new DateTime(2022, 5, 1),
-                    RateCurrencyId = (int)Currencies.EUR,
-                    RateType = MinimalCountryRateType.Daily
+                    RateCurrencyId = 2,
+                    RateType = MinimalCountryRateType.Hour
                  },
                  new MinimalCountryRateConfigurationValuesEntity()
                 {
                     RateValue = 10.85m,
                     DriverQualifications = (int)DriverQualifications.DriverQualifiedWithDiffierentDrivingHoursRegularOnlyNationalTransports,
                     DateFrom = new DateTime(2022, 5, 1),
-                    RateCurrencyId = (int)Currencies.EUR,
-                    RateType = MinimalCountryRateType.Daily
+                    RateCurrencyId = 2,
+                    RateType = MinimalCountryRateType.Hour
                  },
                  new MinimalCountryRateConfigurationValuesEntity()
                 {
                     RateValue = 10.85m,
                     DriverQualifications = (int)DriverQualifications.DriverQualifiedWithDiffierentDrivingHoursInternationalOccasionalTransport,
                     DateFrom = new DateTime(2022, 5, 1),
-                    RateCurrencyId = (int)Currencies.EUR,
-                    RateType = MinimalCountryRateType.Daily
+                    RateCurrencyId = 2,
+                    RateType = MinimalCountryRateType.Hour
                  },
                  new MinimalCountryRateConfigurationValuesEntity()
                 {
                     RateValue = 10.85m,
                     DriverQualifications = (int)DriverQualifications.DriverNotsubjectToClassicCabotage,
                     DateFrom = new DateTime(2022, 5, 1),
-                    RateCurrencyId = (int)Currencies.EUR,
-                    RateType = MinimalCountryRateType.Daily
+                    RateCurrencyId = 2,
+                    RateType = MinimalCountryRateType.Hour
                  },
                  new MinimalCountryRateConfigurationValuesEntity()
                 {
                     RateValue = 10.85m,
                     DriverQualifications = (int)DriverQualifications.DriverQualifiedWithEvenWorkshifRegularTransnationale,
                     DateFrom = new DateTime(2022, 5, 1),
-                    RateCurrencyId = (int)Currencies.EUR,
-                    RateType = MinimalCountryRateType.Daily
+                    RateCurrencyId = 2,
+                    RateType = MinimalCountryRateType.Hour
                 },
                  new MinimalCountryRateConfigurationValuesEntity()
                 {
                     RateValue = 10.85m,
                     DriverQualifications = (int)DriverQualifications.DriverPlannedRegularTransnationale,
                     DateFrom = new DateTime(2022, 5, 1),
-                    RateCurrencyId = (int)Currencies.EUR,
-                    RateType = MinimalCountryRateType.Daily
+                    RateCurrencyId = 2,
+                    RateType = MinimalCountryRateType.Hour
                 }
             };
         }

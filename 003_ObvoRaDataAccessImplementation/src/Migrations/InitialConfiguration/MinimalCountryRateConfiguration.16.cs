@@ -10,7 +10,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 	/// instances between calls. No row sets an identifier, which leaves key assignment to whatever
 	/// persists them.
 	/// </summary>
-	public class MinimalCountryRateConfiguration
+	public partial class MinimalCountryRateConfiguration
 	{
 		#region France
 
@@ -31,63 +31,63 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = new decimal(1107, 0, 0, false, 2), //11.07
                     DateFrom = new DateTime(2022, 08, 01),
                     RateCurrencyId = 2, //EUR
-                    RateType = MinimalCountryRateType.Salare,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 0
                 },
                 new MinimalCountryRateConfigurationValuesEntity {
                     RateValue = new decimal(1107, 0, 0, false, 2), //11.07
                     DateFrom = new DateTime(2022, 08, 01),
                     RateCurrencyId = 2, //EUR
-                    RateType = MinimalCountryRateType.Salare,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 1
                 },
                 new MinimalCountryRateConfigurationValuesEntity {
                     RateValue = new decimal(1107, 0, 0, false, 2), //11.07
                     DateFrom = new DateTime(2022, 08, 01),
                     RateCurrencyId = 2, //EUR
-                    RateType = MinimalCountryRateType.Salare,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 2
                 },
                 new MinimalCountryRateConfigurationValuesEntity {
                     RateValue = new decimal(1107, 0, 0, false, 2), //11.07
                     DateFrom = new DateTime(2022, 08, 01),
                     RateCurrencyId = 2, //EUR
-                    RateType = MinimalCountryRateType.Salare,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 3
                 },
                 new MinimalCountryRateConfigurationValuesEntity {
                     RateValue = new decimal(1107, 0, 0, false, 2), //11.07
                     DateFrom = new DateTime(2022, 08, 01),
                     RateCurrencyId = 2, //EUR
-                    RateType = MinimalCountryRateType.Salare,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 4
                 },
                 new MinimalCountryRateConfigurationValuesEntity {
                     RateValue = new decimal(1107, 0, 0, false, 2), //11.07
                     DateFrom = new DateTime(2022, 08, 01),
                     RateCurrencyId = 2, //EUR
-                    RateType = MinimalCountryRateType.Salare,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 5
                 },
                 new MinimalCountryRateConfigurationValuesEntity {
                     RateValue = new decimal(1107, 0, 0, false, 2), //11.07
                     DateFrom = new DateTime(2022, 08, 01),
                     RateCurrencyId = 2, //EUR
-                    RateType = MinimalCountryRateType.Salare,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 6
                 },
                 new MinimalCountryRateConfigurationValuesEntity {
                     RateValue = new decimal(1107, 0, 0, false, 2), //11.07
                     DateFrom = new DateTime(2022, 08, 01),
                     RateCurrencyId = 2, //EUR
-                    RateType = MinimalCountryRateType.Salare,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 7
                 },
                 new MinimalCountryRateConfigurationValuesEntity {
                     RateValue = new decimal(113147, 0, 0, false, 4), //11.3147
                     DateFrom = new DateTime(2022, 08, 01),
                     RateCurrencyId = 2, //EUR
-                    RateType = MinimalCountryRateType.Salare,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 8
                 }};
 		}
@@ -107,63 +107,63 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = new decimal(1127, 0, 0, false, 2), //11.27
                     DateFrom = new DateTime(2023, 01, 01),
                     RateCurrencyId = 2, //EUR
-                    RateType = MinimalCountryRateType.Salare,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 0
                 },
                 new MinimalCountryRateConfigurationValuesEntity {
                     RateValue = new decimal(1127, 0, 0, false, 2), //11.27
                     DateFrom = new DateTime(2023, 01, 01),
                     RateCurrencyId = 2, //EUR
-                    RateType = MinimalCountryRateType.Salare,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 1
                 },
                 new MinimalCountryRateConfigurationValuesEntity {
                     RateValue = new decimal(1127, 0, 0, false, 2), //11.27
                     DateFrom = new DateTime(2023, 01, 01),
                     RateCurrencyId = 2, //EUR
-                    RateType = MinimalCountryRateType.Salare,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 2
                 },
                 new MinimalCountryRateConfigurationValuesEntity {
                     RateValue = new decimal(1127, 0, 0, false, 2), //11.27
                     DateFrom = new DateTime(2023, 01, 01),
                     RateCurrencyId = 2, //EUR
-                    RateType = MinimalCountryRateType.Salare,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 3
                 },
                 new MinimalCountryRateConfigurationValuesEntity {
                     RateValue = new decimal(1127, 0, 0, false, 2), //11.27
                     DateFrom = new DateTime(2023, 01, 01),
                     RateCurrencyId = 2, //EUR
-                    RateType = MinimalCountryRateType.Salare,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 4
                 },
                 new MinimalCountryRateConfigurationValuesEntity {
                     RateValue = new decimal(1127, 0, 0, false, 2), //11.27
                     DateFrom = new DateTime(2023, 01, 01),
                     RateCurrencyId = 2, //EUR
-                    RateType = MinimalCountryRateType.Salare,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 5
                 },
                 new MinimalCountryRateConfigurationValuesEntity {
                     RateValue = new decimal(113700, 0, 0, false, 4), //11.37
                     DateFrom = new DateTime(2023, 01, 01),
                     RateCurrencyId = 2, //EUR
-                    RateType = MinimalCountryRateType.Salare,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 6
                 },
                 new MinimalCountryRateConfigurationValuesEntity {
                     RateValue = new decimal(116052, 0, 0, false, 4), //11.6052
                     DateFrom = new DateTime(2023, 01, 01),
                     RateCurrencyId = 2, //EUR
-                    RateType = MinimalCountryRateType.Salare,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 7
                 },
                 new MinimalCountryRateConfigurationValuesEntity {
                     RateValue = new decimal(118872, 0, 0, false, 4), //11.8872
                     DateFrom = new DateTime(2023, 01, 01),
                     RateCurrencyId = 2, //EUR
-                    RateType = MinimalCountryRateType.Salare,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 8
                 }};
         }
@@ -183,63 +183,63 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = new decimal(1147, 0, 0, false, 2), //11.47
                     DateFrom = new DateTime(2023, 05, 01),
                     RateCurrencyId = 2, //EUR
-                    RateType = MinimalCountryRateType.Salare,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 0
                 },
                 new MinimalCountryRateConfigurationValuesEntity {
                     RateValue = new decimal(1147, 0, 0, false, 2), //11.47
                     DateFrom = new DateTime(2023, 05, 01),
                     RateCurrencyId = 2, //EUR
-                    RateType = MinimalCountryRateType.Salare,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 1
                 },
                 new MinimalCountryRateConfigurationValuesEntity {
                     RateValue = new decimal(1150, 0, 0, false, 2), //11.50
                     DateFrom = new DateTime(2023, 05, 01),
                     RateCurrencyId = 2, //EUR
-                    RateType = MinimalCountryRateType.Salare,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 2
                 },
                 new MinimalCountryRateConfigurationValuesEntity {
                     RateValue = new decimal(1152, 0, 0, false, 2), //11.52
                     DateFrom = new DateTime(2023, 05, 01),
                     RateCurrencyId = 2, //EUR
-                    RateType = MinimalCountryRateType.Salare,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 3
                 },
                 new MinimalCountryRateConfigurationValuesEntity {
                     RateValue = new decimal(1179, 0, 0, false, 2), //11.79
                     DateFrom = new DateTime(2023, 05, 01),
                     RateCurrencyId = 2, //EUR
-                    RateType = MinimalCountryRateType.Salare,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 4
                 },
                 new MinimalCountryRateConfigurationValuesEntity {
                     RateValue = new decimal(114004, 0, 0, false, 4), //11.4004
                     DateFrom = new DateTime(2023, 05, 01),
                     RateCurrencyId = 2, //EUR
-                    RateType = MinimalCountryRateType.Salare,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 5
                 },
                 new MinimalCountryRateConfigurationValuesEntity {
                     RateValue = new decimal(114837, 0, 0, false, 4), //11.4837
                     DateFrom = new DateTime(2023, 05, 01),
                     RateCurrencyId = 2, //EUR
-                    RateType = MinimalCountryRateType.Salare,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 6
                 },
                 new MinimalCountryRateConfigurationValuesEntity {
                     RateValue = new decimal(117213, 0, 0, false, 4), //11.7213
                     DateFrom = new DateTime(2023, 05, 01),
                     RateCurrencyId = 2, //EUR
-                    RateType = MinimalCountryRateType.Salare,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 7
                 },
                 new MinimalCountryRateConfigurationValuesEntity {
                     RateValue = new decimal(120061, 0, 0, false, 4), //12.0061
                     DateFrom = new DateTime(2023, 05, 01),
                     RateCurrencyId = 2, //EUR
-                    RateType = MinimalCountryRateType.Salare,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 8
                 }};
         }
@@ -258,63 +258,63 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = new decimal(1209, 0, 0, false, 2), //12.09
                     DateFrom = new DateTime(2024, 01, 01),
                     RateCurrencyId = 2, //EUR
-                    RateType = MinimalCountryRateType.Salare,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 0
                 },
                 new MinimalCountryRateConfigurationValuesEntity {
                     RateValue = new decimal(1209, 0, 0, false, 2), //12.09
                     DateFrom = new DateTime(2024, 01, 01),
                     RateCurrencyId = 2, //EUR
-                    RateType = MinimalCountryRateType.Salare,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 1
                 },
                 new MinimalCountryRateConfigurationValuesEntity {
                     RateValue = new decimal(1212, 0, 0, false, 2), //12.12
                     DateFrom = new DateTime(2024, 01, 01),
                     RateCurrencyId = 2, //EUR
-                    RateType = MinimalCountryRateType.Salare,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 2
                 },
                 new MinimalCountryRateConfigurationValuesEntity {
                     RateValue = new decimal(1214, 0, 0, false, 2), //12.14
                     DateFrom = new DateTime(2024, 01, 01),
                     RateCurrencyId = 2, //EUR
-                    RateType = MinimalCountryRateType.Salare,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 3
                 },
                 new MinimalCountryRateConfigurationValuesEntity {
                     RateValue = new decimal(1243, 0, 0, false, 2), //12.43
                     DateFrom = new DateTime(2024, 01, 01),
                     RateCurrencyId = 2, //EUR
-                    RateType = MinimalCountryRateType.Salare,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 4
                 },
                 new MinimalCountryRateConfigurationValuesEntity {
                     RateValue = new decimal(1165, 0, 0, false, 2), //11.65
                     DateFrom = new DateTime(2024, 01, 01),
                     RateCurrencyId = 2, //EUR
-                    RateType = MinimalCountryRateType.Salare,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 5
                 },
                 new MinimalCountryRateConfigurationValuesEntity {
                     RateValue = new decimal(1165, 0, 0, false, 2), //11.65
                     DateFrom = new DateTime(2024, 01, 01),
                     RateCurrencyId = 2, //EUR
-                    RateType = MinimalCountryRateType.Salare,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 6
                 },
                 new MinimalCountryRateConfigurationValuesEntity {
                     RateValue = new decimal(117213, 0, 0, false, 4), //11.7213
                     DateFrom = new DateTime(2024, 01, 01),
                     RateCurrencyId = 2, //EUR
-                    RateType = MinimalCountryRateType.Salare,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 7
                 },
                 new MinimalCountryRateConfigurationValuesEntity {
                     RateValue = new decimal(120061, 0, 0, false, 4), //12.0061
                     DateFrom = new DateTime(2024, 01, 01),
                     RateCurrencyId = 2, //EUR
-                    RateType = MinimalCountryRateType.Salare,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 8
                 }};
         }
@@ -335,7 +335,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 			return new MinimalCountryRateConfigurationAllowanceEntity {
 				DateFrom = new DateTime(2020, 01, 01),
 				AllowanceCurrencyId = 2, //EUR
-				AllowanceType = MinimalCountryAllowanceType.Standard,
+				AllowanceType = MinimalCountryAllowanceType.Day,
 				MinimalCountryRateConfigurationEntityId = countryRateConfigurationEntityId,
 				AllowanceValue = new decimal(258),
 			};
@@ -352,7 +352,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 			return new MinimalCountryRateConfigurationAccomodationEntity {
 				DateFrom = new DateTime(2020, 01, 01),
 				AccomodationCurrencyId = 2, //EUR
-				AccomodationType = MinimalCountryAccomodationType.Standard,
+				AccomodationType = MinimalCountryAccomodationType.Day,
 				MinimalCountryRateConfigurationEntityId = countryRateConfigurationEntityId,
 				AccomodationValue = new decimal(235),
 			};
@@ -368,7 +368,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 			return new MinimalCountryRateConfigurationAllowanceEntity {
 				DateFrom = new DateTime(2021, 01, 01),
 				AllowanceCurrencyId = 2, //EUR
-				AllowanceType = MinimalCountryAllowanceType.Standard,
+				AllowanceType = MinimalCountryAllowanceType.Day,
 				MinimalCountryRateConfigurationEntityId = countryRateConfigurationEntityId,
 				AllowanceValue = new decimal(263),
 			};
@@ -384,7 +384,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 			return new MinimalCountryRateConfigurationAccomodationEntity {
 				DateFrom = new DateTime(2021, 01, 01),
 				AccomodationCurrencyId = 2, //EUR
-				AccomodationType = MinimalCountryAccomodationType.Standard,
+				AccomodationType = MinimalCountryAccomodationType.Day,
 				MinimalCountryRateConfigurationEntityId = countryRateConfigurationEntityId,
 				AccomodationValue = new decimal(237),
 			};
@@ -411,14 +411,14 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = new decimal(109546, 0, 0, false, 4),
 					DateFrom = new DateTime(2024, 10, 01),
 					RateCurrencyId = 2, //EUR
-					RateType = MinimalCountryRateType.Salare,
+					RateType = MinimalCountryRateType.Hour,
 					DriverQualifications = 12 // Camera grup a
 				},
 				new MinimalCountryRateConfigurationValuesEntity {
 					RateValue = new decimal(109590, 0, 0, false, 4),
 					DateFrom = new DateTime(2024, 10, 01),
 					RateCurrencyId = 2, //EUR
-					RateType = MinimalCountryRateType.Salare,
+					RateType = MinimalCountryRateType.Hour,
 					DriverQualifications = 13 // Camera grup b
 				},
 			};
@@ -439,14 +439,14 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = new decimal(10776, 0, 0, false, 3),
 					DateFrom = new DateTime(2023, 10, 01),
 					RateCurrencyId = 2, //EUR
-					RateType = MinimalCountryRateType.Salare,
+					RateType = MinimalCountryRateType.Hour,
 					DriverQualifications = 12 // Camera grup a
 				},
 				new MinimalCountryRateConfigurationValuesEntity {
 					RateValue = new decimal(107798, 0, 0, false, 4),
 					DateFrom = new DateTime(2023, 10, 01),
 					RateCurrencyId = 2, //EUR
-					RateType = MinimalCountryRateType.Salare,
+					RateType = MinimalCountryRateType.Hour,
 					DriverQualifications = 13 // Camera grup b
 				},
 			};
@@ -474,7 +474,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 				    RateValue = new decimal(1530, 0, 0, false, 2), //15.30 EUR
 				    DateFrom = new DateTime(2022, 10, 01),
                     RateCurrencyId = 2, //EUR
-				    RateType = MinimalCountryRateType.Salare,
+				    RateType = MinimalCountryRateType.Hour,
 				    DriverQualifications = 36, //Tahograafi tarkastaja
                     DriverWorkYears = 22
 				},
@@ -482,7 +482,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = new decimal(1479, 0, 0, false, 2), //14,79 EUR
                     DateFrom = new DateTime(2022, 10, 01),
                     RateCurrencyId = 2, //EUR
-                    RateType = MinimalCountryRateType.Salare,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 37, //TehtäväkEUlokki
                     DriverWorkYears = 22
                 },
@@ -490,7 +490,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = new decimal(1450, 0, 0, false, 2), //14.50 EUR
                     DateFrom = new DateTime(2022, 10, 01),
                     RateCurrencyId = 2, //EUR
-                    RateType = MinimalCountryRateType.Salare,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 38, //8 t (kansainvälinen/kotimainen)
                     DriverWorkYears = 22
                 },
@@ -499,7 +499,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = new decimal(1422, 0, 0, false, 2), //14,22 EUR
                     DateFrom = new DateTime(2022, 10, 01),
                     RateCurrencyId = 2, //EUR
-                    RateType = MinimalCountryRateType.Salare,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 39, //Myöhäinen/Irrivarkliikenteen kuljettaja
                     DriverWorkYears = 22
                 },
@@ -507,7 +507,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = new decimal(1546, 0, 0, false, 2), //15.46 EUR
                     DateFrom = new DateTime(2022, 10, 01),
                     RateCurrencyId = 2, //EUR
-                    RateType = MinimalCountryRateType.Salare,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 36, //Tahograafi tarkastaja
                     DriverWorkYears = 23
                 },
@@ -515,7 +515,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = new decimal(1495, 0, 0, false, 2), //14,95 EUR
                     DateFrom = new DateTime(2022, 10, 01),
                     RateCurrencyId = 2, //EUR
-                    RateType = MinimalCountryRateType.Salare,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 37, //TehtäväkEUlokki
                     DriverWorkYears = 23
                 },
@@ -523,7 +523,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = new decimal(1465, 0, 0, false, 2), //14,65 EUR
                     DateFrom = new DateTime(2022, 10, 01),
                     RateCurrencyId = 2, //EUR
-                    RateType = MinimalCountryRateType.Salare,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 38, //8 t (kansainvälinen/kotimainen)
                     DriverWorkYears = 23
                 },
@@ -532,7 +532,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = new decimal(1436, 0, 0, false, 2), //14.36 EUR
                     DateFrom = new DateTime(2022, 10, 01),
                     RateCurrencyId = 2, //EUR
-                    RateType = MinimalCountryRateType.Salare,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 39, //Myöhäinen/Irrivarkliikenteen kuljettaja
                     DriverWorkYears = 23
                 },
@@ -540,7 +540,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = new decimal(1591, 0, 0, false, 2), //15.91 EUR
                     DateFrom = new DateTime(2022, 10, 01),
                     RateCurrencyId = 2, //EUR
-                    RateType = MinimalCountryRateType.Salare,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 36, //Tahograafi tarkastaja
                     DriverWorkYears = 24
                 },
@@ -548,7 +548,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = new decimal(1540, 0, 0, false, 2), //15.40 EUR
                     DateFrom = new DateTime(2022, 10, 01),
                     RateCurrencyId = 2, //EUR
-                    RateType = MinimalCountryRateType.Salare,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 37, //TehtäväkEUlokki
                     DriverWorkYears = 24
                 },
@@ -556,7 +556,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = new decimal(1507, 0, 0, false, 2), //15.07 EUR
                     DateFrom = new DateTime(2022, 10, 01),
                     RateCurrencyId = 2, //EUR
-                    RateType = MinimalCountryRateType.Salare,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 38, //8 t (kansainvälinen/kotimainen)
                     DriverWorkYears = 24
                 },
@@ -565,7 +565,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = new decimal(1478, 0, 0, false, 2), //14.78 EUR
                     DateFrom = new DateTime(2022, 10, 01),
                     RateCurrencyId = 2, //EUR
-                    RateType = MinimalCountryRateType.Salare,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 39, //Myöhäinen/Irrivarkliikenteen kuljettaja
                     DriverWorkYears = 24
                 },
@@ -573,7 +573,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = new decimal(1624, 0, 0, false, 2), //16,24 EUR
                     DateFrom = new DateTime(2022, 10, 01),
                     RateCurrencyId = 2, //EUR
-                    RateType = MinimalCountryRateType.Salare,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 36, //Tahograafi tarkastaja
                     DriverWorkYears = 25
                 },
@@ -581,7 +581,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = new decimal(1568, 0, 0, false, 2), //15,68 EUR
                     DateFrom = new DateTime(2022, 10, 01),
                     RateCurrencyId = 2, //EUR
-                    RateType = MinimalCountryRateType.Salare,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 37, //TehtäväkEUlokki
                     DriverWorkYears = 25
                 },
@@ -589,7 +589,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = new decimal(1538, 0, 0, false, 2), //15.38 EUR
                     DateFrom = new DateTime(2022, 10, 01),
                     RateCurrencyId = 2, //EUR
-                    RateType = MinimalCountryRateType.Salare,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 38, //8 t (kansainvälinen/kotimainen)
                     DriverWorkYears = 25
                 },
@@ -598,7 +598,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = new decimal(1502, 0, 0, false, 2), //15.02 EUR
                     DateFrom = new DateTime(2022, 10, 01),
                     RateCurrencyId = 2, //EUR
-                    RateType = MinimalCountryRateType.Salare,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 39, //Myöhäinen/Irrivarkliikenteen kuljettaja
                     DriverWorkYears = 25
                 }

@@ -8,7 +8,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
     /// start to apply. The class keeps no state, and nothing here checks the rows against each
     /// other, so every list must be kept complete and consistent by hand.
     /// </summary>
-    public class MinimalCountryRateConfiguration
+    public partial class MinimalCountryRateConfiguration
     {
         /// <summary>
         /// Returns the sixteen rates that start on 1 October 2023: four qualification groups (36 to
@@ -36,7 +36,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 15.76m,
                     DateFrom = new System.DateTime(2023, 10, 1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.SalaryPerHour,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 36,
                     DriverWorkYears = 22
                 },
@@ -45,7 +45,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 15.24m,
                     DateFrom = new System.DateTime(2023, 10, 1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.SalaryPerHour,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 37,
                     DriverWorkYears = 22
                 },
@@ -54,7 +54,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 14.94m,
                     DateFrom = new System.DateTime(2023, 10, 1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.SalaryPerHour,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 38,
                     DriverWorkYears = 22
                 },
@@ -63,7 +63,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 14.65m,
                     DateFrom = new System.DateTime(2023, 10, 1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.SalaryPerHour,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications =39,
                     DriverWorkYears = 22
                 },
@@ -72,7 +72,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 15.93m,
                     DateFrom = new System.DateTime(2023, 10, 1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.SalaryPerHour,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 36,
                     DriverWorkYears = 23
                 },
@@ -81,7 +81,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 15.40m,
                     DateFrom = new System.DateTime(2023, 10, 1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.SalaryPerHour,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 37,
                     DriverWorkYears = 23
                 },
@@ -90,7 +90,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 15.09m,
                     DateFrom = new System.DateTime(2023, 10, 1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.SalaryPerHour,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 38,
                     DriverWorkYears = 23
                 },
@@ -99,7 +99,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 14.80m,
                     DateFrom = new System.DateTime(2023, 10, 1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.SalaryPerHour,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 39,
                     DriverWorkYears = 23
                 },
@@ -108,7 +108,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 16.39m,
                     DateFrom = new System.DateTime(2023, 10, 1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.SalaryPerHour,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 36,
                     DriverWorkYears = 24
                 },
@@ -117,7 +117,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 15.86m,
                     DateFrom = new System.DateTime(2023, 10, 1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.SalaryPerHour,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 37,
                     DriverWorkYears = 24
                 },
@@ -126,7 +126,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 15.53m,
                     DateFrom = new System.DateTime(2023, 10, 1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.SalaryPerHour,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 38,
                     DriverWorkYears = 24
                 },
@@ -135,7 +135,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 15.23m,
                     DateFrom = new System.DateTime(2023, 10, 1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.SalaryPerHour,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 39,
                     DriverWorkYears = 24
                 },
@@ -144,7 +144,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 16.73m,
                     DateFrom = new System.DateTime(2023, 10, 1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.SalaryPerHour,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 36,
                     DriverWorkYears = 25
                 },
@@ -153,7 +153,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 16.16m,
                     DateFrom = new System.DateTime(2023, 10, 1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.SalaryPerHour,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 37,
                     DriverWorkYears = 25
                 },
@@ -162,7 +162,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 15.84m,
                     DateFrom = new System.DateTime(2023, 10, 1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.SalaryPerHour,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 38,
                     DriverWorkYears = 25
                 },
@@ -171,7 +171,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 15.48m,
                     DateFrom = new System.DateTime(2023, 10, 1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.SalaryPerHour,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 39,
                     DriverWorkYears = 25
                 }
@@ -193,22 +193,22 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
             // every call.
             return new List<MinimalCountryRateConfigurationValuesEntity>()
             {
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 14.18m, DateFrom = new System.DateTime(2020,2,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.SalaryPerHour,  DriverQualifications =36, DriverWorkYears =22},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 14.57m, DateFrom = new System.DateTime(2020,2,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.SalaryPerHour,  DriverQualifications =37, DriverWorkYears =22},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 14.06m, DateFrom = new System.DateTime(2020,2,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.SalaryPerHour,  DriverQualifications =38, DriverWorkYears =22},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 13.77m, DateFrom = new System.DateTime(2020,2,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.SalaryPerHour,  DriverQualifications =39, DriverWorkYears =22},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 14.40m, DateFrom = new System.DateTime(2020,2,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.SalaryPerHour,  DriverQualifications =36, DriverWorkYears =23},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 14.73m, DateFrom = new System.DateTime(2020,2,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.SalaryPerHour,  DriverQualifications =37, DriverWorkYears =23},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 14.22m, DateFrom = new System.DateTime(2020,2,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.SalaryPerHour,  DriverQualifications =38, DriverWorkYears =23},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 13.92m, DateFrom = new System.DateTime(2020,2,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.SalaryPerHour,  DriverQualifications =39, DriverWorkYears =23},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 14.86m, DateFrom = new System.DateTime(2020,2,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.SalaryPerHour,  DriverQualifications =36, DriverWorkYears =24},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 15.18m, DateFrom = new System.DateTime(2020,2,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.SalaryPerHour,  DriverQualifications =37, DriverWorkYears =24},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 14.67m, DateFrom = new System.DateTime(2020,2,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.SalaryPerHour,  DriverQualifications =38, DriverWorkYears =24},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 14.34m, DateFrom = new System.DateTime(2020,2,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.SalaryPerHour,  DriverQualifications =39, DriverWorkYears =24},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 15.15m, DateFrom = new System.DateTime(2020,2,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.SalaryPerHour,  DriverQualifications =36, DriverWorkYears =25},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 15.51m, DateFrom = new System.DateTime(2020,2,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.SalaryPerHour,  DriverQualifications =37, DriverWorkYears =25},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 14.95m, DateFrom = new System.DateTime(2020,2,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.SalaryPerHour,  DriverQualifications =38, DriverWorkYears =25},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 14.65m, DateFrom = new System.DateTime(2020,2,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.SalaryPerHour,  DriverQualifications =39, DriverWorkYears =25}
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 14.18m, DateFrom = new System.DateTime(2020,2,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour,  DriverQualifications =36, DriverWorkYears =22},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 14.57m, DateFrom = new System.DateTime(2020,2,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour,  DriverQualifications =37, DriverWorkYears =22},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 14.06m, DateFrom = new System.DateTime(2020,2,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour,  DriverQualifications =38, DriverWorkYears =22},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 13.77m, DateFrom = new System.DateTime(2020,2,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour,  DriverQualifications =39, DriverWorkYears =22},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 14.40m, DateFrom = new System.DateTime(2020,2,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour,  DriverQualifications =36, DriverWorkYears =23},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 14.73m, DateFrom = new System.DateTime(2020,2,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour,  DriverQualifications =37, DriverWorkYears =23},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 14.22m, DateFrom = new System.DateTime(2020,2,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour,  DriverQualifications =38, DriverWorkYears =23},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 13.92m, DateFrom = new System.DateTime(2020,2,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour,  DriverQualifications =39, DriverWorkYears =23},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 14.86m, DateFrom = new System.DateTime(2020,2,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour,  DriverQualifications =36, DriverWorkYears =24},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 15.18m, DateFrom = new System.DateTime(2020,2,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour,  DriverQualifications =37, DriverWorkYears =24},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 14.67m, DateFrom = new System.DateTime(2020,2,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour,  DriverQualifications =38, DriverWorkYears =24},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 14.34m, DateFrom = new System.DateTime(2020,2,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour,  DriverQualifications =39, DriverWorkYears =24},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 15.15m, DateFrom = new System.DateTime(2020,2,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour,  DriverQualifications =36, DriverWorkYears =25},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 15.51m, DateFrom = new System.DateTime(2020,2,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour,  DriverQualifications =37, DriverWorkYears =25},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 14.95m, DateFrom = new System.DateTime(2020,2,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour,  DriverQualifications =38, DriverWorkYears =25},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 14.65m, DateFrom = new System.DateTime(2020,2,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour,  DriverQualifications =39, DriverWorkYears =25}
             };
         }
 
@@ -227,22 +227,22 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
             // 14.20, matching 14.18 at the top of the February 2020 list.
             return new List<MinimalCountryRateConfigurationValuesEntity>()
             {
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 14.20m, DateFrom = new System.DateTime(2020,10,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.SalaryPerHour,  DriverQualifications =36, DriverWorkYears =22},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 14.59m, DateFrom = new System.DateTime(2020,10,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.SalaryPerHour,  DriverQualifications =37, DriverWorkYears =22},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 14.08m, DateFrom = new System.DateTime(2020,10,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.SalaryPerHour,  DriverQualifications =38, DriverWorkYears =22},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 13.79m, DateFrom = new System.DateTime(2020,10,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.SalaryPerHour,  DriverQualifications =39, DriverWorkYears =22},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 14.42m, DateFrom = new System.DateTime(2020,10,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.SalaryPerHour,  DriverQualifications =36, DriverWorkYears =23},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 14.78m, DateFrom = new System.DateTime(2020,10,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.SalaryPerHour,  DriverQualifications =37, DriverWorkYears =23},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 14.24m, DateFrom = new System.DateTime(2020,10,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.SalaryPerHour,  DriverQualifications =38, DriverWorkYears =23},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 13.94m, DateFrom = new System.DateTime(2020,10,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.SalaryPerHour,  DriverQualifications =39, DriverWorkYears =23},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 14.88m, DateFrom = new System.DateTime(2020,10,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.SalaryPerHour,  DriverQualifications =36, DriverWorkYears =24},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 15.20m, DateFrom = new System.DateTime(2020,10,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.SalaryPerHour,  DriverQualifications =37, DriverWorkYears =24},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 14.69m, DateFrom = new System.DateTime(2020,10,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.SalaryPerHour,  DriverQualifications =38, DriverWorkYears =24},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 14.36m, DateFrom = new System.DateTime(2020,10,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.SalaryPerHour,  DriverQualifications =39, DriverWorkYears =24},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 15.17m, DateFrom = new System.DateTime(2020,10,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.SalaryPerHour,  DriverQualifications =36, DriverWorkYears =25},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 15.53m, DateFrom = new System.DateTime(2020,10,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.SalaryPerHour,  DriverQualifications =37, DriverWorkYears =25},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 14.97m, DateFrom = new System.DateTime(2020,10,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.SalaryPerHour,  DriverQualifications =38, DriverWorkYears =25},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 14.67m, DateFrom = new System.DateTime(2020,10,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.SalaryPerHour,  DriverQualifications =39, DriverWorkYears =25}
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 14.20m, DateFrom = new System.DateTime(2020,10,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour,  DriverQualifications =36, DriverWorkYears =22},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 14.59m, DateFrom = new System.DateTime(2020,10,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour,  DriverQualifications =37, DriverWorkYears =22},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 14.08m, DateFrom = new System.DateTime(2020,10,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour,  DriverQualifications =38, DriverWorkYears =22},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 13.79m, DateFrom = new System.DateTime(2020,10,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour,  DriverQualifications =39, DriverWorkYears =22},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 14.42m, DateFrom = new System.DateTime(2020,10,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour,  DriverQualifications =36, DriverWorkYears =23},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 14.78m, DateFrom = new System.DateTime(2020,10,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour,  DriverQualifications =37, DriverWorkYears =23},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 14.24m, DateFrom = new System.DateTime(2020,10,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour,  DriverQualifications =38, DriverWorkYears =23},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 13.94m, DateFrom = new System.DateTime(2020,10,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour,  DriverQualifications =39, DriverWorkYears =23},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 14.88m, DateFrom = new System.DateTime(2020,10,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour,  DriverQualifications =36, DriverWorkYears =24},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 15.20m, DateFrom = new System.DateTime(2020,10,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour,  DriverQualifications =37, DriverWorkYears =24},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 14.69m, DateFrom = new System.DateTime(2020,10,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour,  DriverQualifications =38, DriverWorkYears =24},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 14.36m, DateFrom = new System.DateTime(2020,10,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour,  DriverQualifications =39, DriverWorkYears =24},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 15.17m, DateFrom = new System.DateTime(2020,10,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour,  DriverQualifications =36, DriverWorkYears =25},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 15.53m, DateFrom = new System.DateTime(2020,10,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour,  DriverQualifications =37, DriverWorkYears =25},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 14.97m, DateFrom = new System.DateTime(2020,10,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour,  DriverQualifications =38, DriverWorkYears =25},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 14.67m, DateFrom = new System.DateTime(2020,10,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour,  DriverQualifications =39, DriverWorkYears =25}
             };
         }
 
@@ -262,22 +262,22 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
             // other lists.
             return new List<MinimalCountryRateConfigurationValuesEntity>()
             {
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 14.53m, DateFrom = new System.DateTime(2021,2,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.SalaryPerHour,  DriverQualifications =36, DriverWorkYears =22},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 14.92m, DateFrom = new System.DateTime(2021,2,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.SalaryPerHour,  DriverQualifications =37, DriverWorkYears =22},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 14.41m, DateFrom = new System.DateTime(2021,2,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.SalaryPerHour,  DriverQualifications =38, DriverWorkYears =22},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 14.12m, DateFrom = new System.DateTime(2021,2,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.SalaryPerHour,  DriverQualifications =39, DriverWorkYears =22},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 14.75m, DateFrom = new System.DateTime(2021,2,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.SalaryPerHour,  DriverQualifications =36, DriverWorkYears =23},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 15.08m, DateFrom = new System.DateTime(2021,2,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.SalaryPerHour,  DriverQualifications =37, DriverWorkYears =23},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 14.57m, DateFrom = new System.DateTime(2021,2,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.SalaryPerHour,  DriverQualifications =38, DriverWorkYears =23},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 14.27m, DateFrom = new System.DateTime(2021,2,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.SalaryPerHour,  DriverQualifications =39, DriverWorkYears =23},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 15.21m, DateFrom = new System.DateTime(2021,2,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.SalaryPerHour,  DriverQualifications =36, DriverWorkYears =24},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 15.53m, DateFrom = new System.DateTime(2021,2,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.SalaryPerHour,  DriverQualifications =37, DriverWorkYears =24},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 15.02m, DateFrom = new System.DateTime(2021,2,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.SalaryPerHour,  DriverQualifications =38, DriverWorkYears =24},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 16.69m, DateFrom = new System.DateTime(2021,2,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.SalaryPerHour,  DriverQualifications =39, DriverWorkYears =24},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 15.50m, DateFrom = new System.DateTime(2021,2,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.SalaryPerHour,  DriverQualifications =36, DriverWorkYears =25},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 15.86m, DateFrom = new System.DateTime(2021,2,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.SalaryPerHour,  DriverQualifications =37, DriverWorkYears =25},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 15.30m, DateFrom = new System.DateTime(2021,2,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.SalaryPerHour,  DriverQualifications =38, DriverWorkYears =25},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 15.0m, DateFrom = new System.DateTime(2021,2,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.SalaryPerHour,  DriverQualifications =39, DriverWorkYears =25}
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 14.53m, DateFrom = new System.DateTime(2021,2,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour,  DriverQualifications =36, DriverWorkYears =22},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 14.92m, DateFrom = new System.DateTime(2021,2,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour,  DriverQualifications =37, DriverWorkYears =22},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 14.41m, DateFrom = new System.DateTime(2021,2,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour,  DriverQualifications =38, DriverWorkYears =22},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 14.12m, DateFrom = new System.DateTime(2021,2,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour,  DriverQualifications =39, DriverWorkYears =22},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 14.75m, DateFrom = new System.DateTime(2021,2,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour,  DriverQualifications =36, DriverWorkYears =23},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 15.08m, DateFrom = new System.DateTime(2021,2,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour,  DriverQualifications =37, DriverWorkYears =23},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 14.57m, DateFrom = new System.DateTime(2021,2,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour,  DriverQualifications =38, DriverWorkYears =23},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 14.27m, DateFrom = new System.DateTime(2021,2,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour,  DriverQualifications =39, DriverWorkYears =23},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 15.21m, DateFrom = new System.DateTime(2021,2,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour,  DriverQualifications =36, DriverWorkYears =24},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 15.53m, DateFrom = new System.DateTime(2021,2,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour,  DriverQualifications =37, DriverWorkYears =24},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 15.02m, DateFrom = new System.DateTime(2021,2,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour,  DriverQualifications =38, DriverWorkYears =24},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 16.69m, DateFrom = new System.DateTime(2021,2,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour,  DriverQualifications =39, DriverWorkYears =24},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 15.50m, DateFrom = new System.DateTime(2021,2,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour,  DriverQualifications =36, DriverWorkYears =25},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 15.86m, DateFrom = new System.DateTime(2021,2,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour,  DriverQualifications =37, DriverWorkYears =25},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 15.30m, DateFrom = new System.DateTime(2021,2,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour,  DriverQualifications =38, DriverWorkYears =25},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 15.0m, DateFrom = new System.DateTime(2021,2,1), RateCurrencyId = 2, RateType = MinimalCountryRateType.Hour,  DriverQualifications =39, DriverWorkYears =25}
             };
         }
     }

@@ -9,7 +9,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
     /// Seed values for minimal foreign pay rules. It holds per-kilometre rates by qualification and
     /// years of service, and full-day and overnight allowances, each effective from a DateFrom.
     /// </summary>
-    public class MinimalCountryRateConfiguration
+    public partial class MinimalCountryRateConfiguration
     {
         /// <summary>
         /// Builds the five per-kilometre rows for professional drivers, one for each work-year
@@ -35,45 +35,45 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     // driver.
                     RateValue = 9.42m,
                     DateFrom = dateFrom,
-                    RateCurrencyId = (int) CurrencyType.Eur,
-                    RateType = MinimalCountryRateType.KmDriven,
-                    DriverQualifications = (int) DriverQualification.Professional,
+                    RateCurrencyId = 2,
+                    RateType = MinimalCountryRateType.Hour,
+                    DriverQualifications = (int) DriverContractEntity.AustriaDriverQualificationsType.ProfessionalDriverVehiclesAbove3Comma5Below3Axis,
                     DriverWorkYears = 0
                 },
                 new MinimalCountryRateConfigurationValuesEntity
                 {
                     RateValue = 9.60m,
                     DateFrom = dateFrom,
-                    RateCurrencyId = (int) CurrencyType.Eur,
-                    RateType = MinimalCountryRateType.KmDriven,
-                    DriverQualifications = (int) DriverQualification.Professional,
+                    RateCurrencyId = 2,
+                    RateType = MinimalCountryRateType.Hour,
+                    DriverQualifications = (int) DriverContractEntity.AustriaDriverQualificationsType.ProfessionalDriverVehiclesAbove3Comma5Below3Axis,
                     DriverWorkYears = 5
                 },
                 new MinimalCountryRateConfigurationValuesEntity
                 {
                     RateValue = 9.87m,
                     DateFrom = dateFrom,
-                    RateCurrencyId = (int) CurrencyType.Eur,
-                    RateType = MinimalCountryRateType.KmDriven,
-                    DriverQualifications = (int) DriverQualification.Professional,
+                    RateCurrencyId = 2,
+                    RateType = MinimalCountryRateType.Hour,
+                    DriverQualifications = (int) DriverContractEntity.AustriaDriverQualificationsType.ProfessionalDriverVehiclesAbove3Comma5Below3Axis,
                     DriverWorkYears = 10
                 },
                 new MinimalCountryRateConfigurationValuesEntity
                 {
                     RateValue = 10.12m,
                     DateFrom = dateFrom,
-                    RateCurrencyId = (int) CurrencyType.Eur,
-                    RateType = MinimalCountryRateType.KmDriven,
-                    DriverQualifications = (int) DriverQualification.Professional,
+                    RateCurrencyId = 2,
+                    RateType = MinimalCountryRateType.Hour,
+                    DriverQualifications = (int) DriverContractEntity.AustriaDriverQualificationsType.ProfessionalDriverVehiclesAbove3Comma5Below3Axis,
                     DriverWorkYears = 15
                 },
                 new MinimalCountryRateConfigurationValuesEntity
                 {
                     RateValue = 10.32m,
                     DateFrom = dateFrom,
-                    RateCurrencyId = (int) CurrencyType.Eur,
-                    RateType = MinimalCountryRateType.KmDriven,
-                    DriverQualifications = (int) DriverQualification.Professional,
+                    RateCurrencyId = 2,
+                    RateType = MinimalCountryRateType.Hour,
+                    DriverQualifications = (int) DriverContractEntity.AustriaDriverQualificationsType.ProfessionalDriverVehiclesAbove3Comma5Below3Axis,
                     DriverWorkYears = 20
                 }
             };
@@ -96,43 +96,43 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     // At 0 years the gap is 9.65 - 9.42 = 0.23.
                     RateValue = 9.65m,
                     DateFrom = dateFrom,
-                    RateCurrencyId = (int) CurrencyType.Eur,
-                    RateType = MinimalCountryRateType.KmDriven,
-                    DriverQualifications = (int) DriverQualification.ProfessionalVehicleCombination,
+                    RateCurrencyId = 2,
+                    RateType = MinimalCountryRateType.Hour,
+                    DriverQualifications = (int) DriverContractEntity.AustriaDriverQualificationsType.ProfessionalDriverVehicleCombination,
                     DriverWorkYears = 0
                 }, 
                 new MinimalCountryRateConfigurationValuesEntity{
                 RateValue = 9.87m,
                     DateFrom = dateFrom,
-                    RateCurrencyId = (int) CurrencyType.Eur,
-                    RateType = MinimalCountryRateType.KmDriven,
-                    DriverQualifications = (int) DriverQualification.ProfessionalVehicleCombination,
+                    RateCurrencyId = 2,
+                    RateType = MinimalCountryRateType.Hour,
+                    DriverQualifications = (int) DriverContractEntity.AustriaDriverQualificationsType.ProfessionalDriverVehicleCombination,
                     DriverWorkYears = 5
                 }, 
                 new MinimalCountryRateConfigurationValuesEntity{
                     RateValue = 10.10m,
                     DateFrom = dateFrom,
-                    RateCurrencyId = (int) CurrencyType.Eur,
-                    RateType = MinimalCountryRateType.KmDriven,
-                    DriverQualifications = (int) DriverQualification.ProfessionalVehicleCombination,
+                    RateCurrencyId = 2,
+                    RateType = MinimalCountryRateType.Hour,
+                    DriverQualifications = (int) DriverContractEntity.AustriaDriverQualificationsType.ProfessionalDriverVehicleCombination,
                     DriverWorkYears = 10
                 }, 
                 new MinimalCountryRateConfigurationValuesEntity
                 {
                     RateValue = 10.34m,
                     DateFrom = dateFrom,
-                    RateCurrencyId = (int) CurrencyType.Eur,
-                    RateType = MinimalCountryRateType.KmDriven,
-                    DriverQualifications = (int) DriverQualification.ProfessionalVehicleCombination,
+                    RateCurrencyId = 2,
+                    RateType = MinimalCountryRateType.Hour,
+                    DriverQualifications = (int) DriverContractEntity.AustriaDriverQualificationsType.ProfessionalDriverVehicleCombination,
                     DriverWorkYears = 15
                 },
                 new MinimalCountryRateConfigurationValuesEntity
                 {
                     RateValue = 10.57m,
                     DateFrom = dateFrom,
-                    RateCurrencyId = (int) CurrencyType.Eur,
-                    RateType = MinimalCountryRateType.KmDriven,
-                    DriverQualifications = (int) DriverQualification.ProfessionalVehicleCombination,
+                    RateCurrencyId = 2,
+                    RateType = MinimalCountryRateType.Hour,
+                    DriverQualifications = (int) DriverContractEntity.AustriaDriverQualificationsType.ProfessionalDriverVehicleCombination,
                     DriverWorkYears = 20
                 }
             };
@@ -155,43 +155,43 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     // professional at 10 years. Keep the three tables aligned when a rate changes.
                     RateValue = 9.87m,
                     DateFrom = dateFrom,
-                    RateCurrencyId = (int) CurrencyType.Eur,
-                    RateType = MinimalCountryRateType.KmDriven,
-                    DriverQualifications = (int) DriverQualification.TankDriving,
+                    RateCurrencyId = 2,
+                    RateType = MinimalCountryRateType.Hour,
+                    DriverQualifications = (int) DriverContractEntity.AustriaDriverQualificationsType.TankDriver,
                     DriverWorkYears = 0
                 }, 
                 new MinimalCountryRateConfigurationValuesEntity{
                     RateValue = 10.10m,
                     DateFrom = dateFrom,
-                    RateCurrencyId = (int) CurrencyType.Eur,
-                    RateType = MinimalCountryRateType.KmDriven,
-                    DriverQualifications = (int) DriverQualification.TankDriving,
+                    RateCurrencyId = 2,
+                    RateType = MinimalCountryRateType.Hour,
+                    DriverQualifications = (int) DriverContractEntity.AustriaDriverQualificationsType.TankDriver,
                     DriverWorkYears = 5
                 }, 
                 new MinimalCountryRateConfigurationValuesEntity{
                     RateValue = 10.34m,
                     DateFrom = dateFrom,
-                    RateCurrencyId = (int) CurrencyType.Eur,
-                    RateType = MinimalCountryRateType.KmDriven,
-                    DriverQualifications = (int) DriverQualification.TankDriving,
+                    RateCurrencyId = 2,
+                    RateType = MinimalCountryRateType.Hour,
+                    DriverQualifications = (int) DriverContractEntity.AustriaDriverQualificationsType.TankDriver,
                     DriverWorkYears = 10
                 }, 
                 new MinimalCountryRateConfigurationValuesEntity
                 {
                     RateValue = 10.57m,
                     DateFrom = dateFrom,
-                    RateCurrencyId = (int) CurrencyType.Eur,
-                    RateType = MinimalCountryRateType.KmDriven,
-                    DriverQualifications = (int) DriverQualification.TankDriving,
+                    RateCurrencyId = 2,
+                    RateType = MinimalCountryRateType.Hour,
+                    DriverQualifications = (int) DriverContractEntity.AustriaDriverQualificationsType.TankDriver,
                     DriverWorkYears = 15
                 },
                 new MinimalCountryRateConfigurationValuesEntity
                 {
                     RateValue = 10.78m,
                     DateFrom = dateFrom,
-                    RateCurrencyId = (int) CurrencyType.Eur,
-                    RateType = MinimalCountryRateType.KmDriven,
-                    DriverQualifications = (int) DriverQualification.TankDriving,
+                    RateCurrencyId = 2,
+                    RateType = MinimalCountryRateType.Hour,
+                    DriverQualifications = (int) DriverContractEntity.AustriaDriverQualificationsType.TankDriver,
                     DriverWorkYears = 20
                 }
             };
@@ -214,39 +214,39 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     // This entry sets no DateFrom, so it carries the entity's default for that
                     // property. It is the only undated full-day row, and the dated rows after it
                     // start in 2016.
-                    AllowanceCurrencyId = (int) CurrencyType.Eur,
-                    AllowanceType = MinimalCountryAllowanceType.FullDayAllowance,
+                    AllowanceCurrencyId = 2,
+                    AllowanceType = MinimalCountryAllowanceType.Day,
                     MinimalCountryRateConfigurationEntityId = countryRateConfigurationEntityId,
                     AllowanceValue = 229M
                 },
                 new MinimalCountryRateConfigurationAllowanceEntity
                 {
-                    AllowanceCurrencyId = (int) CurrencyType.Eur,
-                    AllowanceType = MinimalCountryAllowanceType.FullDayAllowance,
+                    AllowanceCurrencyId = 2,
+                    AllowanceType = MinimalCountryAllowanceType.Day,
                     DateFrom = new DateTime(2016, 1, 1),
                     MinimalCountryRateConfigurationEntityId = countryRateConfigurationEntityId,
                     AllowanceValue = 236M
                 },
                 new MinimalCountryRateConfigurationAllowanceEntity
                 {
-                    AllowanceCurrencyId = (int) CurrencyType.Eur,
-                    AllowanceType = MinimalCountryAllowanceType.FullDayAllowance,
+                    AllowanceCurrencyId = 2,
+                    AllowanceType = MinimalCountryAllowanceType.Day,
                     DateFrom = new DateTime(2017, 1, 1),
                     MinimalCountryRateConfigurationEntityId = countryRateConfigurationEntityId,
                     AllowanceValue = 241M
                 },
                 new MinimalCountryRateConfigurationAllowanceEntity
                 {
-                    AllowanceCurrencyId = (int) CurrencyType.Eur,
-                    AllowanceType = MinimalCountryAllowanceType.FullDayAllowance,
+                    AllowanceCurrencyId = 2,
+                    AllowanceType = MinimalCountryAllowanceType.Day,
                     DateFrom = new DateTime(2018, 1, 1),
                     MinimalCountryRateConfigurationEntityId = countryRateConfigurationEntityId,
                     AllowanceValue = 246M
                 },
                 new MinimalCountryRateConfigurationAllowanceEntity
                 {
-                    AllowanceCurrencyId = (int) CurrencyType.Eur,
-                    AllowanceType = MinimalCountryAllowanceType.FullDayAllowance,
+                    AllowanceCurrencyId = 2,
+                    AllowanceType = MinimalCountryAllowanceType.Day,
                     DateFrom = new DateTime(2019, 1, 1),
                     MinimalCountryRateConfigurationEntityId = countryRateConfigurationEntityId,
                     AllowanceValue = 251M
@@ -269,24 +269,24 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 {
                     // This entry sets no DateFrom, so it carries the entity's default for that
                     // property. The dated overnight rows after it start in 2018.
-                    AccomodationCurrencyId = (int) CurrencyType.Eur,
-                    AccomodationType = MinimalCountryAccomodationType.OvernightAllowance,
+                    AccomodationCurrencyId = 2,
+                    AccomodationType = MinimalCountryAccomodationType.Day,
                     MinimalCountryRateConfigurationEntityId = countryRateConfigurationEntityId,
                     AccomodationValue = 223M
                 },
                 new MinimalCountryRateConfigurationAccomodationEntity
                 {
-                    AccomodationCurrencyId = (int) CurrencyType.Eur,
+                    AccomodationCurrencyId = 2,
                     DateFrom = new DateTime(2018, 1, 1),
-                    AccomodationType = MinimalCountryAccomodationType.OvernightAllowance,
+                    AccomodationType = MinimalCountryAccomodationType.Day,
                     MinimalCountryRateConfigurationEntityId = countryRateConfigurationEntityId,
                     AccomodationValue = 226M
                 },
                 new MinimalCountryRateConfigurationAccomodationEntity
                 {
-                    AccomodationCurrencyId = (int) CurrencyType.Eur,
+                    AccomodationCurrencyId = 2,
                     DateFrom = new DateTime(2019, 1, 1),
-                    AccomodationType = MinimalCountryAccomodationType.OvernightAllowance,
+                    AccomodationType = MinimalCountryAccomodationType.Day,
                     MinimalCountryRateConfigurationEntityId = countryRateConfigurationEntityId,
                     AccomodationValue = 231M
                 }

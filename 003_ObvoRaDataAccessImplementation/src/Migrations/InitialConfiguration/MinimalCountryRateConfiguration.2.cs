@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ObvoRa.DataAccess.Context;
 using ObvoRa.DataAccess.Entities;
 using System.Data.Entity.Migrations;
 using System.Data.Entity;
-using ObvoRa.DataAccess.Converters;
 
 namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 {
@@ -220,7 +218,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
             // This finds the hourly default by the pair of a missing CountryId and the EuroPerHour
             // type. A database seeded before this row existed gets it here even though the
             // empty-table block above was skipped.
-            if (_context.Set<MinimalCountryRateConfigurationEntity>().FirstOrDefault(x => x.CountryId == null && x.ExchangeRateType == ExchangeRateType.EuroPerHour) == null)
+            if (_context.Set<MinimalCountryRateConfigurationEntity>().FirstOrDefault(x => x.CountryId == null && x.ExchangeRateType == MinimalCountryRateConfigurationEntity.ExchangeRateTypes.PerHour) == null)
             {
                 _context.Set<MinimalCountryRateConfigurationEntity>().Add(GetPolandHourConfiguration());
                 _context.SaveChanges();

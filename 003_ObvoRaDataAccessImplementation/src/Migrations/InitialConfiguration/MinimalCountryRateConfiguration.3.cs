@@ -48,7 +48,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 10.0m,
 					DateFrom = new DateTime(2022, 2, 2),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.AccomodationRate
+					RateType = MinimalCountryRateType.Hour
 				}
 			};
 
@@ -93,7 +93,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 						RateValue = 10.0m,
 						DateFrom = new DateTime(2022, 2, 2),
 						RateCurrencyId = 2,
-						RateType = MinimalCountryRateType.AccomodationRate
+						RateType = MinimalCountryRateType.Hour
 					}
 				}
 			};
@@ -127,7 +127,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 10.0m,
 					DateFrom = new DateTime(2022, 2, 2),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.AccomodationRate
+					RateType = MinimalCountryRateType.Hour
 				}
 			};
 
@@ -163,7 +163,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 10.0m,
 					DateFrom = new DateTime(2022, 2, 2),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.AccomodationRate
+					RateType = MinimalCountryRateType.Hour
 				}
 			};
 
@@ -199,7 +199,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 10.0m,
 					DateFrom = new DateTime(2022, 2, 2),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.AccomodationRate
+					RateType = MinimalCountryRateType.Hour
 				}
 			};
 
@@ -234,7 +234,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 10.0m,
 					DateFrom = new DateTime(2022, 2, 2),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.AccomodationRate
+					RateType = MinimalCountryRateType.Hour
 				}
 			};
 
@@ -269,7 +269,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 10.0m,
 					DateFrom = new DateTime(2022, 2, 2),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.AccomodationRate
+					RateType = MinimalCountryRateType.Hour
 				}
 			};
 
@@ -308,7 +308,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 10.0m,
 					DateFrom = new DateTime(2022, 2, 2),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.AccomodationRate
+					RateType = MinimalCountryRateType.Hour
 				}
 			};
 
@@ -343,7 +343,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 10.0m,
 					DateFrom = new DateTime(2022, 2, 2),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.AccomodationRate
+					RateType = MinimalCountryRateType.Hour
 				}
 			};
 
@@ -378,7 +378,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 10.0m,
 					DateFrom = new DateTime(2022, 2, 2),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.AccomodationRate
+					RateType = MinimalCountryRateType.Hour
 				}
 			};
 
@@ -413,7 +413,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 10.0m,
 					DateFrom = new DateTime(2022, 2, 2),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.AccomodationRate
+					RateType = MinimalCountryRateType.Hour
 				}
 			};
 			
@@ -447,7 +447,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 10.0m,
 					DateFrom = new DateTime(2022, 2, 2),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.AccomodationRate
+					RateType = MinimalCountryRateType.Hour
 				}
 			};
 
@@ -483,7 +483,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 10.0m,
 					DateFrom = new DateTime(2022, 2, 2),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.AccomodationRate
+					RateType = MinimalCountryRateType.Hour
 				}
 			};
 
@@ -520,7 +520,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 10.0m,
 					DateFrom = new DateTime(2022, 2, 2),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.AccomodationRate
+					RateType = MinimalCountryRateType.Hour
 				}
 			};
 
@@ -557,7 +557,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 10.0m,
 					DateFrom = new DateTime(2022, 2, 2),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.AccomodationRate
+					RateType = MinimalCountryRateType.Hour
 				}
 			};
 			// Hungary's second set is named for December 2023, not January 2024. Both sets stay in

@@ -29,67 +29,67 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     {
                         RateValue = 2600,
                         DateFrom = new DateTime(2020, 1, 1),
-                        RateType = MinimalCountryRateType.EachDayOfDelegation
+                        RateType = MinimalCountryRateType.Month
                     },
                     new MinimalCountryRateConfigurationValuesEntity
                     {
                         RateValue = 2250m,
                         DateFrom = new DateTime(2019, 1, 1),
-                        RateType = MinimalCountryRateType.EachDayOfDelegation
+                        RateType = MinimalCountryRateType.Month
                     },
                     new MinimalCountryRateConfigurationValuesEntity
                     {
                         RateValue = 2100,
                         DateFrom = new DateTime(2018, 1, 1),
-                        RateType = MinimalCountryRateType.EachDayOfDelegation
+                        RateType = MinimalCountryRateType.Month
                     },
                     new MinimalCountryRateConfigurationValuesEntity
                     {
                         RateValue = 2000,
                         DateFrom = new DateTime(2017, 1, 1),
-                        RateType = MinimalCountryRateType.EachDayOfDelegation
+                        RateType = MinimalCountryRateType.Month
                     },
                     new MinimalCountryRateConfigurationValuesEntity
                     {
                         RateValue = 1850,
                         DateFrom = new DateTime(2016, 1, 1),
-                        RateType = MinimalCountryRateType.EachDayOfDelegation
+                        RateType = MinimalCountryRateType.Month
                     },
                     new MinimalCountryRateConfigurationValuesEntity
                     {
                         RateValue = 1750,
                         DateFrom = new DateTime(2015, 1, 1),
-                        RateType = MinimalCountryRateType.EachDayOfDelegation
+                        RateType = MinimalCountryRateType.Month
                     },
                     new MinimalCountryRateConfigurationValuesEntity
                     {
                         RateValue = 1680,
                         DateFrom = new DateTime(2014, 1, 1),
-                        RateType = MinimalCountryRateType.EachDayOfDelegation
+                        RateType = MinimalCountryRateType.Month
                     },
                     new MinimalCountryRateConfigurationValuesEntity
                     {
                         RateValue = 1600,
                         DateFrom = new DateTime(2013, 1, 1),
-                        RateType = MinimalCountryRateType.EachDayOfDelegation
+                        RateType = MinimalCountryRateType.Month
                     },
                     new MinimalCountryRateConfigurationValuesEntity
                     {
                         RateValue = 1500,
                         DateFrom = new DateTime(2012, 1, 1),
-                        RateType = MinimalCountryRateType.EachDayOfDelegation
+                        RateType = MinimalCountryRateType.Month
                     },
                     new MinimalCountryRateConfigurationValuesEntity
                     {
                         RateValue = 1386,
                         DateFrom = new DateTime(2011, 1, 1),
-                        RateType = MinimalCountryRateType.EachDayOfDelegation
+                        RateType = MinimalCountryRateType.Month
                     },
                     new MinimalCountryRateConfigurationValuesEntity
                     {
                         RateValue = 1317,
                         DateFrom = new DateTime(2010, 1, 1),
-                        RateType = MinimalCountryRateType.EachDayOfDelegation
+                        RateType = MinimalCountryRateType.Month
                     }
                 }
             };
@@ -121,25 +121,25 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 {
                     RateValue = (decimal)17.0,
                     DateFrom = new DateTime(2020, 1, 1),
-                    RateType = MinimalCountryRateType.AllowanceOnWorkInGermanyPerHour
+                    RateType = MinimalCountryRateType.Hour
                 },
                     new MinimalCountryRateConfigurationValuesEntity
                     {
                         RateValue = (decimal)14.7,
                         DateFrom = new DateTime(2019, 1, 1),
-                        RateType = MinimalCountryRateType.AllowanceOnWorkInGermanyPerHour
+                        RateType = MinimalCountryRateType.Hour
                     },
                     new MinimalCountryRateConfigurationValuesEntity
                     {
                         RateValue = (decimal)13.7,
                         DateFrom = new DateTime(2018, 1, 1),
-                        RateType = MinimalCountryRateType.AllowanceOnWorkInGermanyPerHour
+                        RateType = MinimalCountryRateType.Hour
                     },
                     new MinimalCountryRateConfigurationValuesEntity
                     {
                         RateValue = (decimal)13.0,
                         DateFrom = new DateTime(2017, 1, 1),
-                        RateType = MinimalCountryRateType.AllowanceOnWorkInGermanyPerHour
+                        RateType = MinimalCountryRateType.Hour
                     }
                 }
             };
@@ -199,7 +199,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                         RateValue = (decimal)8.5,
                         DateFrom = new DateTime(2015, 1, 1),
                         RateCurrencyId = 2,
-                        RateType = MinimalCountryRateType.AllowanceOnWorkInGermanyPerHour
+                        RateType = MinimalCountryRateType.Hour
                     },
 
                     new MinimalCountryRateConfigurationValuesEntity
@@ -207,7 +207,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                         RateValue = (decimal)8.84,
                         DateFrom = new DateTime(2017, 1, 1),
                         RateCurrencyId = 2,
-                        RateType = MinimalCountryRateType.AllowanceOnWorkInGermanyPerHour
+                        RateType = MinimalCountryRateType.Hour
                     },
 
                     new MinimalCountryRateConfigurationValuesEntity
@@ -215,7 +215,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                         RateValue = (decimal)9.19,
                         DateFrom = new DateTime(2019, 1, 1),
                         RateCurrencyId = 2,
-                        RateType = MinimalCountryRateType.AllowanceOnWorkInGermanyPerHour
+                        RateType = MinimalCountryRateType.Hour
                     },
 
                     GetGermanyRateForJanuary2020(),
@@ -262,7 +262,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                         RateValue = (decimal)158.32,
                         DateFrom = new DateTime(2015, 7, 1),
                         RateCurrencyId = 15,
-                        RateType = MinimalCountryRateType.AllowanceOnWorkInGermanyPerHour
+                        RateType = MinimalCountryRateType.Hour
                     },
 
                     new MinimalCountryRateConfigurationValuesEntity
@@ -270,21 +270,21 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                         RateValue = (decimal)167.65,
                         DateFrom = new DateTime(2017, 6, 1),
                         RateCurrencyId = 15,
-                        RateType = MinimalCountryRateType.AllowanceOnWorkInGermanyPerHour
+                        RateType = MinimalCountryRateType.Hour
                     },
                     new MinimalCountryRateConfigurationValuesEntity
                     {
                         RateValue = (decimal)171.45,
                         DateFrom = new DateTime(2018, 12, 1),
                         RateCurrencyId = 15,
-                        RateType = MinimalCountryRateType.AllowanceOnWorkInGermanyPerHour
+                        RateType = MinimalCountryRateType.Hour
                     },
                     new MinimalCountryRateConfigurationValuesEntity
                     {
                         RateValue = (decimal)175.95,
                         DateFrom = new DateTime(2019, 7, 1),
                         RateCurrencyId = 15,
-                        RateType = MinimalCountryRateType.AllowanceOnWorkInGermanyPerHour
+                        RateType = MinimalCountryRateType.Hour
                     },
 
                     GetNorwayRateForJuly2021(),
@@ -302,7 +302,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                         AllowanceValue = (decimal)307,
                         DateFrom = new DateTime(2015, 7, 1),
                         AllowanceCurrencyId = 15,
-                        AllowanceType = MinimalCountryAllowanceType.AllowanceOnWorkInGermany
+                        AllowanceType = MinimalCountryAllowanceType.Day
                     },
                     GetNorwayAllowanceForSeptember2023()
                 }

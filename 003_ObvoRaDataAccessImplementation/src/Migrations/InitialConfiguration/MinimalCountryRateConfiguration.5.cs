@@ -26,7 +26,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.10m,
                     DateFrom = new DateTime(2019,7,1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Rate,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 0
                 },
                 new MinimalCountryRateConfigurationValuesEntity
@@ -34,7 +34,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.10m,
                     DateFrom = new DateTime(2019,7,1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Rate,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 1
                 },
                 new MinimalCountryRateConfigurationValuesEntity
@@ -42,7 +42,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.13m,
                     DateFrom = new DateTime(2019,7,1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Rate,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 2
                 },
                 new MinimalCountryRateConfigurationValuesEntity
@@ -50,7 +50,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.15m,
                     DateFrom = new DateTime(2019,7,1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Rate,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 3
                 },
                 new MinimalCountryRateConfigurationValuesEntity
@@ -58,7 +58,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.39m,
                     DateFrom = new DateTime(2019,7,1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Rate,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 4
                 },
                 // 2
@@ -67,7 +67,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 11.0978m,
                     DateFrom = new DateTime(2019,1,1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Rate,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 8
                 },
                 new MinimalCountryRateConfigurationValuesEntity
@@ -75,7 +75,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.8345m,
                     DateFrom = new DateTime(2019,1,1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Rate,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 7
                 },
                 new MinimalCountryRateConfigurationValuesEntity
@@ -83,7 +83,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.6149m,
                     DateFrom = new DateTime(2019,1,1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Rate,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 6
                 },
                 new MinimalCountryRateConfigurationValuesEntity
@@ -91,7 +91,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.5380m,
                     DateFrom = new DateTime(2019,1,1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Rate,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 5
                 },
                 // 3
@@ -100,7 +100,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.8802m,
                     DateFrom = new DateTime(2018,1,1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Rate,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 8
                 },
                 new MinimalCountryRateConfigurationValuesEntity
@@ -108,7 +108,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.6221m,
                     DateFrom = new DateTime(2018,1,1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Rate,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 7
                 },
                 new MinimalCountryRateConfigurationValuesEntity
@@ -116,7 +116,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.4068m,
                     DateFrom = new DateTime(2018,1,1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Rate,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 6
                 },
                 new MinimalCountryRateConfigurationValuesEntity
@@ -124,7 +124,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.3314m,
                     DateFrom = new DateTime(2018,1,1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Rate,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 5
                 },
                 // 4
@@ -133,7 +133,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.03m,
                     DateFrom = new DateTime(2019,1,1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Rate,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 0   
                 },
                 new MinimalCountryRateConfigurationValuesEntity
@@ -141,7 +141,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.03m,
                     DateFrom = new DateTime(2019,1,1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Rate,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 1
                 },
                 new MinimalCountryRateConfigurationValuesEntity
@@ -149,7 +149,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.03m,
                     DateFrom = new DateTime(2019,1,1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Rate,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 2   
                 },
                 new MinimalCountryRateConfigurationValuesEntity
@@ -157,7 +157,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.03m,
                     DateFrom = new DateTime(2019,1,1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Rate,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 3   
                 },
                 // 5
@@ -166,7 +166,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 9.92m,
                     DateFrom = new DateTime(2018,4,1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Rate,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 0   
                 },
                 new MinimalCountryRateConfigurationValuesEntity
@@ -174,7 +174,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 9.92m,
                     DateFrom = new DateTime(2018,4,1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Rate,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 1   
                 },
                 new MinimalCountryRateConfigurationValuesEntity
@@ -182,7 +182,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 9.95m,
                     DateFrom = new DateTime(2018,4,1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Rate,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 2   
                 },
                 new MinimalCountryRateConfigurationValuesEntity
@@ -190,7 +190,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 9.97m,
                     DateFrom = new DateTime(2018,4,1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Rate,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 3   
                 },
                 new MinimalCountryRateConfigurationValuesEntity
@@ -198,7 +198,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.21m,
                     DateFrom = new DateTime(2018,4,1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Rate,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 4   
                 },
                 // 6
@@ -207,7 +207,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 9.88m,
                     DateFrom = new DateTime(2018,1,1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Rate,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 0
                 },
                 new MinimalCountryRateConfigurationValuesEntity
@@ -215,7 +215,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 9.88m,
                     DateFrom = new DateTime(2018,1,1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Rate,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 1
                 },
                 new MinimalCountryRateConfigurationValuesEntity
@@ -223,7 +223,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 9.88m,
                     DateFrom = new DateTime(2018,1,1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Rate,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 2
                 },
                 new MinimalCountryRateConfigurationValuesEntity
@@ -231,7 +231,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 9.88m,
                     DateFrom = new DateTime(2018,1,1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Rate,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 3
                 },
                 // 7
@@ -240,7 +240,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 9.77m,
                     DateFrom = new DateTime(2017,11,1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Rate,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 0
                 },
                 new MinimalCountryRateConfigurationValuesEntity
@@ -248,7 +248,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 9.77m,
                     DateFrom = new DateTime(2017,11,1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Rate,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 1
                 },
                 new MinimalCountryRateConfigurationValuesEntity
@@ -256,7 +256,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 9.80m,
                     DateFrom = new DateTime(2017,11,1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Rate,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 2
                 },
                 new MinimalCountryRateConfigurationValuesEntity
@@ -264,7 +264,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 9.82m,
                     DateFrom = new DateTime(2017,11,1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Rate,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 3
                 },
                 new MinimalCountryRateConfigurationValuesEntity
@@ -272,7 +272,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.06m,
                     DateFrom = new DateTime(2017,11,1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Rate,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 4
                 },
                 new MinimalCountryRateConfigurationValuesEntity
@@ -280,7 +280,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.2089m,
                     DateFrom = new DateTime(2017,11,1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Rate,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 5
                 },
                 new MinimalCountryRateConfigurationValuesEntity
@@ -288,7 +288,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.2834m,
                     DateFrom = new DateTime(2017,11,1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Rate,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 6
                 },
                 new MinimalCountryRateConfigurationValuesEntity
@@ -296,7 +296,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.4961m,
                     DateFrom = new DateTime(2017,11,1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Rate,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 7
                 },
                 new MinimalCountryRateConfigurationValuesEntity
@@ -304,7 +304,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.7512m,
                     DateFrom = new DateTime(2017,11,1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Rate,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 8
                 },
                 // 8
@@ -313,7 +313,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 9.76m,
                     DateFrom = new DateTime(2017,7,1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Rate,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 0
                 },
                 new MinimalCountryRateConfigurationValuesEntity
@@ -321,7 +321,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 9.76m,
                     DateFrom = new DateTime(2017,7,1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Rate,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 1
                 },
                 new MinimalCountryRateConfigurationValuesEntity
@@ -329,7 +329,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 9.76m,
                     DateFrom = new DateTime(2017,7,1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Rate,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 2
                 },
                 new MinimalCountryRateConfigurationValuesEntity
@@ -337,7 +337,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 9.76m,
                     DateFrom = new DateTime(2017,7,1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Rate,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 3
                 },
                 // 9
@@ -346,7 +346,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 9.68m,
                     DateFrom = new DateTime(2016,7,1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Rate,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 0
                 },
                 new MinimalCountryRateConfigurationValuesEntity
@@ -354,7 +354,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 9.68m,
                     DateFrom = new DateTime(2016,7,1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Rate,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 1
                 },
                 new MinimalCountryRateConfigurationValuesEntity
@@ -362,7 +362,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 9.71m,
                     DateFrom = new DateTime(2016,7,1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Rate,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 2
                 },
                 new MinimalCountryRateConfigurationValuesEntity
@@ -370,7 +370,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 9.73m,
                     DateFrom = new DateTime(2016,7,1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Rate,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 3
                 },
                 new MinimalCountryRateConfigurationValuesEntity
@@ -378,7 +378,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.00m,
                     DateFrom = new DateTime(2016,7,1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Rate,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 4
                 },
                 new MinimalCountryRateConfigurationValuesEntity
@@ -386,7 +386,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.1076m,
                     DateFrom = new DateTime(2016,7,1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Rate,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 5
                 },
                 new MinimalCountryRateConfigurationValuesEntity
@@ -394,7 +394,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.1813m,
                     DateFrom = new DateTime(2016,7,1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Rate,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 6
                 },
                 new MinimalCountryRateConfigurationValuesEntity
@@ -402,7 +402,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.3919m,
                     DateFrom = new DateTime(2016,7,1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Rate,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 7
                 },
                 new MinimalCountryRateConfigurationValuesEntity
@@ -410,7 +410,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.6445m,
                     DateFrom = new DateTime(2016,7,1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Rate,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 8
                 },
             };
@@ -480,7 +480,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                         // the allowance lookup a row for every rate date while contributing
                         // nothing to the amount.
                         AllowanceCurrencyId = 2,
-                        AllowanceType = MinimalCountryAllowanceType.Allowance,
+                        AllowanceType = MinimalCountryAllowanceType.Day,
                         AllowanceValue = 0.0m,
                         DateFrom = new DateTime(2016,7,1)
                     }
@@ -518,7 +518,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                         RateValue = 9.04m,
                         DateFrom = new DateTime(2017,7,1),
                         RateCurrencyId = 2,
-                        RateType = MinimalCountryRateType.Rate,
+                        RateType = MinimalCountryRateType.Hour,
                         DriverQualifications = 9
                     },
                     new MinimalCountryRateConfigurationValuesEntity
@@ -526,7 +526,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                         RateValue = 9.11m,
                         DateFrom = new DateTime(2018,1,1),
                         RateCurrencyId = 2,
-                        RateType = MinimalCountryRateType.Rate,
+                        RateType = MinimalCountryRateType.Hour,
                         DriverQualifications = 9
                     },
                     new MinimalCountryRateConfigurationValuesEntity
@@ -534,7 +534,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                         RateValue = 9.33m,
                         DateFrom = new DateTime(2019,1,1),
                         RateCurrencyId = 2,
-                        RateType = MinimalCountryRateType.Rate,
+                        RateType = MinimalCountryRateType.Hour,
                         DriverQualifications = 9
                     },
                     new MinimalCountryRateConfigurationValuesEntity
@@ -542,7 +542,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                         RateValue = 9.44m,
                         DateFrom = new DateTime(2019,7,1),
                         RateCurrencyId = 2,
-                        RateType = MinimalCountryRateType.Rate,
+                        RateType = MinimalCountryRateType.Hour,
                         DriverQualifications = 9
                     },
                     GetHollandRateForJanuary2020(),
@@ -563,7 +563,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                         // allowance row present for the whole rate history without adding to the
                         // pay.
                         AllowanceCurrencyId = 2,
-                        AllowanceType = MinimalCountryAllowanceType.Allowance,
+                        AllowanceType = MinimalCountryAllowanceType.Day,
                         AllowanceValue = 0.0m,
                         DateFrom = new DateTime(2017,7,1)
                     }
@@ -603,7 +603,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                         // Currency 8 is used here while the other countries use currency 2, so the
                         // zero allowance is stated in the same currency as this country's rates.
                         AllowanceCurrencyId = 8,
-                        AllowanceType = MinimalCountryAllowanceType.Allowance,
+                        AllowanceType = MinimalCountryAllowanceType.Day,
                         AllowanceValue = 0.0m,
                         DateFrom = new DateTime(2021,1,1)
                     }

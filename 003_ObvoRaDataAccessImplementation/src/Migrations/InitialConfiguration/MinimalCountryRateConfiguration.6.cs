@@ -46,7 +46,7 @@ public partial class MinimalCountryRateConfiguration
                 RateValue = (decimal)9.55,
                 DateFrom = new DateTime(2017, 1, 1),
                 RateCurrencyId = 2,
-                RateType = MinimalCountryRateType.BasicRate,
+                RateType = MinimalCountryRateType.Hour,
                 DriverQualifications = 12
             },
             new()
@@ -54,7 +54,7 @@ public partial class MinimalCountryRateConfiguration
                 RateValue = (decimal)9.78,
                 DateFrom = new DateTime(2017, 1, 1),
                 RateCurrencyId = 2,
-                RateType = MinimalCountryRateType.BasicRate,
+                RateType = MinimalCountryRateType.Hour,
                 DriverQualifications = 13
             }
         };
@@ -69,7 +69,7 @@ public partial class MinimalCountryRateConfiguration
                 // Uses the same currency id as the rate rows above. The allowance and the rates
                 // for one setting are kept in one currency id.
                 AllowanceCurrencyId = 2,
-                AllowanceType = MinimalCountryAllowanceType.BasicAllowance,
+                AllowanceType = MinimalCountryAllowanceType.Day,
                 AllowanceValue = (decimal)0.0,
                 DateFrom = new DateTime(2017, 1, 1)
             }
@@ -124,7 +124,7 @@ public partial class MinimalCountryRateConfiguration
                 RateValue = (decimal)13.77,
                 DateFrom = new DateTime(2018, 10, 1),
                 RateCurrencyId = 2,
-                RateType = MinimalCountryRateType.BasicRate,
+                RateType = MinimalCountryRateType.Hour,
                 DriverQualifications = 36,
                 DriverWorkYears = 22
             },
@@ -133,7 +133,7 @@ public partial class MinimalCountryRateConfiguration
                 RateValue = (decimal)14.16,
                 DateFrom = new DateTime(2018, 10, 1),
                 RateCurrencyId = 2,
-                RateType = MinimalCountryRateType.BasicRate,
+                RateType = MinimalCountryRateType.Hour,
                 DriverQualifications = 37,
                 DriverWorkYears = 22
             },
@@ -142,7 +142,7 @@ public partial class MinimalCountryRateConfiguration
                 RateValue = (decimal)13.65,
                 DateFrom = new DateTime(2018, 10, 1),
                 RateCurrencyId = 2,
-                RateType = MinimalCountryRateType.BasicRate,
+                RateType = MinimalCountryRateType.Hour,
                 DriverQualifications = 38,
                 DriverWorkYears = 22
             },
@@ -151,7 +151,7 @@ public partial class MinimalCountryRateConfiguration
                 RateValue = (decimal)13.36,
                 DateFrom = new DateTime(2018, 10, 1),
                 RateCurrencyId = 2,
-                RateType = MinimalCountryRateType.BasicRate,
+                RateType = MinimalCountryRateType.Hour,
                 DriverQualifications = 39,
                 DriverWorkYears = 22
             },
@@ -160,7 +160,7 @@ public partial class MinimalCountryRateConfiguration
                 RateValue = (decimal)13.99,
                 DateFrom = new DateTime(2018, 10, 1),
                 RateCurrencyId = 2,
-                RateType = MinimalCountryRateType.BasicRate,
+                RateType = MinimalCountryRateType.Hour,
                 DriverQualifications = 36,
                 DriverWorkYears = 23
             },
@@ -169,7 +169,7 @@ public partial class MinimalCountryRateConfiguration
                 RateValue = (decimal)14.32,
                 DateFrom = new DateTime(2018, 10, 1),
                 RateCurrencyId = 2,
-                RateType = MinimalCountryRateType.BasicRate,
+                RateType = MinimalCountryRateType.Hour,
                 DriverQualifications = 37,
                 DriverWorkYears = 23
             },
@@ -178,7 +178,7 @@ public partial class MinimalCountryRateConfiguration
                 RateValue = (decimal)13.81,
                 DateFrom = new DateTime(2018, 10, 1),
                 RateCurrencyId = 2,
-                RateType = MinimalCountryRateType.BasicRate,
+                RateType = MinimalCountryRateType.Hour,
                 DriverQualifications = 38,
                 DriverWorkYears = 23
             },
@@ -187,7 +187,7 @@ public partial class MinimalCountryRateConfiguration
                 RateValue = (decimal)13.51,
                 DateFrom = new DateTime(2018, 10, 1),
                 RateCurrencyId = 2,
-                RateType = MinimalCountryRateType.BasicRate,
+                RateType = MinimalCountryRateType.Hour,
                 DriverQualifications = 39,
                 DriverWorkYears = 23
             },
@@ -196,7 +196,7 @@ public partial class MinimalCountryRateConfiguration
                 RateValue = (decimal)14.45,
                 DateFrom = new DateTime(2018, 10, 1),
                 RateCurrencyId = 2,
-                RateType = MinimalCountryRateType.BasicRate,
+                RateType = MinimalCountryRateType.Hour,
                 DriverQualifications = 36,
                 DriverWorkYears = 24
             },
@@ -205,7 +205,7 @@ public partial class MinimalCountryRateConfiguration
                 RateValue = (decimal)14.77,
                 DateFrom = new DateTime(2018, 10, 1),
                 RateCurrencyId = 2,
-                RateType = MinimalCountryRateType.BasicRate,
+                RateType = MinimalCountryRateType.Hour,
                 DriverQualifications = 37,
                 DriverWorkYears = 24
             },
@@ -214,7 +214,7 @@ public partial class MinimalCountryRateConfiguration
                 RateValue = (decimal)14.26,
                 DateFrom = new DateTime(2018, 10, 1),
                 RateCurrencyId = 2,
-                RateType = MinimalCountryRateType.BasicRate,
+                RateType = MinimalCountryRateType.Hour,
                 DriverQualifications = 38,
                 DriverWorkYears = 24
             },
@@ -223,7 +223,7 @@ public partial class MinimalCountryRateConfiguration
                 RateValue = (decimal)13.93,
                 DateFrom = new DateTime(2018, 10, 1),
                 RateCurrencyId = 2,
-                RateType = MinimalCountryRateType.BasicRate,
+                RateType = MinimalCountryRateType.Hour,
                 DriverQualifications = 39,
                 DriverWorkYears = 24
             },
@@ -232,7 +232,7 @@ public partial class MinimalCountryRateConfiguration
                 RateValue = (decimal)14.74,
                 DateFrom = new DateTime(2018, 10, 1),
                 RateCurrencyId = 2,
-                RateType = MinimalCountryRateType.BasicRate,
+                RateType = MinimalCountryRateType.Hour,
                 DriverQualifications = 36,
                 DriverWorkYears = 25
             },
@@ -241,7 +241,7 @@ public partial class MinimalCountryRateConfiguration
                 RateValue = (decimal)15.10,
                 DateFrom = new DateTime(2018, 10, 1),
                 RateCurrencyId = 2,
-                RateType = MinimalCountryRateType.BasicRate,
+                RateType = MinimalCountryRateType.Hour,
                 DriverQualifications = 37,
                 DriverWorkYears = 25
             },
@@ -250,7 +250,7 @@ public partial class MinimalCountryRateConfiguration
                 RateValue = (decimal)14.54,
                 DateFrom = new DateTime(2018, 10, 1),
                 RateCurrencyId = 2,
-                RateType = MinimalCountryRateType.BasicRate,
+                RateType = MinimalCountryRateType.Hour,
                 DriverQualifications = 38,
                 DriverWorkYears = 25
             },
@@ -259,7 +259,7 @@ public partial class MinimalCountryRateConfiguration
                 RateValue = (decimal)14.24,
                 DateFrom = new DateTime(2018, 10, 1),
                 RateCurrencyId = 2,
-                RateType = MinimalCountryRateType.BasicRate,
+                RateType = MinimalCountryRateType.Hour,
                 DriverQualifications = 39,
                 DriverWorkYears = 25
             },
@@ -268,7 +268,7 @@ public partial class MinimalCountryRateConfiguration
                 RateValue = (decimal)13.96,
                 DateFrom = new DateTime(2019, 2, 1),
                 RateCurrencyId = 2,
-                RateType = MinimalCountryRateType.BasicRate,
+                RateType = MinimalCountryRateType.Hour,
                 DriverQualifications = 36,
                 DriverWorkYears = 22
             },
@@ -277,7 +277,7 @@ public partial class MinimalCountryRateConfiguration
                 RateValue = (decimal)14.34,
                 DateFrom = new DateTime(2019, 2, 1),
                 RateCurrencyId = 2,
-                RateType = MinimalCountryRateType.BasicRate,
+                RateType = MinimalCountryRateType.Hour,
                 DriverQualifications = 37,
                 DriverWorkYears = 22
             },
@@ -286,7 +286,7 @@ public partial class MinimalCountryRateConfiguration
                 RateValue = (decimal)13.83,
                 DateFrom = new DateTime(2019, 2, 1),
                 RateCurrencyId = 2,
-                RateType = MinimalCountryRateType.BasicRate,
+                RateType = MinimalCountryRateType.Hour,
                 DriverQualifications = 38,
                 DriverWorkYears = 22
             },
@@ -295,7 +295,7 @@ public partial class MinimalCountryRateConfiguration
                 RateValue = (decimal)13.54,
                 DateFrom = new DateTime(2019, 2, 1),
                 RateCurrencyId = 2,
-                RateType = MinimalCountryRateType.BasicRate,
+                RateType = MinimalCountryRateType.Hour,
                 DriverQualifications = 39,
                 DriverWorkYears = 22
             },
@@ -304,7 +304,7 @@ public partial class MinimalCountryRateConfiguration
                 RateValue = (decimal)14.17,
                 DateFrom = new DateTime(2019, 2, 1),
                 RateCurrencyId = 2,
-                RateType = MinimalCountryRateType.BasicRate,
+                RateType = MinimalCountryRateType.Hour,
                 DriverQualifications = 36,
                 DriverWorkYears = 23
             },
@@ -313,7 +313,7 @@ public partial class MinimalCountryRateConfiguration
                 RateValue = (decimal)14.50,
                 DateFrom = new DateTime(2019, 2, 1),
                 RateCurrencyId = 2,
-                RateType = MinimalCountryRateType.BasicRate,
+                RateType = MinimalCountryRateType.Hour,
                 DriverQualifications = 37,
                 DriverWorkYears = 23
             },
@@ -322,7 +322,7 @@ public partial class MinimalCountryRateConfiguration
                 RateValue = (decimal)13.99,
                 DateFrom = new DateTime(2019, 2, 1),
                 RateCurrencyId = 2,
-                RateType = MinimalCountryRateType.BasicRate,
+                RateType = MinimalCountryRateType.Hour,
                 DriverQualifications = 38,
                 DriverWorkYears = 23
             },
@@ -331,7 +331,7 @@ public partial class MinimalCountryRateConfiguration
                 RateValue = (decimal)13.69,
                 DateFrom = new DateTime(2019, 2, 1),
                 RateCurrencyId = 2,
-                RateType = MinimalCountryRateType.BasicRate,
+                RateType = MinimalCountryRateType.Hour,
                 DriverQualifications = 39,
                 DriverWorkYears = 23
             },
@@ -340,7 +340,7 @@ public partial class MinimalCountryRateConfiguration
                 RateValue = (decimal)14.63,
                 DateFrom = new DateTime(2019, 2, 1),
                 RateCurrencyId = 2,
-                RateType = MinimalCountryRateType.BasicRate,
+                RateType = MinimalCountryRateType.Hour,
                 DriverQualifications = 36,
                 DriverWorkYears = 24
             },
@@ -349,7 +349,7 @@ public partial class MinimalCountryRateConfiguration
                 RateValue = (decimal)14.95,
                 DateFrom = new DateTime(2019, 2, 1),
                 RateCurrencyId = 2,
-                RateType = MinimalCountryRateType.BasicRate,
+                RateType = MinimalCountryRateType.Hour,
                 DriverQualifications = 37,
                 DriverWorkYears = 24
             },
@@ -358,7 +358,7 @@ public partial class MinimalCountryRateConfiguration
                 RateValue = (decimal)14.44,
                 DateFrom = new DateTime(2019, 2, 1),
                 RateCurrencyId = 2,
-                RateType = MinimalCountryRateType.BasicRate,
+                RateType = MinimalCountryRateType.Hour,
                 DriverQualifications = 38,
                 DriverWorkYears = 24
             },
@@ -367,7 +367,7 @@ public partial class MinimalCountryRateConfiguration
                 RateValue = (decimal)14.11,
                 DateFrom = new DateTime(2019, 2, 1),
                 RateCurrencyId = 2,
-                RateType = MinimalCountryRateType.BasicRate,
+                RateType = MinimalCountryRateType.Hour,
                 DriverQualifications = 39,
                 DriverWorkYears = 24
             },
@@ -376,7 +376,7 @@ public partial class MinimalCountryRateConfiguration
                 RateValue = (decimal)14.92,
                 DateFrom = new DateTime(2019, 2, 1),
                 RateCurrencyId = 2,
-                RateType = MinimalCountryRateType.BasicRate,
+                RateType = MinimalCountryRateType.Hour,
                 DriverQualifications = 36,
                 DriverWorkYears = 25
             },
@@ -385,7 +385,7 @@ public partial class MinimalCountryRateConfiguration
                 RateValue = (decimal)15.28,
                 DateFrom = new DateTime(2019, 2, 1),
                 RateCurrencyId = 2,
-                RateType = MinimalCountryRateType.BasicRate,
+                RateType = MinimalCountryRateType.Hour,
                 DriverQualifications = 37,
                 DriverWorkYears = 25
             },
@@ -394,7 +394,7 @@ public partial class MinimalCountryRateConfiguration
                 RateValue = (decimal)14.72,
                 DateFrom = new DateTime(2019, 2, 1),
                 RateCurrencyId = 2,
-                RateType = MinimalCountryRateType.BasicRate,
+                RateType = MinimalCountryRateType.Hour,
                 DriverQualifications = 38,
                 DriverWorkYears = 25
             },
@@ -403,7 +403,7 @@ public partial class MinimalCountryRateConfiguration
                 RateValue = (decimal)14.42,
                 DateFrom = new DateTime(2019, 2, 1),
                 RateCurrencyId = 2,
-                RateType = MinimalCountryRateType.BasicRate,
+                RateType = MinimalCountryRateType.Hour,
                 DriverQualifications = 39,
                 DriverWorkYears = 25
             },
@@ -412,7 +412,7 @@ public partial class MinimalCountryRateConfiguration
                 RateValue = (decimal)13.97,
                 DateFrom = new DateTime(2019, 10, 1),
                 RateCurrencyId = 2,
-                RateType = MinimalCountryRateType.BasicRate,
+                RateType = MinimalCountryRateType.Hour,
                 DriverQualifications = 36,
                 DriverWorkYears = 22
             },
@@ -421,7 +421,7 @@ public partial class MinimalCountryRateConfiguration
                 RateValue = (decimal)14.36,
                 DateFrom = new DateTime(2019, 10, 1),
                 RateCurrencyId = 2,
-                RateType = MinimalCountryRateType.BasicRate,
+                RateType = MinimalCountryRateType.Hour,
                 DriverQualifications = 37,
                 DriverWorkYears = 22
             },
@@ -430,7 +430,7 @@ public partial class MinimalCountryRateConfiguration
                 RateValue = (decimal)13.85,
                 DateFrom = new DateTime(2019, 10, 1),
                 RateCurrencyId = 2,
-                RateType = MinimalCountryRateType.BasicRate,
+                RateType = MinimalCountryRateType.Hour,
                 DriverQualifications = 38,
                 DriverWorkYears = 22
             },
@@ -439,7 +439,7 @@ public partial class MinimalCountryRateConfiguration
                 RateValue = (decimal)13.56,
                 DateFrom = new DateTime(2019, 10, 1),
                 RateCurrencyId = 2,
-                RateType = MinimalCountryRateType.BasicRate,
+                RateType = MinimalCountryRateType.Hour,
                 DriverQualifications = 39,
                 DriverWorkYears = 22
             },
@@ -448,7 +448,7 @@ public partial class MinimalCountryRateConfiguration
                 RateValue = (decimal)14.19,
                 DateFrom = new DateTime(2019, 10, 1),
                 RateCurrencyId = 2,
-                RateType = MinimalCountryRateType.BasicRate,
+                RateType = MinimalCountryRateType.Hour,
                 DriverQualifications = 36,
                 DriverWorkYears = 23
             },
@@ -457,7 +457,7 @@ public partial class MinimalCountryRateConfiguration
                 RateValue = (decimal)14.52,
                 DateFrom = new DateTime(2019, 10, 1),
                 RateCurrencyId = 2,
-                RateType = MinimalCountryRateType.BasicRate,
+                RateType = MinimalCountryRateType.Hour,
                 DriverQualifications = 37,
                 DriverWorkYears = 23
             },
@@ -466,7 +466,7 @@ public partial class MinimalCountryRateConfiguration
                 RateValue = (decimal)14.01,
                 DateFrom = new DateTime(2019, 10, 1),
                 RateCurrencyId = 2,
-                RateType = MinimalCountryRateType.BasicRate,
+                RateType = MinimalCountryRateType.Hour,
                 DriverQualifications = 38,
                 DriverWorkYears = 23
             },
@@ -475,7 +475,7 @@ public partial class MinimalCountryRateConfiguration
                 RateValue = (decimal)13.71,
                 DateFrom = new DateTime(2019, 10, 1),
                 RateCurrencyId = 2,
-                RateType = MinimalCountryRateType.BasicRate,
+                RateType = MinimalCountryRateType.Hour,
                 DriverQualifications = 39,
                 DriverWorkYears = 23
             },
@@ -484,7 +484,7 @@ public partial class MinimalCountryRateConfiguration
                 RateValue = (decimal)14.65,
                 DateFrom = new DateTime(2019, 10, 1),
                 RateCurrencyId = 2,
-                RateType = MinimalCountryRateType.BasicRate,
+                RateType = MinimalCountryRateType.Hour,
                 DriverQualifications = 36,
                 DriverWorkYears = 24
             },
@@ -493,7 +493,7 @@ public partial class MinimalCountryRateConfiguration
                 RateValue = (decimal)14.97,
                 DateFrom = new DateTime(2019, 10, 1),
                 RateCurrencyId = 2,
-                RateType = MinimalCountryRateType.BasicRate,
+                RateType = MinimalCountryRateType.Hour,
                 DriverQualifications = 37,
                 DriverWorkYears = 24
             },
@@ -502,7 +502,7 @@ public partial class MinimalCountryRateConfiguration
                 RateValue = (decimal)14.46,
                 DateFrom = new DateTime(2019, 10, 1),
                 RateCurrencyId = 2,
-                RateType = MinimalCountryRateType.BasicRate,
+                RateType = MinimalCountryRateType.Hour,
                 DriverQualifications = 38,
                 DriverWorkYears = 24
             },
@@ -511,7 +511,7 @@ public partial class MinimalCountryRateConfiguration
                 RateValue = (decimal)14.13,
                 DateFrom = new DateTime(2019, 10, 1),
                 RateCurrencyId = 2,
-                RateType = MinimalCountryRateType.BasicRate,
+                RateType = MinimalCountryRateType.Hour,
                 DriverQualifications = 39,
                 DriverWorkYears = 24
             },
@@ -520,7 +520,7 @@ public partial class MinimalCountryRateConfiguration
                 RateValue = (decimal)14.94,
                 DateFrom = new DateTime(2019, 10, 1),
                 RateCurrencyId = 2,
-                RateType = MinimalCountryRateType.BasicRate,
+                RateType = MinimalCountryRateType.Hour,
                 DriverQualifications = 36,
                 DriverWorkYears = 25
             },
@@ -529,7 +529,7 @@ public partial class MinimalCountryRateConfiguration
                 RateValue = (decimal)15.30,
                 DateFrom = new DateTime(2019, 10, 1),
                 RateCurrencyId = 2,
-                RateType = MinimalCountryRateType.BasicRate,
+                RateType = MinimalCountryRateType.Hour,
                 DriverQualifications = 37,
                 DriverWorkYears = 25
             },
@@ -538,7 +538,7 @@ public partial class MinimalCountryRateConfiguration
                 RateValue = (decimal)14.74,
                 DateFrom = new DateTime(2019, 10, 1),
                 RateCurrencyId = 2,
-                RateType = MinimalCountryRateType.BasicRate,
+                RateType = MinimalCountryRateType.Hour,
                 DriverQualifications = 38,
                 DriverWorkYears = 25
             },
@@ -547,7 +547,7 @@ public partial class MinimalCountryRateConfiguration
                 RateValue = (decimal)14.44,
                 DateFrom = new DateTime(2019, 10, 1),
                 RateCurrencyId = 2,
-                RateType = MinimalCountryRateType.BasicRate,
+                RateType = MinimalCountryRateType.Hour,
                 DriverQualifications = 39,
                 DriverWorkYears = 25
             }
@@ -561,7 +561,7 @@ public partial class MinimalCountryRateConfiguration
             {
                 // Same currency id as every Finland rate row.
                 AllowanceCurrencyId = 2,
-                AllowanceType = MinimalCountryAllowanceType.BasicAllowance,
+                AllowanceType = MinimalCountryAllowanceType.Day,
                 AllowanceValue = (decimal)0.0,
                 DateFrom = new DateTime(2018, 10, 1)
             }

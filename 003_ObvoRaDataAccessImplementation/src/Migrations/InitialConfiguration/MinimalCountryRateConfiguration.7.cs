@@ -6,6 +6,8 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 {
     public partial class MinimalCountryRateConfiguration
     {
+        private static readonly System.Globalization.CultureInfo sqlCultureInfo = System.Globalization.CultureInfo.InvariantCulture;
+
         /// <summary>
         /// Builds the complete minimum-rate setup for one country. It holds hourly rate rows, one
         /// allowance row and one accommodation row, all in currency id 2. countryId is stored
@@ -27,7 +29,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = Convert.ToDecimal(8.49,sqlCultureInfo),
                 DateFrom = new DateTime(2017,1,1),
                 RateCurrencyId = 2,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 9
             },
             new MinimalCountryRateConfigurationValuesEntity()
@@ -35,14 +37,14 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = Convert.ToDecimal(8.69,sqlCultureInfo),
                 DateFrom = new DateTime(2017,1,1),
                 RateCurrencyId = 2,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 10
             },new MinimalCountryRateConfigurationValuesEntity()
             {
                 RateValue = Convert.ToDecimal(8.81,sqlCultureInfo),
                 DateFrom = new DateTime(2017,1,1),
                 RateCurrencyId = 2,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 11
             },
             new MinimalCountryRateConfigurationValuesEntity()
@@ -51,7 +53,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 DateFrom = new DateTime(2018,1,1),
                 RateCurrencyId = 2,
                 DriverWorkYears = 1,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 30
             },
             new MinimalCountryRateConfigurationValuesEntity()
@@ -60,7 +62,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 DateFrom = new DateTime(2018,1,1),
                 RateCurrencyId = 2,
                 DriverWorkYears = 2,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 30
             },
             new MinimalCountryRateConfigurationValuesEntity()
@@ -69,7 +71,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 DateFrom = new DateTime(2018,1,1),
                 RateCurrencyId = 2,
                 DriverWorkYears = 11,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 30
             },
             new MinimalCountryRateConfigurationValuesEntity()
@@ -78,7 +80,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 DateFrom = new DateTime(2018,1,1),
                 RateCurrencyId = 2,
                 DriverWorkYears = 21,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 30
             },
             new MinimalCountryRateConfigurationValuesEntity()
@@ -87,7 +89,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 DateFrom = new DateTime(2018,1,1),
                 RateCurrencyId = 2,
                 DriverWorkYears = 1,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 31
             },
             new MinimalCountryRateConfigurationValuesEntity()
@@ -96,7 +98,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 DateFrom = new DateTime(2018,1,1),
                 RateCurrencyId = 2,
                 DriverWorkYears = 2,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 31
             },
             new MinimalCountryRateConfigurationValuesEntity()
@@ -105,7 +107,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 DateFrom = new DateTime(2018,1,1),
                 RateCurrencyId = 2,
                 DriverWorkYears = 11,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 31
             },
             new MinimalCountryRateConfigurationValuesEntity()
@@ -114,7 +116,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 DateFrom = new DateTime(2018,1,1),
                 RateCurrencyId = 2,
                 DriverWorkYears = 21,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 31
             },
             new MinimalCountryRateConfigurationValuesEntity()
@@ -123,7 +125,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 DateFrom = new DateTime(2018,1,1),
                 RateCurrencyId = 2,
                 DriverWorkYears = 1,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 32
             },
             new MinimalCountryRateConfigurationValuesEntity()
@@ -132,7 +134,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 DateFrom = new DateTime(2018,1,1),
                 RateCurrencyId = 2,
                 DriverWorkYears = 2,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 32
             },
             new MinimalCountryRateConfigurationValuesEntity()
@@ -141,7 +143,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 DateFrom = new DateTime(2018,1,1),
                 RateCurrencyId = 2,
                 DriverWorkYears = 11,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 32
             },
             new MinimalCountryRateConfigurationValuesEntity()
@@ -150,7 +152,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 DateFrom = new DateTime(2018,1,1),
                 RateCurrencyId = 2,
                 DriverWorkYears = 21,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 32
             },
             new MinimalCountryRateConfigurationValuesEntity()
@@ -159,7 +161,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 DateFrom = new DateTime(2018,1,1),
                 RateCurrencyId = 2,
                 DriverWorkYears = -1,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 33
             },
             new MinimalCountryRateConfigurationValuesEntity()
@@ -168,7 +170,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 DateFrom = new DateTime(2018,1,1),
                 RateCurrencyId = 2,
                 DriverWorkYears = -1,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 34
             },
             new MinimalCountryRateConfigurationValuesEntity()
@@ -177,7 +179,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 DateFrom = new DateTime(2018,1,1),
                 RateCurrencyId = 2,
                 DriverWorkYears = -1,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 35
             },
 
@@ -186,7 +188,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = Convert.ToDecimal(8.98,sqlCultureInfo),
                 DateFrom = new DateTime(2019,1,1),
                 RateCurrencyId = 2,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 9,
                 DriverWorkYears = 0
             },
@@ -195,7 +197,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = Convert.ToDecimal(9.19,sqlCultureInfo),
                 DateFrom = new DateTime(2019,1,1),
                 RateCurrencyId = 2,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 9,
                 DriverWorkYears = 5
             },
@@ -204,7 +206,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = Convert.ToDecimal(9.42,sqlCultureInfo),
                 DateFrom = new DateTime(2019,1,1),
                 RateCurrencyId = 2,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 9,
                 DriverWorkYears = 10
             },
@@ -213,7 +215,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = Convert.ToDecimal(9.65,sqlCultureInfo),
                 DateFrom = new DateTime(2019,1,1),
                 RateCurrencyId = 2,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 9,
                 DriverWorkYears = 15
             },
@@ -222,7 +224,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = Convert.ToDecimal(9.89,sqlCultureInfo),
                 DateFrom = new DateTime(2019,1,1),
                 RateCurrencyId = 2,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 9,
                 DriverWorkYears = 20
             },
@@ -231,7 +233,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = Convert.ToDecimal(9.19,sqlCultureInfo),
                 DateFrom = new DateTime(2019,1,1),
                 RateCurrencyId = 2,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 10,
                 DriverWorkYears = 0
             },
@@ -240,7 +242,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = Convert.ToDecimal(9.42,sqlCultureInfo),
                 DateFrom = new DateTime(2019,1,1),
                 RateCurrencyId = 2,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 10,
                 DriverWorkYears = 5
             },
@@ -249,7 +251,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = Convert.ToDecimal(9.65,sqlCultureInfo),
                 DateFrom = new DateTime(2019,1,1),
                 RateCurrencyId = 2,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 10,
                 DriverWorkYears = 10
             },
@@ -258,7 +260,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = Convert.ToDecimal(9.94,sqlCultureInfo),
                 DateFrom = new DateTime(2019,1,1),
                 RateCurrencyId = 2,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 10,
                 DriverWorkYears = 15
             },
@@ -267,7 +269,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = Convert.ToDecimal(10.17,sqlCultureInfo),
                 DateFrom = new DateTime(2019,1,1),
                 RateCurrencyId = 2,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 10,
                 DriverWorkYears = 20
             },
@@ -276,7 +278,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = Convert.ToDecimal(9.32,sqlCultureInfo),
                 DateFrom = new DateTime(2019,1,1),
                 RateCurrencyId = 2,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 11,
                 DriverWorkYears = 0
             },
@@ -285,7 +287,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = Convert.ToDecimal(9.53,sqlCultureInfo),
                 DateFrom = new DateTime(2019,1,1),
                 RateCurrencyId = 2,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 11,
                 DriverWorkYears = 5
             },
@@ -294,7 +296,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = Convert.ToDecimal(9.8,sqlCultureInfo),
                 DateFrom = new DateTime(2019,1,1),
                 RateCurrencyId = 2,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 11,
                 DriverWorkYears = 10
             },
@@ -303,7 +305,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = Convert.ToDecimal(10.07,sqlCultureInfo),
                 DateFrom = new DateTime(2019,1,1),
                 RateCurrencyId = 2,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 11,
                 DriverWorkYears = 15
             },
@@ -312,7 +314,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = Convert.ToDecimal(10.3,sqlCultureInfo),
                 DateFrom = new DateTime(2019,1,1),
                 RateCurrencyId = 2,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 11,
                 DriverWorkYears = 20
             },
@@ -321,7 +323,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = Convert.ToDecimal(9.42,sqlCultureInfo),
                 DateFrom = new DateTime(2019,1,1),
                 RateCurrencyId = 2,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 23,
                 DriverWorkYears = 0
             },
@@ -330,7 +332,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = Convert.ToDecimal(9.65,sqlCultureInfo),
                 DateFrom = new DateTime(2019,1,1),
                 RateCurrencyId = 2,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 23,
                 DriverWorkYears = 5
             },
@@ -339,7 +341,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = Convert.ToDecimal(9.94,sqlCultureInfo),
                 DateFrom = new DateTime(2019,1,1),
                 RateCurrencyId = 2,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 23,
                 DriverWorkYears = 10
             },
@@ -348,7 +350,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = Convert.ToDecimal(10.17,sqlCultureInfo),
                 DateFrom = new DateTime(2019,1,1),
                 RateCurrencyId = 2,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 23,
                 DriverWorkYears = 15
             },
@@ -357,7 +359,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = Convert.ToDecimal(10.4,sqlCultureInfo),
                 DateFrom = new DateTime(2019,1,1),
                 RateCurrencyId = 2,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 23,
                 DriverWorkYears = 20
             },
@@ -366,7 +368,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = Convert.ToDecimal(9.65,sqlCultureInfo),
                 DateFrom = new DateTime(2019,1,1),
                 RateCurrencyId = 2,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 24,
                 DriverWorkYears = 0
             },
@@ -375,7 +377,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = Convert.ToDecimal(9.94,sqlCultureInfo),
                 DateFrom = new DateTime(2019,1,1),
                 RateCurrencyId = 2,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 24,
                 DriverWorkYears = 5
             },
@@ -384,7 +386,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = Convert.ToDecimal(10.17,sqlCultureInfo),
                 DateFrom = new DateTime(2019,1,1),
                 RateCurrencyId = 2,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 24,
                 DriverWorkYears = 10
             },
@@ -393,7 +395,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = Convert.ToDecimal(10.4,sqlCultureInfo),
                 DateFrom = new DateTime(2019,1,1),
                 RateCurrencyId = 2,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 24,
                 DriverWorkYears = 15
             },
@@ -402,7 +404,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = Convert.ToDecimal(10.63,sqlCultureInfo),
                 DateFrom = new DateTime(2019,1,1),
                 RateCurrencyId = 2,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 24,
                 DriverWorkYears = 20
             },
@@ -411,7 +413,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = Convert.ToDecimal(9.65,sqlCultureInfo),
                 DateFrom = new DateTime(2019,1,1),
                 RateCurrencyId = 2,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 25,
                 DriverWorkYears = 0
             },
@@ -420,7 +422,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = Convert.ToDecimal(9.94,sqlCultureInfo),
                 DateFrom = new DateTime(2019,1,1),
                 RateCurrencyId = 2,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 25,
                 DriverWorkYears = 5
             },
@@ -429,7 +431,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = Convert.ToDecimal(10.17,sqlCultureInfo),
                 DateFrom = new DateTime(2019,1,1),
                 RateCurrencyId = 2,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 25,
                 DriverWorkYears = 10
             },
@@ -438,7 +440,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = Convert.ToDecimal(10.4,sqlCultureInfo),
                 DateFrom = new DateTime(2019,1,1),
                 RateCurrencyId = 2,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 25,
                 DriverWorkYears = 15
             },
@@ -447,7 +449,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = Convert.ToDecimal(10.63,sqlCultureInfo),
                 DateFrom = new DateTime(2019,1,1),
                 RateCurrencyId = 2,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 25,
                 DriverWorkYears = 20
             },
@@ -456,7 +458,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = Convert.ToDecimal(9.42,sqlCultureInfo),
                 DateFrom = new DateTime(2019,1,1),
                 RateCurrencyId = 2,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 26,
                 DriverWorkYears = 0
             },
@@ -465,7 +467,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = Convert.ToDecimal(9.65,sqlCultureInfo),
                 DateFrom = new DateTime(2019,1,1),
                 RateCurrencyId = 2,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 26,
                 DriverWorkYears = 5
             },
@@ -474,7 +476,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = Convert.ToDecimal(9.94,sqlCultureInfo),
                 DateFrom = new DateTime(2019,1,1),
                 RateCurrencyId = 2,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 26,
                 DriverWorkYears = 10
             },
@@ -483,7 +485,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = Convert.ToDecimal(10.17,sqlCultureInfo),
                 DateFrom = new DateTime(2019,1,1),
                 RateCurrencyId = 2,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 26,
                 DriverWorkYears = 15
             },
@@ -492,7 +494,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = Convert.ToDecimal(10.4,sqlCultureInfo),
                 DateFrom = new DateTime(2019,1,1),
                 RateCurrencyId = 2,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 26,
                 DriverWorkYears = 20
             },
@@ -501,7 +503,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = Convert.ToDecimal(9.70,sqlCultureInfo),
                 DateFrom = new DateTime(2019,1,1),
                 RateCurrencyId = 2,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 27,
                 DriverWorkYears = 0
             },
@@ -510,7 +512,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = Convert.ToDecimal(9.89,sqlCultureInfo),
                 DateFrom = new DateTime(2019,1,1),
                 RateCurrencyId = 2,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 27,
                 DriverWorkYears = 5
             },
@@ -519,7 +521,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = Convert.ToDecimal(10.17,sqlCultureInfo),
                 DateFrom = new DateTime(2019,1,1),
                 RateCurrencyId = 2,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 27,
                 DriverWorkYears = 10
             },
@@ -528,7 +530,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = Convert.ToDecimal(10.42,sqlCultureInfo),
                 DateFrom = new DateTime(2019,1,1),
                 RateCurrencyId = 2,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 27,
                 DriverWorkYears = 15
             },
@@ -537,7 +539,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = Convert.ToDecimal(10.63,sqlCultureInfo),
                 DateFrom = new DateTime(2019,1,1),
                 RateCurrencyId = 2,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 27,
                 DriverWorkYears = 20
             },
@@ -546,7 +548,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = Convert.ToDecimal(9.94,sqlCultureInfo),
                 DateFrom = new DateTime(2019,1,1),
                 RateCurrencyId = 2,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 28,
                 DriverWorkYears = 0
             },
@@ -555,7 +557,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = Convert.ToDecimal(10.17,sqlCultureInfo),
                 DateFrom = new DateTime(2019,1,1),
                 RateCurrencyId = 2,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 28,
                 DriverWorkYears = 5
             },
@@ -564,7 +566,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = Convert.ToDecimal(10.4,sqlCultureInfo),
                 DateFrom = new DateTime(2019,1,1),
                 RateCurrencyId = 2,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 28,
                 DriverWorkYears = 10
             },
@@ -573,7 +575,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = Convert.ToDecimal(10.65,sqlCultureInfo),
                 DateFrom = new DateTime(2019,1,1),
                 RateCurrencyId = 2,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 28,
                 DriverWorkYears = 15
             },
@@ -582,7 +584,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = Convert.ToDecimal(10.89,sqlCultureInfo),
                 DateFrom = new DateTime(2019,1,1),
                 RateCurrencyId = 2,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 28,
                 DriverWorkYears = 20
             },
@@ -591,7 +593,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = Convert.ToDecimal(10.17,sqlCultureInfo),
                 DateFrom = new DateTime(2019,1,1),
                 RateCurrencyId = 2,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 29,
                 DriverWorkYears = 0
             },
@@ -600,7 +602,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = Convert.ToDecimal(10.40,sqlCultureInfo),
                 DateFrom = new DateTime(2019,1,1),
                 RateCurrencyId = 2,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 29,
                 DriverWorkYears = 5
             },
@@ -609,7 +611,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = Convert.ToDecimal(10.65,sqlCultureInfo),
                 DateFrom = new DateTime(2019,1,1),
                 RateCurrencyId = 2,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 29,
                 DriverWorkYears = 10
             },
@@ -618,7 +620,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = Convert.ToDecimal(10.89,sqlCultureInfo),
                 DateFrom = new DateTime(2019,1,1),
                 RateCurrencyId = 2,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 29,
                 DriverWorkYears = 15
             },
@@ -627,7 +629,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = Convert.ToDecimal(11.10,sqlCultureInfo),
                 DateFrom = new DateTime(2019,1,1),
                 RateCurrencyId = 2,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 29,
                 DriverWorkYears = 20
             },
@@ -637,7 +639,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 DateFrom = new DateTime(2019,1,1),
                 RateCurrencyId = 2,
                 DriverWorkYears = 1,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 30
             },
             new MinimalCountryRateConfigurationValuesEntity()
@@ -646,7 +648,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 DateFrom = new DateTime(2019,1,1),
                 RateCurrencyId = 2,
                 DriverWorkYears = 2,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 30
             },
             new MinimalCountryRateConfigurationValuesEntity()
@@ -655,7 +657,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 DateFrom = new DateTime(2019,1,1),
                 RateCurrencyId = 2,
                 DriverWorkYears = 11,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 30
             },
             new MinimalCountryRateConfigurationValuesEntity()
@@ -664,7 +666,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 DateFrom = new DateTime(2019,1,1),
                 RateCurrencyId = 2,
                 DriverWorkYears = 21,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 30
             },
             new MinimalCountryRateConfigurationValuesEntity()
@@ -673,7 +675,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 DateFrom = new DateTime(2019,1,1),
                 RateCurrencyId = 2,
                 DriverWorkYears = 1,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 31
             },
             new MinimalCountryRateConfigurationValuesEntity()
@@ -682,7 +684,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 DateFrom = new DateTime(2019,1,1),
                 RateCurrencyId = 2,
                 DriverWorkYears = 2,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 31
             },
             new MinimalCountryRateConfigurationValuesEntity()
@@ -691,7 +693,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 DateFrom = new DateTime(2019,1,1),
                 RateCurrencyId = 2,
                 DriverWorkYears = 11,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 31
             },
             new MinimalCountryRateConfigurationValuesEntity()
@@ -700,7 +702,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 DateFrom = new DateTime(2019,1,1),
                 RateCurrencyId = 2,
                 DriverWorkYears = 21,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 31
             },
             new MinimalCountryRateConfigurationValuesEntity()
@@ -709,7 +711,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 DateFrom = new DateTime(2019,1,1),
                 RateCurrencyId = 2,
                 DriverWorkYears = 1,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 32
             },
             new MinimalCountryRateConfigurationValuesEntity()
@@ -718,7 +720,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 DateFrom = new DateTime(2019,1,1),
                 RateCurrencyId = 2,
                 DriverWorkYears = 2,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 32
             },
             new MinimalCountryRateConfigurationValuesEntity()
@@ -727,7 +729,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 DateFrom = new DateTime(2019,1,1),
                 RateCurrencyId = 2,
                 DriverWorkYears = 11,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 32
             },
             new MinimalCountryRateConfigurationValuesEntity()
@@ -736,7 +738,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 DateFrom = new DateTime(2019,1,1),
                 RateCurrencyId = 2,
                 DriverWorkYears = 21,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 32
             },
             new MinimalCountryRateConfigurationValuesEntity()
@@ -745,7 +747,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 DateFrom = new DateTime(2019,1,1),
                 RateCurrencyId = 2,
                 DriverWorkYears = -1,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 33
             },
             new MinimalCountryRateConfigurationValuesEntity()
@@ -754,7 +756,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 DateFrom = new DateTime(2019,1,1),
                 RateCurrencyId = 2,
                 DriverWorkYears = -1,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 34
             },
             new MinimalCountryRateConfigurationValuesEntity()
@@ -763,7 +765,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 DateFrom = new DateTime(2019,1,1),
                 RateCurrencyId = 2,
                 DriverWorkYears = -1,
-                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Internal,
+                RateType = global::ObvoRa.DataAccess.Entities.MinimalCountryRateType.Hour,
                 DriverQualifications = 35
             }};
 
@@ -824,7 +826,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                         // rate date onward. Convert.ToDecimal(0.0) gives 0 with no culture
                         // involved.
                         AllowanceCurrencyId = 2,
-                        AllowanceType = global::ObvoRa.DataAccess.Entities.MinimalCountryAllowanceType.Allowance,
+                        AllowanceType = global::ObvoRa.DataAccess.Entities.MinimalCountryAllowanceType.Day,
                         AllowanceValue = Convert.ToDecimal(0.0),
                         DateFrom = new DateTime(2017,1,1)
                     }
@@ -837,7 +839,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                        // the allowance row and the earliest rates. For dates before it, this
                        // configuration holds no accommodation row at all.
                        AccomodationCurrencyId = 2,
-                       AccomodationType = global::ObvoRa.DataAccess.Entities.MinimalCountryAccomodationType.Accomodation,
+                       AccomodationType = global::ObvoRa.DataAccess.Entities.MinimalCountryAccomodationType.Day,
                        AccomodationValue = Convert.ToDecimal(15.0),
                        DateFrom = new DateTime(2019,1,1)
                     }

@@ -41,7 +41,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                         RateValue = 11.7168M,
                         DateFrom = new DateTime(2018, 8, 1),
                         RateCurrencyId = 2,
-                        RateType = MinimalCountryRateType.Hourly,
+                        RateType = MinimalCountryRateType.Hour,
                         DriverQualifications = 14
                     },
                     new MinimalCountryRateConfigurationValuesEntity
@@ -49,7 +49,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                         RateValue = 13.5357M,
                         DateFrom = new DateTime(2018, 8, 1),
                         RateCurrencyId = 2,
-                        RateType = MinimalCountryRateType.Hourly,
+                        RateType = MinimalCountryRateType.Hour,
                         DriverQualifications = 15
                     },
                     new MinimalCountryRateConfigurationValuesEntity
@@ -57,7 +57,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                         RateValue = 11.55M,
                         DateFrom = new DateTime(2017, 6, 1),
                         RateCurrencyId = 2,
-                        RateType = MinimalCountryRateType.Hourly,
+                        RateType = MinimalCountryRateType.Hour,
                         DriverQualifications = 14
                     },
                     new MinimalCountryRateConfigurationValuesEntity
@@ -65,7 +65,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                         RateValue = 13.86M,
                         DateFrom = new DateTime(2017, 6, 1),
                         RateCurrencyId = 2,
-                        RateType = MinimalCountryRateType.Hourly,
+                        RateType = MinimalCountryRateType.Hour,
                         DriverQualifications = 15
                     }
                 },
@@ -104,7 +104,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.596M,
                     DateFrom = new DateTime(2017, 6, 1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Hourly,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 16
                 },
                 new MinimalCountryRateConfigurationValuesEntity
@@ -112,7 +112,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.596M,
                     DateFrom = new DateTime(2017, 6, 1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Hourly,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 17
                 },
                 new MinimalCountryRateConfigurationValuesEntity
@@ -120,7 +120,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 11.006M,
                     DateFrom = new DateTime(2017, 6, 1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Hourly,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 18
                 },
                 new MinimalCountryRateConfigurationValuesEntity
@@ -128,7 +128,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 11.006M,
                     DateFrom = new DateTime(2017, 6, 1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Hourly,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 19
                 },
                 new MinimalCountryRateConfigurationValuesEntity
@@ -136,7 +136,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 11.2535M,
                     DateFrom = new DateTime(2017, 6, 1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Hourly,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 20
                 },
                 new MinimalCountryRateConfigurationValuesEntity
@@ -144,7 +144,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 11.2535M,
                     DateFrom = new DateTime(2017, 6, 1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Hourly,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 21
                 },
                 new MinimalCountryRateConfigurationValuesEntity
@@ -152,7 +152,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 11.6475M,
                     DateFrom = new DateTime(2017, 6, 1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Hourly,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 22
                 },
                 new MinimalCountryRateConfigurationValuesEntity
@@ -160,7 +160,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 11.0110M,
                     DateFrom = new DateTime(2019, 1, 1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Hourly,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 16
                 },
                 new MinimalCountryRateConfigurationValuesEntity
@@ -168,7 +168,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 11.0110M,
                     DateFrom = new DateTime(2019, 1, 1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Hourly,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 17
                 },
                 new MinimalCountryRateConfigurationValuesEntity
@@ -176,7 +176,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 11.4370M,
                     DateFrom = new DateTime(2019, 1, 1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Hourly,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 18
                 },
                 new MinimalCountryRateConfigurationValuesEntity
@@ -184,7 +184,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 11.4370M,
                     DateFrom = new DateTime(2019, 1, 1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Hourly,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 19
                 },
                 new MinimalCountryRateConfigurationValuesEntity
@@ -192,7 +192,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 11.6945M,
                     DateFrom = new DateTime(2019, 1, 1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Hourly,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 20
                 },
                 new MinimalCountryRateConfigurationValuesEntity
@@ -200,7 +200,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 11.6945M,
                     DateFrom = new DateTime(2019, 1, 1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Hourly,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 21
                 },
                 new MinimalCountryRateConfigurationValuesEntity
@@ -208,7 +208,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 12.1040M,
                     DateFrom = new DateTime(2019, 1, 1),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Hourly,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 22
                 }
             };

@@ -34,7 +34,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 9.20m,
                     DateFrom = new DateTime(2020, 1, 1, 0, 0, 0, 0),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Waiting,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 9,
                     DriverWorkYears = 0
                 },
@@ -43,7 +43,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 9.42m,
                     DateFrom = new DateTime(2020, 1, 1, 0, 0, 0, 0),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Waiting,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 9,
                     DriverWorkYears = 5
                 },
@@ -52,7 +52,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 9.66m,
                     DateFrom = new DateTime(2020, 1, 1, 0, 0, 0, 0),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Waiting,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 9,
                     DriverWorkYears = 10
                 },
@@ -61,7 +61,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 9.89m,
                     DateFrom = new DateTime(2020, 1, 1, 0, 0, 0, 0),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Waiting,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 9,
                     DriverWorkYears = 15
                 },
@@ -70,7 +70,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.14m,
                     DateFrom = new DateTime(2020, 1, 1, 0, 0, 0, 0),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Waiting,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 9,
                     DriverWorkYears = 20
                 },
@@ -79,7 +79,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 9.42m,
                     DateFrom = new DateTime(2020, 1, 1, 0, 0, 0, 0),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Waiting,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 10,
                     DriverWorkYears = 0
                 },
@@ -88,7 +88,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 9.66m,
                     DateFrom = new DateTime(2020, 1, 1, 0, 0, 0, 0),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Waiting,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 10,
                     DriverWorkYears = 5
                 },
@@ -97,7 +97,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 9.89m,
                     DateFrom = new DateTime(2020, 1, 1, 0, 0, 0, 0),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Waiting,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 10,
                     DriverWorkYears = 10
                 },
@@ -106,7 +106,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.19m,
                     DateFrom = new DateTime(2020, 1, 1, 0, 0, 0, 0),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Waiting,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 10,
                     DriverWorkYears = 15
                 },
@@ -115,7 +115,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.42m,
                     DateFrom = new DateTime(2020, 1, 1, 0, 0, 0, 0),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Waiting,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 10,
                     DriverWorkYears = 20
                 },
@@ -124,7 +124,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 9.55m,
                     DateFrom = new DateTime(2020, 1, 1, 0, 0, 0, 0),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Waiting,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 11,
                     DriverWorkYears = 0
                 },
@@ -133,7 +133,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 9.77m,
                     DateFrom = new DateTime(2020, 1, 1, 0, 0, 0, 0),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Waiting,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 11,
                     DriverWorkYears = 5
                 },
@@ -142,7 +142,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.05m,
                     DateFrom = new DateTime(2020, 1, 1, 0, 0, 0, 0),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Waiting,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 11,
                     DriverWorkYears = 10
                 },
@@ -151,7 +151,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.32m,
                     DateFrom = new DateTime(2020, 1, 1, 0, 0, 0, 0),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Waiting,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 11,
                     DriverWorkYears = 15
                 },
@@ -160,7 +160,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.56m,
                     DateFrom = new DateTime(2020, 1, 1, 0, 0, 0, 0),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Waiting,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 11,
                     DriverWorkYears = 20
                 },
@@ -169,7 +169,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 9.66m,
                     DateFrom = new DateTime(2020, 1, 1, 0, 0, 0, 0),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Waiting,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 23,
                     DriverWorkYears = 0
                 },
@@ -178,7 +178,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 9.89m,
                     DateFrom = new DateTime(2020, 1, 1, 0, 0, 0, 0),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Waiting,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 23,
                     DriverWorkYears = 5
                 },
@@ -187,7 +187,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.19m,
                     DateFrom = new DateTime(2020, 1, 1, 0, 0, 0, 0),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Waiting,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 23,
                     DriverWorkYears = 10
                 },
@@ -196,7 +196,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.42m,
                     DateFrom = new DateTime(2020, 1, 1, 0, 0, 0, 0),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Waiting,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 23,
                     DriverWorkYears = 15
                 },
@@ -205,7 +205,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.66m,
                     DateFrom = new DateTime(2020, 1, 1, 0, 0, 0, 0),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Waiting,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 23,
                     DriverWorkYears = 20
                 },
@@ -214,7 +214,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 9.89m,
                     DateFrom = new DateTime(2020, 1, 1, 0, 0, 0, 0),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Waiting,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 24,
                     DriverWorkYears = 0
                 },
@@ -223,7 +223,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.19m,
                     DateFrom = new DateTime(2020, 1, 1, 0, 0, 0, 0),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Waiting,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 24,
                     DriverWorkYears = 5
                 },
@@ -232,7 +232,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.42m,
                     DateFrom = new DateTime(2020, 1, 1, 0, 0, 0, 0),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Waiting,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 24,
                     DriverWorkYears = 10
                 },
@@ -241,7 +241,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.66m,
                     DateFrom = new DateTime(2020, 1, 1, 0, 0, 0, 0),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Waiting,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 24,
                     DriverWorkYears = 15
                 },
@@ -250,7 +250,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.90m,
                     DateFrom = new DateTime(2020, 1, 1, 0, 0, 0, 0),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Waiting,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 24,
                     DriverWorkYears = 20
                 },
@@ -259,7 +259,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 9.89m,
                     DateFrom = new DateTime(2020, 1, 1, 0, 0, 0, 0),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Waiting,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 25,
                     DriverWorkYears = 0
                 },
@@ -268,7 +268,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.19m,
                     DateFrom = new DateTime(2020, 1, 1, 0, 0, 0, 0),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Waiting,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 25,
                     DriverWorkYears = 5
                 },
@@ -277,7 +277,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.42m,
                     DateFrom = new DateTime(2020, 1, 1, 0, 0, 0, 0),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Waiting,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 25,
                     DriverWorkYears = 10
                 },
@@ -286,7 +286,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.66m,
                     DateFrom = new DateTime(2020, 1, 1, 0, 0, 0, 0),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Waiting,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 25,
                     DriverWorkYears = 15
                 },
@@ -295,7 +295,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.90m,
                     DateFrom = new DateTime(2020, 1, 1, 0, 0, 0, 0),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Waiting,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 25,
                     DriverWorkYears = 20
                 },
@@ -304,7 +304,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 9.66m,
                     DateFrom = new DateTime(2020, 1, 1, 0, 0, 0, 0),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Waiting,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 26,
                     DriverWorkYears = 0
                 },
@@ -313,7 +313,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 9.89m,
                     DateFrom = new DateTime(2020, 1, 1, 0, 0, 0, 0),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Waiting,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 26,
                     DriverWorkYears = 5
                 },
@@ -322,7 +322,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.19m,
                     DateFrom = new DateTime(2020, 1, 1, 0, 0, 0, 0),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Waiting,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 26,
                     DriverWorkYears = 10
                 },
@@ -331,7 +331,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.42m,
                     DateFrom = new DateTime(2020, 1, 1, 0, 0, 0, 0),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Waiting,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 26,
                     DriverWorkYears = 15
                 },
@@ -340,7 +340,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.66m,
                     DateFrom = new DateTime(2020, 1, 1, 0, 0, 0, 0),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Waiting,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 26,
                     DriverWorkYears = 20
                 },
@@ -349,7 +349,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 9.94m,
                     DateFrom = new DateTime(2020, 1, 1, 0, 0, 0, 0),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Waiting,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 27,
                     DriverWorkYears = 0
                 },
@@ -358,7 +358,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.14m,
                     DateFrom = new DateTime(2020, 1, 1, 0, 0, 0, 0),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Waiting,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 27,
                     DriverWorkYears = 5
                 },
@@ -367,7 +367,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.42m,
                     DateFrom = new DateTime(2020, 1, 1, 0, 0, 0, 0),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Waiting,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 27,
                     DriverWorkYears = 10
                 },
@@ -376,7 +376,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.68m,
                     DateFrom = new DateTime(2020, 1, 1, 0, 0, 0, 0),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Waiting,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 27,
                     DriverWorkYears = 15
                 },
@@ -385,7 +385,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.90m,
                     DateFrom = new DateTime(2020, 1, 1, 0, 0, 0, 0),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Waiting,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 27,
                     DriverWorkYears = 20
                 },
@@ -394,7 +394,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.19m,
                     DateFrom = new DateTime(2020, 1, 1, 0, 0, 0, 0),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Waiting,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 28,
                     DriverWorkYears = 0
                 },
@@ -403,7 +403,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.42m,
                     DateFrom = new DateTime(2020, 1, 1, 0, 0, 0, 0),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Waiting,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 28,
                     DriverWorkYears = 5
                 },
@@ -412,7 +412,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.66m,
                     DateFrom = new DateTime(2020, 1, 1, 0, 0, 0, 0),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Waiting,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 28,
                     DriverWorkYears = 10
                 },
@@ -421,7 +421,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.92m,
                     DateFrom = new DateTime(2020, 1, 1, 0, 0, 0, 0),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Waiting,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 28,
                     DriverWorkYears = 15
                 },
@@ -430,7 +430,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 11.16m,
                     DateFrom = new DateTime(2020, 1, 1, 0, 0, 0, 0),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Waiting,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 28,
                     DriverWorkYears = 20
                 },
@@ -439,7 +439,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.42m,
                     DateFrom = new DateTime(2020, 1, 1, 0, 0, 0, 0),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Waiting,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 29,
                     DriverWorkYears = 0
                 },
@@ -448,7 +448,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.66m,
                     DateFrom = new DateTime(2020, 1, 1, 0, 0, 0, 0),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Waiting,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 29,
                     DriverWorkYears = 5
                 },
@@ -457,7 +457,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.92m,
                     DateFrom = new DateTime(2020, 1, 1, 0, 0, 0, 0),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Waiting,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 29,
                     DriverWorkYears = 10
                 },
@@ -466,7 +466,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 11.16m,
                     DateFrom = new DateTime(2020, 1, 1, 0, 0, 0, 0),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Waiting,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 29,
                     DriverWorkYears = 15
                 },
@@ -475,7 +475,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 11.38m,
                     DateFrom = new DateTime(2020, 1, 1, 0, 0, 0, 0),
                     RateCurrencyId = 2,
-                    RateType = MinimalCountryRateType.Waiting,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 29,
                     DriverWorkYears = 20
                 },
@@ -485,7 +485,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     DateFrom = new DateTime(2020, 1, 1, 0, 0, 0, 0),
                     RateCurrencyId = 2,
                     DriverWorkYears = 1,
-                    RateType = MinimalCountryRateType.Waiting,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 30
                 },
                 new MinimalCountryRateConfigurationValuesEntity
@@ -494,7 +494,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     DateFrom = new DateTime(2020, 1, 1, 0, 0, 0, 0),
                     RateCurrencyId = 2,
                     DriverWorkYears = 2,
-                    RateType = MinimalCountryRateType.Waiting,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 30
                 },
                 new MinimalCountryRateConfigurationValuesEntity
@@ -503,7 +503,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     DateFrom = new DateTime(2020, 1, 1, 0, 0, 0, 0),
                     RateCurrencyId = 2,
                     DriverWorkYears = 11,
-                    RateType = MinimalCountryRateType.Waiting,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 30
                 },
                 new MinimalCountryRateConfigurationValuesEntity
@@ -512,7 +512,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     DateFrom = new DateTime(2020, 1, 1, 0, 0, 0, 0),
                     RateCurrencyId = 2,
                     DriverWorkYears = 21,
-                    RateType = MinimalCountryRateType.Waiting,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 30
                 },
                 new MinimalCountryRateConfigurationValuesEntity
@@ -521,7 +521,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     DateFrom = new DateTime(2020, 1, 1, 0, 0, 0, 0),
                     RateCurrencyId = 2,
                     DriverWorkYears = 1,
-                    RateType = MinimalCountryRateType.Waiting,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 31
                 },
                 new MinimalCountryRateConfigurationValuesEntity
@@ -530,7 +530,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     DateFrom = new DateTime(2020, 1, 1, 0, 0, 0, 0),
                     RateCurrencyId = 2,
                     DriverWorkYears = 2,
-                    RateType = MinimalCountryRateType.Waiting,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 31
                 },
                 new MinimalCountryRateConfigurationValuesEntity
@@ -539,7 +539,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     DateFrom = new DateTime(2020, 1, 1, 0, 0, 0, 0),
                     RateCurrencyId = 2,
                     DriverWorkYears = 11,
-                    RateType = MinimalCountryRateType.Waiting,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 31
                 },
                 new MinimalCountryRateConfigurationValuesEntity
@@ -548,7 +548,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     DateFrom = new DateTime(2020, 1, 1, 0, 0, 0, 0),
                     RateCurrencyId = 2,
                     DriverWorkYears = 21,
-                    RateType = MinimalCountryRateType.Waiting,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 31
                 },
                 new MinimalCountryRateConfigurationValuesEntity
@@ -557,7 +557,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     DateFrom = new DateTime(2020, 1, 1, 0, 0, 0, 0),
                     RateCurrencyId = 2,
                     DriverWorkYears = 1,
-                    RateType = MinimalCountryRateType.Waiting,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 32
                 },
                 new MinimalCountryRateConfigurationValuesEntity
@@ -566,7 +566,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     DateFrom = new DateTime(2020, 1, 1, 0, 0, 0, 0),
                     RateCurrencyId = 2,
                     DriverWorkYears = 2,
-                    RateType = MinimalCountryRateType.Waiting,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 32
                 },
                 new MinimalCountryRateConfigurationValuesEntity
@@ -575,7 +575,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     DateFrom = new DateTime(2020, 1, 1, 0, 0, 0, 0),
                     RateCurrencyId = 2,
                     DriverWorkYears = 11,
-                    RateType = MinimalCountryRateType.Waiting,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 32
                 },
                 new MinimalCountryRateConfigurationValuesEntity
@@ -584,7 +584,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     DateFrom = new DateTime(2020, 1, 1, 0, 0, 0, 0),
                     RateCurrencyId = 2,
                     DriverWorkYears = 21,
-                    RateType = MinimalCountryRateType.Waiting,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 32
                 },
                 new MinimalCountryRateConfigurationValuesEntity
@@ -593,7 +593,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     DateFrom = new DateTime(2020, 1, 1, 0, 0, 0, 0),
                     RateCurrencyId = 2,
                     DriverWorkYears = -1,
-                    RateType = MinimalCountryRateType.Waiting,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 33
                 },
                 new MinimalCountryRateConfigurationValuesEntity
@@ -602,7 +602,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     DateFrom = new DateTime(2020, 1, 1, 0, 0, 0, 0),
                     RateCurrencyId = 2,
                     DriverWorkYears = -1,
-                    RateType = MinimalCountryRateType.Waiting,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 34
                 },
                 new MinimalCountryRateConfigurationValuesEntity
@@ -611,7 +611,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     DateFrom = new DateTime(2020, 1, 1, 0, 0, 0, 0),
                     RateCurrencyId = 2,
                     DriverWorkYears = -1,
-                    RateType = MinimalCountryRateType.Waiting,
+                    RateType = MinimalCountryRateType.Hour,
                     DriverQualifications = 35
                 }
             };

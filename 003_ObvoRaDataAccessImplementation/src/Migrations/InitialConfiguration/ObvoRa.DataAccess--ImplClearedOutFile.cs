@@ -10,7 +10,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration {
     /// together. If a row is added with a pair that already exists for the same date, it gives a
     /// second value for the same key.
     /// </summary>
-    public class MinimalCountryRateConfiguration {
+    public partial class MinimalCountryRateConfiguration {
         /// <summary>
         /// Builds the rate grid in force from 1 February 2022. It covers four qualification codes
         /// (36 to 39) for each of four work-year values (22 to 25), so 4 × 4 = 16 rows. All rows
@@ -25,25 +25,25 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration {
             // years, so that each block keeps exactly one row per code from 36 to 39.
             return new List<MinimalCountryRateConfigurationValuesEntity>
             {
-                new MinimalCountryRateConfigurationValuesEntity {RateValue = 15.28m, DateFrom = new System.DateTime(2022, 2, 1), RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.AustriaDailyAmount, DriverQualifications =36, DriverWorkYears = 22},
-                new MinimalCountryRateConfigurationValuesEntity {RateValue = 14.77m, DateFrom = new System.DateTime(2022, 2, 1), RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.AustriaDailyAmount, DriverQualifications =37, DriverWorkYears = 22},
-                new MinimalCountryRateConfigurationValuesEntity {RateValue = 14.48m, DateFrom = new System.DateTime(2022, 2, 1), RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.AustriaDailyAmount, DriverQualifications =38, DriverWorkYears = 22},
-                new MinimalCountryRateConfigurationValuesEntity {RateValue = 14.02m, DateFrom = new System.DateTime(2022, 2, 1), RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.AustriaDailyAmount, DriverQualifications =39, DriverWorkYears = 22},
+                new MinimalCountryRateConfigurationValuesEntity {RateValue = 15.28m, DateFrom = new System.DateTime(2022, 2, 1), RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.Hour, DriverQualifications =36, DriverWorkYears = 22},
+                new MinimalCountryRateConfigurationValuesEntity {RateValue = 14.77m, DateFrom = new System.DateTime(2022, 2, 1), RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.Hour, DriverQualifications =37, DriverWorkYears = 22},
+                new MinimalCountryRateConfigurationValuesEntity {RateValue = 14.48m, DateFrom = new System.DateTime(2022, 2, 1), RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.Hour, DriverQualifications =38, DriverWorkYears = 22},
+                new MinimalCountryRateConfigurationValuesEntity {RateValue = 14.02m, DateFrom = new System.DateTime(2022, 2, 1), RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.Hour, DriverQualifications =39, DriverWorkYears = 22},
                 
-                new MinimalCountryRateConfigurationValuesEntity {RateValue = 15.44m, DateFrom = new System.DateTime(2022, 2, 1), RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.AustriaDailyAmount, DriverQualifications =36, DriverWorkYears = 23},
-                new MinimalCountryRateConfigurationValuesEntity {RateValue = 14.93m, DateFrom = new System.DateTime(2022, 2, 1), RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.AustriaDailyAmount, DriverQualifications =37, DriverWorkYears = 23},
-                new MinimalCountryRateConfigurationValuesEntity {RateValue = 14.63m, DateFrom = new System.DateTime(2022, 2, 1), RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.AustriaDailyAmount, DriverQualifications =38, DriverWorkYears = 23},
-                new MinimalCountryRateConfigurationValuesEntity {RateValue = 14.34m, DateFrom = new System.DateTime(2022, 2, 1), RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.AustriaDailyAmount, DriverQualifications =39, DriverWorkYears = 23},
+                new MinimalCountryRateConfigurationValuesEntity {RateValue = 15.44m, DateFrom = new System.DateTime(2022, 2, 1), RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.Hour, DriverQualifications =36, DriverWorkYears = 23},
+                new MinimalCountryRateConfigurationValuesEntity {RateValue = 14.93m, DateFrom = new System.DateTime(2022, 2, 1), RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.Hour, DriverQualifications =37, DriverWorkYears = 23},
+                new MinimalCountryRateConfigurationValuesEntity {RateValue = 14.63m, DateFrom = new System.DateTime(2022, 2, 1), RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.Hour, DriverQualifications =38, DriverWorkYears = 23},
+                new MinimalCountryRateConfigurationValuesEntity {RateValue = 14.34m, DateFrom = new System.DateTime(2022, 2, 1), RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.Hour, DriverQualifications =39, DriverWorkYears = 23},
                 
-                new MinimalCountryRateConfigurationValuesEntity {RateValue = 15.89m, DateFrom = new System.DateTime(2022, 2, 1), RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.AustriaDailyAmount, DriverQualifications =36, DriverWorkYears = 24},
-                new MinimalCountryRateConfigurationValuesEntity {RateValue = 15.38m, DateFrom = new System.DateTime(2022, 2, 1), RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.AustriaDailyAmount, DriverQualifications =37, DriverWorkYears = 24},
-                new MinimalCountryRateConfigurationValuesEntity {RateValue = 15.05m, DateFrom = new System.DateTime(2022, 2, 1), RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.AustriaDailyAmount, DriverQualifications =38, DriverWorkYears = 24},
-                new MinimalCountryRateConfigurationValuesEntity {RateValue = 14.76m, DateFrom = new System.DateTime(2022, 2, 1), RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.AustriaDailyAmount, DriverQualifications =39, DriverWorkYears = 24},
+                new MinimalCountryRateConfigurationValuesEntity {RateValue = 15.89m, DateFrom = new System.DateTime(2022, 2, 1), RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.Hour, DriverQualifications =36, DriverWorkYears = 24},
+                new MinimalCountryRateConfigurationValuesEntity {RateValue = 15.38m, DateFrom = new System.DateTime(2022, 2, 1), RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.Hour, DriverQualifications =37, DriverWorkYears = 24},
+                new MinimalCountryRateConfigurationValuesEntity {RateValue = 15.05m, DateFrom = new System.DateTime(2022, 2, 1), RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.Hour, DriverQualifications =38, DriverWorkYears = 24},
+                new MinimalCountryRateConfigurationValuesEntity {RateValue = 14.76m, DateFrom = new System.DateTime(2022, 2, 1), RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.Hour, DriverQualifications =39, DriverWorkYears = 24},
                 
-                new MinimalCountryRateConfigurationValuesEntity {RateValue = 16.22m, DateFrom = new System.DateTime(2022, 2, 1), RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.AustriaDailyAmount, DriverQualifications =36, DriverWorkYears = 25},
-                new MinimalCountryRateConfigurationValuesEntity {RateValue = 15.66m, DateFrom = new System.DateTime(2022, 2, 1), RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.AustriaDailyAmount, DriverQualifications =37, DriverWorkYears = 25},
-                new MinimalCountryRateConfigurationValuesEntity {RateValue = 15.36m, DateFrom = new System.DateTime(2022, 2, 1), RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.AustriaDailyAmount, DriverQualifications =38, DriverWorkYears = 25},
-                new MinimalCountryRateConfigurationValuesEntity {RateValue = 15.00m, DateFrom = new System.DateTime(2022, 2, 1), RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.AustriaDailyAmount, DriverQualifications =39, DriverWorkYears = 25},
+                new MinimalCountryRateConfigurationValuesEntity {RateValue = 16.22m, DateFrom = new System.DateTime(2022, 2, 1), RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.Hour, DriverQualifications =36, DriverWorkYears = 25},
+                new MinimalCountryRateConfigurationValuesEntity {RateValue = 15.66m, DateFrom = new System.DateTime(2022, 2, 1), RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.Hour, DriverQualifications =37, DriverWorkYears = 25},
+                new MinimalCountryRateConfigurationValuesEntity {RateValue = 15.36m, DateFrom = new System.DateTime(2022, 2, 1), RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.Hour, DriverQualifications =38, DriverWorkYears = 25},
+                new MinimalCountryRateConfigurationValuesEntity {RateValue = 15.00m, DateFrom = new System.DateTime(2022, 2, 1), RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.Hour, DriverQualifications =39, DriverWorkYears = 25},
             };
         }
 
@@ -60,25 +60,25 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration {
             // on new rows.
             return new List<MinimalCountryRateConfigurationValuesEntity>
             {
-                new MinimalCountryRateConfigurationValuesEntity {RateValue = 14.55m, DateFrom = new System.DateTime(2021, 10, 1), RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.AustriaDailyAmount, DriverQualifications =36, DriverWorkYears = 22},
-                new MinimalCountryRateConfigurationValuesEntity {RateValue = 14.94m, DateFrom = new System.DateTime(2021, 10, 1), RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.AustriaDailyAmount, DriverQualifications =37, DriverWorkYears = 22},
-                new MinimalCountryRateConfigurationValuesEntity {RateValue = 14.43m, DateFrom = new System.DateTime(2021, 10, 1), RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.AustriaDailyAmount, DriverQualifications =38, DriverWorkYears = 22},
-                new MinimalCountryRateConfigurationValuesEntity {RateValue = 14.14m, DateFrom = new System.DateTime(2021, 10, 1), RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.AustriaDailyAmount, DriverQualifications =39, DriverWorkYears = 22},
+                new MinimalCountryRateConfigurationValuesEntity {RateValue = 14.55m, DateFrom = new System.DateTime(2021, 10, 1), RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.Hour, DriverQualifications =36, DriverWorkYears = 22},
+                new MinimalCountryRateConfigurationValuesEntity {RateValue = 14.94m, DateFrom = new System.DateTime(2021, 10, 1), RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.Hour, DriverQualifications =37, DriverWorkYears = 22},
+                new MinimalCountryRateConfigurationValuesEntity {RateValue = 14.43m, DateFrom = new System.DateTime(2021, 10, 1), RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.Hour, DriverQualifications =38, DriverWorkYears = 22},
+                new MinimalCountryRateConfigurationValuesEntity {RateValue = 14.14m, DateFrom = new System.DateTime(2021, 10, 1), RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.Hour, DriverQualifications =39, DriverWorkYears = 22},
                 
-                new MinimalCountryRateConfigurationValuesEntity {RateValue = 14.77m, DateFrom = new System.DateTime(2021, 10, 1), RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.AustriaDailyAmount, DriverQualifications =36, DriverWorkYears = 23},
-                new MinimalCountryRateConfigurationValuesEntity {RateValue = 15.10m, DateFrom = new System.DateTime(2021, 10, 1), RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.AustriaDailyAmount, DriverQualifications =37, DriverWorkYears = 23},
-                new MinimalCountryRateConfigurationValuesEntity {RateValue = 14.59m, DateFrom = new System.DateTime(2021, 10, 1), RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.AustriaDailyAmount, DriverQualifications =38, DriverWorkYears = 23},
-                new MinimalCountryRateConfigurationValuesEntity {RateValue = 14.29m, DateFrom = new System.DateTime(2021, 10, 1), RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.AustriaDailyAmount, DriverQualifications =39, DriverWorkYears = 23},
+                new MinimalCountryRateConfigurationValuesEntity {RateValue = 14.77m, DateFrom = new System.DateTime(2021, 10, 1), RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.Hour, DriverQualifications =36, DriverWorkYears = 23},
+                new MinimalCountryRateConfigurationValuesEntity {RateValue = 15.10m, DateFrom = new System.DateTime(2021, 10, 1), RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.Hour, DriverQualifications =37, DriverWorkYears = 23},
+                new MinimalCountryRateConfigurationValuesEntity {RateValue = 14.59m, DateFrom = new System.DateTime(2021, 10, 1), RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.Hour, DriverQualifications =38, DriverWorkYears = 23},
+                new MinimalCountryRateConfigurationValuesEntity {RateValue = 14.29m, DateFrom = new System.DateTime(2021, 10, 1), RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.Hour, DriverQualifications =39, DriverWorkYears = 23},
                 
-                new MinimalCountryRateConfigurationValuesEntity {RateValue = 15.23m, DateFrom = new System.DateTime(2021, 10, 1), RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.AustriaDailyAmount, DriverQualifications =36, DriverWorkYears = 24},
-                new MinimalCountryRateConfigurationValuesEntity {RateValue = 15.55m, DateFrom = new System.DateTime(2021, 10, 1), RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.AustriaDailyAmount, DriverQualifications =37, DriverWorkYears = 24},
-                new MinimalCountryRateConfigurationValuesEntity {RateValue = 15.04m, DateFrom = new System.DateTime(2021, 10, 1), RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.AustriaDailyAmount, DriverQualifications =38, DriverWorkYears = 24},
-                new MinimalCountryRateConfigurationValuesEntity {RateValue = 14.71m, DateFrom = new System.DateTime(2021, 10, 1), RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.AustriaDailyAmount, DriverQualifications =39, DriverWorkYears = 24},
+                new MinimalCountryRateConfigurationValuesEntity {RateValue = 15.23m, DateFrom = new System.DateTime(2021, 10, 1), RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.Hour, DriverQualifications =36, DriverWorkYears = 24},
+                new MinimalCountryRateConfigurationValuesEntity {RateValue = 15.55m, DateFrom = new System.DateTime(2021, 10, 1), RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.Hour, DriverQualifications =37, DriverWorkYears = 24},
+                new MinimalCountryRateConfigurationValuesEntity {RateValue = 15.04m, DateFrom = new System.DateTime(2021, 10, 1), RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.Hour, DriverQualifications =38, DriverWorkYears = 24},
+                new MinimalCountryRateConfigurationValuesEntity {RateValue = 14.71m, DateFrom = new System.DateTime(2021, 10, 1), RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.Hour, DriverQualifications =39, DriverWorkYears = 24},
                 
-                new MinimalCountryRateConfigurationValuesEntity {RateValue = 15.52m, DateFrom = new System.DateTime(2021, 10, 1), RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.AustriaDailyAmount, DriverQualifications =36, DriverWorkYears = 25},
-                new MinimalCountryRateConfigurationValuesEntity {RateValue = 15.88m, DateFrom = new System.DateTime(2021, 10, 1), RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.AustriaDailyAmount, DriverQualifications =37, DriverWorkYears = 25},
-                new MinimalCountryRateConfigurationValuesEntity {RateValue = 15.32m, DateFrom = new System.DateTime(2021, 10, 1), RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.AustriaDailyAmount, DriverQualifications =38, DriverWorkYears = 25},
-                new MinimalCountryRateConfigurationValuesEntity {RateValue = 15.02m, DateFrom = new System.DateTime(2021, 10, 1), RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.AustriaDailyAmount, DriverQualifications =39, DriverWorkYears = 25}
+                new MinimalCountryRateConfigurationValuesEntity {RateValue = 15.52m, DateFrom = new System.DateTime(2021, 10, 1), RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.Hour, DriverQualifications =36, DriverWorkYears = 25},
+                new MinimalCountryRateConfigurationValuesEntity {RateValue = 15.88m, DateFrom = new System.DateTime(2021, 10, 1), RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.Hour, DriverQualifications =37, DriverWorkYears = 25},
+                new MinimalCountryRateConfigurationValuesEntity {RateValue = 15.32m, DateFrom = new System.DateTime(2021, 10, 1), RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.Hour, DriverQualifications =38, DriverWorkYears = 25},
+                new MinimalCountryRateConfigurationValuesEntity {RateValue = 15.02m, DateFrom = new System.DateTime(2021, 10, 1), RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.Hour, DriverQualifications =39, DriverWorkYears = 25}
             };
         }
 
@@ -92,11 +92,11 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration {
             // Changing this value moves the whole block at once.
             var startingPoduction=new DateTime(2018,1,1);
             return new List<MinimalCountryRateConfigurationValuesEntity> {
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 8.72m, DateFrom = startingPoduction, RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.AustriaDailyAmount, DriverQualifications =9, DriverWorkYears = 0},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 8.92m, DateFrom = startingPoduction, RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.AustriaDailyAmount, DriverQualifications =9, DriverWorkYears = 5},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 9.15m, DateFrom = startingPoduction, RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.AustriaDailyAmount, DriverQualifications =9, DriverWorkYears = 10},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 9.37m, DateFrom = startingPoduction, RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.AustriaDailyAmount, DriverQualifications =9, DriverWorkYears = 15},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 9.6m, DateFrom = startingPoduction, RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.AustriaDailyAmount, DriverQualifications =9, DriverWorkYears = 20} 
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 8.72m, DateFrom = startingPoduction, RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.Hour, DriverQualifications =9, DriverWorkYears = 0},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 8.92m, DateFrom = startingPoduction, RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.Hour, DriverQualifications =9, DriverWorkYears = 5},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 9.15m, DateFrom = startingPoduction, RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.Hour, DriverQualifications =9, DriverWorkYears = 10},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 9.37m, DateFrom = startingPoduction, RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.Hour, DriverQualifications =9, DriverWorkYears = 15},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 9.6m, DateFrom = startingPoduction, RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.Hour, DriverQualifications =9, DriverWorkYears = 20} 
             };
 
         }
@@ -111,11 +111,11 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration {
             var startingPoduction=new DateTime(2018,1,1);
 
             return new List<MinimalCountryRateConfigurationValuesEntity> {
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 8.92m, DateFrom = startingPoduction, RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.AustriaDailyAmount, DriverQualifications =10,DriverWorkYears = 0},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 9.15m, DateFrom = startingPoduction, RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.AustriaDailyAmount, DriverQualifications =10,DriverWorkYears = 5},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 9.37m, DateFrom = startingPoduction, RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.AustriaDailyAmount, DriverQualifications =10,DriverWorkYears = 10},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 9.65m, DateFrom = startingPoduction, RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.AustriaDailyAmount, DriverQualifications =10,DriverWorkYears = 15},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 9.87m, DateFrom = startingPoduction, RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.AustriaDailyAmount, DriverQualifications =10,DriverWorkYears = 20}
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 8.92m, DateFrom = startingPoduction, RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.Hour, DriverQualifications =10,DriverWorkYears = 0},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 9.15m, DateFrom = startingPoduction, RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.Hour, DriverQualifications =10,DriverWorkYears = 5},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 9.37m, DateFrom = startingPoduction, RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.Hour, DriverQualifications =10,DriverWorkYears = 10},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 9.65m, DateFrom = startingPoduction, RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.Hour, DriverQualifications =10,DriverWorkYears = 15},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 9.87m, DateFrom = startingPoduction, RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.Hour, DriverQualifications =10,DriverWorkYears = 20}
             };
 
         }
@@ -130,11 +130,11 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration {
             var startingPoduction=new DateTime(2018,1,1);
 
             return new List<MinimalCountryRateConfigurationValuesEntity> {
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 9.05m, DateFrom = startingPoduction, RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.AustriaDailyAmount, DriverQualifications =11,DriverWorkYears = 0},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 9.25m, DateFrom = startingPoduction, RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.AustriaDailyAmount, DriverQualifications =11,DriverWorkYears = 5},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 9.51m, DateFrom = startingPoduction, RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.AustriaDailyAmount, DriverQualifications =11,DriverWorkYears = 10},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 9.78m, DateFrom = startingPoduction, RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.AustriaDailyAmount, DriverQualifications =11,DriverWorkYears = 15},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 10.0m, DateFrom = startingPoduction, RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.AustriaDailyAmount, DriverQualifications =11,DriverWorkYears = 20}
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 9.05m, DateFrom = startingPoduction, RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.Hour, DriverQualifications =11,DriverWorkYears = 0},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 9.25m, DateFrom = startingPoduction, RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.Hour, DriverQualifications =11,DriverWorkYears = 5},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 9.51m, DateFrom = startingPoduction, RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.Hour, DriverQualifications =11,DriverWorkYears = 10},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 9.78m, DateFrom = startingPoduction, RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.Hour, DriverQualifications =11,DriverWorkYears = 15},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 10.0m, DateFrom = startingPoduction, RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.Hour, DriverQualifications =11,DriverWorkYears = 20}
             };
 
         }
@@ -148,11 +148,11 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration {
             var startingPoduction=new DateTime(2018,1,1);
 
             return new List<MinimalCountryRateConfigurationValuesEntity> {
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 9.15m, DateFrom = startingPoduction, RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.AustriaDailyAmount, DriverQualifications =23,DriverWorkYears = 0},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 9.37m, DateFrom = startingPoduction, RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.AustriaDailyAmount, DriverQualifications =23,DriverWorkYears = 5},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 9.65m, DateFrom = startingPoduction, RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.AustriaDailyAmount, DriverQualifications =23,DriverWorkYears = 10},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 9.87m, DateFrom = startingPoduction, RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.AustriaDailyAmount, DriverQualifications =23,DriverWorkYears = 15},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 10.10m, DateFrom = startingPoduction, RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.AustriaDailyAmount, DriverQualifications =23,DriverWorkYears = 20}
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 9.15m, DateFrom = startingPoduction, RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.Hour, DriverQualifications =23,DriverWorkYears = 0},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 9.37m, DateFrom = startingPoduction, RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.Hour, DriverQualifications =23,DriverWorkYears = 5},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 9.65m, DateFrom = startingPoduction, RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.Hour, DriverQualifications =23,DriverWorkYears = 10},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 9.87m, DateFrom = startingPoduction, RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.Hour, DriverQualifications =23,DriverWorkYears = 15},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 10.10m, DateFrom = startingPoduction, RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.Hour, DriverQualifications =23,DriverWorkYears = 20}
             };
 
         }
@@ -169,11 +169,11 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration {
             // at 10 years. The 2018 blocks are shifted copies of one shared ladder of values:
             // 8.72, 8.92, 9.15, 9.37, 9.6 or 9.65, 9.87, 10.10 and 10.32.
             return new List<MinimalCountryRateConfigurationValuesEntity> {
-                 new MinimalCountryRateConfigurationValuesEntity { RateValue = 9.37m, DateFrom = startingPoduction, RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.AustriaDailyAmount, DriverQualifications =24,DriverWorkYears = 0},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 9.65m, DateFrom = startingPoduction, RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.AustriaDailyAmount, DriverQualifications =24,DriverWorkYears = 5},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 9.87m, DateFrom = startingPoduction, RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.AustriaDailyAmount, DriverQualifications =24,DriverWorkYears = 10},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 10.10m, DateFrom = startingPoduction, RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.AustriaDailyAmount, DriverQualifications =24,DriverWorkYears = 15},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 10.32m, DateFrom = startingPoduction, RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.AustriaDailyAmount, DriverQualifications =24,DriverWorkYears = 20}
+                 new MinimalCountryRateConfigurationValuesEntity { RateValue = 9.37m, DateFrom = startingPoduction, RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.Hour, DriverQualifications =24,DriverWorkYears = 0},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 9.65m, DateFrom = startingPoduction, RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.Hour, DriverQualifications =24,DriverWorkYears = 5},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 9.87m, DateFrom = startingPoduction, RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.Hour, DriverQualifications =24,DriverWorkYears = 10},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 10.10m, DateFrom = startingPoduction, RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.Hour, DriverQualifications =24,DriverWorkYears = 15},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 10.32m, DateFrom = startingPoduction, RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.Hour, DriverQualifications =24,DriverWorkYears = 20}
             };
 
         }
@@ -187,11 +187,11 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration {
             var startingPoduction=new DateTime(2018,1,1);
 
             return new List<MinimalCountryRateConfigurationValuesEntity> {
-                 new MinimalCountryRateConfigurationValuesEntity { RateValue = 9.37m, DateFrom = startingPoduction, RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.AustriaDailyAmount, DriverQualifications =25,DriverWorkYears = 0},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 9.65m, DateFrom = startingPoduction, RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.AustriaDailyAmount, DriverQualifications =25,DriverWorkYears = 5},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 9.87m, DateFrom = startingPoduction, RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.AustriaDailyAmount, DriverQualifications =25,DriverWorkYears = 10},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 10.10m, DateFrom = startingPoduction, RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.AustriaDailyAmount, DriverQualifications =25,DriverWorkYears = 15},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 10.32m, DateFrom = startingPoduction, RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.AustriaDailyAmount, DriverQualifications =25,DriverWorkYears = 20}
+                 new MinimalCountryRateConfigurationValuesEntity { RateValue = 9.37m, DateFrom = startingPoduction, RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.Hour, DriverQualifications =25,DriverWorkYears = 0},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 9.65m, DateFrom = startingPoduction, RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.Hour, DriverQualifications =25,DriverWorkYears = 5},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 9.87m, DateFrom = startingPoduction, RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.Hour, DriverQualifications =25,DriverWorkYears = 10},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 10.10m, DateFrom = startingPoduction, RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.Hour, DriverQualifications =25,DriverWorkYears = 15},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 10.32m, DateFrom = startingPoduction, RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.Hour, DriverQualifications =25,DriverWorkYears = 20}
             };
 
         }
@@ -206,11 +206,11 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration {
             // Work years step by 5, from 0 up to 20. No row exists for values between these steps
             // or above 20.
             return new List<MinimalCountryRateConfigurationValuesEntity> {
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 9.15m, DateFrom = startingPoduction, RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.AustriaDailyAmount, DriverQualifications =26,DriverWorkYears = 0},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 9.37m, DateFrom = startingPoduction, RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.AustriaDailyAmount, DriverQualifications =26,DriverWorkYears = 5},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 9.65m, DateFrom = startingPoduction, RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.AustriaDailyAmount, DriverQualifications =26,DriverWorkYears = 10},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 9.87m, DateFrom = startingPoduction, RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.AustriaDailyAmount, DriverQualifications =26,DriverWorkYears = 15},
-                new MinimalCountryRateConfigurationValuesEntity { RateValue = 10.10m, DateFrom = startingPoduction, RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.AustriaDailyAmount, DriverQualifications =26,DriverWorkYears = 20}
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 9.15m, DateFrom = startingPoduction, RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.Hour, DriverQualifications =26,DriverWorkYears = 0},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 9.37m, DateFrom = startingPoduction, RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.Hour, DriverQualifications =26,DriverWorkYears = 5},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 9.65m, DateFrom = startingPoduction, RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.Hour, DriverQualifications =26,DriverWorkYears = 10},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 9.87m, DateFrom = startingPoduction, RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.Hour, DriverQualifications =26,DriverWorkYears = 15},
+                new MinimalCountryRateConfigurationValuesEntity { RateValue = 10.10m, DateFrom = startingPoduction, RateCurrencyId = 2, RateType = Entities.MinimalCountryRateType.Hour, DriverQualifications =26,DriverWorkYears = 20}
             };
 
         }

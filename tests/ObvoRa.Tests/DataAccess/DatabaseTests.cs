@@ -1,0 +1,171 @@
+using System;
+using System.Collections.Generic;
+using System.Data.Entity.Infrastructure;
+using System.Linq;
+using ObvoRa.DataAccess;
+using ObvoRa.DataAccess.Administration;
+using ObvoRa.DataAccess.Entities;
+using ObvoRa.DataAccess.Entities.Administration;
+using ObvoRa.DataAccess.Implementation;
+using ObvoRa.DataAccess.Implementation.Migrations;
+using Xunit;
+
+namespace ObvoRa.Tests.DataAccess
+{
+    /// <summary>
+    /// A company and an administration database created from the EF models on the SQL Server
+    /// stand-in (stubs/SqlServer), whose address comes from OBVORA_SQLSERVER (default 127.0.0.1,14330).
+    /// </summary>
+    public class DatabaseFixture
+    {
+        public DatabaseFixture()
+        {
+            var suffix = DateTime.UtcNow.Ticks.ToString();
+            var server = Environment.GetEnvironmentVariable("OBVORA_SQLSERVER") ?? "127.0.0.1,14330";
+            Company = new TestDatabase { Server = server, DatabaseName = "DataAccessTests" + suffix };
+            Administration = new TestDatabase { Server = server, DatabaseName = "DataAccessAdminTests" + suffix };
+            using (var context = Company.CreateContext())
+            {
+                ((IObjectContextAdapter)context).ObjectContext.CreateDatabase();
+            }
+            using (var context = ((ITachoDbContextFactory<AdministrationTachoContext>)Administration).CreateContext())
+            {
+                ((IObjectContextAdapter)context).ObjectContext.CreateDatabase();
+            }
+        }
+
+        public TestDatabase Company { get; }
+
+        public TestDatabase Administration { get; }
+    }
+
+    [Collection("DataAccess")]
+    public class DatabaseTests : IClassFixture<DatabaseFixture>
+    {
+        private readonly UnitOfWorkFactory _factory;
+        private readonly DatabaseFixture _databases;
+
+        public DatabaseTests(DatabaseFixture databases)
+        {
+            _databases = databases;
+            _factory = new UnitOfWorkFactory(databases.Company);
+        }
+
+        private static CurrencyDictionaryEntity Currency(int id, string code) => new CurrencyDictionaryEntity { CurrencyDictionaryEntityId = id, CurrencyCode = code, CurrencyName = code };
+
+        private List<string> Codes(Func<CurrencyDictionaryEntity, bool> filter)
+        {
+            using (var unitOfWork = _factory.CreateNewConnection(false))
+            {
+                return unitOfWork.CurrencyEntries.GetAll().ToList().Where(filter).Select(x => x.CurrencyCode).OrderBy(x => x).ToList();
+            }
+        }
+
+        [Fact]
+        public void CommitSavesStampsTheUserAndRunsAfterCommitActions()
+        {
+            var committed = false;
+            using (var unitOfWork = _factory.CreateNewConnection())
+            {
+                unitOfWork.CurrencyEntries.Add(Currency(101, "CMT"));
+                unitOfWork.AddAfterCommitAction(() => committed = true);
+                unitOfWork.Commit();
+            }
+
+            using (var unitOfWork = _factory.CreateNewConnection(false))
+            {
+                Assert.Equal("tester", unitOfWork.CurrencyEntries.GetByExpression(x => x.CurrencyCode == "CMT").ModifiedBy);
+            }
+            Assert.True(committed);
+        }
+
+        [Fact]
+        public void DisposeWithoutCommitRollsBack()
+        {
+            using (var unitOfWork = _factory.CreateNewConnection())
+            {
+                unitOfWork.CurrencyEntries.Add(Currency(102, "RBK"));
+                unitOfWork.SaveChanges();
+            }
+
+            Assert.Empty(Codes(x => x.CurrencyCode == "RBK"));
+        }
+
+        [Fact]
+        public void CollectionsAreBulkInsertedInTheTransactionWithTheUserStamped()
+        {
+            using (var unitOfWork = _factory.CreateNewConnection())
+            {
+                unitOfWork.CurrencyEntries.Add(new List<CurrencyDictionaryEntity> { Currency(103, "BK1"), Currency(104, "BK2") });
+                Assert.Equal(2, unitOfWork.ExecuteSql<int>("SELECT COUNT(*) FROM CurrencyDictionaryEntities WHERE CreatedBy = @user AND CurrencyCode LIKE @code",
+                    new Dictionary<string, object> { { "@user", "tester" }, { "@code", "BK%" } }).Single());
+                unitOfWork.Commit();
+            }
+
+            Assert.Equal(new[] { "BK1", "BK2" }, Codes(x => x.CurrencyCode.StartsWith("BK")));
+        }
+
+        [Fact]
+        public void DeleteAndUpdateByExpressionTouchOnlyMatchingRows()
+        {
+            using (var unitOfWork = _factory.CreateNewConnection())
+            {
+                unitOfWork.CurrencyEntries.Add(new List<CurrencyDictionaryEntity> { Currency(105, "EX1"), Currency(106, "EX2"), Currency(107, "EX3") });
+                unitOfWork.CurrencyEntries.DeleteByExpression(x => x.CurrencyCode == "EX1");
+                unitOfWork.CurrencyEntries.UpdateByExpression(x => x.CurrencyCode == "EX2", nameof(CurrencyDictionaryEntity.CurrencyName), "zmieniona");
+                unitOfWork.Commit();
+            }
+
+            Assert.Equal(new[] { "EX2", "EX3" }, Codes(x => x.CurrencyCode.StartsWith("EX")));
+            Assert.Equal(new[] { "EX2" }, Codes(x => x.CurrencyName == "zmieniona"));
+        }
+
+        [Fact]
+        public void SynchronizeCollectionAddsUpdatesAndDeletes()
+        {
+            using (var unitOfWork = _factory.CreateNewConnection())
+            {
+                unitOfWork.CurrencyEntries.Add(new List<CurrencyDictionaryEntity> { Currency(108, "SY1"), Currency(109, "SY2") });
+                unitOfWork.Commit();
+            }
+
+            using (var unitOfWork = _factory.CreateNewConnection())
+            {
+                var original = unitOfWork.CurrencyEntries.FindWithTracking(x => x.CurrencyCode.StartsWith("SY")).ToList();
+                var modified = new List<CurrencyDictionaryEntity> { Currency(109, "SY2"), Currency(110, "SY3") };
+                modified[0].CurrencyName = "nowa";
+                unitOfWork.CurrencyEntries.SynchronizeCollection(modified, original, x => x.CurrencyDictionaryEntityId);
+                unitOfWork.Commit();
+            }
+
+            Assert.Equal(new[] { "SY2", "SY3" }, Codes(x => x.CurrencyCode.StartsWith("SY")));
+            Assert.Equal(new[] { "SY2" }, Codes(x => x.CurrencyName == "nowa"));
+        }
+
+        [Fact]
+        public void DatabaseCreatedFromTheModelHasMigrationsPending()
+        {
+            MigrationContextFactory.ContextFactory = _databases.Company;
+            var migrator = new TachoDatabaseMigrator(_databases.Company.DatabaseName, _factory);
+
+            Assert.True(migrator.IsMigrationPending());
+            Assert.True(migrator.DatabaseExists());
+        }
+
+        [Fact]
+        public void AdministrationUnitOfWorkSavesUsers()
+        {
+            var factory = new AdministrationUnitOfWorkFactory(_databases.Administration);
+            using (var unitOfWork = factory.GetConnectionForCurrentThread())
+            {
+                unitOfWork.Users.Add(new UserEntity { Login = "kierownik", Role = UserRole.Manager });
+                unitOfWork.Commit();
+            }
+
+            using (var unitOfWork = factory.CreateNewConnection(false))
+            {
+                Assert.Equal(UserRole.Manager, unitOfWork.Users.GetByExpression(x => x.Login == "kierownik").Role);
+            }
+        }
+    }
+}
