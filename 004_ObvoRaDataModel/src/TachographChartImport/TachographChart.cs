@@ -750,14 +750,14 @@ namespace ObvoRa.DataModel.TachographChartImport
                 return;
             }
 
-            TachographChartActivity newActivity = new TachographChartActivity(newActivityStartTime, newActivityStartTime + neededTimeToCutNewActivity, newActivityType, this);
+            TachographChartActivity newActivity = new TachographChartActivity(newActivityStartTime, newActivityStartTime + neededTimeToCutNewActivity, newActivityType, this, TimeSpan.Zero);
             newActivity.NoonShift = NoonShift.NoonShift;
 
             // The host has more than a minute left after the point, so it is split into three
             // parts: head, new activity, tail.
             if (startActivity.GetDurationFromPoint(newActivityStartTime) > neededTimeToCutNewActivity)
             {
-                TachographChartActivity secondPartOfCurrentActivity = new TachographChartActivity(newActivity.EndTime, startActivity.EndTime, startActivity.Type, this);
+                TachographChartActivity secondPartOfCurrentActivity = new TachographChartActivity(newActivity.EndTime, startActivity.EndTime, startActivity.Type, this, TimeSpan.Zero);
                 secondPartOfCurrentActivity.NoonShift = NoonShift.NoonShift;
 
                 int currentIndex = Activities.IndexOf(startActivity);
@@ -1059,7 +1059,7 @@ namespace ObvoRa.DataModel.TachographChartImport
                 return null;
             }
 
-            TachographChartActivity activityAfterCut = new TachographChartActivity(cutTime, activityToCut.EndTime, activityToCut.Type, this);
+            TachographChartActivity activityAfterCut = new TachographChartActivity(cutTime, activityToCut.EndTime, activityToCut.Type, this, TimeSpan.Zero);
             activityAfterCut.NoonShift = NoonShift.NoonShift;
             activityToCut.ForceNewEndTime(cutTime);
             int cutPosition = Activities.IndexOf(activityToCut);

@@ -623,7 +623,7 @@ namespace ObvoRa.DataModel.TachographChartImport
 						EndTime = chart.GetTimeInUniversalTime(chartActivity.ShiftedEndTime),
 						OdometerBegin = chartActivity.VehicleChange.OdometerStart,
 						OdometerEnd = chartActivity.VehicleChange.OdometerEnd,
-						Source = ObvoRa.DataAccess.Entities.VehiclesUsedSource.TachographChart,
+						Source = ObvoRa.DataAccess.Entities.VehiclesUsedSource.TachographChartInUtc,
 						DistanceFromTachographChart = chartActivity.VehicleChange.DistanceFromChart
 					};
 

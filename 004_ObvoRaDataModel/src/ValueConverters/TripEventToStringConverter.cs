@@ -28,12 +28,12 @@ namespace ObvoRa.DataModel.ValueConverters
 				return Resources.ChangeCountry;
 			}
 
-			if (tripEvent == TripEventEnum.ExclusionStart)
+			if (tripEvent == TripEventEnum.TripExclusionStart)
 			{
 				return Resources.TripExclusionStart;
 			}
 
-			if (tripEvent == TripEventEnum.ExclusionEnd)
+			if (tripEvent == TripEventEnum.TripExclusionEnd)
 			{
 				return Resources.TripExclusionEnd;
 			}
@@ -49,13 +49,13 @@ namespace ObvoRa.DataModel.ValueConverters
             }
 
 
-            if (tripEvent == TripEventEnum.TmsLoadingDate)
+            if (tripEvent == TripEventEnum.Loading)
             {
                 return Resources.TmsLoadingDate;
             }
 
 
-            if (tripEvent == TripEventEnum.TmsUnloadingDate)
+            if (tripEvent == TripEventEnum.Unloading)
             {
                 return Resources.TmsUnloadingDate;
             }
@@ -92,12 +92,12 @@ namespace ObvoRa.DataModel.ValueConverters
 
             if (text == Resources.TripExclusionStart)
             {
-                return TripEventEnum.ExclusionStart;
+                return TripEventEnum.TripExclusionStart;
             }
 
             if (text == Resources.TripExclusionEnd)
             {
-                return TripEventEnum.ExclusionEnd;
+                return TripEventEnum.TripExclusionEnd;
             }
 
             if (text == Resources.Arrive)
@@ -113,13 +113,13 @@ namespace ObvoRa.DataModel.ValueConverters
 
             if (text == Resources.TmsLoadingDate)
             {
-                return TripEventEnum.TmsLoadingDate;
+                return TripEventEnum.Loading;
             }
 
 
             if (text == Resources.TmsUnloadingDate)
             {
-                return TripEventEnum.TmsUnloadingDate;
+                return TripEventEnum.Unloading;
             }
 
             return TripEventEnum.ChangeCountry;

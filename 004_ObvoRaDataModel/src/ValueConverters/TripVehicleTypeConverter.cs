@@ -13,7 +13,7 @@ namespace ObvoRa.DataModel.ValueConverters
 			// A null or non-TripVehicleType value throws on this cast.
 			var vehicleType = (TripVehicleType) value;
 
-			if (vehicleType == TripVehicleType.Undefined)
+			if (vehicleType == TripVehicleType.NotSet)
 			{
 				return string.Empty;
 			}

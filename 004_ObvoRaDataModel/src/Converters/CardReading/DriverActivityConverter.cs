@@ -44,7 +44,7 @@ namespace ObvoRa.DataModel.Converters.CardReading
                     currentActivity.EquipmentCurrentDateTime = vehicle.VehicleIdentifications.FirstOrDefault()?.EquipmentCurrentDateTime;
                 }
                 DriverCardNumber driverCardNumber = new DriverCardNumber(changeInfoListOrdered[i].DriverCardNumber, changeInfoListOrdered[i].CardIssuingNationCode);
-                currentActivity.SetRelatedDriver(driverCardNumber);
+                currentActivity.SetRelatedDriver(driverCardNumber, 0);
                 driverActivities.Add(currentActivity);
             }
             // mark the activities which are connected with a ferry/train crossing condition
@@ -238,9 +238,9 @@ namespace ObvoRa.DataModel.Converters.CardReading
 
         private static bool IsManualEntry(DriverActivityChangeInfo activityChangeInfo)
         {
-            // Manual entry means a CREW driving status combined with an INSERTED card status.
+            // Manual entry means a KNOWN driving status combined with a NOT INSERTED card status.
             // Every other combination counts as recorded.
-            if (activityChangeInfo.DrivingStatus == ActivityChangeInfoBase.DriveStatus.CREW && activityChangeInfo.CardStatus == ActivityChangeInfoBase.DriverCardStatus.INSERTED)
+            if (activityChangeInfo.DrivingStatus == ActivityChangeInfoBase.DriveStatus.Known && activityChangeInfo.CardStatus == ActivityChangeInfoBase.DriverCardStatus.NotInserted)
             {
                 return true;
             }

@@ -34,7 +34,7 @@ namespace ObvoRa.DataModel.Converters.CardReading
                 {
                     // The driver slot is used as it stands, with no check for an empty card
                     // number.
-                    gnssPlaceRecord.SetRelatedDriver(new DriverCardNumber(placeRecord.cardNumberAndGenDriverSlot));
+                    gnssPlaceRecord.SetRelatedDriver(new DriverCardNumber(placeRecord.cardNumberAndGenDriverSlot), 0);
                     returnCollection.Add(gnssPlaceRecord);
                 }
 
@@ -45,7 +45,7 @@ namespace ObvoRa.DataModel.Converters.CardReading
                     var gnssPlaceRecordCodriver = CreateGnssPlaceRecord<VehicleSourceGnssPlaceRecord>(placeRecord);
                     if (gnssPlaceRecordCodriver != null)
                     {
-                        gnssPlaceRecordCodriver.SetRelatedDriver(new DriverCardNumber(placeRecord.cardNumberAndGenCodriverSlot));
+                        gnssPlaceRecordCodriver.SetRelatedDriver(new DriverCardNumber(placeRecord.cardNumberAndGenCodriverSlot), 0);
                         returnCollection.Add(gnssPlaceRecordCodriver);
                     }
                 }
@@ -70,7 +70,7 @@ namespace ObvoRa.DataModel.Converters.CardReading
                 var gnssPlaceRecord = CreateGnssPlaceRecord<VehicleSourceGnssPlaceRecord>(placeRecord);
                 if (gnssPlaceRecord != null)
                 {
-                    gnssPlaceRecord.SetRelatedDriver(new DriverCardNumber(placeRecord.cardNumberAndGenDriverSlot));
+                    gnssPlaceRecord.SetRelatedDriver(new DriverCardNumber(placeRecord.cardNumberAndGenDriverSlot), 0);
                     returnCollection.Add(gnssPlaceRecord);
                 }
 
@@ -79,7 +79,7 @@ namespace ObvoRa.DataModel.Converters.CardReading
                     var gnssPlaceRecordCodriver = CreateGnssPlaceRecord<VehicleSourceGnssPlaceRecord>(placeRecord);
                     if (gnssPlaceRecordCodriver != null)
                     {
-                        gnssPlaceRecordCodriver.SetRelatedDriver(new DriverCardNumber(placeRecord.cardNumberAndGenCodriverSlot));
+                        gnssPlaceRecordCodriver.SetRelatedDriver(new DriverCardNumber(placeRecord.cardNumberAndGenCodriverSlot), 0);
                         returnCollection.Add(gnssPlaceRecordCodriver);
                     }
                 }

@@ -56,7 +56,7 @@ namespace ObvoRa.DataModel.Converters.CardReading
                     // Each vehicle unit place is tied to the driver whose card was inserted, by
                     // card number plus issuing nation.
                     var cardNumber = place.Value.FullCardNumber.cardNumber.ToString();
-                    driverPlace.SetRelatedDriver(new DriverCardNumber(cardNumber, place.Value.FullCardNumber.cardIssuingMemberState.NationCode));
+                    driverPlace.SetRelatedDriver(new DriverCardNumber(cardNumber, place.Value.FullCardNumber.cardIssuingMemberState.NationCode), 0);
                     driverPlaces.Add(driverPlace);
                 }
             }
@@ -82,7 +82,7 @@ namespace ObvoRa.DataModel.Converters.CardReading
                 if (driverPlace != null)
                 {
                     var cardNumber = place.FullCardNumber.cardNumber.ToString();
-                    driverPlace.SetRelatedDriver(new DriverCardNumber(cardNumber, place.FullCardNumber.cardIssuingMemberState.NationCode));
+                    driverPlace.SetRelatedDriver(new DriverCardNumber(cardNumber, place.FullCardNumber.cardIssuingMemberState.NationCode), 0);
                     driverPlaces.Add(driverPlace);
                 }
             }
@@ -108,7 +108,7 @@ namespace ObvoRa.DataModel.Converters.CardReading
                 if (driverPlace != null)
                 {
                     var cardNumber = place.FullCardNumber.cardNumber.ToString();
-                    driverPlace.SetRelatedDriver(new DriverCardNumber(cardNumber, place.FullCardNumber.cardIssuingMemberState.NationCode));
+                    driverPlace.SetRelatedDriver(new DriverCardNumber(cardNumber, place.FullCardNumber.cardIssuingMemberState.NationCode), 0);
                     driverPlaces.Add(driverPlace);
                 }
             }

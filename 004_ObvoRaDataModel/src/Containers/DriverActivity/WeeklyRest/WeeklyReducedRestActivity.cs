@@ -10,13 +10,14 @@ namespace ObvoRa.DataModel.Containers.DriverActivity.WeeklyRest
         public override EventType EventType => EventType.WeeklyReducedRestActivity;
 
         /// <summary>
-        /// 24 hours from the start, moved by the ferry or train periods inside it, as in the regular rest.
+        /// Measured against the regular 45 hours (moved by the ferry or train periods inside it),
+        /// so RestDuration gives the real length of a reduced rest and the shortfall to recompense.
         /// </summary>
         public override DateTime FormalRestEndDate
         {
             get
             {
-                DateTime restEnd = StartTime + WeeklyReducedRestTime;
+                DateTime restEnd = StartTime + WeeklyRegularRestActivity.WeeklyRegularRestTime;
                 if (FerryTrainEntryStartTime != null && restEnd > FerryTrainEntryStartTime)
                     restEnd += FerryTrainEntryDuration;
                 if (FerryTrainExitStartTime != null && restEnd > FerryTrainExitStartTime)
@@ -37,7 +38,7 @@ namespace ObvoRa.DataModel.Containers.DriverActivity.WeeklyRest
         /// </summary>
         public TimeSpan GetRecompenseDuration()
         {
-            var recompense = WeeklyRegularRestActivity.WeeklyRegularRestTime - (Duration - TotalFerryTrainDriveDuration);
+            var recompense = WeeklyRegularRestActivity.WeeklyRegularRestTime + TotalFerryTrainDriveDuration - RestDuration;
             return recompense > TimeSpan.Zero ? recompense : TimeSpan.Zero;
         }
     }
