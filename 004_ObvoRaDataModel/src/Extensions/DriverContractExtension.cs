@@ -204,17 +204,17 @@ namespace ObvoRa.DataModel.Extensions
 
             if (lumpSumOptions.ReduceRatesForLeave)
             {
-                lumpSumOptionEntities.Add(new DriverLumpSumOptionEntity { Type = DriverLumpSumOptionEntity.LumpSumOptionsTypes.ReduceRatesForLeave });
+                lumpSumOptionEntities.Add(new DriverLumpSumOptionEntity { Type = DriverLumpSumOptionEntity.LumpSumOptionsTypes.ReduceRateOfAbsenceForLeave });
             }
 
             if (lumpSumOptions.ReduceRatesForNotPaidLeave)
             {
-                lumpSumOptionEntities.Add(new DriverLumpSumOptionEntity { Type = DriverLumpSumOptionEntity.LumpSumOptionsTypes.ReduceRatesForNotPaidLeave });
+                lumpSumOptionEntities.Add(new DriverLumpSumOptionEntity { Type = DriverLumpSumOptionEntity.LumpSumOptionsTypes.ReduceRateOfAbsenceForNotPaidLeave });
             }
 
             if (lumpSumOptions.ReduceRatesForSickLeave)
             {
-                lumpSumOptionEntities.Add(new DriverLumpSumOptionEntity { Type = DriverLumpSumOptionEntity.LumpSumOptionsTypes.ReduceRatesForSickLeave });
+                lumpSumOptionEntities.Add(new DriverLumpSumOptionEntity { Type = DriverLumpSumOptionEntity.LumpSumOptionsTypes.ReduceRateOfAbsenceForSickLeave });
             }
 
             if (lumpSumOptions.ReduceAdditionForEuWork)
@@ -237,11 +237,11 @@ namespace ObvoRa.DataModel.Extensions
                 lumpSumOptionEntities.Add(new DriverLumpSumOptionEntity { Type = DriverLumpSumOptionEntity.LumpSumOptionsTypes.ReduceNightWork });
             }
 
-            // The property name ReduceOverhoures maps to the ReduceOverHours type, and the reader
+            // The property name ReduceOverhoures maps to the ReduceOverhoures type, and the reader
             // uses the same pairing.
             if (lumpSumOptions.ReduceOverhoures)
             {
-                lumpSumOptionEntities.Add(new DriverLumpSumOptionEntity { Type = DriverLumpSumOptionEntity.LumpSumOptionsTypes.ReduceOverHours });
+                lumpSumOptionEntities.Add(new DriverLumpSumOptionEntity { Type = DriverLumpSumOptionEntity.LumpSumOptionsTypes.ReduceOverhoures });
             }
 
             return lumpSumOptionEntities;
@@ -260,17 +260,17 @@ namespace ObvoRa.DataModel.Extensions
 
             if (additionalRatesOptions.ReduceRatesForLeave)
             {
-                additionalRatesOptionEntities.Add(new DriverAdditionalRatesOptionEntity { Type = DriverAdditionalRatesOptionEntity.AdditionalRatesOptionsTypes.ReduceRatesForLeave });
+                additionalRatesOptionEntities.Add(new DriverAdditionalRatesOptionEntity { Type = DriverAdditionalRatesOptionEntity.AdditionalRatesOptionsTypes.ReduceAdditionalRatesForLeave });
             }
 
             if (additionalRatesOptions.ReduceRatesForNotPaidLeave)
             {
-                additionalRatesOptionEntities.Add(new DriverAdditionalRatesOptionEntity { Type = DriverAdditionalRatesOptionEntity.AdditionalRatesOptionsTypes.ReduceRatesForNotPaidLeave });
+                additionalRatesOptionEntities.Add(new DriverAdditionalRatesOptionEntity { Type = DriverAdditionalRatesOptionEntity.AdditionalRatesOptionsTypes.ReduceAdditionalRatesForNotPaidLeave });
             }
 
             if (additionalRatesOptions.ReduceRatesForSickLeave)
             {
-                additionalRatesOptionEntities.Add(new DriverAdditionalRatesOptionEntity { Type = DriverAdditionalRatesOptionEntity.AdditionalRatesOptionsTypes.ReduceRatesForSickLeave });
+                additionalRatesOptionEntities.Add(new DriverAdditionalRatesOptionEntity { Type = DriverAdditionalRatesOptionEntity.AdditionalRatesOptionsTypes.ReduceAdditionalRatesForSickLeave });
             }
 
             if (additionalRatesOptions.ReduceBonusRate)
@@ -294,21 +294,21 @@ namespace ObvoRa.DataModel.Extensions
         private static List<DriverLumpSumRateEntity> ConvertToEntity(this DriverLumpSumRates lumpSumRates)
         {
             // Each property is paired with a type tag, and ConvertToBusinessObject must use the
-            // same pairs when reading back. Here DutyRate is tagged Overtime and OvertimeRate is
-            // tagged Duty, and the reader matches those tags the same way, so a round trip keeps
+            // same pairs when reading back. Here DutyRate is tagged OvertimeRate and OvertimeRate is
+            // tagged DutyRate, and the reader matches those tags the same way, so a round trip keeps
             // each value in its property. Changing a pair on one side only would swap the two
             // amounts.
             return new List<DriverLumpSumRateEntity>
                    {
-                       lumpSumRates.AllRates.ConvertToEntity(DriverLumpSumRateEntity.LumpSumTypes.All),
-                       lumpSumRates.DutyFiftyPercentRate.ConvertToEntity(DriverLumpSumRateEntity.LumpSumTypes.Part50InOvertime),
-                       lumpSumRates.DutyOneHundredRate.ConvertToEntity(DriverLumpSumRateEntity.LumpSumTypes.Part100InOvertime),
-                       lumpSumRates.DutyRate.ConvertToEntity(DriverLumpSumRateEntity.LumpSumTypes.Overtime),
-                       lumpSumRates.NightRate.ConvertToEntity(DriverLumpSumRateEntity.LumpSumTypes.Night),
-                       lumpSumRates.NightHourRate.ConvertToEntity(DriverLumpSumRateEntity.LumpSumTypes.NightHours),
-                       lumpSumRates.OvertimeFiftyPercentRate.ConvertToEntity(DriverLumpSumRateEntity.LumpSumTypes.Part50),
-                       lumpSumRates.OvertimeOneHundredPercentRate.ConvertToEntity(DriverLumpSumRateEntity.LumpSumTypes.Part100),
-                       lumpSumRates.OvertimeRate.ConvertToEntity(DriverLumpSumRateEntity.LumpSumTypes.Duty)
+                       lumpSumRates.AllRates.ConvertToEntity(DriverLumpSumRateEntity.LumpSumTypes.AllRates),
+                       lumpSumRates.DutyFiftyPercentRate.ConvertToEntity(DriverLumpSumRateEntity.LumpSumTypes.DutyFiftyPercentRate),
+                       lumpSumRates.DutyOneHundredRate.ConvertToEntity(DriverLumpSumRateEntity.LumpSumTypes.DutyOneHundredRate),
+                       lumpSumRates.DutyRate.ConvertToEntity(DriverLumpSumRateEntity.LumpSumTypes.OvertimeRate),
+                       lumpSumRates.NightRate.ConvertToEntity(DriverLumpSumRateEntity.LumpSumTypes.NightRate),
+                       lumpSumRates.NightHourRate.ConvertToEntity(DriverLumpSumRateEntity.LumpSumTypes.NightHourRate),
+                       lumpSumRates.OvertimeFiftyPercentRate.ConvertToEntity(DriverLumpSumRateEntity.LumpSumTypes.OvertimeFiftyPercentRate),
+                       lumpSumRates.OvertimeOneHundredPercentRate.ConvertToEntity(DriverLumpSumRateEntity.LumpSumTypes.OvertimeOneHundredPercentRate),
+                       lumpSumRates.OvertimeRate.ConvertToEntity(DriverLumpSumRateEntity.LumpSumTypes.DutyRate)
                    };
         }
 
@@ -320,15 +320,15 @@ namespace ObvoRa.DataModel.Extensions
         {
             return new List<DriverLumpSumRateSnapshotEntity>()
                    {
-                       lumpSumRates.AllRates.ConvertToEntity(DriverLumpSumRateEntity.LumpSumTypes.All).ConvertToSnapshotEntity(),
-                       lumpSumRates.DutyFiftyPercentRate.ConvertToEntity(DriverLumpSumRateEntity.LumpSumTypes.Part50InOvertime).ConvertToSnapshotEntity(),
-                       lumpSumRates.DutyOneHundredRate.ConvertToEntity(DriverLumpSumRateEntity.LumpSumTypes.Part100InOvertime).ConvertToSnapshotEntity(),
-                       lumpSumRates.DutyRate.ConvertToEntity(DriverLumpSumRateEntity.LumpSumTypes.Overtime).ConvertToSnapshotEntity(),
-                       lumpSumRates.NightRate.ConvertToEntity(DriverLumpSumRateEntity.LumpSumTypes.Night).ConvertToSnapshotEntity(),
-                       lumpSumRates.NightHourRate.ConvertToEntity(DriverLumpSumRateEntity.LumpSumTypes.NightHours).ConvertToSnapshotEntity(),
-                       lumpSumRates.OvertimeFiftyPercentRate.ConvertToEntity(DriverLumpSumRateEntity.LumpSumTypes.Part50).ConvertToSnapshotEntity(),
-                       lumpSumRates.OvertimeOneHundredPercentRate.ConvertToEntity(DriverLumpSumRateEntity.LumpSumTypes.Part100).ConvertToSnapshotEntity(),
-                       lumpSumRates.OvertimeRate.ConvertToEntity(DriverLumpSumRateEntity.LumpSumTypes.Duty).ConvertToSnapshotEntity()
+                       lumpSumRates.AllRates.ConvertToEntity(DriverLumpSumRateEntity.LumpSumTypes.AllRates).ConvertToSnapshotEntity(),
+                       lumpSumRates.DutyFiftyPercentRate.ConvertToEntity(DriverLumpSumRateEntity.LumpSumTypes.DutyFiftyPercentRate).ConvertToSnapshotEntity(),
+                       lumpSumRates.DutyOneHundredRate.ConvertToEntity(DriverLumpSumRateEntity.LumpSumTypes.DutyOneHundredRate).ConvertToSnapshotEntity(),
+                       lumpSumRates.DutyRate.ConvertToEntity(DriverLumpSumRateEntity.LumpSumTypes.OvertimeRate).ConvertToSnapshotEntity(),
+                       lumpSumRates.NightRate.ConvertToEntity(DriverLumpSumRateEntity.LumpSumTypes.NightRate).ConvertToSnapshotEntity(),
+                       lumpSumRates.NightHourRate.ConvertToEntity(DriverLumpSumRateEntity.LumpSumTypes.NightHourRate).ConvertToSnapshotEntity(),
+                       lumpSumRates.OvertimeFiftyPercentRate.ConvertToEntity(DriverLumpSumRateEntity.LumpSumTypes.OvertimeFiftyPercentRate).ConvertToSnapshotEntity(),
+                       lumpSumRates.OvertimeOneHundredPercentRate.ConvertToEntity(DriverLumpSumRateEntity.LumpSumTypes.OvertimeOneHundredPercentRate).ConvertToSnapshotEntity(),
+                       lumpSumRates.OvertimeRate.ConvertToEntity(DriverLumpSumRateEntity.LumpSumTypes.DutyRate).ConvertToSnapshotEntity()
                    };
         }
 
@@ -504,14 +504,14 @@ namespace ObvoRa.DataModel.Extensions
             var driverLumpSumOptions = new DriverLumpSumOptions
                                        {
                                            IsNotifying = false,
-                                           ReduceRatesForLeave = entities.Exists(entity => entity.Type == DriverLumpSumOptionEntity.LumpSumOptionsTypes.ReduceRatesForLeave),
-                                           ReduceRatesForNotPaidLeave = entities.Exists(entity => entity.Type == DriverLumpSumOptionEntity.LumpSumOptionsTypes.ReduceRatesForNotPaidLeave),
-                                           ReduceRatesForSickLeave = entities.Exists(entity => entity.Type == DriverLumpSumOptionEntity.LumpSumOptionsTypes.ReduceRatesForSickLeave),
+                                           ReduceRatesForLeave = entities.Exists(entity => entity.Type == DriverLumpSumOptionEntity.LumpSumOptionsTypes.ReduceRateOfAbsenceForLeave),
+                                           ReduceRatesForNotPaidLeave = entities.Exists(entity => entity.Type == DriverLumpSumOptionEntity.LumpSumOptionsTypes.ReduceRateOfAbsenceForNotPaidLeave),
+                                           ReduceRatesForSickLeave = entities.Exists(entity => entity.Type == DriverLumpSumOptionEntity.LumpSumOptionsTypes.ReduceRateOfAbsenceForSickLeave),
                                            ReduceAdditionForEuWork = entities.Exists(entity => entity.Type == DriverLumpSumOptionEntity.LumpSumOptionsTypes.ReduceAdditionForEuWork),
                                            ReduceAllRates = entities.Exists(entity => entity.Type == DriverLumpSumOptionEntity.LumpSumOptionsTypes.ReduceAllRates),
                                            ReduceDuty = entities.Exists(entity => entity.Type == DriverLumpSumOptionEntity.LumpSumOptionsTypes.ReduceDuty),
                                            ReduceNightWork = entities.Exists(entity => entity.Type == DriverLumpSumOptionEntity.LumpSumOptionsTypes.ReduceNightWork),
-                                           ReduceOverhoures = entities.Exists(entity => entity.Type == DriverLumpSumOptionEntity.LumpSumOptionsTypes.ReduceOverHours)
+                                           ReduceOverhoures = entities.Exists(entity => entity.Type == DriverLumpSumOptionEntity.LumpSumOptionsTypes.ReduceOverhoures)
                                        };
 
             // Notifications are turned back on only after every flag is set, so loading raises no
@@ -533,9 +533,9 @@ namespace ObvoRa.DataModel.Extensions
             var driverAdditionalRatesOptions = new DriverAdditionalRatesOptions
                                                {
                                                    IsNotifying = false,
-                                                   ReduceRatesForLeave = entities.Exists(entity => entity.Type == DriverAdditionalRatesOptionEntity.AdditionalRatesOptionsTypes.ReduceRatesForLeave),
-                                                   ReduceRatesForNotPaidLeave = entities.Exists(entity => entity.Type == DriverAdditionalRatesOptionEntity.AdditionalRatesOptionsTypes.ReduceRatesForNotPaidLeave),
-                                                   ReduceRatesForSickLeave = entities.Exists(entity => entity.Type == DriverAdditionalRatesOptionEntity.AdditionalRatesOptionsTypes.ReduceRatesForSickLeave),
+                                                   ReduceRatesForLeave = entities.Exists(entity => entity.Type == DriverAdditionalRatesOptionEntity.AdditionalRatesOptionsTypes.ReduceAdditionalRatesForLeave),
+                                                   ReduceRatesForNotPaidLeave = entities.Exists(entity => entity.Type == DriverAdditionalRatesOptionEntity.AdditionalRatesOptionsTypes.ReduceAdditionalRatesForNotPaidLeave),
+                                                   ReduceRatesForSickLeave = entities.Exists(entity => entity.Type == DriverAdditionalRatesOptionEntity.AdditionalRatesOptionsTypes.ReduceAdditionalRatesForSickLeave),
                                                    ReduceBonusRate = entities.Exists(entity => entity.Type == DriverAdditionalRatesOptionEntity.AdditionalRatesOptionsTypes.ReduceBonusRate),
                                                    ReduceRewardRate = entities.Exists(entity => entity.Type == DriverAdditionalRatesOptionEntity.AdditionalRatesOptionsTypes.ReduceRewardRate)
                                                };
@@ -582,7 +582,7 @@ namespace ObvoRa.DataModel.Extensions
             driverAdditionalRates.DrivingHoursRate = drivingHoursRateEntity == null ? new DriverDrivingHoursAdditionalRate() : drivingHoursRateEntity.ConvertToDriverDrivingHoursObject();
             driverAdditionalRates.DrivingHoursRate.IsNotifying = true;
 
-            var euWorkRateEntity = additionalRatesEntity.FirstOrDefault(rate => rate.Type == DriverAdditionalRateEntity.RatesTypes.EUWork);
+            var euWorkRateEntity = additionalRatesEntity.FirstOrDefault(rate => rate.Type == DriverAdditionalRateEntity.RatesTypes.EuWorkHours);
             driverAdditionalRates.EuWorkRate = euWorkRateEntity == null ? new DriverEuWorkAdditionalData() : euWorkRateEntity.ConvertToDriverEUWorkObject();
             driverAdditionalRates.EuWorkRate.IsNotifying = true;
 
@@ -606,41 +606,41 @@ namespace ObvoRa.DataModel.Extensions
             // type gives a default lump sum. These are amount-based for All, Overtime, Night and
             // Duty, and time-based for the others. The type a property reads must be the one
             // ConvertToEntity wrote for it.
-            var allRatesEntity = lumpSumRatesEntities.FirstOrDefault(rate => rate.Type == DriverLumpSumRateEntity.LumpSumTypes.All);
+            var allRatesEntity = lumpSumRatesEntities.FirstOrDefault(rate => rate.Type == DriverLumpSumRateEntity.LumpSumTypes.AllRates);
             driverLumpSumRates.AllRates = allRatesEntity == null ? new DriverAmountLumpSum() : allRatesEntity.ConvertToAmountLumpSumObject();
             driverLumpSumRates.AllRates.IsNotifying = true;
 
-            var dutyFiftyPercentRate = lumpSumRatesEntities.FirstOrDefault(rate => rate.Type == DriverLumpSumRateEntity.LumpSumTypes.Part50InOvertime);
+            var dutyFiftyPercentRate = lumpSumRatesEntities.FirstOrDefault(rate => rate.Type == DriverLumpSumRateEntity.LumpSumTypes.DutyFiftyPercentRate);
             driverLumpSumRates.DutyFiftyPercentRate = dutyFiftyPercentRate == null ? new DriverTimeLumpSum() : dutyFiftyPercentRate.ConvertToTimeLumpSumObject();
             driverLumpSumRates.DutyFiftyPercentRate.IsNotifying = true;
 
-            var dutyOneHundredPercentRate = lumpSumRatesEntities.FirstOrDefault(rate => rate.Type == DriverLumpSumRateEntity.LumpSumTypes.Part100InOvertime);
+            var dutyOneHundredPercentRate = lumpSumRatesEntities.FirstOrDefault(rate => rate.Type == DriverLumpSumRateEntity.LumpSumTypes.DutyOneHundredRate);
             driverLumpSumRates.DutyOneHundredRate = dutyOneHundredPercentRate == null ? new DriverTimeLumpSum() : dutyOneHundredPercentRate.ConvertToTimeLumpSumObject();
             driverLumpSumRates.DutyOneHundredRate.IsNotifying = true;
 
-            // The Overtime tag is read into DutyRate, matching the pair used when saving.
-            var dutyEntity = lumpSumRatesEntities.FirstOrDefault(rate => rate.Type == DriverLumpSumRateEntity.LumpSumTypes.Overtime);
+            // The OvertimeRate tag is read into DutyRate, matching the pair used when saving.
+            var dutyEntity = lumpSumRatesEntities.FirstOrDefault(rate => rate.Type == DriverLumpSumRateEntity.LumpSumTypes.OvertimeRate);
             driverLumpSumRates.DutyRate = dutyEntity == null ? new DriverAmountLumpSum() : dutyEntity.ConvertToAmountLumpSumObject();
             driverLumpSumRates.DutyRate.IsNotifying = true;
 
-            var nightRateEntity = lumpSumRatesEntities.FirstOrDefault(rate => rate.Type == DriverLumpSumRateEntity.LumpSumTypes.Night);
+            var nightRateEntity = lumpSumRatesEntities.FirstOrDefault(rate => rate.Type == DriverLumpSumRateEntity.LumpSumTypes.NightRate);
             driverLumpSumRates.NightRate = nightRateEntity == null ? new DriverAmountLumpSum() : nightRateEntity.ConvertToAmountLumpSumObject();
             driverLumpSumRates.NightRate.IsNotifying = true;
 
-            var nightHourRateEntity = lumpSumRatesEntities.FirstOrDefault(rate => rate.Type == DriverLumpSumRateEntity.LumpSumTypes.NightHours);
+            var nightHourRateEntity = lumpSumRatesEntities.FirstOrDefault(rate => rate.Type == DriverLumpSumRateEntity.LumpSumTypes.NightHourRate);
             driverLumpSumRates.NightHourRate = nightHourRateEntity == null ? new DriverTimeLumpSum() : nightHourRateEntity.ConvertToTimeLumpSumObject();
             driverLumpSumRates.NightHourRate.IsNotifying = true;
 
-            var overTimeFiftyPercentRateEntity = lumpSumRatesEntities.FirstOrDefault(rate => rate.Type == DriverLumpSumRateEntity.LumpSumTypes.Part50);
+            var overTimeFiftyPercentRateEntity = lumpSumRatesEntities.FirstOrDefault(rate => rate.Type == DriverLumpSumRateEntity.LumpSumTypes.OvertimeFiftyPercentRate);
             driverLumpSumRates.OvertimeFiftyPercentRate = overTimeFiftyPercentRateEntity == null ? new DriverTimeLumpSum() : overTimeFiftyPercentRateEntity.ConvertToTimeLumpSumObject();
             driverLumpSumRates.OvertimeFiftyPercentRate.IsNotifying = true;
 
-            var overTimeOneHundredPercentRateEntity = lumpSumRatesEntities.FirstOrDefault(rate => rate.Type == DriverLumpSumRateEntity.LumpSumTypes.Part100);
+            var overTimeOneHundredPercentRateEntity = lumpSumRatesEntities.FirstOrDefault(rate => rate.Type == DriverLumpSumRateEntity.LumpSumTypes.OvertimeOneHundredPercentRate);
             driverLumpSumRates.OvertimeOneHundredPercentRate = overTimeOneHundredPercentRateEntity == null ? new DriverTimeLumpSum() : overTimeOneHundredPercentRateEntity.ConvertToTimeLumpSumObject();
             driverLumpSumRates.OvertimeOneHundredPercentRate.IsNotifying = true;
 
-            // The Duty tag is read into OvertimeRate, matching the pair used when saving.
-            var overTimeRateEntity = lumpSumRatesEntities.FirstOrDefault(rate => rate.Type == DriverLumpSumRateEntity.LumpSumTypes.Duty);
+            // The DutyRate tag is read into OvertimeRate, matching the pair used when saving.
+            var overTimeRateEntity = lumpSumRatesEntities.FirstOrDefault(rate => rate.Type == DriverLumpSumRateEntity.LumpSumTypes.DutyRate);
             driverLumpSumRates.OvertimeRate = overTimeRateEntity == null ? new DriverAmountLumpSum() : overTimeRateEntity.ConvertToAmountLumpSumObject();
             driverLumpSumRates.OvertimeRate.IsNotifying = true;
 

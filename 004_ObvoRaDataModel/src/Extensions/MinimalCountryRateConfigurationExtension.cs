@@ -152,7 +152,7 @@ namespace ObvoRa.DataModel.Extensions
                     RateCurrency = x.RateCurrency != null ? x.RateCurrency.ConvertToCurrencyObject() : null,
                     RateType = x.RateType,
                     RateValue = x.RateValue,
-                    DriverQualifications = (FranceDriverQualificationsType)(x.DriverQualifications ?? (int)FranceDriverQualificationsType.Wszystkie)
+                    DriverQualifications = (FranceDriverQualificationsType)(x.DriverQualifications ?? (int)FranceDriverQualificationsType.NotSet)
                 }).ToList(),
             };
             ConvertMinimalBaseToBusinessObject(entity, model);
@@ -177,7 +177,7 @@ namespace ObvoRa.DataModel.Extensions
                     RateCurrency = x.RateCurrency != null ? x.RateCurrency.ConvertToCurrencyObject() : null,
                     RateType = x.RateType,
                     RateValue = x.RateValue,
-                    DriverQualifications = (LuxembourgDriverQualificationsType)(x.DriverQualifications ?? (int)LuxembourgDriverQualificationsType.Wszystkie)
+                    DriverQualifications = (LuxembourgDriverQualificationsType)(x.DriverQualifications ?? (int)LuxembourgDriverQualificationsType.NotSet)
                 }).ToList(),
             };
             ConvertMinimalBaseToBusinessObject(entity, model);
@@ -207,7 +207,7 @@ namespace ObvoRa.DataModel.Extensions
                     RateCurrency = x.RateCurrency != null ? x.RateCurrency.ConvertToCurrencyObject() : null,
                     RateType = x.RateType,
                     RateValue = x.RateValue,
-                    DriverQualifications = (FinlandDriverQualificationsType)(x.DriverQualifications ?? (int)FinlandDriverQualificationsType.Wszystkie),
+                    DriverQualifications = (FinlandDriverQualificationsType)(x.DriverQualifications ?? (int)FinlandDriverQualificationsType.NotSet),
                     DriverYears = (DataAccess.Entities.DriverWorkYearsPeriods)x.DriverWorkYears
                 }).ToList(),
             };
@@ -233,7 +233,7 @@ namespace ObvoRa.DataModel.Extensions
                     RateCurrency = x.RateCurrency != null ? x.RateCurrency.ConvertToCurrencyObject() : null,
                     RateType = x.RateType,
                     RateValue = x.RateValue,
-                    DriverQualifications = (AustriaDriverQualificationsType)(x.DriverQualifications ?? (int)AustriaDriverQualificationsType.Wszystkie),
+                    DriverQualifications = (AustriaDriverQualificationsType)(x.DriverQualifications ?? (int)AustriaDriverQualificationsType.NotSet),
                     DriverYears = (DataAccess.Entities.DriverWorkYearsPeriods)x.DriverWorkYears
                 }).ToList(),
             };
@@ -259,7 +259,7 @@ namespace ObvoRa.DataModel.Extensions
                     RateCurrency = x.RateCurrency != null ? x.RateCurrency.ConvertToCurrencyObject() : null,
                     RateType = x.RateType,
                     RateValue = x.RateValue,
-                    DriverQualifications = (BelgiumDriverQualificationsType)(x.DriverQualifications ?? (int)BelgiumDriverQualificationsType.Wszystkie)
+                    DriverQualifications = (BelgiumDriverQualificationsType)(x.DriverQualifications ?? (int)BelgiumDriverQualificationsType.NotSet)
                 }).ToList(),
             };
             ConvertMinimalBaseToBusinessObject(entity, model);
@@ -284,7 +284,7 @@ namespace ObvoRa.DataModel.Extensions
                     RateCurrency = x.RateCurrency != null ? x.RateCurrency.ConvertToCurrencyObject() : null,
                     RateType = x.RateType,
                     RateValue = x.RateValue,
-                    DriverQualifications = (DenmarkDriverQualificationsType)(x.DriverQualifications ?? (int)DenmarkDriverQualificationsType.Wszystkie)
+                    DriverQualifications = (DenmarkDriverQualificationsType)(x.DriverQualifications ?? (int)DenmarkDriverQualificationsType.NotSet)
                 }).ToList(),
             };
             ConvertMinimalBaseToBusinessObject(entity, model);
@@ -309,7 +309,7 @@ namespace ObvoRa.DataModel.Extensions
                     RateCurrency = x.RateCurrency != null ? x.RateCurrency.ConvertToCurrencyObject() : null,
                     RateType = x.RateType,
                     RateValue = x.RateValue,
-                    DriverQualifications = (ItalyDriverQualificationsType)(x.DriverQualifications ?? (int)ItalyDriverQualificationsType.Wszystkie)
+                    DriverQualifications = (ItalyDriverQualificationsType)(x.DriverQualifications ?? (int)ItalyDriverQualificationsType.NotSet)
                 }).ToList(),
             };
             ConvertMinimalBaseToBusinessObject(entity, model);

@@ -83,7 +83,7 @@ namespace ObvoRa.DataModel.Extensions
             // item carries its own component type, so loading does not depend on this order.
             amountsEntity.Components.Add(model.AmountBasis.ConvertToEntity(amountsEntity));
             // Both deduction lists are saved with their own AmountComponentType. On load, the
-            // Deduction type is split again by day type, so which list an item returns to depends
+            // DeductionForNotPaidLeave type is split again by day type, so which list an item returns to depends
             // on its DayType.
             amountsEntity.Components.AddRange(model.Deductions.GetAllDecutions()
                 .ToList()
@@ -447,9 +447,9 @@ namespace ObvoRa.DataModel.Extensions
         {
             switch (componentType)
             {
-                // Month-bonus basis entries are loaded into the regular deductions list, not into
-                // AmountBasis.
-                case TimesheetAmountComponentType.BasisWithMonthBonus:
+                // Regular deductions (paid day types) are loaded straight into the regular deductions
+                // list.
+                case TimesheetAmountComponentType.Deductions:
                     // A missing day type becomes enum value 0, and missing days and work time
                     // become 0.
                     timesheetAmounts.Deductions.AddDeduction(new TimesheetAmountsDeduction((DriverDayType)(component.DriverDayType ?? 0),
@@ -459,7 +459,7 @@ namespace ObvoRa.DataModel.Extensions
                         component.Days ?? 0,
                         new TimeSpan(component.WorkTimeDuration ?? 0)));
                     break;
-                case TimesheetAmountComponentType.Deduction:
+                case TimesheetAmountComponentType.DeductionForNotPaidLeave:
                 {
                     // Unpaid leave and unpaid sick days go to the separate container. All other
                     // deductions go to the regular one.
@@ -477,7 +477,7 @@ namespace ObvoRa.DataModel.Extensions
                         new TimeSpan(component.WorkTimeDuration ?? 0)));
                     break;
                 }
-                case TimesheetAmountComponentType.Basis:
+                case TimesheetAmountComponentType.BaseAmount:
                     // There is only one basis, so a second Basis record replaces the first. This
                     // reads Contract.Type, so Contract must be non-null.
                     timesheetAmounts.AmountBasis = new TimesheetAmountBasis(
@@ -489,19 +489,19 @@ namespace ObvoRa.DataModel.Extensions
                         component.Rates.ConvertAll(x => x.ConvertToModel()), component.CalculationUnit,
                         new TimeSpan(component.Duration));
                     break;
-                case TimesheetAmountComponentType.NightHoursWorked:
+                case TimesheetAmountComponentType.NightWork:
                     var nightWorkAmountComponent = new TimesheetNightHoursWorkAmountComponent(
                         component.Rates.ConvertAll(x => x.ConvertToModel()), component.CalculationUnit,
                         new TimeSpan(component.Duration));
                     timesheetAmounts.AllAdditionalAmounts.AddAmountsForEvent(nightWorkAmountComponent);
                     break;
-                case TimesheetAmountComponentType.Duty50Percent:
+                case TimesheetAmountComponentType.Duty50:
                     var duty50Component = new TimesheetDuty50AmountComponent(
                         component.Rates.ConvertAll(x => x.ConvertToModel()), component.CalculationUnit,
                         new TimeSpan(component.Duration));
                     timesheetAmounts.AllAdditionalAmounts.AddAmountsForEvent(duty50Component);
                     break;
-                case TimesheetAmountComponentType.Duty100Percent:
+                case TimesheetAmountComponentType.Duty100:
                     var duty100Component = new TimesheetDuty100AmountComponent(
                         component.Rates.ConvertAll(x => x.ConvertToModel()), component.CalculationUnit,
                         new TimeSpan(component.Duration));
@@ -519,19 +519,19 @@ namespace ObvoRa.DataModel.Extensions
                         new TimeSpan(component.Duration));
                     timesheetAmounts.AllAdditionalAmounts.AddAmountsForEvent(rewardAmountComponent);
                     break;
-                case TimesheetAmountComponentType.OverPlan:
+                case TimesheetAmountComponentType.OverPlanPayment:
                     var overPlanAmountComponent = new TimesheetOverPlanAmountComponent(
                         component.Rates.ConvertAll(x => x.ConvertToModel()), component.CalculationUnit,
                         new TimeSpan(component.Duration));
                     timesheetAmounts.AllAdditionalAmounts.AddAmountsForEvent(overPlanAmountComponent);
                     break;
-                case TimesheetAmountComponentType.Overtime50Percent:
+                case TimesheetAmountComponentType.Overtime50WithAddition:
                     var overtime50AmountComponent = new TimesheetOvertime50WithAdditionAmountComponent(
                         component.Rates.ConvertAll(x => x.ConvertToModel()), component.CalculationUnit,
                         new TimeSpan(component.Duration));
                     timesheetAmounts.AllAdditionalAmounts.AddAmountsForEvent(overtime50AmountComponent);
                     break;
-                case TimesheetAmountComponentType.Overtime100Percent:
+                case TimesheetAmountComponentType.Overtime100WithAddition:
                     var overtime100AmountComponent = new TimesheetOvertime100WithAdditionAmountComponent(
                         component.Rates.ConvertAll(x => x.ConvertToModel()), component.CalculationUnit,
                         new TimeSpan(component.Duration));
@@ -549,7 +549,7 @@ namespace ObvoRa.DataModel.Extensions
                         new TimeSpan(component.Duration));
                     timesheetAmounts.AllAdditionalAmounts.AddAmountsForEvent(euWorkToPayAmountComponent);
                     break;
-                case TimesheetAmountComponentType.FixToMinimalAmount:
+                case TimesheetAmountComponentType.FixToMinimal:
                     // This component receives the whole model, which is still being filled at this
                     // point. Components that appear later in the collection have not been added
                     // yet.
@@ -558,7 +558,7 @@ namespace ObvoRa.DataModel.Extensions
                         new TimeSpan(component.Duration), timesheetAmounts);
                     timesheetAmounts.AllAdditionalAmounts.AddAmountsForEvent(fixToMinimalAmountComponent);
                     break;
-                case TimesheetAmountComponentType.WeekOvertimeWork:
+                case TimesheetAmountComponentType.WeekOvertime:
                     var weekOvertimeAmountComponent = new TimesheetWeekOvertimeAmountComponent(
                         component.Rates.ConvertAll(x => x.ConvertToModel()), component.CalculationUnit,
                         new TimeSpan(component.Duration));
@@ -570,7 +570,7 @@ namespace ObvoRa.DataModel.Extensions
                         new TimeSpan(component.Duration));
                     timesheetAmounts.AllAdditionalAmounts.AddAmountsForEvent(holidayAmountComponent);
                     break;
-                case TimesheetAmountComponentType.LumpSumAccumulate:
+                case TimesheetAmountComponentType.LumpSumAllRates:
                     var lumpSumAccumulateAmountComponent = new TimesheetLumpSumAllRatesAmountComponent(
                         component.Rates.ConvertAll(x => x.ConvertToModel()), component.CalculationUnit,
                         new TimeSpan(component.Duration));
@@ -582,13 +582,13 @@ namespace ObvoRa.DataModel.Extensions
                         new TimeSpan(component.Duration));
                     timesheetAmounts.LumpSumAmounts.AddAmountsForEvent(lumpSumNightWorkAmountComponent);
                     break;
-                case TimesheetAmountComponentType.LumpSumOvertime50Percent:
+                case TimesheetAmountComponentType.LumpSumOvertime50:
                     var lumpSumOvertime50AmountComponent = new TimesheetLumpSumOvertime50AmountComponent(
                         component.Rates.ConvertAll(x => x.ConvertToModel()), component.CalculationUnit,
                         new TimeSpan(component.Duration));
                     timesheetAmounts.LumpSumAmounts.AddAmountsForEvent(lumpSumOvertime50AmountComponent);
                     break;
-                case TimesheetAmountComponentType.LumpSumOvertime100Percent:
+                case TimesheetAmountComponentType.LumpSumOvertime100:
                     var lumpSumOvertime100AmountComponent = new TimesheetLumpSumOvertime100AmountComponent(
                         component.Rates.ConvertAll(x => x.ConvertToModel()), component.CalculationUnit,
                         new TimeSpan(component.Duration));
@@ -600,43 +600,43 @@ namespace ObvoRa.DataModel.Extensions
                         new TimeSpan(component.Duration));
                     timesheetAmounts.LumpSumAmounts.AddAmountsForEvent(lumpSumDutyAmountComponent);
                     break;
-                case TimesheetAmountComponentType.LumpSumDuty50Percent:
+                case TimesheetAmountComponentType.LumpSumDuty50:
                     var lumpSumDuty50AmountComponent = new TimesheetLumpSumDuty50AmountComponent(
                         component.Rates.ConvertAll(x => x.ConvertToModel()), component.CalculationUnit,
                         new TimeSpan(component.Duration));
                     timesheetAmounts.LumpSumAmounts.AddAmountsForEvent(lumpSumDuty50AmountComponent);
                     break;
-                case TimesheetAmountComponentType.LumpSumDuty100Percent:
+                case TimesheetAmountComponentType.LumpSumDuty100:
                     var lumpSumDuty100AmountComponent = new TimesheetLumpSumDuty100AmountComponent(
                         component.Rates.ConvertAll(x => x.ConvertToModel()), component.CalculationUnit,
                         new TimeSpan(component.Duration));
                     timesheetAmounts.LumpSumAmounts.AddAmountsForEvent(lumpSumDuty100AmountComponent);
                     break;
-                case TimesheetAmountComponentType.LumpSumOverTimeWork:
+                case TimesheetAmountComponentType.LumpSumOvertime:
                     var lumpSumOvertimeAmountComponent = new TimesheetLumpSumOvertimeRateAmountComponent(
                         component.Rates.ConvertAll(x => x.ConvertToModel()), component.CalculationUnit,
                         new TimeSpan(component.Duration));
                     timesheetAmounts.LumpSumAmounts.AddAmountsForEvent(lumpSumOvertimeAmountComponent);
                     break;
-                case TimesheetAmountComponentType.OvertimeRate50Percent:
+                case TimesheetAmountComponentType.Overtime50:
                     var overtimeRate50AmountComponent = new TimesheetOvertime50AmountComponent(
                         component.Rates.ConvertAll(x => x.ConvertToModel()), component.CalculationUnit,
                         new TimeSpan(component.Duration));
                     timesheetAmounts.AllAdditionalAmounts.AddAmountsForEvent(overtimeRate50AmountComponent);
                     break;
-                case TimesheetAmountComponentType.OvertimeRate100Percent:
+                case TimesheetAmountComponentType.Overtime100:
                     var overtimeRate100AmountComponent = new TimesheetOvertime100AmountComponent(
                         component.Rates.ConvertAll(x => x.ConvertToModel()), component.CalculationUnit,
                         new TimeSpan(component.Duration));
                     timesheetAmounts.AllAdditionalAmounts.AddAmountsForEvent(overtimeRate100AmountComponent);
                     break;
-                case TimesheetAmountComponentType.AdditionOvertimeWork50Percent:
+                case TimesheetAmountComponentType.AdditionForOvertime50:
                     var additionOvertimeWork50AmountComponent = new TimesheetAdditionForOvertime50AmountComponent(
                         component.Rates.ConvertAll(x => x.ConvertToModel()), component.CalculationUnit,
                         new TimeSpan(component.Duration));
                     timesheetAmounts.AllAdditionalAmounts.AddAmountsForEvent(additionOvertimeWork50AmountComponent);
                     break;
-                case TimesheetAmountComponentType.AdditionOvertimeWork100Percent:
+                case TimesheetAmountComponentType.AdditionForOvertime100:
                     var additionOvertimeWork100AmountComponent = new TimesheetAdditionForOvertime100AmountComponent(
                         component.Rates.ConvertAll(x => x.ConvertToModel()), component.CalculationUnit,
                         new TimeSpan(component.Duration));
@@ -645,7 +645,7 @@ namespace ObvoRa.DataModel.Extensions
                 // Previous-month components need ComponentMonth. Value throws
                 // InvalidOperationException when the stored month is null.
                 case TimesheetAmountComponentType
-                    .NotReturnedOvertimeFromPreviousMonthWorkingWithOvertimeAddition50Percent:
+                    .AdditionForNotReturnedOvertime50:
                     var notReturnedOvertimeFromPreviousMonthWorkingWithOvertimeAddition50AmountComponent =
                         new TimesheetAdditionForNotReturnedOvertime50AmountComponent(
                             component.ComponentMonth.Value,
@@ -656,7 +656,7 @@ namespace ObvoRa.DataModel.Extensions
                         notReturnedOvertimeFromPreviousMonthWorkingWithOvertimeAddition50AmountComponent);
                     break;
                 case TimesheetAmountComponentType
-                    .NotReturnedOvertimeFromPreviousMonthWorkingWithOvertimeAddition100Percent:
+                    .AdditionForNotReturnedOvertime100:
                     var notReturnedOvertimeFromPreviousMonthAmountComponent =
                         new TimesheetAdditionForNotReturnedOvertime100AmountComponent(
                             component.ComponentMonth.Value,
@@ -666,7 +666,7 @@ namespace ObvoRa.DataModel.Extensions
                     timesheetAmounts.AllUnsettledAmountsFromPreviousMonths.AddAmountsForEvent(
                         notReturnedOvertimeFromPreviousMonthAmountComponent);
                     break;
-                case TimesheetAmountComponentType.AdditionalBonus:
+                case TimesheetAmountComponentType.AdditionalBounsAmountComponent:
                     // The bonus subtype is restored from the generic ComponentType column, which
                     // the saver fills from GetComponentSubType.
                     var additonalBonusComponent = new TimesheetAdditionalBounsAmountComponent(
@@ -677,7 +677,7 @@ namespace ObvoRa.DataModel.Extensions
                     timesheetAmounts.AdditionalBonuses.AddAdditionalBonus(
                         additonalBonusComponent);
                     break;
-                case TimesheetAmountComponentType.AdditionForLeave:
+                case TimesheetAmountComponentType.AdditionForLeaveComponent:
                     // For leave additions, the same ComponentType column holds a DriverDayType
                     // value.
                     var additonForLeaveComponent = new TimesheetAdditionForLeaveComponent(
@@ -685,7 +685,7 @@ namespace ObvoRa.DataModel.Extensions
                         new TimeSpan(component.Duration)) {DayType = (DriverDayType)component.ComponentType};
                     timesheetAmounts.AdditionForLeaves.AddAdditionForLeave(additonForLeaveComponent);
                     break;
-                case TimesheetAmountComponentType.AdditionForDriving:
+                case TimesheetAmountComponentType.DrivingHoursRatesComponent:
                     var additonForDrivingComponent = new TimesheetAdditionForDrivingAmountComponent(
                         component.Rates.ConvertAll(x => x.ConvertToModel()), component.CalculationUnit,
                         new TimeSpan(component.Duration));

@@ -326,45 +326,45 @@ namespace ObvoRa.DataModel.Extensions
             // component type needs a case both here and in the save list.
             switch (entity.ComponentType)
             {
-                case TimesheetAmountComponentType.DutyLumpSum:
+                case TimesheetAmountComponentType.ForeignCountryDutyLumpSum:
                     foreignAmounts.AdditionalAmountsForDutyLumpSum.Add(new TimesheetAmountsForeignCountryDutyLumpSumComponent(foreignAmounts.Country, rate, entity.UnitType)
                     { Duration = new TimeSpan(entity.Duration) });
                     break;
-                case TimesheetAmountComponentType.OvertimeLumpSum:
+                case TimesheetAmountComponentType.ForeignCountryOvertimeLumpSum:
                     foreignAmounts.AdditionalAmountsForOvertimeLumpSum.Add(new TimesheetAmountsForeignCountryOvertimeLumpSumComponent(foreignAmounts.Country, rate, entity.UnitType)
                     { Duration = new TimeSpan(entity.Duration) });
                     break;
-                case TimesheetAmountComponentType.NightWorkLumpSum:
+                case TimesheetAmountComponentType.ForeignCountryNightWorkLumpSum:
                     foreignAmounts.AdditionalAmountsForNightWorkLumpSum.Add(new TimesheetAmountsForeignCountryNightWorkLumpSumComponent(foreignAmounts.Country, rate, entity.UnitType)
                     { Duration = new TimeSpan(entity.Duration) });
                     break;
-                case TimesheetAmountComponentType.AllRatesLumpSum:
+                case TimesheetAmountComponentType.ForeignCountryLumpSum:
                     foreignAmounts.AdditionalAmountsForAllRatesLumpSum.Add(new TimesheetAmountsForeignCountryLumpSumComponent(foreignAmounts.Country, rate, entity.UnitType)
                     { Duration = new TimeSpan(entity.Duration) });
                     break;
-                case TimesheetAmountComponentType.LumpSumSettlement:
+                case TimesheetAmountComponentType.ForeignCountryLumpSumSettlement:
                     foreignAmounts.AdditionalAmountsForLumpSumSettlements.Add(new TimesheetAmountsForeignCountryLumpSumSettlementComponent(foreignAmounts.Country, rate, entity.UnitType)
                     { Duration = new TimeSpan(entity.Duration) });
                     break;
-                case TimesheetAmountComponentType.EUWork:
+                case TimesheetAmountComponentType.ForeignCountryEuWork:
                     foreignAmounts.AdditionalAmountsForEuWork.Add(new TimesheetAmountsForeignCountryEuWorkComponent(foreignAmounts.Country, rate, entity.UnitType)
                     {
                         Duration = new TimeSpan(entity.Duration)
                     });
                     break;
-                case TimesheetAmountComponentType.ForeignMinimalPayment:
+                case TimesheetAmountComponentType.ForeignCountryMinimalPayment:
                     foreignAmounts.AmountsForForeignCountryMinimalPayment.AddComponent(
                         new TimesheetAmountsForeignCountryMinimalPaymentComponent(foreignAmounts.Country,
                             rate, entity.UnitType)
                         { Duration = new TimeSpan(entity.Duration) });
                     break;
-                case TimesheetAmountComponentType.ForeignMinimalPaymentFromContract:
+                case TimesheetAmountComponentType.ForeignCountryMinimalPaymentFromContract:
                     foreignAmounts.AmountsForForeignCountryMinimalPaymentFromContract.AddComponent(
                         new TimesheetAmountsForeignCountryMinimalPaymentFromContractComponent(
                             foreignAmounts.Country, rate, entity.UnitType) { Duration = new TimeSpan(entity.Duration) });
                     break;
 
-                case TimesheetAmountComponentType.ForeignPaymentFromContract:
+                case TimesheetAmountComponentType.ForeignCountryPaymentFromContract:
                     foreignAmounts.AmountsForForeignCountryPaymentFromContract.AddComponent(
                         new TimesheetAmountsForeignCountryPaymentFromContractComponent(
                             foreignAmounts.Country, rate, entity.UnitType) { Duration = new TimeSpan(entity.Duration) });
@@ -372,50 +372,50 @@ namespace ObvoRa.DataModel.Extensions
                 // First-level, second-level and plain overtime minimal payments all go back into
                 // the single AmountsForForeignCountryOverhoursMinimalPayment group, mirroring how
                 // that one group's GetAllComponents is flattened on save.
-                case TimesheetAmountComponentType.ForeignOverhoursFirstLevelMinimalPayment:
+                case TimesheetAmountComponentType.ForeignCountryOverhoursFirstLevelMinimalPayment:
                     foreignAmounts.AmountsForForeignCountryOverhoursMinimalPayment.AddComponent(
                         new TimesheetAmountsForeignCountryOverhoursFirstLevelMinimalPaymentComponent(
                             foreignAmounts.Country, rate, entity.UnitType)
                         { Duration = new TimeSpan(entity.Duration) });
                     break;
-                case TimesheetAmountComponentType.ForeignOverhoursSecondLevelMinimalPayment:
+                case TimesheetAmountComponentType.ForeignCountryOverhoursSecondLevelMinimalPayment:
                     foreignAmounts.AmountsForForeignCountryOverhoursMinimalPayment.AddComponent(
                         new TimesheetAmountsForeignCountryOverhoursSecondLevelMinimalPaymentComponent(
                             foreignAmounts.Country, rate, entity.UnitType)
                         { Duration = new TimeSpan(entity.Duration) });
                     break;
 
-                case TimesheetAmountComponentType.ForeignAdditionForOvertime50:
+                case TimesheetAmountComponentType.ForeignCountryAdditionForOvertime50:
                     foreignAmounts.AmountsForForeignCountryAdditionForOverhours50.AddComponent(
                         new TimesheetAmountsForeignCountryAdditionForOvertime50Component(foreignAmounts.Country,
                             rate, entity.UnitType)
                         { Duration = new TimeSpan(entity.Duration) });
                     break;
-                case TimesheetAmountComponentType.ForeignAdditionForOvertime100:
+                case TimesheetAmountComponentType.ForeignCountryAdditionForOvertime100:
                     foreignAmounts.AmountsForForeignCountryAdditionForOverhours100.AddComponent(
                         new TimesheetAmountsForeignCountryAdditionForOvertime100Component(foreignAmounts.Country,
                             rate, entity.UnitType)
                         { Duration = new TimeSpan(entity.Duration) });
                     break;
-                case TimesheetAmountComponentType.ForeignWorkOnHoliday:
+                case TimesheetAmountComponentType.ForeignCountrySundayOrHolidayWork:
                     foreignAmounts.AmountsForForeignCountryWorkOnHoliday.AddComponent(
                         new TimesheetAmountsForeignCountryWorkOnHolidayComponent(foreignAmounts.Country,
                             rate, entity.UnitType)
                         { Duration = new TimeSpan(entity.Duration) });
                     break;
-                case TimesheetAmountComponentType.ForeignDuty50:
+                case TimesheetAmountComponentType.ForeignCountryDuty50:
                     foreignAmounts.AmountsForForeignCountryDuty50.AddComponent(
                         new TimesheetAmountsForeignCountryDuty50Component(foreignAmounts.Country, rate,
                             entity.UnitType)
                         { Duration = new TimeSpan(entity.Duration) });
                     break;
-                case TimesheetAmountComponentType.ForeignDuty100:
+                case TimesheetAmountComponentType.ForeignCountryDuty100:
                     foreignAmounts.AmountsForForeignCountryDuty100.AddComponent(
                         new TimesheetAmountsForeignCountryDuty100Component(foreignAmounts.Country, rate,
                             entity.UnitType)
                         { Duration = new TimeSpan(entity.Duration) });
                     break;
-                case TimesheetAmountComponentType.ForeignNightWork:
+                case TimesheetAmountComponentType.ForeignCountryNightWork:
                     foreignAmounts.AmountsForForeignCountryNightWork.AddComponent(
                         new TimesheetAmountsForeignCountryNightWorkComponent(foreignAmounts.Country, rate,
                             entity.UnitType)
@@ -431,31 +431,31 @@ namespace ObvoRa.DataModel.Extensions
                         foreignAmounts.Country, rate, entity.UnitType)
                     { Duration = new TimeSpan(entity.Duration) });
                     break;
-                case TimesheetAmountComponentType.ForeignExtraAdditionComponent:
+                case TimesheetAmountComponentType.ForeignCountryExtraAdditionComponent:
                     foreignAmounts.AmountsForForeignCountryExtraAddtion.AddComponent(
                         new TimesheetAmountsForeignCountryExtraAdditionComponent(foreignAmounts.Country,
                             rate, entity.UnitType)
                         { Duration = new TimeSpan(entity.Duration) });
                     break;
-                case TimesheetAmountComponentType.ForeignWeekOvertime:
+                case TimesheetAmountComponentType.ForeignCountryWeekOvertime:
                     foreignAmounts.AmountsForForeignCountryWeekOverhours.AddComponent(
                         new TimesheetAmountsForeignCountryWeekOvertimeComponent(foreignAmounts.Country,
                             rate, entity.UnitType)
                         { Duration = new TimeSpan(entity.Duration) });
                     break;
-                case TimesheetAmountComponentType.ForeignOvertimeMinimalPayment:
+                case TimesheetAmountComponentType.ForeignCountryOverhoursMinimalPayment:
                     foreignAmounts.AmountsForForeignCountryOverhoursMinimalPayment.AddComponent(
                         new TimesheetAmountsForeignCountryOverhoursMinimalPaymentComponent(foreignAmounts.Country,
                             rate, entity.UnitType)
                         { Duration = new TimeSpan(entity.Duration) });
                     break;
-                case TimesheetAmountComponentType.ForeignNightWorkMinimalPayment:
+                case TimesheetAmountComponentType.ForeignCountryNightWorkMinimalPayment:
                     foreignAmounts.AmountsForForeignCountryNightWorkMinimalPayment.AddComponent(
                         new TimesheetAmountsForeignCountryNightWorkmMinimalPaymentComponent(foreignAmounts.Country,
                             rate, entity.UnitType)
                         { Duration = new TimeSpan(entity.Duration) });
                     break;
-                case TimesheetAmountComponentType.ForeignAdditionForHolidayWork:
+                case TimesheetAmountComponentType.ForeignCountryAdditionForHolidayWork:
                     foreignAmounts.AmountsForeignCountryAdditionForWorkOnHoliday.AddComponent(
                         new TimesheetAmountsForeignCountryAdditionForHolidayWorkComponent(foreignAmounts.Country,
                             rate, entity.UnitType)

@@ -83,7 +83,7 @@ namespace ObvoRa.DataModel.Extensions
 
             // Times read from a tachograph chart are taken as Central European local time and
             // moved to UTC, so they match the times from other sources.
-            if (converted.Source == VehiclesUsedSource.DriverTachographChart)
+            if (converted.Source == VehiclesUsedSource.TachographChartInLocal)
             {
                 converted.StartTime = converted.StartTime.ConvertToUniversalTime();
                 converted.EndTime = converted.EndTime.ConvertToUniversalTime();

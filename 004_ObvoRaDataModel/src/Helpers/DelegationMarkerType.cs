@@ -15,6 +15,13 @@ namespace ObvoRa.DataModel.Helpers
         Arrive = 6,
         Leave = 7,
         Loading = 8,
-        Unloading = 9
+        Unloading = 9,
+        Boot = 10,
+        CardSlotCExtendedInsertion = 11,
+        CardInsertionUnexpectedRemoval = 12,
+        PositionGPSManual = 13,
+        LoadUnloadOperation = 14,
+        BeforeOrAfterFerryTrainCrossing = 15,
+        VehiclesUsedOdometerCorrection = 16
     }
 }

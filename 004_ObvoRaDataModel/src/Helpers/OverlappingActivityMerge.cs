@@ -21,6 +21,11 @@ namespace ObvoRa.DataModel.Helpers
                 return result;
 
             var borders = activities.SelectMany(i => new[] { i.StartTime, i.EndTime }).Distinct().OrderBy(i => i).ToList();
+            // Input positions ordered by start; the active list holds the positions covering the
+            // current stretch, kept in input order for the tie rule.
+            var byStart = Enumerable.Range(0, activities.Count).OrderBy(i => activities[i].StartTime).ThenBy(i => i).ToList();
+            var active = new List<int>();
+            int next = 0;
             T currentWinner = null;
             DateTime currentStart = DateTime.MinValue;
             DateTime currentEnd = DateTime.MinValue;
@@ -30,11 +35,20 @@ namespace ObvoRa.DataModel.Helpers
                 var start = borders[i];
                 var end = borders[i + 1];
 
-                T winner = null;
-                foreach (var activity in activities)
+                active.RemoveAll(x => activities[x].EndTime <= start);
+                while (next < byStart.Count && activities[byStart[next]].StartTime <= start)
                 {
-                    if (activity.StartTime <= start && activity.EndTime >= end && (winner == null || activity.IsMajorActivity(winner)))
-                        winner = activity;
+                    if (activities[byStart[next]].EndTime > start)
+                        active.Add(byStart[next]);
+                    next++;
+                }
+                active.Sort();
+
+                T winner = null;
+                foreach (var index in active)
+                {
+                    if (winner == null || activities[index].IsMajorActivity(winner))
+                        winner = activities[index];
                 }
 
                 // Neighbouring stretches won by the same activity stay one piece.

@@ -80,7 +80,7 @@ namespace ObvoRa.DataModel.Storage
                         x =>
                             driverIds.Contains(x.TimesheetAmountsEntity.TimesheetPartEntity.TimesheetEntity.DriverEntityId) &&
                             x.TimesheetAmountsEntity.TimesheetPartEntity.MonthFirstDay == monthFirstDay && 
-                            (x.AmountComponentType == TimesheetAmountComponentType.Bonus || x.AmountComponentType == TimesheetAmountComponentType.Reward || x.AmountComponentType == TimesheetAmountComponentType.AdditionForLeave))
+                            (x.AmountComponentType == TimesheetAmountComponentType.Bonus || x.AmountComponentType == TimesheetAmountComponentType.Reward || x.AmountComponentType == TimesheetAmountComponentType.AdditionForLeaveComponent))
                     .Select(x => new
                     {
                         DriverId = x.TimesheetAmountsEntity.TimesheetPartEntity.TimesheetEntity.DriverEntityId,
@@ -112,7 +112,7 @@ namespace ObvoRa.DataModel.Storage
                 return new TimesheetBonusAmountComponent(rates.ConvertAll(y => y.ConvertToModel()), component.CalculationUnit, new TimeSpan(component.Duration));
             }
 
-            if (component.AmountComponentType == TimesheetAmountComponentType.AdditionForLeave)
+            if (component.AmountComponentType == TimesheetAmountComponentType.AdditionForLeaveComponent)
             {
                 return new TimesheetAdditionForLeaveComponent(rates.ConvertAll(x => x.ConvertToModel()), component.CalculationUnit, new TimeSpan(component.Duration))
                 {

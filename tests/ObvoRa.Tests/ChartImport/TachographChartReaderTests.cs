@@ -1,6 +1,3 @@
-// Needs ObvoRa.DataModel (004), which does not compile yet: define CHART_IMPORT_004 in the test
-// project once it references 004.
-#if CHART_IMPORT_004
 using System;
 using System.Linq;
 using ObvoRa.DataModel.Containers.DriverActivity;
@@ -47,4 +44,3 @@ namespace ObvoRa.Tests.ChartImport
         }
     }
 }
-#endif

@@ -82,7 +82,7 @@ namespace ObvoRa.DataModel.Models.Alerts
             using (var unitOfWork = _unitOfWorkFactory.GetConnectionForCurrentThread(true))
             {
                 var foreignWorkDeclarationStorage = new ForeignWorkDeclarationStorage(unitOfWork);
-                return foreignWorkDeclarationStorage.GetLastDeclarationForDrivers(ForeignWorkDeclarationType.Netherlands);
+                return foreignWorkDeclarationStorage.GetLastDeclarationForDrivers(ForeignWorkDeclarationType.Holland);
             }
         }
 

@@ -285,7 +285,7 @@ namespace ObvoRa.DataModel.Models.Drivers
         public List<DriverContractEntity.ContractType> GetContractTypesForPeriod(DateTime firstDay, DateTime lastDay)
         {
             List<DriverContractEntity.ContractType> lst = new List<DriverContractEntity.ContractType>();
-            DriverContractEntity.ContractType lastType = DriverContractEntity.ContractType.None;
+            DriverContractEntity.ContractType lastType = DriverContractEntity.ContractType.NotSet;
             // The range is inclusive of both ends and runs one lookup per day. Only changes of
             // type are recorded, so a type can appear again after a different one, and days
             // without a contract do not reset lastType.

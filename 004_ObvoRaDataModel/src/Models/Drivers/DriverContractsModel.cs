@@ -133,21 +133,21 @@ namespace ObvoRa.DataModel.Models.Drivers
             };
 
             driverContract.WeekWorkTimeHours = 40;
-            driverContract.Type = DriverContractEntity.ContractType.Zlecenie;
-            driverContract.Settlement = DriverContractEntity.SettlementType.Brutto;
+            driverContract.Type = DriverContractEntity.ContractType.CivilLawAgreement;
+            driverContract.Settlement = DriverContractEntity.SettlementType.Month;
             driverContract.ContractRate = 1200m;
             driverContract.PpkEmployer = 1.5m;
             driverContract.PpkEmployee = 2.0m;
 
             // Replaced again by InitAdditionalRates below.
             driverContract.AdditionalRates = new DriverAdditionalRates();
-            driverContract.DriverQualifications = DriverContractEntity.FranceDriverQualificationsType.AutresOperations;
-            driverContract.DriverQualificationsAustria = DriverContractEntity.AustriaDriverQualificationsType.AutresOperations;
-            driverContract.DriverQualificationsItaly = DriverContractEntity.ItalyDriverQualificationsType.AutresOperations;
-            driverContract.DriverQualificationsLuxembourg = DriverContractEntity.LuxembourgDriverQualificationsType.AutresOperations;
-            driverContract.DriverQualificationsBelgium = DriverContractEntity.BelgiumDriverQualificationsType.AutresOperations;
-            driverContract.DriverQualificationsFinland = DriverContractEntity.FinlandDriverQualificationsType.AutresOperations;
-            driverContract.DriverQualificationsDenmark = DriverContractEntity.DenmarkDriverQualificationsType.AutresOperations;
+            driverContract.DriverQualifications = DriverContractEntity.FranceDriverQualificationsType.NotSet;
+            driverContract.DriverQualificationsAustria = DriverContractEntity.AustriaDriverQualificationsType.NotSet;
+            driverContract.DriverQualificationsItaly = DriverContractEntity.ItalyDriverQualificationsType.NotSet;
+            driverContract.DriverQualificationsLuxembourg = DriverContractEntity.LuxembourgDriverQualificationsType.NotSet;
+            driverContract.DriverQualificationsBelgium = DriverContractEntity.BelgiumDriverQualificationsType.NotSet;
+            driverContract.DriverQualificationsFinland = DriverContractEntity.FinlandDriverQualificationsType.NotSet;
+            driverContract.DriverQualificationsDenmark = DriverContractEntity.DenmarkDriverQualificationsType.NotSet;
 
             driverContract.AdditionForLaundry = 15.0m;
             driverContract.DeductionForMedicalInsurance = 120.0m;

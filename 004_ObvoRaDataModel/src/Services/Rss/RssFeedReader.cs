@@ -24,7 +24,9 @@ namespace ObvoRa.DataModel.Services.Rss
         private bool IsConnected()
         {
             int desc;
-            return InternetGetConnectedState(out desc, 0);
+            // wininet.dll exists only on Windows; elsewhere the system's own "any network up" answers.
+            try { return InternetGetConnectedState(out desc, 0); }
+            catch (DllNotFoundException) { return System.Net.NetworkInformation.NetworkInterface.GetIsNetworkAvailable(); }
         }
 
         public async Task<List<Feed>> GetFeedsAsync()
@@ -39,7 +41,7 @@ namespace ObvoRa.DataModel.Services.Rss
 
                 using (var client = new HttpClient())
                 {
-                    var response = await client.GetAsync("http://news-feed.example/feed.xml");
+                    var response = await client.GetAsync(System.Configuration.ConfigurationManager.AppSettings["NewsFeedUrl"] ?? "http://news-feed.example/feed.xml");
                     // Any status other than 200 yields null.
                     if (response.StatusCode != System.Net.HttpStatusCode.OK)
                     {
