@@ -11,11 +11,11 @@ namespace ObvoRa.DataModel.Extensions
             "Central European Standard Time";
 
         /// <summary>
-        /// The zone is looked up once when the class is first used; if it is missing from the
-        /// system, every use of the class fails.
+        /// The zone is looked up once when the class is first used. Mono on Unix knows the same
+        /// zone only by its IANA name, Europe/Warsaw.
         /// </summary>
         public static readonly TimeZoneInfo TimeZone = TimeZoneInfo.FindSystemTimeZoneById(
-            CentralEuropeanTimeZoneId);
+            Environment.OSVersion.Platform == PlatformID.Unix ? "Europe/Warsaw" : CentralEuropeanTimeZoneId);
 
         /// <summary>
         /// Converts Local Time DateTime to UTC DateTime.

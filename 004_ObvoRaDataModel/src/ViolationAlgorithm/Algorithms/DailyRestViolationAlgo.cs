@@ -208,7 +208,7 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms
 
         /// <summary>
         /// Drops the first weekly rest when it ends at or before the first activity that is neither
-        /// NoData nor Other, since it cannot bound any recorded work. With no such activity, or an
+        /// NoData nor Artificial, since it cannot bound any recorded work. With no such activity, or an
         /// empty list, nothing is removed.
         /// </summary>
         private void RemoveWeekRestFromFirstNoDataActivity(

@@ -105,7 +105,7 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms
 
             if (!startOfWeekDate.HasValue)
             {
-                // NoData and UnknownCode entries are skipped so the analysis starts at the first
+                // NoData and Artificial entries are skipped so the analysis starts at the first
                 // recorded activity.
                 DriverActivity firstActivity =
                     DriverActivitiesOrdered.FirstOrDefault(
