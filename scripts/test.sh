@@ -8,4 +8,6 @@ if ! command -v mono >/dev/null || ! command -v pg_ctlcluster >/dev/null; then
 fi
 export MONO_IOMAP=all
 dotnet build ObvoRa.sln -nologo -v q
+# PostgreSQL and the SQL Server stand-in (stubs/SqlServer) on 127.0.0.1,14330 for the database tests.
+bash stubs/SqlServer/start.sh
 dotnet test tests/ObvoRa.Tests/ObvoRa.Tests.csproj --no-build -nologo
