@@ -53,7 +53,8 @@ namespace Nancy.TinyIoc
             throw new InvalidOperationException("Unable to resolve " + type.FullName, last);
         }
 
-        /// <summary>Registers each interface that exactly one concrete class of the given types implements.</summary>
+        /// <summary>Registers each interface that exactly one concrete class of the given types implements (where several
+        /// do, the one declared beside the interface, if it is the only one there).</summary>
         internal void AutoRegister(IEnumerable<Type> types)
         {
             var concrete = types.Where(t => t.IsClass && !t.IsAbstract && !t.IsGenericTypeDefinition && t.GetConstructors().Any());
@@ -61,6 +62,7 @@ namespace Nancy.TinyIoc
                                           .GroupBy(p => p.Item1))
             {
                 var implementations = group.Select(p => p.Item2).Distinct().ToList();
+                if (implementations.Count > 1) implementations = implementations.Where(t => t.Assembly == group.Key.Assembly).ToList();
                 if (implementations.Count == 1 && !_registrations.ContainsKey(group.Key)) Register(group.Key, implementations[0]);
             }
         }

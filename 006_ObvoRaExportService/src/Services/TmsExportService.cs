@@ -155,9 +155,9 @@ namespace ObvoRa.ExportService.Services
 
                 var trips = unitOfWork.Trips.GetAll();
                 // New trips are those with no positive TmsTripId and no export record of the
-                // Delegation type. Only these are posted to the add endpoint.
+                // Trip type. Only these are posted to the add endpoint.
                 unitOfWork.Trips.GetAll().Where(x => (x.TmsTripId.HasValue == false || x.TmsTripId <= 0) &&
-                                      !exportedRecords.Any(y => y.EntityToExportId == x.TripEntityId && y.EntityToExportType == EntityType.Delegation))
+                                      !exportedRecords.Any(y => y.EntityToExportId == x.TripEntityId && y.EntityToExportType == EntityType.Trip))
                     .Select(x => x.TripEntityId).ToList()
                     .ForEach(x =>
                     {
@@ -169,7 +169,7 @@ namespace ObvoRa.ExportService.Services
                 // Because the check is <=, a failing record is attempted four times per version,
                 // with Tries going 0 through 3 before the fourth failure makes it 4.
                 unitOfWork.Trips.GetAll().Where(x =>
-                                      exportedRecords.Any(y => y.EntityToExportId == x.TripEntityId && y.EntityToExportType == EntityType.Delegation && (y.ExportedVersion != x.Modified || y.Tries <= MaxTries && !y.IsExported)))
+                                      exportedRecords.Any(y => y.EntityToExportId == x.TripEntityId && y.EntityToExportType == EntityType.Trip && (y.ExportedVersion != x.Modified || y.Tries <= MaxTries && !y.IsExported)))
                     .Select(x => x.TripEntityId).ToList()
                     .ForEach(x =>
                     {
@@ -180,7 +180,7 @@ namespace ObvoRa.ExportService.Services
                 // of this method are treated as deleted. The list is read before the add and
                 // update passes, so a trip created in between is not mistaken for a deleted one.
                 var deletedRecords = unitOfWork.ExportRecords.GetAll();
-                deletedRecords.Where(x => !trips.Any(y => y.TripEntityId == x.EntityToExportId) && x.EntityToExportType == EntityType.Delegation)
+                deletedRecords.Where(x => !trips.Any(y => y.TripEntityId == x.EntityToExportId) && x.EntityToExportType == EntityType.Trip)
                     .ToList().ForEach(x =>
                     {
                         ExportDeleteRecord(x, DeleteDelegationsAddress, company);
@@ -279,7 +279,7 @@ namespace ObvoRa.ExportService.Services
                 });
 
                 var result = SendRequest(endpoint, requestJson);
-                var exportRecord = GetOrCreateExportRecord(delegationId, EntityType.Delegation, isNewDelegation);
+                var exportRecord = GetOrCreateExportRecord(delegationId, EntityType.Trip, isNewDelegation);
                 ProcessResult(unitOfWork, result, exportRecord, delegation.Modified ?? DateTime.MinValue);
                 unitOfWork.Commit();
             }

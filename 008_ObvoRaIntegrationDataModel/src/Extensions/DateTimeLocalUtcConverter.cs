@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 
 namespace ObvoRa.IntegrationDataModel.Extensions
 {
@@ -6,10 +7,10 @@ namespace ObvoRa.IntegrationDataModel.Extensions
     {
         public static readonly string CentralEuropeanTimeZoneId = "Central European Standard Time";
         /// <summary>
-        /// Looked up once when the class is first used; if the zone is missing on the machine,
-        /// every member of this class fails with a type initialization error.
+        /// Looked up once when the class is first used; where the Windows id is unknown (Mono on
+        /// Linux), the IANA id of the same zone is used.
         /// </summary>
-        public static readonly TimeZoneInfo TimeZone = TimeZoneInfo.FindSystemTimeZoneById(CentralEuropeanTimeZoneId);
+        public static readonly TimeZoneInfo TimeZone = TimeZoneInfo.FindSystemTimeZoneById(TimeZoneInfo.GetSystemTimeZones().Any(x => x.Id == CentralEuropeanTimeZoneId) ? CentralEuropeanTimeZoneId : "Europe/Warsaw");
 
         public static DateTime ConvertToUniversalTime(this DateTime dateTime)
         {

@@ -6,7 +6,7 @@ namespace ObvoRa.IntegrationDataModel.Model
     /// Maps between tachograph nationality codes, tachograph country symbols and ISO two-letter
     /// country codes.
     /// </summary>
-    public class NationalityCodesConverter
+    public static class NationalityCodesConverter
     {
         /// <summary>
         /// The named constants are the same numbers used in the table and switches below, so
@@ -99,7 +99,7 @@ namespace ObvoRa.IntegrationDataModel.Model
         /// Covers ISO codes for nationality codes 1 to 49 only. Any other input, including null,
         /// lowercase or a three-letter symbol, returns -1.
         /// </summary>
-        public static int GetNationalityCodeFromCountryIsoSymbol(string countryIsoSymbol)
+        public static int GetNationalityCodeFromCountryIsoSymbol(this string countryIsoSymbol)
         {
             switch (countryIsoSymbol)
             {

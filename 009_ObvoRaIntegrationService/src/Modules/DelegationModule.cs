@@ -192,7 +192,7 @@ namespace ObvoRa.IntegrationService.Modules
             dbModel.FinishDate = model.FinishDate.ConvertToUniversalTime();
             dbModel.CalculationDate = model.SettlementDate;
             dbModel.ExchangeRateDate = model.ExchangeRateDate;
-            dbModel.Source = EntitySource.TravelManagementSystem;
+            dbModel.Source = EntitySource.TmsNavigator;
             dbModel.TripParts = model.Allowances != null ? model.Allowances.Select(x =>
             {
                 return new TripPartEntity
@@ -653,7 +653,7 @@ namespace ObvoRa.IntegrationService.Modules
                 TripEntityId = model.DelegationId,
                 EventDate = model.StartDate.ConvertToUniversalTime(),
                 DestinationCountryId = GetCountryIdByCode("PL"),
-                EventId = TripEventEnum.StartTrip
+                EventId = TripEventEnum.Begin
             });
             if (model.CountryChanges!=null && model.CountryChanges.Any())
             {
@@ -664,7 +664,7 @@ namespace ObvoRa.IntegrationService.Modules
                     DestinationCountryId = GetCountryIdByCode(x.Country),
                     IsTransit = x.IsTransit,
                     VehicleId = x.VehicleId,
-                    EventId = TripEventEnum.CountryChange
+                    EventId = TripEventEnum.ChangeCountry
                 }));
             }
             
@@ -673,7 +673,7 @@ namespace ObvoRa.IntegrationService.Modules
                 TripEntityId = model.DelegationId,
                 EventDate = model.FinishDate.ConvertToUniversalTime(),
                 DestinationCountryId = GetCountryIdByCode("PL"),
-                EventId = TripEventEnum.EndTrip
+                EventId = TripEventEnum.Finish
             });
             return items;
         }

@@ -1,6 +1,5 @@
 using ObvoRa.DataAccess;
 using ObvoRa.DataModel.Activities;
-using ObvoRa.DataModel.Alerts;
 using ObvoRa.DataModel.Containers;
 using ObvoRa.DataModel.Containers.CardReading;
 using ObvoRa.DataModel.Containers.Driver;
