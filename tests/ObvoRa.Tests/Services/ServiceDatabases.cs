@@ -38,7 +38,8 @@ namespace ObvoRa.Tests.Services
 
             var suffix = DateTime.UtcNow.Ticks.ToString();
             var server = Environment.GetEnvironmentVariable("OBVORA_SQLSERVER") ?? "127.0.0.1,14330";
-            AdministrationDatabase = "SvcAdmin" + suffix;
+            // EF reads the connection strings once, so the name is the one App.config gives too.
+            AdministrationDatabase = "SvcAdmin";
             CompanyDatabase = "SvcCompany" + suffix;
             CompanyName = "Transport " + suffix;
             var settings = ConfigurationManager.ConnectionStrings;
@@ -46,7 +47,11 @@ namespace ObvoRa.Tests.Services
             settings.Add(new ConnectionStringSettings("ObvoRaConnectionString", $"Data Source={server};Initial Catalog={AdministrationDatabase};User ID=sa;Password=ObvoRa", "System.Data.SqlClient"));
 
             var administrationContexts = new AdministrationDbContextFactory();
-            using (var context = administrationContexts.CreateContext()) ((IObjectContextAdapter)context).ObjectContext.CreateDatabase();
+            using (var context = administrationContexts.CreateContext())
+            {
+                if (context.Database.Exists()) context.Database.Delete();
+                ((IObjectContextAdapter)context).ObjectContext.CreateDatabase();
+            }
             Contexts = new TachoContextFactory { DatabaseName = CompanyDatabase };
             using (var context = Contexts.CreateContext()) ((IObjectContextAdapter)context).ObjectContext.CreateDatabase();
 
