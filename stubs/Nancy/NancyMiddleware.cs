@@ -53,8 +53,17 @@ namespace Nancy.Owin
 
         static IEnumerable<Type> Types(Assembly assembly)
         {
-            try { return assembly.GetTypes(); }
-            catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null); }
+            Type[] types;
+            try { types = assembly.GetTypes(); }
+            catch (ReflectionTypeLoadException e) { types = e.Types.Where(t => t != null).ToArray(); }
+            return types.Where(Loads);
+        }
+
+        // A type whose base or interfaces can't be loaded here (e.g. one built on WPF) is skipped.
+        static bool Loads(Type type)
+        {
+            try { var unused = type.BaseType; type.GetInterfaces(); return true; }
+            catch (TypeLoadException) { return false; }
         }
 
         public async Task Invoke(IDictionary<string, object> env)

@@ -26,7 +26,7 @@ namespace ObvoRa.DataModel.License
             385293515
         };
 
-        private readonly string _violationInfoUrl ="https://licensing.example/zaginiony-klucz";
+        private readonly string _violationInfoUrl = System.Configuration.ConfigurationManager.AppSettings["LicensingUrl"] ?? "https://licensing.example/zaginiony-klucz";
 
         public BannedKeysModel(IProductLicenseManager productLicenseManager, IAvailableVersionsModel availableVersionsModel)
         {
