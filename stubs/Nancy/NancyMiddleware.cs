@@ -62,7 +62,7 @@ namespace Nancy.Owin
         // A type whose base or interfaces can't be loaded here (e.g. one built on WPF) is skipped.
         static bool Loads(Type type)
         {
-            try { var unused = type.BaseType; type.GetInterfaces(); return true; }
+            try { var unused = type.BaseType; type.GetInterfaces(); type.GetConstructors(); return true; }
             catch (TypeLoadException) { return false; }
         }
 

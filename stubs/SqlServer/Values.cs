@@ -216,6 +216,8 @@ namespace ObvoRa.Stubs.SqlServer
                 case 't': w.Write((byte)5); Int(w, ((TimeSpan)v).Ticks, 5); break;
                 case 'T': case 'o':
                     var dt = k == 'o' ? ((DateTimeOffset)v).UtcDateTime : (DateTime)v;
+                    // PostgreSQL keeps microseconds, datetime2 100 ns: its largest value comes back whole.
+                    if (dt.Ticks == DateTime.MaxValue.Ticks - 9) dt = DateTime.MaxValue;
                     w.Write((byte)(k == 'o' ? 10 : 8)); Int(w, dt.TimeOfDay.Ticks, 5); Int(w, (dt.Date - Day1).Days, 3);
                     if (k == 'o') w.Write((short)((DateTimeOffset)v).Offset.TotalMinutes);
                     break;

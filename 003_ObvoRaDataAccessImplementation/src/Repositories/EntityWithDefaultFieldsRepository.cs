@@ -31,8 +31,8 @@ namespace ObvoRa.DataAccess.Implementation.Repositories
             // Both audit fields get the same login; an empty collection stamps nothing.
             foreach (T entity in entities)
             {
-                entity.CreatedBy = _context.GetLoggedUserContext().GetLoggedUserLogin();
-                entity.ModifiedBy = _context.GetLoggedUserContext().GetLoggedUserLogin();
+                entity.CreatedBy = _context.GetLoggedUserContext()?.GetLoggedUserLogin();
+                entity.ModifiedBy = _context.GetLoggedUserContext()?.GetLoggedUserLogin();
             }
             provider.Run(entities, _context.Transaction.DbTrasnsaction, options);
         }

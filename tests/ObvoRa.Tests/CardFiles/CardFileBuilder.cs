@@ -58,26 +58,28 @@ namespace ObvoRa.Tests.CardFiles
 
         /// <summary>
         /// CardDriverActivity: two day records in a 5544-byte cyclic buffer, the oldest starting 10
-        /// bytes before the end so that it wraps round to the start.
+        /// bytes before the end so that it wraps round to the start. The first day holds the given
+        /// activity changes (two empty ones if none are given).
         /// </summary>
-        public static byte[] DriverActivity(DateTime day)
+        public static byte[] DriverActivity(DateTime day, params ushort[] changes)
         {
-            int length = 5544, oldest = length - 10, newest = 6;
+            var first = DayRecord(0, day, changes.Length > 0 ? changes : new ushort[2]);
+            int length = 5544, oldest = length - 10, newest = first.Length - 10;
             var buffer = new byte[length];
-            var first = DayRecord(0, day, 2);
-            var second = DayRecord(first.Length, day.AddDays(1), 1);
+            var second = DayRecord(first.Length, day.AddDays(1), new ushort[1]);
             for (var i = 0; i < first.Length; i++) buffer[(oldest + i) % length] = first[i];
             second.CopyTo(buffer, newest);
             return Concat(new[] { (byte)(oldest >> 8), (byte)oldest, (byte)0, (byte)newest }, buffer);
         }
 
-        private static byte[] DayRecord(int previousLength, DateTime day, int changes)
+        private static byte[] DayRecord(int previousLength, DateTime day, ushort[] changes)
         {
-            var length = 12 + 2 * changes;
+            var length = 12 + 2 * changes.Length;
             var seconds = (uint)(day - new DateTime(1970, 1, 1)).TotalSeconds;
             var record = new byte[length];
             new[] { (byte)(previousLength >> 8), (byte)previousLength, (byte)(length >> 8), (byte)length,
                 (byte)(seconds >> 24), (byte)(seconds >> 16), (byte)(seconds >> 8), (byte)seconds }.CopyTo(record, 0);
+            for (var i = 0; i < changes.Length; i++) new[] { (byte)(changes[i] >> 8), (byte)changes[i] }.CopyTo(record, 12 + 2 * i);
             return record;
         }
 
@@ -135,7 +137,7 @@ namespace ObvoRa.Tests.CardFiles
             return Concat(signature, content.Skip(106).ToArray(), car);
         }
 
-        private static byte[] RsaSign(byte[] data)
+        public static byte[] RsaSign(byte[] data)
         {
             var signer = new RsaDigestSigner(new Sha1Digest());
             signer.Init(true, Card.Private);
