@@ -53,12 +53,19 @@ namespace Nancy.TinyIoc
             throw new InvalidOperationException("Unable to resolve " + type.FullName, last);
         }
 
+        // A type that can't be loaded here (e.g. one built on WPF under Mono) is left out.
+        static T Try<T>(Func<T> get)
+        {
+            try { return get(); }
+            catch (TypeLoadException) { return default(T); }
+        }
+
         /// <summary>Registers each interface that exactly one concrete class of the given types implements (where several
         /// do, the one declared beside the interface, if it is the only one there).</summary>
         internal void AutoRegister(IEnumerable<Type> types)
         {
-            var concrete = types.Where(t => t.IsClass && !t.IsAbstract && !t.IsGenericTypeDefinition && t.GetConstructors().Any());
-            foreach (var group in concrete.SelectMany(t => t.GetInterfaces().Where(i => !i.IsGenericType || !i.ContainsGenericParameters).Select(i => Tuple.Create(i, t)))
+            var concrete = types.Where(t => t.IsClass && !t.IsAbstract && !t.IsGenericTypeDefinition && Try(() => t.GetConstructors().Any()));
+            foreach (var group in concrete.SelectMany(t => (Try(() => t.GetInterfaces()) ?? new Type[0]).Where(i => !i.IsGenericType || !i.ContainsGenericParameters).Select(i => Tuple.Create(i, t)))
                                           .GroupBy(p => p.Item1))
             {
                 var implementations = group.Select(p => p.Item2).Distinct().ToList();

@@ -21,8 +21,13 @@ namespace ObvoRa.DataAccess.Entities
         public decimal AmountAccommodations { get; set; }
         public decimal AmountInvoices { get; set; }
         public decimal AmountLoans { get; set; }
-        public TimeSpan HomeLength { get; set; }
-        public TimeSpan AwayLength { get; set; }
+        // Stored as ticks: a trip's home or away time runs past the 24 hours a time column holds.
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public TimeSpan HomeLength { get => TimeSpan.FromTicks(HomeLengthTicks); set => HomeLengthTicks = value.Ticks; }
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public TimeSpan AwayLength { get => TimeSpan.FromTicks(AwayLengthTicks); set => AwayLengthTicks = value.Ticks; }
+        public long HomeLengthTicks { get; set; }
+        public long AwayLengthTicks { get; set; }
         public string VehicleRegistrationNumberLabel { get; set; }
         public bool IsAccommodationModifiedByUser { get; set; }
         public decimal AlimonyDeduction { get; set; }

@@ -218,7 +218,7 @@ namespace ObvoRa.DataModel.Models.Timesheet
                     if (activeContract.ContractNettoRate.HasValue)
                     {
                         // calculate as daily rate
-                        if (activeContract.NettoType == NettoRateType.DayRate)
+                        if (activeContract.NettoType == NettoRateType.KilometerRate)
                         {
                             DriverDayDetailsModel driverDayDetailsModel = new DriverDayDetailsModel(
                                 timesheetAmounts.PeriodStartDate,
