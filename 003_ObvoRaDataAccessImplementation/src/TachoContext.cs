@@ -261,6 +261,9 @@ namespace ObvoRa.DataAccess.Implementation
 
             modelBuilder.Entity<UserDefinedColumnsEntity>().HasKey(entity => entity.UserDefinedColumnsEntityId);
             modelBuilder.Entity<DriverCardEntity>().HasKey(entity => entity.DriverCardEntityId);
+            modelBuilder.Entity<DriverActivityEntity>().HasKey(entity => entity.DriverActivityEntityId);
+            modelBuilder.Entity<DriverCardActivityEntity>().HasKey(entity => entity.DriverCardActivityEntityId);
+            modelBuilder.Entity<DriverOutOfScopeEntity>().HasKey(entity => entity.DriverOutOfScopeEntityId);
             modelBuilder.Entity<DeviceConfigurationEntity>().HasKey(entity => entity.DeviceConfigurationEntityId);
 
             modelBuilder.Entity<AlertEntity>().HasKey(entity => entity.AlertEntityId);

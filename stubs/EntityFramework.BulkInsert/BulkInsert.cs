@@ -84,6 +84,9 @@ namespace EntityFramework.BulkInsert.Providers
                         var parameter = command.CreateParameter();
                         parameter.ParameterName = "@p" + i;
                         parameter.Value = values[i].Value is Enum ? Convert.ChangeType(values[i].Value, Enum.GetUnderlyingType(values[i].Value.GetType())) : values[i].Value;
+                        // The columns are datetime2, as SqlBulkCopy writes them (DateTime.MinValue fits).
+                        if (parameter.Value is DateTime)
+                            parameter.DbType = DbType.DateTime2;
                         command.Parameters.Add(parameter);
                     }
                     command.ExecuteNonQuery();

@@ -29,7 +29,7 @@ namespace Nancy.Owin
         {
             var types = Assemblies().SelectMany(Types).ToList();
             _container.AutoRegister(types);
-            foreach (var type in types.Where(t => typeof(NancyModule).IsAssignableFrom(t) && !t.IsAbstract))
+            foreach (var type in types.Where(Is<NancyModule>))
             {
                 var module = (NancyModule)_container.Resolve(type);
                 for (var i = 0; i < module.Routes.Count; i++)
@@ -39,7 +39,7 @@ namespace Nancy.Owin
                 }
             }
             _routes.Sort((a, b) => a.Item2.GetGroupNumbers().Length.CompareTo(b.Item2.GetGroupNumbers().Length));
-            _handlers = types.Where(t => typeof(IStatusCodeHandler).IsAssignableFrom(t) && t.IsClass && !t.IsAbstract)
+            _handlers = types.Where(Is<IStatusCodeHandler>)
                              .Select(t => (IStatusCodeHandler)_container.Resolve(t)).ToList();
         }
 
@@ -53,16 +53,14 @@ namespace Nancy.Owin
 
         static IEnumerable<Type> Types(Assembly assembly)
         {
-            Type[] types;
-            try { types = assembly.GetTypes(); }
-            catch (ReflectionTypeLoadException e) { types = e.Types.Where(t => t != null).ToArray(); }
-            return types.Where(Loads);
+            try { return assembly.GetTypes(); }
+            catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null); }
         }
 
-        // A type whose base or interfaces can't be loaded here (e.g. one built on WPF) is skipped.
-        static bool Loads(Type type)
+        // A type that can't be loaded here (e.g. one built on WPF under Mono) is left out.
+        static bool Is<T>(Type type)
         {
-            try { var unused = type.BaseType; type.GetInterfaces(); type.GetConstructors(); return true; }
+            try { return typeof(T).IsAssignableFrom(type) && type.IsClass && !type.IsAbstract; }
             catch (TypeLoadException) { return false; }
         }
 
