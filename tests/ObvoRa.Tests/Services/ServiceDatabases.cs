@@ -49,14 +49,16 @@ namespace ObvoRa.Tests.Services
             var administrationContexts = new AdministrationDbContextFactory();
             using (var context = administrationContexts.CreateContext())
             {
-                if (context.Database.Exists()) context.Database.Delete();
-                ((IObjectContextAdapter)context).ObjectContext.CreateDatabase();
+                if (!context.Database.Exists()) ((IObjectContextAdapter)context).ObjectContext.CreateDatabase();
             }
             Contexts = new TachoContextFactory { DatabaseName = CompanyDatabase };
             using (var context = Contexts.CreateContext()) ((IObjectContextAdapter)context).ObjectContext.CreateDatabase();
 
             using (var unitOfWork = new AdministrationUnitOfWorkFactory(administrationContexts).CreateNewConnection())
             {
+                // Only this fixture's user and company: the database outlives the earlier ones.
+                unitOfWork.Users.DeleteByExpression(x => true);
+                unitOfWork.Companies.DeleteByExpression(x => true);
                 unitOfWork.Users.Add(new UserEntity { Login = Login, PasswordHash = BCrypt.Net.BCrypt.HashPassword(Password), Name = "Jan", Surname = "Nowak", Role = UserRole.Admin });
                 unitOfWork.Companies.Add(new CompanyConfigurationEntity { CompanyName = CompanyName, UniqueIdentifier = CompanyDatabase, Description = "Firma testowa" });
                 unitOfWork.Commit();
