@@ -57,12 +57,7 @@ namespace Nancy.Owin
             catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null); }
         }
 
-        // A type that can't be loaded here (e.g. one built on WPF under Mono) is left out.
-        static bool Is<T>(Type type)
-        {
-            try { return typeof(T).IsAssignableFrom(type) && type.IsClass && !type.IsAbstract; }
-            catch (TypeLoadException) { return false; }
-        }
+        static bool Is<T>(Type type) => TinyIoCContainer.Try(() => typeof(T).IsAssignableFrom(type) && type.IsClass && !type.IsAbstract);
 
         public async Task Invoke(IDictionary<string, object> env)
         {

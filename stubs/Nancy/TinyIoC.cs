@@ -54,7 +54,7 @@ namespace Nancy.TinyIoc
         }
 
         // A type that can't be loaded here (e.g. one built on WPF under Mono) is left out.
-        static T Try<T>(Func<T> get)
+        internal static T Try<T>(Func<T> get)
         {
             try { return get(); }
             catch (TypeLoadException) { return default(T); }
