@@ -2,7 +2,11 @@ using System.Windows.Controls;
 
 namespace ObvoRa.Installer.BA.Views
 {
-    public class DowngradeView : UserControl
+    public partial class DowngradeView : UserControl
     {
+        public DowngradeView()
+        {
+            InitializeComponent();
+        }
     }
 }

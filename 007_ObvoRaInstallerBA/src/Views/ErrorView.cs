@@ -2,7 +2,11 @@ using System.Windows.Controls;
 
 namespace ObvoRa.Installer.BA.Views
 {
-    public class ErrorView : UserControl
+    public partial class ErrorView : UserControl
     {
+        public ErrorView()
+        {
+            InitializeComponent();
+        }
     }
 }

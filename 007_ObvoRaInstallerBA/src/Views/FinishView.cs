@@ -2,7 +2,11 @@ using System.Windows.Controls;
 
 namespace ObvoRa.Installer.BA.Views
 {
-    public class FinishView : UserControl
+    public partial class FinishView : UserControl
     {
+        public FinishView()
+        {
+            InitializeComponent();
+        }
     }
 }

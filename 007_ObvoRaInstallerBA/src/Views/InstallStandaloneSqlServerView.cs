@@ -2,7 +2,11 @@ using System.Windows.Controls;
 
 namespace ObvoRa.Installer.BA.Views
 {
-    public class InstallStandaloneSqlServerView : UserControl
+    public partial class InstallStandaloneSqlServerView : UserControl
     {
+        public InstallStandaloneSqlServerView()
+        {
+            InitializeComponent();
+        }
     }
 }

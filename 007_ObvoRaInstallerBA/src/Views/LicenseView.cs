@@ -2,7 +2,11 @@ using System.Windows.Controls;
 
 namespace ObvoRa.Installer.BA.Views
 {
-    public class LicenseView : UserControl
+    public partial class LicenseView : UserControl
     {
+        public LicenseView()
+        {
+            InitializeComponent();
+        }
     }
 }

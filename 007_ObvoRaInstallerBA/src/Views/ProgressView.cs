@@ -2,7 +2,11 @@ using System.Windows.Controls;
 
 namespace ObvoRa.Installer.BA.Views
 {
-    public class ProgressView : UserControl
+    public partial class ProgressView : UserControl
     {
+        public ProgressView()
+        {
+            InitializeComponent();
+        }
     }
 }

@@ -2,7 +2,11 @@ using System.Windows.Controls;
 
 namespace ObvoRa.Installer.BA.Views
 {
-    public class SqlServerExistsView : UserControl
+    public partial class SqlServerExistsView : UserControl
     {
+        public SqlServerExistsView()
+        {
+            InitializeComponent();
+        }
     }
 }

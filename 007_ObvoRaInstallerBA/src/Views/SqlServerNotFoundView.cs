@@ -2,7 +2,11 @@ using System.Windows.Controls;
 
 namespace ObvoRa.Installer.BA.Views
 {
-    public class SqlServerNotFoundView : UserControl
+    public partial class SqlServerNotFoundView : UserControl
     {
+        public SqlServerNotFoundView()
+        {
+            InitializeComponent();
+        }
     }
 }

@@ -2,7 +2,11 @@ using System.Windows.Controls;
 
 namespace ObvoRa.Installer.BA.Views
 {
-    public class UninstallView : UserControl
+    public partial class UninstallView : UserControl
     {
+        public UninstallView()
+        {
+            InitializeComponent();
+        }
     }
 }

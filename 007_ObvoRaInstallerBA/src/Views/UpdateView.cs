@@ -2,7 +2,11 @@ using System.Windows.Controls;
 
 namespace ObvoRa.Installer.BA.Views
 {
-    public class UpdateView : UserControl
+    public partial class UpdateView : UserControl
     {
+        public UpdateView()
+        {
+            InitializeComponent();
+        }
     }
 }

@@ -2,7 +2,11 @@ using System.Windows.Controls;
 
 namespace ObvoRa.Installer.BA.Views
 {
-    public class UpgradeSqlServerView : UserControl
+    public partial class UpgradeSqlServerView : UserControl
     {
+        public UpgradeSqlServerView()
+        {
+            InitializeComponent();
+        }
     }
 }
