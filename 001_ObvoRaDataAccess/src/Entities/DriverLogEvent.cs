@@ -11,6 +11,7 @@ namespace ObvoRa.DataAccess.Entities
         Activeness,
         Timesheet,
         BusinessTrip,
-        Printout
+        Printout,
+        NoBase
     }
 }

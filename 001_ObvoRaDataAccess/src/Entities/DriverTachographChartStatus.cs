@@ -8,5 +8,7 @@ namespace ObvoRa.DataAccess.Entities
         Completed,
         Ignored,
         Deleted,
+        Verified,
+        Data,
     }
 }

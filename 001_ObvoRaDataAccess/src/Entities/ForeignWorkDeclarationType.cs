@@ -19,5 +19,7 @@ namespace ObvoRa.DataAccess.Entities
         Holland,
         [LocalizedDescription("Imi", typeof(Resources))]
         Imi,
+        Notification,
+        Delegation,
     }
 }

@@ -18,5 +18,6 @@ namespace ObvoRa.DataAccess.Entities
         KilometerRate,
         [LocalizedDescription(nameof(Resources.NettoRateTypeDayRateFromCalendar), typeof(Resources))]
         DayRateFromCalendar,
+        MixedRate,
     }
 }

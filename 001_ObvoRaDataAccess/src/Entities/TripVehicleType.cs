@@ -34,6 +34,10 @@ namespace ObvoRa.DataAccess.Entities
         /// <summary>
         /// MiniBus vehicle
         /// </summary>
-        MiniBus
+        MiniBus,
+        Tractor,
+        Semitrailer,
+        TractorWithSemitrailer,
+        Nou
     }
 }

@@ -16,5 +16,8 @@ namespace ObvoRa.DataAccess.Entities
         Bus,
         [LocalizedDescription("VehicleTypeMiniBus", typeof(Resources))]
         MiniBus,
+        Tractor,
+        Semitrailer,
+        TractorWithSemitrailer,
     }
 }

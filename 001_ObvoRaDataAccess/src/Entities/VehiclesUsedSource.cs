@@ -7,6 +7,8 @@ namespace ObvoRa.DataAccess.Entities
     {
         Card,
         TachographChartInLocal,
-        TachographChartInUtc
+        TachographChartInUtc,
+        Hole,
+        TachoGraph
     }
 }

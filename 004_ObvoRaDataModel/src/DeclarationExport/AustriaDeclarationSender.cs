@@ -116,7 +116,7 @@ namespace ObvoRa.DataModel.DeclarationExport
                     Driver = declaration.Driver,
                     DateFrom = declaration.DateFrom,
                     DateTo = declaration.DateTo,
-                    DeclarationType = DataAccess.Entities.ForeignWorkDeclarationType.Austria,
+                    DeclarationType = DataAccess.Entities.ForeignWorkDeclarationType.Notification,
                     ConfirmationReceived = true
                 });
 

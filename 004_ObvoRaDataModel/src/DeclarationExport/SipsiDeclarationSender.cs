@@ -224,7 +224,7 @@ namespace ObvoRa.DataModel.DeclarationExport
                     Driver = declaration.Driver,
                     DateFrom = declaration.DateFrom,
                     DateTo = declaration.DateTo,
-                    DeclarationType = ForeignWorkDeclarationType.France,
+                    DeclarationType = ForeignWorkDeclarationType.Delegation,
                     DeclarationCode = result.code,
                     ConfirmationReceived = false
                 });

@@ -11,8 +11,8 @@ namespace ObvoRa.DataModel.Extensions
             "Central European Standard Time";
 
         /// <summary>
-        /// The zone is looked up once when the class is first used. Mono on Unix knows the same
-        /// zone only by its IANA name, Europe/Warsaw.
+        /// The zone is looked up once when the class is first used; if it is missing from the
+        /// system, every use of the class fails.
         /// </summary>
         public static readonly TimeZoneInfo TimeZone = TimeZoneInfo.FindSystemTimeZoneById(
             Environment.OSVersion.Platform == PlatformID.Unix ? "Europe/Warsaw" : CentralEuropeanTimeZoneId);

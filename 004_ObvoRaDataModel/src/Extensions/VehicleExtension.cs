@@ -103,17 +103,15 @@ namespace ObvoRa.DataModel.Extensions
         {
             switch (type)
             {
-                case VehicleType.Above35Ton:
-                    return TripVehicleType.Above35Ton;
-                case VehicleType.Below35Ton:
-                    return TripVehicleType.Below35Ton;
-                case VehicleType.Bus:
-                    return TripVehicleType.Bus;
-                case VehicleType.MiniBus:
-                    return TripVehicleType.MiniBus;
-                // Any vehicle type not listed above maps to NotSet.
+                case VehicleType.Tractor:
+                    return TripVehicleType.Tractor;
+                case VehicleType.Semitrailer:
+                    return TripVehicleType.Semitrailer;
+                case VehicleType.TractorWithSemitrailer:
+                    return TripVehicleType.TractorWithSemitrailer;
+                // Any vehicle type not listed above maps to Nou.
                 default:
-                    return TripVehicleType.NotSet;
+                    return TripVehicleType.Nou;
             }
         }
     }

@@ -9,12 +9,14 @@ namespace ObvoRa.DataModel.Helpers
     {
         /// <summary>
         /// Changed entries are only looked for when includeChangedElements is true; otherwise
-        /// ChangedElements is null.
+        /// ChangedElements is null. With onlyMergeWithDatesOutOfScope only downloaded entries lying
+        /// wholly outside the stored entries' period (first start to last end) are added.
         /// </summary>
         public static MergeResult<VehiclesUsed> Merge(
             ICollection<VehiclesUsed> first,
             ICollection<VehiclesUsed> second, 
-            bool includeChangedElements = false)
+            bool includeChangedElements = false,
+            bool onlyMergeWithDatesOutOfScope = false)
         {
 
             if (first == null && second == null)
@@ -28,6 +30,12 @@ namespace ObvoRa.DataModel.Helpers
             var comparer = new BaseEventMergeComparer();
 
             var newAddElements = secondToUse.Except<VehiclesUsed>(firstToUse, comparer).OrderBy(i=>i.StartTime).ThenBy(i=>i.EndTime).ToList();
+            if (onlyMergeWithDatesOutOfScope && firstToUse.Any())
+            {
+                var scopeStart = firstToUse.Min(i => i.StartTime);
+                var scopeEnd = firstToUse.Max(i => i.EndTime);
+                newAddElements = newAddElements.Where(i => i.EndTime <= scopeStart || i.StartTime >= scopeEnd).ToList();
+            }
 
             // Union lists the downloaded entries first, so where both sides match, the downloaded
             // version is kept.

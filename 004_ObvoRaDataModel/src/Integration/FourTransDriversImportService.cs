@@ -405,7 +405,7 @@ namespace ObvoRa.DataModel.Integration
                 return DriverContractEntity.SettlementType.Month;
             }
 
-            return DriverContractEntity.SettlementType.Hour;
+            return DriverContractEntity.SettlementType.Accounting;
         }
 
         private bool GetIsMinimalRate(string amount)
@@ -441,42 +441,42 @@ namespace ObvoRa.DataModel.Integration
             // Checked in order by substring, so the first code found in the text wins.
             if (qualifications.Contains("120M"))
             {
-                return DriverContractEntity.FranceDriverQualificationsType.VehiclesFrom3Comma5To11;
+                return DriverContractEntity.FranceDriverQualificationsType.Driver_120M;
             }
 
             if (qualifications.Contains("128M"))
             {
-                return DriverContractEntity.FranceDriverQualificationsType.VehiclesFrom11To19;
+                return DriverContractEntity.FranceDriverQualificationsType.Driver_128M;
             }
 
             if (qualifications.Contains("138M"))
             {
-                return DriverContractEntity.FranceDriverQualificationsType.VehiclesAbove19;
+                return DriverContractEntity.FranceDriverQualificationsType.Driver_138M;
             }
 
             if (qualifications.Contains("150M"))
             {
-                return DriverContractEntity.FranceDriverQualificationsType.HighQualifiedTruckDriver;
+                return DriverContractEntity.FranceDriverQualificationsType.Driver_150M;
             }
 
             if (qualifications.Contains("138V"))
             {
-                return DriverContractEntity.FranceDriverQualificationsType.BusDriver;
+                return DriverContractEntity.FranceDriverQualificationsType.Driver_138V;
             }
 
             if (qualifications.Contains("140V"))
             {
-                return DriverContractEntity.FranceDriverQualificationsType.BusDriverAndConductor;
+                return DriverContractEntity.FranceDriverQualificationsType.Driver_140V;
             }
 
             if (qualifications.Contains("145V"))
             {
-                return DriverContractEntity.FranceDriverQualificationsType.TouristBusDriver;
+                return DriverContractEntity.FranceDriverQualificationsType.Driver_145V;
             }
 
             if (qualifications.Contains("150V"))
             {
-                return DriverContractEntity.FranceDriverQualificationsType.BigBusDriver;
+                return DriverContractEntity.FranceDriverQualificationsType.Driver_150V;
             }
 
             return DriverContractEntity.FranceDriverQualificationsType.NotSet;

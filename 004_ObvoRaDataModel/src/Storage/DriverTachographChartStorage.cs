@@ -54,8 +54,8 @@ namespace ObvoRa.DataModel.Storage
             {
                 DriverEntityId = processedChart.Driver.DriverId?.Value ?? 0,
                 Status = processedChart.ReadStatus == ReadChartStatus.Completed
-                    ? DriverTachographChartStatus.Completed
-                    : DriverTachographChartStatus.Completed,
+                    ? DriverTachographChartStatus.Verified
+                    : DriverTachographChartStatus.Data,
                 ScannedImageId = savedChart?.ScannedTachographChartsEntityId,
                 ScannedImageCenterX = processedChart.CenterX,
                 ScannedImageCenterY = processedChart.CenterY,
@@ -143,7 +143,7 @@ namespace ObvoRa.DataModel.Storage
                 existingChart = new DriverTachographChartEntity
                 {
                     DriverEntityId = tachographChart.Driver.DriverId.Value,
-                    Status = DriverTachographChartStatus.Completed,
+                    Status = DriverTachographChartStatus.Data,
                     ScannedImageId = tachographChart.ScannedTachographChartsId,
                     Violations = tachographChart.Violations.ConvertToEntity(),
                     NoonShiftTicks = tachographChart.NoonShift.Ticks

@@ -145,7 +145,7 @@ namespace ObvoRa.DataModel.Storage
                 .IncludeRelation(x => x.DriverCard)
                 .IncludeRelation(x => x.DriverCard.Driver)
                 .GetAll()
-                .Where(x => ((x.Type != (int)DriverActivity.ActivityTypes.None || x.ManualEntry == false) && x.Type != (int)DriverActivity.ActivityTypes.NoData) && x.VehicleIdentificationEntityId == vehicleIdentificationId && x.EndTime > startTime && x.StartTime < endTime);
+                .Where(x => ((x.Type != (int)DriverActivity.TachoActivityType.Unknown || x.ManualEntry == false) && x.Type != (int)DriverActivity.TachoActivityType.SlotOut) && x.VehicleIdentificationEntityId == vehicleIdentificationId && x.EndTime > startTime && x.StartTime < endTime);
         }
 
         private IQueryable<VehicleActivityEntity> GetQueryForVehicleCoDriver(int vehicleIdentificationId, DateTime startTime, DateTime endTime)
@@ -154,8 +154,8 @@ namespace ObvoRa.DataModel.Storage
                 .IncludeRelation(x => x.DriverCard)
                 .IncludeRelation(x => x.DriverCard.Driver)
                 .GetAll()
-                .Where(x => (x.Type != (int)DriverActivity.ActivityTypes.None || x.ManualEntry == false)
-                    && x.Type != (int)DriverActivity.ActivityTypes.NoData
+                .Where(x => (x.Type != (int)DriverActivity.TachoActivityType.Unknown || x.ManualEntry == false)
+                    && x.Type != (int)DriverActivity.TachoActivityType.SlotOut
                     && x.DriverCardEntityId != null && x.VehicleIdentificationEntityId == vehicleIdentificationId
                     && x.EndTime < DateTime.MaxValue && x.EndTime > startTime && x.StartTime < endTime);
         }

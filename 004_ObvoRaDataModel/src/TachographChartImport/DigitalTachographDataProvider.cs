@@ -57,7 +57,7 @@ namespace ObvoRa.DataModel.TachographChartImport
             // A day is Ok only when all four times are set and add up to more than one minute; a
             // stored day type other than NotSet overrides this.
             var dayType = (vehicleDayDetail.WorkTime != TimeSpan.MinValue && vehicleDayDetail.OtherWorkTime != TimeSpan.MinValue && vehicleDayDetail.DrivingTime != TimeSpan.MinValue && vehicleDayDetail.AvailabilityTime != TimeSpan.MinValue
-                && (vehicleDayDetail.WorkTime + vehicleDayDetail.OtherWorkTime + vehicleDayDetail.DrivingTime + vehicleDayDetail.AvailabilityTime).TotalMinutes > 1) ? DriverDayType.P : DriverDayType.None;
+                && (vehicleDayDetail.WorkTime + vehicleDayDetail.OtherWorkTime + vehicleDayDetail.DrivingTime + vehicleDayDetail.AvailabilityTime).TotalMinutes > 1) ? DriverDayType.Ok : DriverDayType.Error;
             if (tmpDays.ContainsKey(driverDayDetail.DayDate) && tmpDays[driverDayDetail.DayDate].DayType != DriverDayType.None)
             {
               dayType = tmpDays[driverDayDetail.DayDate].DayType;

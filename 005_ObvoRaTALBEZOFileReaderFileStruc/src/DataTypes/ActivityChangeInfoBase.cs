@@ -73,7 +73,9 @@ namespace ObvoRa.TALBEZOFileReader.FileStructure.DataTypes
             Availability,
             Work,
             Driving,
-            NoData
+            NoData,
+            Unknown,
+            Other
         }
 
         public enum DriveStatus
@@ -82,12 +84,14 @@ namespace ObvoRa.TALBEZOFileReader.FileStructure.DataTypes
             Unknown,
             Crew,
             Single,
+            SingleCrewMember,
         }
 
         public enum DriverCardStatus
         {
             NotInserted,
-            Inserted
+            Inserted,
+            Unknown
         }
 
         public string Slot_ToString()

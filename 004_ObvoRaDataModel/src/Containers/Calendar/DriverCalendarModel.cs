@@ -247,9 +247,9 @@ namespace ObvoRa.DataModel.Containers.Calendar
             var activityDayExists = this.DayActivitiesExist(dayActivity);
             // InitialDayType always records the type derived from activities, even when a user-set
             // type then overrides the current type.
-            dayActivity.InitialDayType = activityDayExists ? DriverDayType.P : DriverDayType.W;
+            dayActivity.InitialDayType = activityDayExists ? DriverDayType.DriverSpan : DriverDayType.NotDriverSpan;
 
-            // A stored day type other than None is treated as a user override and takes
+            // A stored day type other than NotDefined is treated as a user override and takes
             // priority. Otherwise the type is derived only for days inside the activity span, so
             // days beyond scope keep their default.
             if (driverDays.ContainsKey(currentDate) && driverDays[currentDate].DayType != DriverDayType.None)
@@ -259,7 +259,7 @@ namespace ObvoRa.DataModel.Containers.Calendar
             }
             else if (!beyondScope)
             {
-                dayActivity.SetDayType(activityDayExists ? DriverDayType.P : DriverDayType.W);
+                dayActivity.SetDayType(activityDayExists ? DriverDayType.DriverSpan : DriverDayType.NotDriverSpan);
             }
         }
 

@@ -471,7 +471,7 @@ namespace ObvoRa.DataModel.Containers.Configuration
                     {
                         // A mixed rate writes both amounts, e.g. "100.00 PLN / 50.00 PLN"; any
                         // other type writes only ContractNettoRate.
-                        if (activeContract.NettoType != NettoRateType.DayRateSepareted)
+                        if (activeContract.NettoType != NettoRateType.MixedRate)
                         {
                            return AddCurrencyCode(activeContract?.ContractNettoRate.ToCsvAmountString());
                         }

@@ -167,5 +167,9 @@ namespace ObvoRa.DataModel.Containers.Driver
         /// </summary>
         [LocalizedDescription("MergedC", typeof(ObvoRa.Localization.Properties.Resources))]
         MergedC = 69,
+        DriverSpan = 70,
+        NotDriverSpan = 71,
+        Ok = 72,
+        Error = 73,
     }
 }

@@ -53,7 +53,21 @@ namespace ObvoRa.DataModel.Containers.DriverActivity
             [LocalizedDescription("NoData", typeof(Resources))]
             NoData,
             [LocalizedDescription("ActivityTypesNone", typeof(Resources))]
-            Artificial
+            Artificial,
+            Unknown,
+            UnknownCode,
+            Other,
+            NotAvailable
+        }
+
+        /// <summary>
+        /// Stored activity types under the names the co-driver queries use: a card out of its slot
+        /// records no data.
+        /// </summary>
+        public enum TachoActivityType
+        {
+            Unknown = ActivityTypes.Unknown,
+            SlotOut = ActivityTypes.NoData
         }
 
         public enum SourceType //STC-7753

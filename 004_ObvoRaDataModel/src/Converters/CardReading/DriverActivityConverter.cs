@@ -238,9 +238,9 @@ namespace ObvoRa.DataModel.Converters.CardReading
 
         private static bool IsManualEntry(DriverActivityChangeInfo activityChangeInfo)
         {
-            // Manual entry means a KNOWN driving status combined with a NOT INSERTED card status.
+            // Manual entry means a CREW driving status combined with an INSERTED card status.
             // Every other combination counts as recorded.
-            if (activityChangeInfo.DrivingStatus == ActivityChangeInfoBase.DriveStatus.Known && activityChangeInfo.CardStatus == ActivityChangeInfoBase.DriverCardStatus.NotInserted)
+            if (activityChangeInfo.DrivingStatus == ActivityChangeInfoBase.DriveStatus.Crew && activityChangeInfo.CardStatus == ActivityChangeInfoBase.DriverCardStatus.Inserted)
             {
                 return true;
             }

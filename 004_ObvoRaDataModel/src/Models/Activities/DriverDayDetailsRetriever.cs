@@ -153,7 +153,7 @@ namespace ObvoRa.DataModel.Models.Activities
                                             Type = odometerValue.Type
                                         });
 
-                                        // For card replacement readings the end value is added here together
+                                        // For break readings the end value is added here together
                                         // with the begin value; for all other types it is added in
                                         // the block below, which does not need the begin values.
                                         if (odometerValue.Type == OdometerValueType.CardReplacement)

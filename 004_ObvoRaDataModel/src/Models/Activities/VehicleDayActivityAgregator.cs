@@ -63,10 +63,10 @@ namespace ObvoRa.DataModel.Models.Activities
                     .All(a => a.DriverCardActivityPresent || (!a.DriverCardActivityPresent && string.IsNullOrEmpty(a.RelatedDriverSurname))) && !slot1DayActivity.ActivitiesInDay.Any(a => a.Type == DriverActivity.ActivityTypes.NoData) && slot1DayActivity.ActivitiesInDay.Sum(a => a.Duration.TotalSeconds) >= 86340;
 
 
-                // Manual entries of type Driving, Availability or Work count as vehicle data even
+                // Manual entries of type Unknown, Availability or Work count as vehicle data even
                 // without a vehicle record.
-                slot1DayActivity.VehicleActivityPresent = slot1DayActivity.ActivitiesInDay.Any(a => (a.VehicleActivityPresent || a.ManualEntry && (a.Type == DriverActivity.ActivityTypes.Driving || a.Type == DriverActivity.ActivityTypes.Availability || a.Type == DriverActivity.ActivityTypes.Work)) && a.Type!=DriverActivity.ActivityTypes.NoData);
-                slot1DayActivity.CompleteVehicleActivity = slot1DayActivity.ActivitiesInDay.All(a => a.VehicleActivityPresent || a.ManualEntry && (a.Type == DriverActivity.ActivityTypes.Driving || a.Type == DriverActivity.ActivityTypes.Availability || a.Type == DriverActivity.ActivityTypes.Work)) && !slot1DayActivity.ActivitiesInDay.Any(a => a.Type == DriverActivity.ActivityTypes.NoData) && slot1DayActivity.ActivitiesInDay.Sum(a => a.Duration.TotalSeconds) >= 86340;
+                slot1DayActivity.VehicleActivityPresent = slot1DayActivity.ActivitiesInDay.Any(a => (a.VehicleActivityPresent || a.ManualEntry && (a.Type == DriverActivity.ActivityTypes.Unknown || a.Type == DriverActivity.ActivityTypes.Availability || a.Type == DriverActivity.ActivityTypes.Work)) && a.Type!=DriverActivity.ActivityTypes.NoData);
+                slot1DayActivity.CompleteVehicleActivity = slot1DayActivity.ActivitiesInDay.All(a => a.VehicleActivityPresent || a.ManualEntry && (a.Type == DriverActivity.ActivityTypes.Unknown || a.Type == DriverActivity.ActivityTypes.Availability || a.Type == DriverActivity.ActivityTypes.Work)) && !slot1DayActivity.ActivitiesInDay.Any(a => a.Type == DriverActivity.ActivityTypes.NoData) && slot1DayActivity.ActivitiesInDay.Sum(a => a.Duration.TotalSeconds) >= 86340;
             }
 
             foreach (var slot2DayActivity in slot2DayActivities)

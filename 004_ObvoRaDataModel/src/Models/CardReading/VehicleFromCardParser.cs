@@ -366,7 +366,7 @@ namespace ObvoRa.DataModel.Models.CardReading
                 DriverCardNumber = string.Empty,
                 EventTime = missingActivityDate,
                 CardStatus = DriverCardStatus.NotInserted,
-                Activity = ActivityType.NoData,
+                Activity = ActivityType.Unknown,
                 DrivingStatus = DriveStatus.Single,
                 Slot = false
             });
@@ -376,7 +376,7 @@ namespace ObvoRa.DataModel.Models.CardReading
                 DriverCardNumber = string.Empty,
                 EventTime = missingActivityDate,
                 CardStatus = DriverCardStatus.NotInserted,
-                Activity = ActivityType.NoData,
+                Activity = ActivityType.Unknown,
                 DrivingStatus = DriveStatus.Single,
                 Slot = true
             });

@@ -330,25 +330,25 @@ namespace ObvoRa.DataModel.Models.CardReading
                 return;
             }
 
-            // One NoData record per slot (co-driver here, driver next) with the same
+            // One "Other"/Unknown record per slot (co-driver here, driver next) with the same
             // time, so both slot streams show the no-data period once the list is split by Slot
             // later.
             retValue.Add(new VehicleSourceDriverActivityChangeInfo()
             {
                 DriverCardNumber = string.Empty,
                 EventTime = noDataStartDate,
-                CardStatus = TALBEZOFileReader.FileStructure.DataTypes.ActivityChangeInfoBase.DriverCardStatus.NotInserted,
-                Activity = TALBEZOFileReader.FileStructure.DataTypes.ActivityChangeInfoBase.ActivityType.NoData,
-                DrivingStatus = TALBEZOFileReader.FileStructure.DataTypes.ActivityChangeInfoBase.DriveStatus.Single,
+                CardStatus = TALBEZOFileReader.FileStructure.DataTypes.ActivityChangeInfoBase.DriverCardStatus.Unknown,
+                Activity = TALBEZOFileReader.FileStructure.DataTypes.ActivityChangeInfoBase.ActivityType.Other,
+                DrivingStatus = TALBEZOFileReader.FileStructure.DataTypes.ActivityChangeInfoBase.DriveStatus.SingleCrewMember,
                 Slot = false
             });
             retValue.Add(new VehicleSourceDriverActivityChangeInfo()
             {
                 DriverCardNumber = string.Empty,
                 EventTime = noDataStartDate,
-                CardStatus = TALBEZOFileReader.FileStructure.DataTypes.ActivityChangeInfoBase.DriverCardStatus.NotInserted,
-                Activity = TALBEZOFileReader.FileStructure.DataTypes.ActivityChangeInfoBase.ActivityType.NoData,
-                DrivingStatus = TALBEZOFileReader.FileStructure.DataTypes.ActivityChangeInfoBase.DriveStatus.Single,
+                CardStatus = TALBEZOFileReader.FileStructure.DataTypes.ActivityChangeInfoBase.DriverCardStatus.Unknown,
+                Activity = TALBEZOFileReader.FileStructure.DataTypes.ActivityChangeInfoBase.ActivityType.Other,
+                DrivingStatus = TALBEZOFileReader.FileStructure.DataTypes.ActivityChangeInfoBase.DriveStatus.SingleCrewMember,
                 Slot = true
             });
         }

@@ -12,6 +12,8 @@ namespace ObvoRa.DataModel.Models.OdometerValues
         /// <summary>
         /// Value is generated from tachograph chart
         /// </summary>
-        TachographChart
+        TachographChart,
+        TachoGraph,
+        VehicleUnits
     }
 }

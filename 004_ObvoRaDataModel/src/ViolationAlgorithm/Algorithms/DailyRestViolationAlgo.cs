@@ -208,7 +208,7 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms
 
         /// <summary>
         /// Drops the first weekly rest when it ends at or before the first activity that is neither
-        /// NoData nor Artificial, since it cannot bound any recorded work. With no such activity, or an
+        /// NoData nor Other, since it cannot bound any recorded work. With no such activity, or an
         /// empty list, nothing is removed.
         /// </summary>
         private void RemoveWeekRestFromFirstNoDataActivity(
@@ -219,7 +219,7 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms
                 return;
 
             DriverActivity firstRealActivity = activities
-                .FirstOrDefault(i => i.Type != DriverActivity.ActivityTypes.NoData && i.Type != DriverActivity.ActivityTypes.Artificial);
+                .FirstOrDefault(i => i.Type != DriverActivity.ActivityTypes.NoData && i.Type != DriverActivity.ActivityTypes.Other);
 
             if (firstRealActivity == null)
                 return;

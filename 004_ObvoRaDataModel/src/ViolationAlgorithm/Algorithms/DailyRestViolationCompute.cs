@@ -105,11 +105,11 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms
 
             if (!startOfWeekDate.HasValue)
             {
-                // NoData and Artificial entries are skipped so the analysis starts at the first
+                // NoData and UnknownCode entries are skipped so the analysis starts at the first
                 // recorded activity.
                 DriverActivity firstActivity =
                     DriverActivitiesOrdered.FirstOrDefault(
-                        i => i.Type != DriverActivity.ActivityTypes.NoData && i.Type != DriverActivity.ActivityTypes.Artificial);
+                        i => i.Type != DriverActivity.ActivityTypes.NoData && i.Type != DriverActivity.ActivityTypes.UnknownCode);
 
                 if (firstActivity == null) { return null; }
                 startOfWeekDate = firstActivity.StartTime;
@@ -281,9 +281,9 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms
 
 
             // A day counts as without driving only when nothing in it is driving and at least one
-            // activity is neither NoData nor Artificial, so a day that is all missing data is not
+            // activity is neither NoData nor UnknownCode, so a day that is all missing data is not
             // forced to a regular rest.
-            if (dayDriverActivities.All(x => !DrivingCalculationMethod.IsDriving(x)) && !dayDriverActivities.All(x=> x.Type == DriverActivity.ActivityTypes.Artificial || x.Type == DriverActivity.ActivityTypes.NoData))
+            if (dayDriverActivities.All(x => !DrivingCalculationMethod.IsDriving(x)) && !dayDriverActivities.All(x=> x.Type == DriverActivity.ActivityTypes.UnknownCode || x.Type == DriverActivity.ActivityTypes.NoData))
             {
                 return true;
             }

@@ -34,7 +34,7 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms
         {
             _violation = new List<IDriverViolation>();
 
-            var events = driverActivities.Where(x => x.Type == DriverActivity.ActivityTypes.Rest || x.Type == DriverActivity.ActivityTypes.NoData).ToList();
+            var events = driverActivities.Where(x => x.Type == DriverActivity.ActivityTypes.NotAvailable || x.Type == DriverActivity.ActivityTypes.NoData).ToList();
             
             // Windows overlap one step at a time. After a violation the index skips ahead so the
             // same three activities are not reported again. With fewer than three filtered

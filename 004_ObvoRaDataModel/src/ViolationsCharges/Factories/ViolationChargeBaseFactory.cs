@@ -30,7 +30,8 @@ namespace ObvoRa.DataModel.ViolationsCharges.Factories
                                 DateTime startFrom = default(DateTime))
         {
             // Several entries per type are allowed, one per start date; registration order does
-            // not decide which one applies. Without a start date the entry applies from the start.
+            // not decide which one applies.
+            // Without a start date the entry applies from the start.
             if (!registeredCreators.ContainsKey(violationType))
             {
                 registeredCreators[violationType] = new List<ChargeCalculator>();
