@@ -81,8 +81,9 @@ namespace ObvoRa.Tests.CardFiles
         /// A driver card download of one working day in WX12345 (Warsaw to Berlin): rest, work,
         /// driving, break, driving, work, rest; an event, a fault and an out of scope period.
         /// The second generation file adds the 2nd generation application with GNSS places.
+        /// Other activity changes may be given instead.
         /// </summary>
-        public static byte[] DriverCardFile(string cardNumber, string surname, bool secondGeneration)
+        public static byte[] DriverCardFile(string cardNumber, string surname, bool secondGeneration, params ushort[] changes)
         {
             var identification = Identification(cardNumber, surname);
             Concat(Time(Day.AddYears(-1)), Time(Day.AddYears(-1)), Time(Day.AddYears(4))).CopyTo(identification, 53);
@@ -94,7 +95,7 @@ namespace ObvoRa.Tests.CardFiles
             var file = Concat(FirstGenHeader(), Signed(0x0501, 0, new byte[] { 1, 0, 0, 6, 12, 0x15, 0xA8, 0, 84, 84 }),
                 Signed(0x0502, 0, EventRecords(0x07, 36)),
                 Signed(0x0503, 0, EventRecords(0x31, 24)),
-                Signed(0x0504, 0, DriverActivity(Day, 0x0000, 0x1000 | 480, 0x1800 | 510, 750, 0x1800 | 795, 0x1000 | 1020, 1080)),
+                Signed(0x0504, 0, changes.Length > 0 ? DriverActivity(Day, changes) : DriverActivity(Day, 0x0000, 0x1000 | 480, 0x1800 | 510, 750, 0x1800 | 795, 0x1000 | 1020, 1080)),
                 Signed(0x0505, 0, Concat(new byte[] { 0, 0 }, vehicle, new byte[83 * 31])),
                 Signed(0x0506, 0, Concat(new byte[] { 1 }, place, place2, new byte[82 * 10])),
                 Signed(0x0520, 0, identification),
@@ -193,6 +194,30 @@ namespace ObvoRa.Tests.CardFiles
                 Assert.Equal(cardNumber.Trim(), saved.Driver.DriverCards.Single().CardNumber.Value);
                 Assert.Equal(8, new DriverActivityStorage(unitOfWork).LoadActivities(saved.Driver).Count);
                 Assert.Equal(new[] { 40, 13 }, saved.DriverPlaces.OrderBy(p => p.StartTime).Select(p => p.NationCode));
+            }
+        }
+
+        [Fact]
+        public void VehiclesUsedFromTheCard_AreMergedWithHoleRowsOnlyOutsideTheirDates()
+        {
+            var path = Write("C_20240305_1200_J_LIS_P0000033333333.ddd", DriverCardFile("P0000033333333 0", "LIS", false));
+            LoadAndSave(path);
+            // The stored card row becomes a Hole row around the card's 08:00-18:00 record.
+            using (var unitOfWork = _factory.CreateNewConnection())
+            {
+                var row = unitOfWork.VehiclesUsed.GetAll().Single(v => v.DriverCard.CardNumber.StartsWith("P0000033333333"));
+                row.Source = (int)VehiclesUsedSource.Hole;
+                row.StartTime = Day.AddHours(7);
+                row.EndTime = Day.AddHours(19);
+                unitOfWork.VehiclesUsed.Update(row);
+                unitOfWork.Commit();
+            }
+
+            LoadAndSave(path);
+
+            using (var unitOfWork = _factory.CreateNewConnection(false))
+            {
+                Assert.Single(unitOfWork.VehiclesUsed.GetAll().Where(v => v.DriverCard.CardNumber.StartsWith("P0000033333333")));
             }
         }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using ObvoRa.DataModel.Models.CardReading;
 using ObvoRa.TALBEZOFileReader;
 using ObvoRa.TALBEZOFileReader.Cards;
 using ObvoRa.TALBEZOFileReader.FileStructure.Files;
@@ -39,6 +40,17 @@ namespace ObvoRa.Tests.CardFiles
             Assert.Equal(3, signed.VerifyReport.SignatureInfos.Count(s => s.SignatureCorrect));
             Assert.Empty(signed.VerifyReport.InvalidSignatureElementaryFiles);
             Assert.Empty(card.GetAllCorrupted());
+        }
+
+        [Fact]
+        public void ManualEntry_IsACrewDrivingStatusWithTheCardInserted()
+        {
+            // 08:00 driving as crew with the card inserted; 10:00 work, known status, card not inserted.
+            var file = CardFileLoadTests.DriverCardFile("P0000012345678 0", "KOWALSKI", false, 0x0000, 0x5800 | 480, 0x7000 | 600, 720);
+
+            var activities = new DriverFromCardParser().GetData(Read<DriverCard>(file)).DriverActivities.Where(a => a.StartTime >= CardFileLoadTests.Day);
+
+            Assert.Equal(new[] { false, true, false, false }, activities.OrderBy(a => a.StartTime).Take(4).Select(a => a.ManualEntry));
         }
 
         [Fact]
