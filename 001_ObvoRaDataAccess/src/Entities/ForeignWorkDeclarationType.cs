@@ -19,7 +19,10 @@ namespace ObvoRa.DataAccess.Entities
         Holland,
         [LocalizedDescription("Imi", typeof(Resources))]
         Imi,
-        Notification,
-        Delegation,
+        // The Austrian and the French (SIPSI) senders store their declarations under these names; the alerts read them by country.
+        [LocalizedDescription("Austria", typeof(Resources))]
+        Notification = Austria,
+        [LocalizedDescription("France", typeof(Resources))]
+        Delegation = France,
     }
 }
