@@ -6,6 +6,10 @@ namespace ObvoRa.DataAccess.Entities
     public enum MinimalCountryAllowanceType
     {
         Day,
-        Month
+        Month,
+        Allowance,
+        AllowanceOnWorkInGermany,
+        BasicAllowance,
+        Daily
     }
 }

@@ -6,6 +6,7 @@ namespace ObvoRa.DataAccess.Entities
     public enum MinimalCountryRateType
     {
         Hour,
-        Month
+        Month,
+        AccomodationRate
     }
 }

@@ -26,5 +26,12 @@ namespace ObvoRa.DataAccess.Entities.Administration
         /// Importer account
         /// </summary>
         Importer = 4,
+        Administrator = 5,
+        SystemAdministrator = 6,
+        CompanyAdministrator = 7,
+        SecondLevelSupport = 8,
+        Auditor = 9,
+        Analyst = 10,
+        Operator = 11,
     }
 }
