@@ -39,7 +39,7 @@ namespace ObvoRa.DataAccess.Administration.Migrations
                 {
                     Login = "Administrator",
                     Name = "Administrator",
-                    Role = UserRole.Admin
+                    Role = UserRole.Administrator
                 });
                 context.SaveChanges();
             }

@@ -25,30 +25,30 @@ namespace ObvoRa.DataModel.UserAccess
                 return false;
             }
 
-            if (user.Role == UserRole.Admin)
+            if (user.Role == UserRole.CompanyAdministrator)
             {
                 return true;
             }
 
             // Second-level support has the same rights as an operator: everything except editing
             // additional bonus rates.
-            if (user.Role == UserRole.Manager)
+            if (user.Role == UserRole.SecondLevelSupport)
             {
                 return operation != UserOperation.EditAdditionalBonusRates;
             }
 
             // Auditors only read activities and violations; analysts can also import.
-            if (user.Role == UserRole.Forwarder)
+            if (user.Role == UserRole.Auditor)
             {
                 return operation == UserOperation.AccessActivities || operation == UserOperation.AccessViolations;
             }
 
-            if (user.Role == UserRole.Importer)
+            if (user.Role == UserRole.Analyst)
             {
                 return operation == UserOperation.AccessActivities || operation == UserOperation.AccessViolations || operation == UserOperation.AccessImport;
             }
 
-            if (user.Role == UserRole.StandardUser)
+            if (user.Role == UserRole.Operator)
             {
                 return operation != UserOperation.EditAdditionalBonusRates;
             }

@@ -49,8 +49,8 @@ namespace ObvoRa.TransicsDataCollectorService.Infrastructure
         public bool IsUserAdmin()
         {
             // False when no user has been logged, because the null-conditional yields null, which
-            // never equals Admin.
-            return _loggedUser?.Role == UserRole.Admin;
+            // never equals SystemAdministrator.
+            return _loggedUser?.Role == UserRole.SystemAdministrator;
         }
 
         public void RefreshCompany(CompanyConfiguration company)

@@ -15,7 +15,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
         /// Every lookup and every insert uses this source. Rows with the same currency and date but
         /// a different source do not count as present, so a system row is still added next to them.
         /// </summary>
-        private const CurrencyExchangeRateSourceType SystemType = CurrencyExchangeRateSourceType.QuarterWge;
+        private const CurrencyExchangeRateSourceType SystemType = CurrencyExchangeRateSourceType.SystemType;
 
         /// <summary>
         /// The class does not dispose this context. Every SaveChanges call commits through it

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using ObvoRa.DataAccess.Entities;
+using ObvoRa.Shared.Enums;
 
 namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 {
@@ -26,7 +27,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = 9.60m,
                 DriverQualifications = null,
                 DateFrom = new DateTime(2021, 7, 1),
-                RateCurrencyId = 2,
+                RateCurrencyId = (int)Currencies.EUR,
                 RateType = MinimalCountryRateType.Hour
             };
         }
@@ -37,7 +38,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = 9.82m,
                 DriverQualifications = null,
                 DateFrom = new DateTime(2022, 1, 1),
-                RateCurrencyId = 2,
+                RateCurrencyId = (int)Currencies.EUR,
                 RateType = MinimalCountryRateType.Hour
             };
         }
@@ -49,7 +50,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = 10.45m,
                 DriverQualifications = null,
                 DateFrom = new DateTime(2022, 7, 1),
-                RateCurrencyId = 2,
+                RateCurrencyId = (int)Currencies.EUR,
                 RateType = MinimalCountryRateType.Hour
             };
         }
@@ -61,7 +62,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = 12.00m,
                 DriverQualifications = null,
                 DateFrom = new DateTime(2022, 10, 1),
-                RateCurrencyId = 2,
+                RateCurrencyId = (int)Currencies.EUR,
                 RateType = MinimalCountryRateType.Hour
             };
         }
@@ -73,7 +74,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = 12.41m,
                 DriverQualifications = null,
                 DateFrom = new DateTime(2024, 1, 1),
-                RateCurrencyId = 2,
+                RateCurrencyId = (int)Currencies.EUR,
                 RateType = MinimalCountryRateType.Hour
             };
         }
@@ -89,7 +90,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = 185.50m,
                 DriverQualifications = null,
                 DateFrom = new DateTime(2021, 7, 1),
-                RateCurrencyId = 15,
+                RateCurrencyId = (int)Currencies.NOK,
                 RateType = MinimalCountryRateType.Hour
             };
         }
@@ -101,7 +102,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = 207.00m,
                 DriverQualifications = null,
                 DateFrom = new DateTime(2023, 6, 15),
-                RateCurrencyId = 15,
+                RateCurrencyId = (int)Currencies.NOK,
                 RateType = MinimalCountryRateType.Hour
             };
         }
@@ -116,9 +117,9 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
             return new MinimalCountryRateConfigurationAllowanceEntity()
             {
                 AllowanceValue = 350m,
-                AllowanceType = MinimalCountryAllowanceType.Day,
+                AllowanceType = MinimalCountryAllowanceType.Daily,
                 DateFrom = new DateTime(2023, 9, 1),
-                AllowanceCurrencyId = 15
+                AllowanceCurrencyId = (int)Currencies.NOK
 
             };
         }
@@ -135,7 +136,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = 196.50m,
                 DriverQualifications = null,
                 DateFrom = new DateTime(2022, 12, 15),
-                RateCurrencyId = 15,
+                RateCurrencyId = (int)Currencies.NOK,
                 RateType = MinimalCountryRateType.Hour
             };
         }
@@ -151,7 +152,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = 9.54m,
                 DriverQualifications = (int)DriverQualifications.OnlyQ2Qm,
                 DateFrom = new DateTime(2020, 1, 1),
-                RateCurrencyId = 2,
+                RateCurrencyId = (int)Currencies.EUR,
                 RateType = MinimalCountryRateType.Hour
             };
         }
@@ -162,7 +163,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = 9.7m,
                 DriverQualifications = (int)DriverQualifications.OnlyQ2Qm,
                 DateFrom = new DateTime(2020, 7, 1),
-                RateCurrencyId = 2,
+                RateCurrencyId = (int)Currencies.EUR,
                 RateType = MinimalCountryRateType.Hour
             };
         }
@@ -173,7 +174,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = 9.72m,
                 DriverQualifications = (int)DriverQualifications.OnlyQ2Qm,
                 DateFrom = new DateTime(2021, 1, 1),
-                RateCurrencyId = 2,
+                RateCurrencyId = (int)Currencies.EUR,
                 RateType = MinimalCountryRateType.Hour
             };
         }
@@ -184,7 +185,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = 9.82m,
                 DriverQualifications = (int)DriverQualifications.OnlyQ2Qm,
                 DateFrom = new DateTime(2021, 7, 1),
-                RateCurrencyId = 2,
+                RateCurrencyId = (int)Currencies.EUR,
                 RateType = MinimalCountryRateType.Hour
             };
         }
@@ -195,7 +196,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = 9.96m,
                 DriverQualifications = (int)DriverQualifications.OnlyQ2Qm,
                 DateFrom = new DateTime(2022, 1, 1),
-                RateCurrencyId = 2,
+                RateCurrencyId = (int)Currencies.EUR,
                 RateType = MinimalCountryRateType.Hour
             };
         }
@@ -206,7 +207,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = 10.14m,
                 DriverQualifications = (int)DriverQualifications.OnlyQ2Qm,
                 DateFrom = new DateTime(2022, 7, 1),
-                RateCurrencyId = 2,
+                RateCurrencyId = (int)Currencies.EUR,
                 RateType = MinimalCountryRateType.Hour
             };
         }
@@ -217,7 +218,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = 11.16m,
                 DriverQualifications = (int)DriverQualifications.OnlyQ2Qm,
                 DateFrom = new DateTime(2023, 1, 1),
-                RateCurrencyId = 2,
+                RateCurrencyId = (int)Currencies.EUR,
                 RateType = MinimalCountryRateType.Hour
             };
         }
@@ -228,7 +229,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = 11.51m,
                 DriverQualifications = (int)DriverQualifications.OnlyQ2Qm,
                 DateFrom = new DateTime(2023, 7, 1),
-                RateCurrencyId = 2,
+                RateCurrencyId = (int)Currencies.EUR,
                 RateType = MinimalCountryRateType.Hour
             };
         }
@@ -239,7 +240,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 RateValue = 13.27m,
                 DriverQualifications = (int)DriverQualifications.OnlyQ2Qm,
                 DateFrom = new DateTime(2024, 1, 1),
-                RateCurrencyId = 2,
+                RateCurrencyId = (int)Currencies.EUR,
                 RateType = MinimalCountryRateType.Hour
             };
         }
@@ -256,7 +257,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 163.50m,
                     DriverQualifications = (int)DriverQualifications.NotDriver,
                     DateFrom = new DateTime(2021, 1, 1),
-                    RateCurrencyId = 8,
+                    RateCurrencyId = (int)Currencies.DKK,
                     RateType = MinimalCountryRateType.Hour
                 },
                 new MinimalCountryRateConfigurationValuesEntity()
@@ -264,7 +265,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 163.30m,
                     DriverQualifications = (int)DriverQualifications.DriverConsecutive3HourWorkshift,
                     DateFrom = new DateTime(2021, 1, 1),
-                    RateCurrencyId = 8,
+                    RateCurrencyId = (int)Currencies.DKK,
                     RateType = MinimalCountryRateType.Hour
                  },
                 new MinimalCountryRateConfigurationValuesEntity()
@@ -272,7 +273,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 168 + 0.60m,
                     DriverQualifications = (int)DriverQualifications.DriverConsecutive6HourWorkshift,
                     DateFrom = new DateTime(2021, 1, 1),
-                    RateCurrencyId = 8,
+                    RateCurrencyId = (int)Currencies.DKK,
                     RateType = MinimalCountryRateType.Hour
                 }
             };
@@ -290,7 +291,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 168.56m,
                     DriverQualifications = (int)DriverQualifications.NotDriver,
                     DateFrom = new DateTime(2021, 3, 1),
-                    RateCurrencyId = 8,
+                    RateCurrencyId = (int)Currencies.DKK,
                     RateType = MinimalCountryRateType.Hour
                 },
                 new MinimalCountryRateConfigurationValuesEntity()
@@ -298,7 +299,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 168.31m,
                     DriverQualifications = (int)DriverQualifications.DriverConsecutive3HourWorkshift,
                     DateFrom = new DateTime(2021, 3, 1),
-                    RateCurrencyId = 8,
+                    RateCurrencyId = (int)Currencies.DKK,
                     RateType = MinimalCountryRateType.Hour
                  },
                 new MinimalCountryRateConfigurationValuesEntity()
@@ -306,7 +307,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 168.31m + 5.34m,
                     DriverQualifications = (int)DriverQualifications.DriverConsecutive6HourWorkshift,
                     DateFrom = new DateTime(2021, 3, 1),
-                    RateCurrencyId = 8,
+                    RateCurrencyId = (int)Currencies.DKK,
                     RateType = MinimalCountryRateType.Hour
                 }
             };
@@ -325,7 +326,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 173.64m,
                     DriverQualifications = (int)DriverQualifications.NotDriver,
                     DateFrom = new DateTime(2023, 11, 1),
-                    RateCurrencyId = 8,
+                    RateCurrencyId = (int)Currencies.DKK,
                     RateType = MinimalCountryRateType.Hour
                 },
                 new MinimalCountryRateConfigurationValuesEntity()
@@ -333,7 +334,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 178.72m,
                     DriverQualifications = (int)DriverQualifications.DriverConsecutive3HourWorkshift,
                     DateFrom = new DateTime(2023, 11, 1),
-                    RateCurrencyId = 8,
+                    RateCurrencyId = (int)Currencies.DKK,
                     RateType = MinimalCountryRateType.Hour
                  }
             };
@@ -352,7 +353,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.15m,
                     DriverQualifications = (int)DriverQualifications.NotDriver,
                     DateFrom = new DateTime(2020, 1, 1),
-                    RateCurrencyId = 2,
+                    RateCurrencyId = (int)Currencies.EUR,
                     RateType = MinimalCountryRateType.Hour
                 },
                 new MinimalCountryRateConfigurationValuesEntity()
@@ -360,7 +361,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.15m,
                     DriverQualifications = (int)DriverQualifications.DriverQualifiedWithDiffierentDrivingHoursLess2Hours,
                     DateFrom = new DateTime(2020, 1, 1),
-                    RateCurrencyId = 2,
+                    RateCurrencyId = (int)Currencies.EUR,
                     RateType = MinimalCountryRateType.Hour
                  },
                 new MinimalCountryRateConfigurationValuesEntity()
@@ -368,7 +369,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.15m,
                     DriverQualifications = (int)DriverQualifications.DriverQualifiedWithEvenWorkshift,
                     DateFrom = new DateTime(2020, 1, 1),
-                    RateCurrencyId = 2,
+                    RateCurrencyId = (int)Currencies.EUR,
                     RateType = MinimalCountryRateType.Hour
                 }
             };
@@ -386,7 +387,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 {
                     RateValue = 8.91m,
                     DateFrom = new DateTime(2022, 2, 2), //correct for valid until field
-                    RateCurrencyId = 22,
+                    RateCurrencyId = (int)Currencies.GBP,
                     RateType = MinimalCountryRateType.Hour
                 }
             };
@@ -403,7 +404,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 {
                     RateValue = 9.50m,
                     DateFrom = new DateTime(2022, 4, 1),
-                    RateCurrencyId = 22,
+                    RateCurrencyId = (int)Currencies.GBP,
                     RateType = MinimalCountryRateType.Hour
                 }
             };
@@ -422,7 +423,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.7171m,
                     DriverQualifications = (int)DriverQualifications.DriverQualifiedWithEvenWorkshifRegularTransnationale,
                     DateFrom = new DateTime(2020, 3, 1),
-                    RateCurrencyId = 2,
+                    RateCurrencyId = (int)Currencies.EUR,
                     RateType = MinimalCountryRateType.Hour
                 },
                 new MinimalCountryRateConfigurationValuesEntity()
@@ -430,7 +431,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.7954m,
                     DriverQualifications = (int)DriverQualifications.DriverPlannedRegularTransnationale,
                     DateFrom = new DateTime(2020, 3, 1),
-                    RateCurrencyId = 2,
+                    RateCurrencyId = (int)Currencies.EUR,
                     RateType = MinimalCountryRateType.Hour
                 },
                 new MinimalCountryRateConfigurationValuesEntity()
@@ -438,7 +439,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 11.0187m,
                     DriverQualifications = (int)DriverQualifications.DriverQualifiedWithDiffierentDrivingHoursRegularTransnational,
                     DateFrom = new DateTime(2020, 3, 1),
-                    RateCurrencyId = 2,
+                    RateCurrencyId = (int)Currencies.EUR,
                     RateType = MinimalCountryRateType.Hour
                 },
                 new MinimalCountryRateConfigurationValuesEntity()
@@ -446,7 +447,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 11.2865m,
                     DriverQualifications = (int)DriverQualifications.DriversNotsubjectToTheSocialRegulationsRegularTransnational,
                     DateFrom = new DateTime(2020, 3, 1),
-                    RateCurrencyId = 2,
+                    RateCurrencyId = (int)Currencies.EUR,
                     RateType = MinimalCountryRateType.Hour
                 }
             };
@@ -464,7 +465,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.25m,
                     DriverQualifications = (int)DriverQualifications.DriverClassicMain,
                     DateFrom = new DateTime(2021, 1, 1),
-                    RateCurrencyId = 2,
+                    RateCurrencyId = (int)Currencies.EUR,
                     RateType = MinimalCountryRateType.Hour
                 },
                 new MinimalCountryRateConfigurationValuesEntity()
@@ -472,7 +473,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.25m,
                     DriverQualifications = (int)DriverQualifications.DriverPlanned,
                     DateFrom = new DateTime(2021, 1, 1),
-                    RateCurrencyId = 2,
+                    RateCurrencyId = (int)Currencies.EUR,
                     RateType = MinimalCountryRateType.Hour
                 },
                 new MinimalCountryRateConfigurationValuesEntity()
@@ -480,7 +481,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.25m,
                     DriverQualifications = (int)DriverQualifications.DriverQualifiedWithDiffierentDrivingHoursMoreThan2Hours,
                     DateFrom = new DateTime(2021, 1, 1),
-                    RateCurrencyId = 2,
+                    RateCurrencyId = (int)Currencies.EUR,
                     RateType = MinimalCountryRateType.Hour
                 },
                 new MinimalCountryRateConfigurationValuesEntity()
@@ -488,7 +489,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.25m,
                     DriverQualifications = (int)DriverQualifications.DriverNotSubjectSocialRules,
                     DateFrom = new DateTime(2021, 1, 1),
-                    RateCurrencyId = 2,
+                    RateCurrencyId = (int)Currencies.EUR,
                     RateType = MinimalCountryRateType.Hour
                 }
             };
@@ -508,7 +509,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.49m,
                     DriverQualifications = (int)DriverQualifications.DriverQualifiedWithEvenWorkshif,
                     DateFrom = new DateTime(2021, 4, 1),
-                    RateCurrencyId = 2,
+                    RateCurrencyId = (int)Currencies.EUR,
                     RateType = MinimalCountryRateType.Hour
                 }
             };
@@ -528,7 +529,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.48m,
                     DriverQualifications = (int)DriverQualifications.DriverClassicMain,
                     DateFrom = new DateTime(2021, 10, 1),
-                    RateCurrencyId = 2,
+                    RateCurrencyId = (int)Currencies.EUR,
                     RateType = MinimalCountryRateType.Hour
                 },
                  new MinimalCountryRateConfigurationValuesEntity()
@@ -536,7 +537,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.48m,
                     DriverQualifications = (int)DriverQualifications.DriverPlanned,
                     DateFrom = new DateTime(2021, 10, 1),
-                    RateCurrencyId = 2,
+                    RateCurrencyId = (int)Currencies.EUR,
                     RateType = MinimalCountryRateType.Hour
                  },
                  new MinimalCountryRateConfigurationValuesEntity()
@@ -544,7 +545,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.48m,
                     DriverQualifications = (int)DriverQualifications.DriverQualifiedWithDiffierentDrivingHours,
                     DateFrom = new DateTime(2021, 10, 1),
-                    RateCurrencyId = 2,
+                    RateCurrencyId = (int)Currencies.EUR,
                     RateType = MinimalCountryRateType.Hour
                  },
                   new MinimalCountryRateConfigurationValuesEntity()
@@ -552,7 +553,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.48m,
                     DriverQualifications = (int)DriverQualifications.DriverNotSubjectSocialRules,
                     DateFrom = new DateTime(2021, 10, 1),
-                    RateCurrencyId = 2,
+                    RateCurrencyId = (int)Currencies.EUR,
                     RateType = MinimalCountryRateType.Hour
                  },
                 new MinimalCountryRateConfigurationValuesEntity()
@@ -560,7 +561,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.72m,
                     DriverQualifications = (int)DriverQualifications.DriverQualifiedWithEvenWorkshifRegularTransnationale,
                     DateFrom = new DateTime(2021, 10, 1),
-                    RateCurrencyId = 2,
+                    RateCurrencyId = (int)Currencies.EUR,
                     RateType = MinimalCountryRateType.Hour
                 },
                  new MinimalCountryRateConfigurationValuesEntity()
@@ -568,7 +569,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.80m,
                     DriverQualifications = (int)DriverQualifications.DriverPlannedRegularTransnationale,
                     DateFrom = new DateTime(2021, 10, 1),
-                    RateCurrencyId = 2,
+                    RateCurrencyId = (int)Currencies.EUR,
                     RateType = MinimalCountryRateType.Hour
                  },
                  new MinimalCountryRateConfigurationValuesEntity()
@@ -576,7 +577,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 11.02m,
                     DriverQualifications = (int)DriverQualifications.DriverQualifiedWithDiffierentDrivingHoursRegularTransnational,
                     DateFrom = new DateTime(2021, 10, 1),
-                    RateCurrencyId = 2,
+                    RateCurrencyId = (int)Currencies.EUR,
                     RateType = MinimalCountryRateType.Hour
                  },
                   new MinimalCountryRateConfigurationValuesEntity()
@@ -584,7 +585,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 11.29m,
                     DriverQualifications = (int)DriverQualifications.DriversNotsubjectToTheSocialRegulationsRegularTransnational,
                     DateFrom = new DateTime(2021, 10, 1),
-                    RateCurrencyId = 2,
+                    RateCurrencyId = (int)Currencies.EUR,
                     RateType = MinimalCountryRateType.Hour
                  }
             };
@@ -598,7 +599,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
         {
             return new MinimalCountryRateConfigurationCountryAdditionEntity()
             {
-                AdditionCurrencyId = 2,
+                AdditionCurrencyId = (int)Currencies.EUR,
                 AdditionValue = 58.42m,
                 DateFrom = new DateTime(2021, 4, 1)
             };
@@ -617,7 +618,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.57m,
                     DriverQualifications = (int)DriverQualifications.DriverClassicMain,
                     DateFrom = new DateTime(2022, 1, 1),
-                    RateCurrencyId = 2,
+                    RateCurrencyId = (int)Currencies.EUR,
                     RateType = MinimalCountryRateType.Hour
                 },
                  new MinimalCountryRateConfigurationValuesEntity()
@@ -625,7 +626,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.57m,
                     DriverQualifications = (int)DriverQualifications.DriverPlanned,
                     DateFrom = new DateTime(2022, 1, 1),
-                    RateCurrencyId = 2,
+                    RateCurrencyId = (int)Currencies.EUR,
                     RateType = MinimalCountryRateType.Hour
                  },
                  new MinimalCountryRateConfigurationValuesEntity()
@@ -633,7 +634,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.57m,
                     DriverQualifications = (int)DriverQualifications.DriverQualifiedWithDiffierentDrivingHoursRegularOnlyNationalTransports,
                     DateFrom = new DateTime(2022, 1, 1),
-                    RateCurrencyId = 2,
+                    RateCurrencyId = (int)Currencies.EUR,
                     RateType = MinimalCountryRateType.Hour
                  },
                  new MinimalCountryRateConfigurationValuesEntity()
@@ -641,7 +642,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.57m,
                     DriverQualifications = (int)DriverQualifications.DriverQualifiedWithDiffierentDrivingHoursInternationalOccasionalTransport,
                     DateFrom = new DateTime(2022, 1, 1),
-                    RateCurrencyId = 2,
+                    RateCurrencyId = (int)Currencies.EUR,
                     RateType = MinimalCountryRateType.Hour
                  },
                  new MinimalCountryRateConfigurationValuesEntity()
@@ -649,7 +650,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.57m,
                     DriverQualifications = (int)DriverQualifications.DriverNotsubjectToClassicCabotage,
                     DateFrom = new DateTime(2022, 1, 1),
-                    RateCurrencyId = 2,
+                    RateCurrencyId = (int)Currencies.EUR,
                     RateType = MinimalCountryRateType.Hour
                  }
             };
@@ -669,7 +670,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.85m,
                     DriverQualifications = (int)DriverQualifications.DriverClassicMain,
                     DateFrom = new DateTime(2022, 5, 1),
-                    RateCurrencyId = 2,
+                    RateCurrencyId = (int)Currencies.EUR,
                     RateType = MinimalCountryRateType.Hour
                 },
                  new MinimalCountryRateConfigurationValuesEntity()
@@ -677,7 +678,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.85m,
                     DriverQualifications = (int)DriverQualifications.DriverPlanned,
                     DateFrom = new DateTime(2022, 5, 1),
-                    RateCurrencyId = 2,
+                    RateCurrencyId = (int)Currencies.EUR,
                     RateType = MinimalCountryRateType.Hour
                  },
                  new MinimalCountryRateConfigurationValuesEntity()
@@ -685,7 +686,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.85m,
                     DriverQualifications = (int)DriverQualifications.DriverQualifiedWithDiffierentDrivingHoursRegularOnlyNationalTransports,
                     DateFrom = new DateTime(2022, 5, 1),
-                    RateCurrencyId = 2,
+                    RateCurrencyId = (int)Currencies.EUR,
                     RateType = MinimalCountryRateType.Hour
                  },
                  new MinimalCountryRateConfigurationValuesEntity()
@@ -693,7 +694,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.85m,
                     DriverQualifications = (int)DriverQualifications.DriverQualifiedWithDiffierentDrivingHoursInternationalOccasionalTransport,
                     DateFrom = new DateTime(2022, 5, 1),
-                    RateCurrencyId = 2,
+                    RateCurrencyId = (int)Currencies.EUR,
                     RateType = MinimalCountryRateType.Hour
                  },
                  new MinimalCountryRateConfigurationValuesEntity()
@@ -701,7 +702,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.85m,
                     DriverQualifications = (int)DriverQualifications.DriverNotsubjectToClassicCabotage,
                     DateFrom = new DateTime(2022, 5, 1),
-                    RateCurrencyId = 2,
+                    RateCurrencyId = (int)Currencies.EUR,
                     RateType = MinimalCountryRateType.Hour
                  },
                  new MinimalCountryRateConfigurationValuesEntity()
@@ -709,7 +710,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.85m,
                     DriverQualifications = (int)DriverQualifications.DriverQualifiedWithEvenWorkshifRegularTransnationale,
                     DateFrom = new DateTime(2022, 5, 1),
-                    RateCurrencyId = 2,
+                    RateCurrencyId = (int)Currencies.EUR,
                     RateType = MinimalCountryRateType.Hour
                 },
                  new MinimalCountryRateConfigurationValuesEntity()
@@ -717,7 +718,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     RateValue = 10.85m,
                     DriverQualifications = (int)DriverQualifications.DriverPlannedRegularTransnationale,
                     DateFrom = new DateTime(2022, 5, 1),
-                    RateCurrencyId = 2,
+                    RateCurrencyId = (int)Currencies.EUR,
                     RateType = MinimalCountryRateType.Hour
                 }
             };

@@ -335,7 +335,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 			return new MinimalCountryRateConfigurationAllowanceEntity {
 				DateFrom = new DateTime(2020, 01, 01),
 				AllowanceCurrencyId = 2, //EUR
-				AllowanceType = MinimalCountryAllowanceType.Day,
+				AllowanceType = MinimalCountryAllowanceType.Month,
 				MinimalCountryRateConfigurationEntityId = countryRateConfigurationEntityId,
 				AllowanceValue = new decimal(258),
 			};
@@ -352,7 +352,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 			return new MinimalCountryRateConfigurationAccomodationEntity {
 				DateFrom = new DateTime(2020, 01, 01),
 				AccomodationCurrencyId = 2, //EUR
-				AccomodationType = MinimalCountryAccomodationType.Day,
+				AccomodationType = MinimalCountryAccomodationType.Month,
 				MinimalCountryRateConfigurationEntityId = countryRateConfigurationEntityId,
 				AccomodationValue = new decimal(235),
 			};
@@ -368,7 +368,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 			return new MinimalCountryRateConfigurationAllowanceEntity {
 				DateFrom = new DateTime(2021, 01, 01),
 				AllowanceCurrencyId = 2, //EUR
-				AllowanceType = MinimalCountryAllowanceType.Day,
+				AllowanceType = MinimalCountryAllowanceType.Month,
 				MinimalCountryRateConfigurationEntityId = countryRateConfigurationEntityId,
 				AllowanceValue = new decimal(263),
 			};
@@ -384,7 +384,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 			return new MinimalCountryRateConfigurationAccomodationEntity {
 				DateFrom = new DateTime(2021, 01, 01),
 				AccomodationCurrencyId = 2, //EUR
-				AccomodationType = MinimalCountryAccomodationType.Day,
+				AccomodationType = MinimalCountryAccomodationType.Month,
 				MinimalCountryRateConfigurationEntityId = countryRateConfigurationEntityId,
 				AccomodationValue = new decimal(237),
 			};

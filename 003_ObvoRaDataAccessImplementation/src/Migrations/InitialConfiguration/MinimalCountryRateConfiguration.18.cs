@@ -35,45 +35,45 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     // driver.
                     RateValue = 9.42m,
                     DateFrom = dateFrom,
-                    RateCurrencyId = 2,
+                    RateCurrencyId = (int) CurrencyType.Eur,
                     RateType = MinimalCountryRateType.Hour,
-                    DriverQualifications = (int) DriverContractEntity.AustriaDriverQualificationsType.ProfessionalDriverVehiclesAbove3Comma5Below3Axis,
+                    DriverQualifications = (int) DriverQualification.Professional,
                     DriverWorkYears = 0
                 },
                 new MinimalCountryRateConfigurationValuesEntity
                 {
                     RateValue = 9.60m,
                     DateFrom = dateFrom,
-                    RateCurrencyId = 2,
+                    RateCurrencyId = (int) CurrencyType.Eur,
                     RateType = MinimalCountryRateType.Hour,
-                    DriverQualifications = (int) DriverContractEntity.AustriaDriverQualificationsType.ProfessionalDriverVehiclesAbove3Comma5Below3Axis,
+                    DriverQualifications = (int) DriverQualification.Professional,
                     DriverWorkYears = 5
                 },
                 new MinimalCountryRateConfigurationValuesEntity
                 {
                     RateValue = 9.87m,
                     DateFrom = dateFrom,
-                    RateCurrencyId = 2,
+                    RateCurrencyId = (int) CurrencyType.Eur,
                     RateType = MinimalCountryRateType.Hour,
-                    DriverQualifications = (int) DriverContractEntity.AustriaDriverQualificationsType.ProfessionalDriverVehiclesAbove3Comma5Below3Axis,
+                    DriverQualifications = (int) DriverQualification.Professional,
                     DriverWorkYears = 10
                 },
                 new MinimalCountryRateConfigurationValuesEntity
                 {
                     RateValue = 10.12m,
                     DateFrom = dateFrom,
-                    RateCurrencyId = 2,
+                    RateCurrencyId = (int) CurrencyType.Eur,
                     RateType = MinimalCountryRateType.Hour,
-                    DriverQualifications = (int) DriverContractEntity.AustriaDriverQualificationsType.ProfessionalDriverVehiclesAbove3Comma5Below3Axis,
+                    DriverQualifications = (int) DriverQualification.Professional,
                     DriverWorkYears = 15
                 },
                 new MinimalCountryRateConfigurationValuesEntity
                 {
                     RateValue = 10.32m,
                     DateFrom = dateFrom,
-                    RateCurrencyId = 2,
+                    RateCurrencyId = (int) CurrencyType.Eur,
                     RateType = MinimalCountryRateType.Hour,
-                    DriverQualifications = (int) DriverContractEntity.AustriaDriverQualificationsType.ProfessionalDriverVehiclesAbove3Comma5Below3Axis,
+                    DriverQualifications = (int) DriverQualification.Professional,
                     DriverWorkYears = 20
                 }
             };
@@ -96,43 +96,43 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     // At 0 years the gap is 9.65 - 9.42 = 0.23.
                     RateValue = 9.65m,
                     DateFrom = dateFrom,
-                    RateCurrencyId = 2,
+                    RateCurrencyId = (int) CurrencyType.Eur,
                     RateType = MinimalCountryRateType.Hour,
-                    DriverQualifications = (int) DriverContractEntity.AustriaDriverQualificationsType.ProfessionalDriverVehicleCombination,
+                    DriverQualifications = (int) DriverQualification.ProfessionalVehicleCombination,
                     DriverWorkYears = 0
                 }, 
                 new MinimalCountryRateConfigurationValuesEntity{
                 RateValue = 9.87m,
                     DateFrom = dateFrom,
-                    RateCurrencyId = 2,
+                    RateCurrencyId = (int) CurrencyType.Eur,
                     RateType = MinimalCountryRateType.Hour,
-                    DriverQualifications = (int) DriverContractEntity.AustriaDriverQualificationsType.ProfessionalDriverVehicleCombination,
+                    DriverQualifications = (int) DriverQualification.ProfessionalVehicleCombination,
                     DriverWorkYears = 5
                 }, 
                 new MinimalCountryRateConfigurationValuesEntity{
                     RateValue = 10.10m,
                     DateFrom = dateFrom,
-                    RateCurrencyId = 2,
+                    RateCurrencyId = (int) CurrencyType.Eur,
                     RateType = MinimalCountryRateType.Hour,
-                    DriverQualifications = (int) DriverContractEntity.AustriaDriverQualificationsType.ProfessionalDriverVehicleCombination,
+                    DriverQualifications = (int) DriverQualification.ProfessionalVehicleCombination,
                     DriverWorkYears = 10
                 }, 
                 new MinimalCountryRateConfigurationValuesEntity
                 {
                     RateValue = 10.34m,
                     DateFrom = dateFrom,
-                    RateCurrencyId = 2,
+                    RateCurrencyId = (int) CurrencyType.Eur,
                     RateType = MinimalCountryRateType.Hour,
-                    DriverQualifications = (int) DriverContractEntity.AustriaDriverQualificationsType.ProfessionalDriverVehicleCombination,
+                    DriverQualifications = (int) DriverQualification.ProfessionalVehicleCombination,
                     DriverWorkYears = 15
                 },
                 new MinimalCountryRateConfigurationValuesEntity
                 {
                     RateValue = 10.57m,
                     DateFrom = dateFrom,
-                    RateCurrencyId = 2,
+                    RateCurrencyId = (int) CurrencyType.Eur,
                     RateType = MinimalCountryRateType.Hour,
-                    DriverQualifications = (int) DriverContractEntity.AustriaDriverQualificationsType.ProfessionalDriverVehicleCombination,
+                    DriverQualifications = (int) DriverQualification.ProfessionalVehicleCombination,
                     DriverWorkYears = 20
                 }
             };
@@ -155,43 +155,43 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     // professional at 10 years. Keep the three tables aligned when a rate changes.
                     RateValue = 9.87m,
                     DateFrom = dateFrom,
-                    RateCurrencyId = 2,
+                    RateCurrencyId = (int) CurrencyType.Eur,
                     RateType = MinimalCountryRateType.Hour,
-                    DriverQualifications = (int) DriverContractEntity.AustriaDriverQualificationsType.TankDriver,
+                    DriverQualifications = (int) DriverQualification.TankDriving,
                     DriverWorkYears = 0
                 }, 
                 new MinimalCountryRateConfigurationValuesEntity{
                     RateValue = 10.10m,
                     DateFrom = dateFrom,
-                    RateCurrencyId = 2,
+                    RateCurrencyId = (int) CurrencyType.Eur,
                     RateType = MinimalCountryRateType.Hour,
-                    DriverQualifications = (int) DriverContractEntity.AustriaDriverQualificationsType.TankDriver,
+                    DriverQualifications = (int) DriverQualification.TankDriving,
                     DriverWorkYears = 5
                 }, 
                 new MinimalCountryRateConfigurationValuesEntity{
                     RateValue = 10.34m,
                     DateFrom = dateFrom,
-                    RateCurrencyId = 2,
+                    RateCurrencyId = (int) CurrencyType.Eur,
                     RateType = MinimalCountryRateType.Hour,
-                    DriverQualifications = (int) DriverContractEntity.AustriaDriverQualificationsType.TankDriver,
+                    DriverQualifications = (int) DriverQualification.TankDriving,
                     DriverWorkYears = 10
                 }, 
                 new MinimalCountryRateConfigurationValuesEntity
                 {
                     RateValue = 10.57m,
                     DateFrom = dateFrom,
-                    RateCurrencyId = 2,
+                    RateCurrencyId = (int) CurrencyType.Eur,
                     RateType = MinimalCountryRateType.Hour,
-                    DriverQualifications = (int) DriverContractEntity.AustriaDriverQualificationsType.TankDriver,
+                    DriverQualifications = (int) DriverQualification.TankDriving,
                     DriverWorkYears = 15
                 },
                 new MinimalCountryRateConfigurationValuesEntity
                 {
                     RateValue = 10.78m,
                     DateFrom = dateFrom,
-                    RateCurrencyId = 2,
+                    RateCurrencyId = (int) CurrencyType.Eur,
                     RateType = MinimalCountryRateType.Hour,
-                    DriverQualifications = (int) DriverContractEntity.AustriaDriverQualificationsType.TankDriver,
+                    DriverQualifications = (int) DriverQualification.TankDriving,
                     DriverWorkYears = 20
                 }
             };
@@ -214,39 +214,39 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                     // This entry sets no DateFrom, so it carries the entity's default for that
                     // property. It is the only undated full-day row, and the dated rows after it
                     // start in 2016.
-                    AllowanceCurrencyId = 2,
-                    AllowanceType = MinimalCountryAllowanceType.Day,
+                    AllowanceCurrencyId = (int) CurrencyType.Eur,
+                    AllowanceType = MinimalCountryAllowanceType.Month,
                     MinimalCountryRateConfigurationEntityId = countryRateConfigurationEntityId,
                     AllowanceValue = 229M
                 },
                 new MinimalCountryRateConfigurationAllowanceEntity
                 {
-                    AllowanceCurrencyId = 2,
-                    AllowanceType = MinimalCountryAllowanceType.Day,
+                    AllowanceCurrencyId = (int) CurrencyType.Eur,
+                    AllowanceType = MinimalCountryAllowanceType.Month,
                     DateFrom = new DateTime(2016, 1, 1),
                     MinimalCountryRateConfigurationEntityId = countryRateConfigurationEntityId,
                     AllowanceValue = 236M
                 },
                 new MinimalCountryRateConfigurationAllowanceEntity
                 {
-                    AllowanceCurrencyId = 2,
-                    AllowanceType = MinimalCountryAllowanceType.Day,
+                    AllowanceCurrencyId = (int) CurrencyType.Eur,
+                    AllowanceType = MinimalCountryAllowanceType.Month,
                     DateFrom = new DateTime(2017, 1, 1),
                     MinimalCountryRateConfigurationEntityId = countryRateConfigurationEntityId,
                     AllowanceValue = 241M
                 },
                 new MinimalCountryRateConfigurationAllowanceEntity
                 {
-                    AllowanceCurrencyId = 2,
-                    AllowanceType = MinimalCountryAllowanceType.Day,
+                    AllowanceCurrencyId = (int) CurrencyType.Eur,
+                    AllowanceType = MinimalCountryAllowanceType.Month,
                     DateFrom = new DateTime(2018, 1, 1),
                     MinimalCountryRateConfigurationEntityId = countryRateConfigurationEntityId,
                     AllowanceValue = 246M
                 },
                 new MinimalCountryRateConfigurationAllowanceEntity
                 {
-                    AllowanceCurrencyId = 2,
-                    AllowanceType = MinimalCountryAllowanceType.Day,
+                    AllowanceCurrencyId = (int) CurrencyType.Eur,
+                    AllowanceType = MinimalCountryAllowanceType.Month,
                     DateFrom = new DateTime(2019, 1, 1),
                     MinimalCountryRateConfigurationEntityId = countryRateConfigurationEntityId,
                     AllowanceValue = 251M
@@ -269,24 +269,24 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                 {
                     // This entry sets no DateFrom, so it carries the entity's default for that
                     // property. The dated overnight rows after it start in 2018.
-                    AccomodationCurrencyId = 2,
-                    AccomodationType = MinimalCountryAccomodationType.Day,
+                    AccomodationCurrencyId = (int) CurrencyType.Eur,
+                    AccomodationType = MinimalCountryAccomodationType.Month,
                     MinimalCountryRateConfigurationEntityId = countryRateConfigurationEntityId,
                     AccomodationValue = 223M
                 },
                 new MinimalCountryRateConfigurationAccomodationEntity
                 {
-                    AccomodationCurrencyId = 2,
+                    AccomodationCurrencyId = (int) CurrencyType.Eur,
                     DateFrom = new DateTime(2018, 1, 1),
-                    AccomodationType = MinimalCountryAccomodationType.Day,
+                    AccomodationType = MinimalCountryAccomodationType.Month,
                     MinimalCountryRateConfigurationEntityId = countryRateConfigurationEntityId,
                     AccomodationValue = 226M
                 },
                 new MinimalCountryRateConfigurationAccomodationEntity
                 {
-                    AccomodationCurrencyId = 2,
+                    AccomodationCurrencyId = (int) CurrencyType.Eur,
                     DateFrom = new DateTime(2019, 1, 1),
-                    AccomodationType = MinimalCountryAccomodationType.Day,
+                    AccomodationType = MinimalCountryAccomodationType.Month,
                     MinimalCountryRateConfigurationEntityId = countryRateConfigurationEntityId,
                     AccomodationValue = 231M
                 }

@@ -48,7 +48,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 10.0m,
 					DateFrom = new DateTime(2022, 2, 2),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.Hour
+					RateType = MinimalCountryRateType.AccomodationRate
 				}
 			};
 
@@ -93,7 +93,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 						RateValue = 10.0m,
 						DateFrom = new DateTime(2022, 2, 2),
 						RateCurrencyId = 2,
-						RateType = MinimalCountryRateType.Hour
+						RateType = MinimalCountryRateType.AccomodationRate
 					}
 				}
 			};
@@ -127,7 +127,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 10.0m,
 					DateFrom = new DateTime(2022, 2, 2),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.Hour
+					RateType = MinimalCountryRateType.AccomodationRate
 				}
 			};
 
@@ -163,7 +163,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 10.0m,
 					DateFrom = new DateTime(2022, 2, 2),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.Hour
+					RateType = MinimalCountryRateType.AccomodationRate
 				}
 			};
 
@@ -199,7 +199,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 10.0m,
 					DateFrom = new DateTime(2022, 2, 2),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.Hour
+					RateType = MinimalCountryRateType.AccomodationRate
 				}
 			};
 
@@ -234,7 +234,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 10.0m,
 					DateFrom = new DateTime(2022, 2, 2),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.Hour
+					RateType = MinimalCountryRateType.AccomodationRate
 				}
 			};
 
@@ -269,7 +269,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 10.0m,
 					DateFrom = new DateTime(2022, 2, 2),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.Hour
+					RateType = MinimalCountryRateType.AccomodationRate
 				}
 			};
 
@@ -308,7 +308,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 10.0m,
 					DateFrom = new DateTime(2022, 2, 2),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.Hour
+					RateType = MinimalCountryRateType.AccomodationRate
 				}
 			};
 
@@ -343,7 +343,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 10.0m,
 					DateFrom = new DateTime(2022, 2, 2),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.Hour
+					RateType = MinimalCountryRateType.AccomodationRate
 				}
 			};
 
@@ -378,7 +378,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 10.0m,
 					DateFrom = new DateTime(2022, 2, 2),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.Hour
+					RateType = MinimalCountryRateType.AccomodationRate
 				}
 			};
 
@@ -413,7 +413,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 10.0m,
 					DateFrom = new DateTime(2022, 2, 2),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.Hour
+					RateType = MinimalCountryRateType.AccomodationRate
 				}
 			};
 			
@@ -447,7 +447,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 10.0m,
 					DateFrom = new DateTime(2022, 2, 2),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.Hour
+					RateType = MinimalCountryRateType.AccomodationRate
 				}
 			};
 
@@ -483,7 +483,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 10.0m,
 					DateFrom = new DateTime(2022, 2, 2),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.Hour
+					RateType = MinimalCountryRateType.AccomodationRate
 				}
 			};
 
@@ -520,7 +520,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 10.0m,
 					DateFrom = new DateTime(2022, 2, 2),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.Hour
+					RateType = MinimalCountryRateType.AccomodationRate
 				}
 			};
 
@@ -557,7 +557,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
 					RateValue = 10.0m,
 					DateFrom = new DateTime(2022, 2, 2),
 					RateCurrencyId = 2,
-					RateType = MinimalCountryRateType.Hour
+					RateType = MinimalCountryRateType.AccomodationRate
 				}
 			};
 			// Hungary's second set is named for December 2023, not January 2024. Both sets stay in

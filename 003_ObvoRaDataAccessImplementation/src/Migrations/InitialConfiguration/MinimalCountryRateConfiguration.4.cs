@@ -302,7 +302,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                         AllowanceValue = (decimal)307,
                         DateFrom = new DateTime(2015, 7, 1),
                         AllowanceCurrencyId = 15,
-                        AllowanceType = MinimalCountryAllowanceType.Day
+                        AllowanceType = MinimalCountryAllowanceType.AllowanceOnWorkInGermany
                     },
                     GetNorwayAllowanceForSeptember2023()
                 }

@@ -480,7 +480,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                         // the allowance lookup a row for every rate date while contributing
                         // nothing to the amount.
                         AllowanceCurrencyId = 2,
-                        AllowanceType = MinimalCountryAllowanceType.Day,
+                        AllowanceType = MinimalCountryAllowanceType.Allowance,
                         AllowanceValue = 0.0m,
                         DateFrom = new DateTime(2016,7,1)
                     }
@@ -563,7 +563,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                         // allowance row present for the whole rate history without adding to the
                         // pay.
                         AllowanceCurrencyId = 2,
-                        AllowanceType = MinimalCountryAllowanceType.Day,
+                        AllowanceType = MinimalCountryAllowanceType.Allowance,
                         AllowanceValue = 0.0m,
                         DateFrom = new DateTime(2017,7,1)
                     }
@@ -603,7 +603,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                         // Currency 8 is used here while the other countries use currency 2, so the
                         // zero allowance is stated in the same currency as this country's rates.
                         AllowanceCurrencyId = 8,
-                        AllowanceType = MinimalCountryAllowanceType.Day,
+                        AllowanceType = MinimalCountryAllowanceType.Allowance,
                         AllowanceValue = 0.0m,
                         DateFrom = new DateTime(2021,1,1)
                     }

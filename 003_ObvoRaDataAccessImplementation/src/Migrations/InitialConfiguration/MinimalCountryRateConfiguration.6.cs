@@ -69,7 +69,7 @@ public partial class MinimalCountryRateConfiguration
                 // Uses the same currency id as the rate rows above. The allowance and the rates
                 // for one setting are kept in one currency id.
                 AllowanceCurrencyId = 2,
-                AllowanceType = MinimalCountryAllowanceType.Day,
+                AllowanceType = MinimalCountryAllowanceType.BasicAllowance,
                 AllowanceValue = (decimal)0.0,
                 DateFrom = new DateTime(2017, 1, 1)
             }
@@ -561,7 +561,7 @@ public partial class MinimalCountryRateConfiguration
             {
                 // Same currency id as every Finland rate row.
                 AllowanceCurrencyId = 2,
-                AllowanceType = MinimalCountryAllowanceType.Day,
+                AllowanceType = MinimalCountryAllowanceType.BasicAllowance,
                 AllowanceValue = (decimal)0.0,
                 DateFrom = new DateTime(2018, 10, 1)
             }

@@ -826,7 +826,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration
                         // rate date onward. Convert.ToDecimal(0.0) gives 0 with no culture
                         // involved.
                         AllowanceCurrencyId = 2,
-                        AllowanceType = global::ObvoRa.DataAccess.Entities.MinimalCountryAllowanceType.Day,
+                        AllowanceType = global::ObvoRa.DataAccess.Entities.MinimalCountryAllowanceType.Allowance,
                         AllowanceValue = Convert.ToDecimal(0.0),
                         DateFrom = new DateTime(2017,1,1)
                     }
