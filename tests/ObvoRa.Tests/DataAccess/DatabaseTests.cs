@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data.Entity.Infrastructure;
 using System.Linq;
+using System.Reflection;
 using ObvoRa.DataAccess;
 using ObvoRa.DataAccess.Administration;
 using ObvoRa.DataAccess.Entities;
@@ -165,6 +166,17 @@ namespace ObvoRa.Tests.DataAccess
             using (var unitOfWork = factory.CreateNewConnection(false))
             {
                 Assert.Equal(UserRole.Manager, unitOfWork.Users.GetByExpression(x => x.Login == "kierownik").Role);
+            }
+        }
+
+        [Fact]
+        public void AdministrationSeedIndexesTheActiveDriversLogColumns()
+        {
+            using (var context = ((ITachoDbContextFactory<AdministrationTachoContext>)_databases.Administration).CreateContext())
+            {
+                var configuration = typeof(AdministrationTachoContext).Assembly.GetType("ObvoRa.DataAccess.Administration.Migrations.Configuration");
+                configuration.GetMethod("CreateSpecialIndexes", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Activator.CreateInstance(configuration), new object[] { context });
+                Assert.Equal(2, context.Database.SqlQuery<int>("SELECT COUNT(*) FROM sysindexes WHERE name LIKE '%IX_ActiveDriversLogs_P%'").Single());
             }
         }
     }

@@ -13,15 +13,16 @@ namespace ObvoRa.Tests.UserAccess
         private User _user;
 
         [Theory]
-        [InlineData(UserRole.Admin, UserOperation.EditAdditionalBonusRates, true)]
-        [InlineData(UserRole.Manager, UserOperation.EditAdditionalBonusRates, false)]
-        [InlineData(UserRole.Manager, UserOperation.AccessConfiguration, true)]
-        [InlineData(UserRole.StandardUser, UserOperation.AccessTimesheet, true)]
-        [InlineData(UserRole.StandardUser, UserOperation.EditAdditionalBonusRates, false)]
-        [InlineData(UserRole.Forwarder, UserOperation.AccessViolations, true)]
-        [InlineData(UserRole.Forwarder, UserOperation.AccessImport, false)]
-        [InlineData(UserRole.Importer, UserOperation.AccessImport, true)]
-        [InlineData(UserRole.Importer, UserOperation.AccessTrips, false)]
+        [InlineData(UserRole.CompanyAdministrator, UserOperation.EditAdditionalBonusRates, true)]
+        [InlineData(UserRole.SecondLevelSupport, UserOperation.EditAdditionalBonusRates, false)]
+        [InlineData(UserRole.SecondLevelSupport, UserOperation.AccessConfiguration, true)]
+        [InlineData(UserRole.Operator, UserOperation.AccessTimesheet, true)]
+        [InlineData(UserRole.Operator, UserOperation.EditAdditionalBonusRates, false)]
+        [InlineData(UserRole.Auditor, UserOperation.AccessViolations, true)]
+        [InlineData(UserRole.Auditor, UserOperation.AccessImport, false)]
+        [InlineData(UserRole.Analyst, UserOperation.AccessImport, true)]
+        [InlineData(UserRole.Analyst, UserOperation.AccessTrips, false)]
+        [InlineData(UserRole.Admin, UserOperation.AccessActivities, false)]
         public void RolesAreGrantedTheirOperations(UserRole role, UserOperation operation, bool granted)
         {
             _user = new User { Login = "tester", Role = role };
@@ -40,6 +41,6 @@ namespace ObvoRa.Tests.UserAccess
         CompanyConfiguration ILoggedUserService.GetCompany() => null;
         void ILoggedUserService.RefreshCompany(CompanyConfiguration company) { }
         int? ILoggedUserService.GetForcedLicense() => null;
-        bool ILoggedUserService.IsUserAdmin() => _user?.Role == UserRole.Admin;
+        bool ILoggedUserService.IsUserAdmin() => _user?.Role == UserRole.SystemAdministrator;
     }
 }
