@@ -26,12 +26,15 @@ namespace ObvoRa.DataAccess.Entities.Administration
         /// Importer account
         /// </summary>
         Importer = 4,
-        Administrator = 5,
-        SystemAdministrator = 6,
-        CompanyAdministrator = 7,
-        SecondLevelSupport = 8,
-        Auditor = 9,
-        Analyst = 10,
-        Operator = 11,
+        /// <summary>
+        /// The administration seed's administrator account: the Admin account
+        /// </summary>
+        Administrator = Admin,
+        SystemAdministrator = 5,
+        CompanyAdministrator = 6,
+        SecondLevelSupport = 7,
+        Auditor = 8,
+        Analyst = 9,
+        Operator = 10,
     }
 }
