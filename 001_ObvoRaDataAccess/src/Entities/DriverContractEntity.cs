@@ -470,7 +470,18 @@ namespace ObvoRa.DataAccess.Entities
             [LocalizedDescription(nameof(ContractTypeCivilLawAgreement), typeof(Resources))]
             CivilLawAgreement,
             [LocalizedDescription(nameof(ContractTypeSelfEmployment), typeof(Resources))]
-            SelfEmployment
+            SelfEmployment,
+            B2bNoLimits,
+            Part,
+            TransportAccurateDistance,
+            Stationary,
+            FixedRoute,
+            CivilLawAgreementCandP,
+            CivilLawAgreementWorkTask,
+            UmowaOProwadzenieDzialalnosci,
+            UpDataorder,
+            UpTradeDiploma,
+            UzNoTimesheet
         }
 
         /// <summary>
@@ -486,7 +497,11 @@ namespace ObvoRa.DataAccess.Entities
             [LocalizedDescription(nameof(SettlementTypeHour), typeof(Resources))]
             Hour,
             [LocalizedDescription(nameof(SettlementTypeForContract), typeof(Resources))]
-            ForContract
+            ForContract,
+            Ryczałt,
+            PerHour,
+            PerKm,
+            SickDaysAll
         }
 
         public enum FranceDriverQualificationsType
@@ -666,7 +681,9 @@ namespace ObvoRa.DataAccess.Entities
             [LocalizedDescription(nameof(AdditionTypeDay), typeof(Resources))]
             Day,
             [LocalizedDescription(nameof(AdditionTypeMonth), typeof(Resources))]
-            Month
+            Month,
+            EveryWorkDay,
+            NightShift
         }
 
         /// <summary>

@@ -6,6 +6,7 @@ namespace ObvoRa.DataAccess.Entities
     public enum MinimalCountryAccomodationType
     {
         Day,
-        Month
+        Month,
+        PerWeek
     }
 }

@@ -6,6 +6,7 @@ namespace ObvoRa.DataAccess.Entities
     public enum MinimalCountryAllowanceType
     {
         Day,
-        Month
+        Month,
+        PerWeek
     }
 }

@@ -6,6 +6,8 @@ namespace ObvoRa.DataAccess.Entities
     public enum MinimalCountryRateType
     {
         Hour,
-        Month
+        Month,
+        PerWeek,
+        PerKm
     }
 }

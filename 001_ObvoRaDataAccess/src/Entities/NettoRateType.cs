@@ -18,5 +18,7 @@ namespace ObvoRa.DataAccess.Entities
         KilometerRate,
         [LocalizedDescription(nameof(Resources.NettoRateTypeDayRateFromCalendar), typeof(Resources))]
         DayRateFromCalendar,
+        WorkDayRate,
+        Gross
     }
 }

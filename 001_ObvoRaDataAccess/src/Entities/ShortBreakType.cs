@@ -10,6 +10,7 @@ namespace ObvoRa.DataAccess.Entities
         [LocalizedDescription(nameof(Resources.ShortBreakTypeDriversWorkingHours), typeof(Resources))]
         DriversWorkingHours,
         [LocalizedDescription(nameof(Resources.ShortBreakTypeLaborCode), typeof(Resources))]
-        LaborCode
+        LaborCode,
+        NoShortBreaks
     }
 }

@@ -8,6 +8,10 @@ namespace ObvoRa.DataAccess.Entities
         Fixed,
         Days,
         Hours,
-        Items
+        Items,
+        Hour,
+        Minutes,
+        PassedHours,
+        Amount
     }
 }

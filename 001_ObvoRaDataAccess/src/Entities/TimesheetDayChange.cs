@@ -8,6 +8,14 @@ namespace ObvoRa.DataAccess.Entities
         None,
         FromCalendar,
         ByUser,
-        FromSchedule
+        FromSchedule,
+        Template_changed,
+        WholeMonthChanged,
+        RolledOver,
+        Other,
+        Auto,
+        Automatic,
+        Trainin,
+        Collection
     }
 }

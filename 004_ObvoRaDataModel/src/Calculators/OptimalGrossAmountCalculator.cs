@@ -106,7 +106,7 @@ namespace ObvoRa.DataModel.Calculators
                 () => new TimesheetRewardAmountComponent(new List<ITimesheetRate>
                 {
                     new TimesheetFixedRate(0.0M, true)
-                }, TimesheetAmountCalculationUnitType.Hours, TimeSpan.Zero));
+                }, TimesheetAmountCalculationUnitType.Hour, TimeSpan.Zero));
             var zusGrossAmount = GetZusGrossAmountForStep(driver, bonus, timesheetPart, calculatedBonus, rewardComponent);
             // Overshoots by one step on purpose: the loop exits on the first amount above
             // averagePay. If one step never raises the gross amount, the loop does not end.

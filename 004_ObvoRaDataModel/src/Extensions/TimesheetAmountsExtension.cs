@@ -447,8 +447,8 @@ namespace ObvoRa.DataModel.Extensions
         {
             switch (componentType)
             {
-                // Regular deductions (paid day types) are loaded straight into the regular deductions
-                // list.
+                // Month-bonus basis entries are loaded into the regular deductions list, not into
+                // AmountBasis.
                 case TimesheetAmountComponentType.Deductions:
                     // A missing day type becomes enum value 0, and missing days and work time
                     // become 0.

@@ -334,11 +334,11 @@ namespace ObvoRa.DataModel.Extensions
                     foreignAmounts.AdditionalAmountsForOvertimeLumpSum.Add(new TimesheetAmountsForeignCountryOvertimeLumpSumComponent(foreignAmounts.Country, rate, entity.UnitType)
                     { Duration = new TimeSpan(entity.Duration) });
                     break;
-                case TimesheetAmountComponentType.ForeignCountryNightWorkLumpSum:
+                case TimesheetAmountComponentType.LumpSumNightWork:
                     foreignAmounts.AdditionalAmountsForNightWorkLumpSum.Add(new TimesheetAmountsForeignCountryNightWorkLumpSumComponent(foreignAmounts.Country, rate, entity.UnitType)
                     { Duration = new TimeSpan(entity.Duration) });
                     break;
-                case TimesheetAmountComponentType.ForeignCountryLumpSum:
+                case TimesheetAmountComponentType.LumpSumAllRates:
                     foreignAmounts.AdditionalAmountsForAllRatesLumpSum.Add(new TimesheetAmountsForeignCountryLumpSumComponent(foreignAmounts.Country, rate, entity.UnitType)
                     { Duration = new TimeSpan(entity.Duration) });
                     break;
@@ -385,13 +385,13 @@ namespace ObvoRa.DataModel.Extensions
                         { Duration = new TimeSpan(entity.Duration) });
                     break;
 
-                case TimesheetAmountComponentType.ForeignCountryAdditionForOvertime50:
+                case TimesheetAmountComponentType.AdditionForOvertime50:
                     foreignAmounts.AmountsForForeignCountryAdditionForOverhours50.AddComponent(
                         new TimesheetAmountsForeignCountryAdditionForOvertime50Component(foreignAmounts.Country,
                             rate, entity.UnitType)
                         { Duration = new TimeSpan(entity.Duration) });
                     break;
-                case TimesheetAmountComponentType.ForeignCountryAdditionForOvertime100:
+                case TimesheetAmountComponentType.AdditionForOvertime100:
                     foreignAmounts.AmountsForForeignCountryAdditionForOverhours100.AddComponent(
                         new TimesheetAmountsForeignCountryAdditionForOvertime100Component(foreignAmounts.Country,
                             rate, entity.UnitType)
@@ -403,19 +403,19 @@ namespace ObvoRa.DataModel.Extensions
                             rate, entity.UnitType)
                         { Duration = new TimeSpan(entity.Duration) });
                     break;
-                case TimesheetAmountComponentType.ForeignCountryDuty50:
+                case TimesheetAmountComponentType.Duty50:
                     foreignAmounts.AmountsForForeignCountryDuty50.AddComponent(
                         new TimesheetAmountsForeignCountryDuty50Component(foreignAmounts.Country, rate,
                             entity.UnitType)
                         { Duration = new TimeSpan(entity.Duration) });
                     break;
-                case TimesheetAmountComponentType.ForeignCountryDuty100:
+                case TimesheetAmountComponentType.Duty100:
                     foreignAmounts.AmountsForForeignCountryDuty100.AddComponent(
                         new TimesheetAmountsForeignCountryDuty100Component(foreignAmounts.Country, rate,
                             entity.UnitType)
                         { Duration = new TimeSpan(entity.Duration) });
                     break;
-                case TimesheetAmountComponentType.ForeignCountryNightWork:
+                case TimesheetAmountComponentType.NightWork:
                     foreignAmounts.AmountsForForeignCountryNightWork.AddComponent(
                         new TimesheetAmountsForeignCountryNightWorkComponent(foreignAmounts.Country, rate,
                             entity.UnitType)
@@ -437,7 +437,7 @@ namespace ObvoRa.DataModel.Extensions
                             rate, entity.UnitType)
                         { Duration = new TimeSpan(entity.Duration) });
                     break;
-                case TimesheetAmountComponentType.ForeignCountryWeekOvertime:
+                case TimesheetAmountComponentType.WeekOvertime:
                     foreignAmounts.AmountsForForeignCountryWeekOverhours.AddComponent(
                         new TimesheetAmountsForeignCountryWeekOvertimeComponent(foreignAmounts.Country,
                             rate, entity.UnitType)

@@ -52,7 +52,7 @@ namespace ObvoRa.DataModel.Timesheet
             get
             {
                 return (TypeModificationSource == TimesheetDayChange.ByUser ||
-                        TypeModificationSource == TimesheetDayChange.FromCalendar) &&
+                        TypeModificationSource == TimesheetDayChange.Automatic) &&
                         DayType == DriverDayType.W;
             }
         }

@@ -249,7 +249,7 @@ namespace ObvoRa.DataModel.Timesheet
         
         /// <summary>
         /// Removes rest first part from driver activities list(for a given day) unless there is no driving in the day
-        /// or the active contract is Basic or Intermittent
+        /// or the active contract is stationary or fixed route
         /// </summary>
         /// <returns>Input list or rest first part removed list</returns>
         private IList<TimesheetCalculatorDriverActivity> RemoveRestFirstPartIfNoDrivingInDay(IList<TimesheetCalculatorDriverActivity> dayActivities,
@@ -261,10 +261,10 @@ namespace ObvoRa.DataModel.Timesheet
                 
             // With no active contract on the day, the rest first part is still removed.
             var noDayRestContractType =  (contractType != null && 
-                (contractType.Type == DriverContractEntity.ContractType.Basic || 
-                contractType.Type == DriverContractEntity.ContractType.Intermittent));
+                (contractType.Type == DriverContractEntity.ContractType.Stationary || 
+                contractType.Type == DriverContractEntity.ContractType.FixedRoute));
                 
-            // With no real driving on the day, or for Basic or Intermittent contracts,
+            // With no real driving on the day, or for stationary or fixed route contracts,
             // first-part rests count as time in the day.
             if (dayActivities.All(x => x.Type != DriverActivity.ActivityTypes.Driving || x.OutOfScopeDriving) ||noDayRestContractType)
             {

@@ -19,9 +19,9 @@ namespace ObvoRa.DataModel.ValueConverters
             {
                 var _nullableAmountConverter = new NullableAmountConverter();
 
-                // Only separated day-rate contracts show both rates, as "contract / additional". Every other
+                // Only gross contracts show both rates, as "contract / additional". Every other
                 // netto type shows the contract rate alone.
-                if (driverContract.NettoType != NettoRateType.DayRateSepareted)
+                if (driverContract.NettoType != NettoRateType.Gross)
                 {
                     result = _nullableAmountConverter.Convert(driverContract.ContractNettoRate, typeof(string), null, null).ToString();
                 }

@@ -19,16 +19,16 @@ namespace ObvoRa.DataModel.ValueConverters
                 return string.Empty;
             }
 
-            // For item-based components the whole days of Duration appear as a piece count, for
-            // example 3 days gives "3 szt."; item components under one day fall through and render
+            // For hour-based components the whole days of Duration appear as a piece count, for
+            // example 3 days gives "3 szt."; hour components under one day fall through and render
             // empty.
-            if (amountComponent.CalculationUnit == TimesheetAmountCalculationUnitType.Items &&
+            if (amountComponent.CalculationUnit == TimesheetAmountCalculationUnitType.Hour &&
                 amountComponent.Duration.Days > 0)
             {
                 return $"{amountComponent.Duration.Days} szt.";
             }
 
-            if (amountComponent.CalculationUnit != TimesheetAmountCalculationUnitType.Hours)
+            if (amountComponent.CalculationUnit != TimesheetAmountCalculationUnitType.Minutes)
             {
                 return string.Empty;
             }

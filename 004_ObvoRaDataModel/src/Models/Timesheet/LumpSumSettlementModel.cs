@@ -218,7 +218,7 @@ namespace ObvoRa.DataModel.Models.Timesheet
                     if (activeContract.ContractNettoRate.HasValue)
                     {
                         // calculate as daily rate
-                        if (activeContract.NettoType == NettoRateType.KilometerRate)
+                        if (activeContract.NettoType == NettoRateType.DayRate)
                         {
                             DriverDayDetailsModel driverDayDetailsModel = new DriverDayDetailsModel(
                                 timesheetAmounts.PeriodStartDate,
@@ -237,7 +237,7 @@ namespace ObvoRa.DataModel.Models.Timesheet
                             expectedNetto += (Decimal)(driverDayDetailsModel.GetPrintModel(
                                 new List<Containers.Driver.Driver>() { driver }).FirstOrDefault()?.DistanceSummary ?? 0) * activeContract.ContractNettoRate.Value;
                         }
-                        else if (activeContract.NettoType == NettoRateType.DayRate || activeContract.NettoType == NettoRateType.DayRateSepareted)
+                        else if (activeContract.NettoType == NettoRateType.WorkDayRate || activeContract.NettoType == NettoRateType.DayRateSepareted)
                         {
                             expectedNetto += GetNettoRateForDayRate(activeContract, timesheetPart, timesheetAmounts.PeriodStartDate, timesheetAmounts.PeriodEndDate);
                         }
@@ -326,7 +326,7 @@ namespace ObvoRa.DataModel.Models.Timesheet
         {
             // Flat-rate types always pay the base rate. For the remaining type, which includes
             // activities, the additional rate is paid on days that have a foreign-country entry.
-            if (activeContract.NettoType == NettoRateType.DayRate
+            if (activeContract.NettoType == NettoRateType.WorkDayRate
                 || activeContract.NettoType == NettoRateType.DayRateFromCalendar)
             {
                 return activeContract.ContractNettoRate ?? 0.0m;

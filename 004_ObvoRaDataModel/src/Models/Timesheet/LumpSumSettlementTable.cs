@@ -229,8 +229,8 @@ namespace ObvoRa.DataModel.Models.Timesheet
         }
 
         /// <summary>
-        /// Maps each calculated component to its category. Combined and week overtime count as
-        /// overtime hours. Overtime additions add money to overtime but no hours. Types that
+        /// Maps each calculated component to its category. Travel, moving and minimum-rest time
+        /// count as overtime hours. Some components add money to overtime but no hours. Types that
         /// are not listed are ignored.
         /// </summary>
         private void ConvertCalculatedAmountToSettlementTable(TimesheetAmountComponentBase amount)
@@ -246,13 +246,16 @@ namespace ObvoRa.DataModel.Models.Timesheet
                     Duty.CalculatedAmount += amount.Amount;
                     break;
                 case TimesheetAmountComponentType.Overtime100:
-                case TimesheetAmountComponentType.Overtime100WithAddition:
-                case TimesheetAmountComponentType.WeekOvertime:
+                case TimesheetAmountComponentType.TravelTime100Percent:
+                case TimesheetAmountComponentType.MovingTime100Percent:
+                case TimesheetAmountComponentType.OvertimeHourMinimumRest100Percent:
                     Overtime100Hours.CalculatedHours += amount.Duration;
                     Overtime.CalculatedAmount += amount.Amount;
                     break;
                 case TimesheetAmountComponentType.Overtime50:
-                case TimesheetAmountComponentType.Overtime50WithAddition:
+                case TimesheetAmountComponentType.TravelTime50Percent:
+                case TimesheetAmountComponentType.MovingTime50Percent:
+                case TimesheetAmountComponentType.OvertimeHourMinimumRest50Percent:
                     Overtime50Hours.CalculatedHours += amount.Duration;
                     Overtime.CalculatedAmount += amount.Amount;
                     break;
@@ -260,19 +263,20 @@ namespace ObvoRa.DataModel.Models.Timesheet
                     NightWorkHours.CalculatedHours += amount.Duration;
                     NightWork.CalculatedAmount += amount.Amount;
                     break;
-                case TimesheetAmountComponentType.AdditionForOvertime50:
-                case TimesheetAmountComponentType.AdditionForOvertime100:
+                case TimesheetAmountComponentType.LunchBreakUnpaid:
+                case TimesheetAmountComponentType.ForeignMainlyTraining:
+                case TimesheetAmountComponentType.HigherPayguarantee:
                     Overtime.CalculatedAmount += amount.Amount;
                     break;
+                case TimesheetAmountComponentType.BreakPaid:
+                case TimesheetAmountComponentType.UnsettledOvertimeTransferred:
                 case TimesheetAmountComponentType.LumpSumAllRates:
-                case TimesheetAmountComponentType.LumpSumNightWork:
-                case TimesheetAmountComponentType.LumpSumDuty:
-                case TimesheetAmountComponentType.LumpSumDuty50:
-                case TimesheetAmountComponentType.LumpSumDuty100:
-                case TimesheetAmountComponentType.LumpSumOvertime:
-                case TimesheetAmountComponentType.LumpSumOvertime50:
-                case TimesheetAmountComponentType.LumpSumOvertime100:
-                case TimesheetAmountComponentType.LumpSumTaskOvertime:
+                case TimesheetAmountComponentType.BalanceAllowanceTransfer:
+                case TimesheetAmountComponentType.UnsettledDifferenceAmount:
+                case TimesheetAmountComponentType.AdditionalHoursWithoutSurcharge:
+                case TimesheetAmountComponentType.CustomMultipliedHours:
+                case TimesheetAmountComponentType.OvertimeHourLapplandSurcharge:
+                case TimesheetAmountComponentType.DtoStorage:
                     //nothing
                     break;
                 default:

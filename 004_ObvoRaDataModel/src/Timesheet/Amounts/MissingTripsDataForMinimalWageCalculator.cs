@@ -175,7 +175,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
             // Includes entry dates of visits of every source, not only manual ones.
             var enterDates = new HashSet<DateTime>(countryVisits.Select(x => x.EnterDate));
 
-            foreach (var countryVisit in countryVisits.Where(x => x.Source == TripCountryChangeSource.Trip))
+            foreach (var countryVisit in countryVisits.Where(x => x.Source == TripCountryChangeSource.Manual))
             {
                 var country = isDestinationCountry && countryVisit.TargetCountry != null ? countryVisit.TargetCountry : countryVisit.Country;
                 tripItems.Add(new TripItem {EventDate = countryVisit.EnterDate, DestinationCountry = country, TripEvent = TripEventEnum.ChangeCountry});

@@ -419,7 +419,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
             List<TimesheetAdditionForLeaveComponent> results = new List<TimesheetAdditionForLeaveComponent>();
             foreach (TimesheetAmountComponentBase component in timesheetPart.PartAmounts.SelectMany(x => x.AdditionalAmounts))
             {
-                if (component.AmountComponentType == ObvoRa.DataAccess.Entities.TimesheetAmountComponentType.AdditionForLeaveComponent)
+                if (component.AmountComponentType == ObvoRa.DataAccess.Entities.TimesheetAmountComponentType.AdditionFromDoubleBonusComponent)
                 {
                     results.Add(component as TimesheetAdditionForLeaveComponent);
                 }
@@ -465,7 +465,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
         /// <summary>
         /// For a 31-day month with exactly 30 sick days deducted on employment contracts, pays the
         /// hours of the first working-day cell in the dictionary at a fixed rate from the period
-        /// hour rate, rounded to 2 places. Civil-law and Hour-settled periods are left out of the count.
+        /// hour rate, rounded to 2 places. Civil-law and Ryczałt periods are left out of the count.
         /// </summary>
         private void FixSickLeaveAmount(TimesheetModel timesheet)
         {
@@ -480,7 +480,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
 
                 foreach (TimesheetAmounts amounts in partModel.PartAmounts)
                 {
-                    if (amounts.Contract.Type.IsCivilLawAgreementOrSelfEmployment() || amounts.Contract.Settlement == DataAccess.Entities.DriverContractEntity.SettlementType.Hour)
+                    if (amounts.Contract.Type.IsCivilLawAgreementOrSelfEmployment() || amounts.Contract.Settlement == DataAccess.Entities.DriverContractEntity.SettlementType.Ryczałt)
                         continue;
 
                     sickDayAmounts += amounts.Deductions.Where(deduction => TimesheetSickLeaveDayRateCalculator.IsSickDayType(deduction.DayType))
@@ -760,11 +760,11 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
             SetMinimalAmount(periodAmounts, monthWorkingDays, periodWorkingDays, workingHours, workingHoursFromActualSchedule,
                 GetSickDaysInPeriod(periodStartDate, periodEndDate, timesheetPart.TimesheetPartDays));
 
-            if (activeContract.Settlement == DataAccess.Entities.DriverContractEntity.SettlementType.Hour)
+            if (activeContract.Settlement == DataAccess.Entities.DriverContractEntity.SettlementType.Ryczałt)
             {
                 periodAmounts.PeriodRate = new TimesheetMonthPaymentRate(0.0M, monthWorkingDays, periodWorkingDays, activeContract.Settlement);
 
-                // In Hour settlement, a civil-law contract at the minimum rate uses the
+                // In Ryczałt settlement, a civil-law contract at the minimum rate uses the
                 // configured minimum hour rate, rounded to 2 places; any other contract uses its
                 // own rate. The month payment rate is zero.
                 decimal hourRate = activeContract.IsMinimalContractRate && activeContract.Type.IsCivilLawAgreementOrSelfEmployment() ?

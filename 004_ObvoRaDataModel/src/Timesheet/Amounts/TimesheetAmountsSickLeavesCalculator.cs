@@ -76,7 +76,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
                     var amount = sickLeaveAmount.DayAmount * MapDayTypeToFactor(sickDeduction.DayType);
                     var additionComponent = new TimesheetAdditionForLeaveComponent(
                             new List<ITimesheetRate> { new TimesheetFixedRate(amount, false, 2) }, 
-                            TimesheetAmountCalculationUnitType.Hours, 
+                            TimesheetAmountCalculationUnitType.Hour, 
                             TimeSpan.FromDays(sickDeduction.Days))
                         {
                             DayType = sickDeduction.DayType

@@ -91,7 +91,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
             // Components are keyed by rate, so hours for days that share a rate add up in one
             // component. A driver who turns 50 mid-period gets two components.
             amounts.AmountsForForeignCountryNightWorkMinimalPayment
-                .GetOrCreateAmountsComponent(foreignRate, () => new TimesheetAmountsForeignCountryNightWorkmMinimalPaymentComponent(Country, foreignRate, TimesheetAmountCalculationUnitType.Hours))
+                .GetOrCreateAmountsComponent(foreignRate, () => new TimesheetAmountsForeignCountryNightWorkmMinimalPaymentComponent(Country, foreignRate, TimesheetAmountCalculationUnitType.Hour))
                 .Duration += workEvent.MinimalNightWorkTimesheetChildEvent.TimesheetDateToValue[day].CellValue.Value;
         }
 

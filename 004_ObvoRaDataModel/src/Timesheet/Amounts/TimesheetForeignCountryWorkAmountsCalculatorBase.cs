@@ -203,10 +203,10 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
 
             var rateValue = rateValueForDay.RateValue;
 
-            if (rateValueForDay.RateType == MinimalCountryRateType.Month)
+            if (rateValueForDay.RateType == MinimalCountryRateType.PerWeek)
             {
-                // A monthly rate is converted to an hourly figure as rate / 30 * 8, rounded to 2
-                // places away from zero; for example 600.00 per month gives 600 / 30 * 8 = 160.00.
+                // A weekly rate is converted to an hourly figure as rate / 30 * 8, rounded to 2
+                // places away from zero; for example 600.00 per week gives 600 / 30 * 8 = 160.00.
                 rateValue = Math.Round((rateValue / 30.0m) * 8.0m, 2, MidpointRounding.AwayFromZero);
             }
 
@@ -422,9 +422,9 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
                     if (minimalRateConfiguration.CompensateMinimumSubsistenceLevelForFood && minimalAllowanceAmount != null)
                     {
                         var rate = minimalAllowanceAmount.AllowanceValue;
-                        if (minimalAllowanceAmount.AllowanceType == MinimalCountryAllowanceType.Month)
+                        if (minimalAllowanceAmount.AllowanceType == MinimalCountryAllowanceType.PerWeek)
                         {
-                            // A monthly minimal allowance becomes daily by dividing by 30, for
+                            // A weekly minimal allowance becomes daily by dividing by 30, for
                             // example 150.00 / 30 = 5.00, and MinimalLevel is then size times that
                             // rate.
                             rate = Math.Round(rate / 30.0m, 2, MidpointRounding.AwayFromZero);
@@ -478,9 +478,9 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
             {
                 var rate = minimalAccomodationAmount.AccomodationValue;
 
-                if (minimalAccomodationAmount.AccomodationType == MinimalCountryAccomodationType.Month)
+                if (minimalAccomodationAmount.AccomodationType == MinimalCountryAccomodationType.PerWeek)
                 {
-                    // A monthly minimal accommodation level becomes daily the same way, dividing by
+                    // A weekly minimal accommodation level becomes daily the same way, dividing by
                     // 30 and rounding to 2 places.
                     rate = Math.Round(rate / 30.0m, 2, MidpointRounding.AwayFromZero);
                 }

@@ -65,9 +65,9 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
             if (minimalCountryRateValue == null) return;
 
             decimal rateValue = minimalCountryRateValue.RateValue;
-            // A monthly rate is turned into an hourly rate as one thirtieth times eight. For
+            // A per-km rate is turned into an hourly rate as one thirtieth times eight. For
             // example, 300 becomes 300 / 30 * 8 = 80.00.
-            if (minimalCountryRateValue.RateType == MinimalCountryRateType.Month)
+            if (minimalCountryRateValue.RateType == MinimalCountryRateType.PerKm)
             {
                 rateValue = Math.Round((rateValue / 30.0M) * 8.0M, 2, MidpointRounding.AwayFromZero);
             }

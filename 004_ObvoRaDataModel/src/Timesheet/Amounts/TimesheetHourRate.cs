@@ -30,9 +30,9 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
         }
 
         public TimesheetHourRate(decimal periodRate, TimeSpan periodHours, DriverContractEntity.SettlementType rateType =
-            DriverContractEntity.SettlementType.Month)
+            DriverContractEntity.SettlementType.PerHour)
         {
-            if (rateType == DriverContractEntity.SettlementType.Hour)
+            if (rateType == DriverContractEntity.SettlementType.PerKm)
             {
                 _periodAmount = Math.Round(periodRate * (decimal)_periodHours.TotalMinutes * 60.0M, 2,
                     MidpointRounding.AwayFromZero);
@@ -41,7 +41,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
             }
             else
             {
-                // Otherwise the hourly rate is the period amount divided by the
+                // For hourly settlement, the hourly rate is the period amount divided by the
                 // hours, rounded to 2 places. For example, 1000 over 160h gives 6.25. With zero
                 // hours the hourly rate stays 0.
                 _periodAmount = periodRate;

@@ -259,25 +259,25 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
             // Duty pay combines both duty component types.
             if (ComponentType == TimesheetLeavesComponentType.DutyAmount)
             {
-                return new List<TimesheetAmountComponentType>() { TimesheetAmountComponentType.Duty50, TimesheetAmountComponentType.Duty100 };
+                return new List<TimesheetAmountComponentType>() { TimesheetAmountComponentType.Duty1, TimesheetAmountComponentType.Duty2 };
             }
             if (ComponentType == TimesheetLeavesComponentType.NightWorkAmount)
             {
                 return new List<TimesheetAmountComponentType>() { TimesheetAmountComponentType.NightWork };
             }
-            // Overtime pay combines every overtime variant: 50% and 100%, their additions, week
-            // overtime and Sunday or holiday work. A new overtime component type must be added here, or
+            // Overtime pay combines every overtime variant: rates A and B, holiday, Sunday, and
+            // their night-work combinations. A new overtime component type must be added here, or
             // it will not count toward leave or sick pay.
             if (ComponentType == TimesheetLeavesComponentType.OvertimeAmount)
             {
-                return new List<TimesheetAmountComponentType>() { TimesheetAmountComponentType.Overtime50, 
-                    TimesheetAmountComponentType.Overtime100,
-                    TimesheetAmountComponentType.SundayOrHolidayWork,
-                    TimesheetAmountComponentType.Overtime50WithAddition,
-                    TimesheetAmountComponentType.WeekOvertime,
-                    TimesheetAmountComponentType.Overtime100WithAddition,
-                    TimesheetAmountComponentType.AdditionForOvertime50,
-                    TimesheetAmountComponentType.AdditionForOvertime100 };
+                return new List<TimesheetAmountComponentType>() { TimesheetAmountComponentType.OvertimeA, 
+                    TimesheetAmountComponentType.OvertimeB,
+                    TimesheetAmountComponentType.OvertimeHoliday,
+                    TimesheetAmountComponentType.OvertimeHolidayNightWork,
+                    TimesheetAmountComponentType.OvertimeSunday,
+                    TimesheetAmountComponentType.OvertimeSundayAndHoliday,
+                    TimesheetAmountComponentType.OvertimeSundayNightWork,
+                    TimesheetAmountComponentType.OvertimeSundayAndHolidayNightWork };
             }
             if (ComponentType == TimesheetLeavesComponentType.EuWorkToPay)
             {

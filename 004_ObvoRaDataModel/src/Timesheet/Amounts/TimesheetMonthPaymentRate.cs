@@ -20,10 +20,10 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
             _monthWorkingDays = monthWorkingDays;
             _periodWorkingDays = periodWorkingDays;
             // No proration when the period covers every working day, or when settlement is
-            // ForContract. Otherwise, e.g. 3000 * 15 / 21 = 2142.857..., rounded away from zero to
+            // SickDaysAll. Otherwise, e.g. 3000 * 15 / 21 = 2142.857..., rounded away from zero to
             // 2142.86. A zero _monthWorkingDays that differs from the period days throws
             // DivideByZeroException.
-            _periodRate = _monthWorkingDays == _periodWorkingDays || settlement == DriverContractEntity.SettlementType.ForContract
+            _periodRate = _monthWorkingDays == _periodWorkingDays || settlement == DriverContractEntity.SettlementType.SickDaysAll
                             ? _monthRate : Math.Round(_monthRate * _periodWorkingDays / _monthWorkingDays, 2, MidpointRounding.AwayFromZero);
         }
 

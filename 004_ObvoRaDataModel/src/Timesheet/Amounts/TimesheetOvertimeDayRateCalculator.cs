@@ -75,9 +75,9 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
                 - freeTimeForOvertimeTimesheetEvent.TimesheetDateToValue[currentCell.DaySettings.DayDate].CellValue.Value
                 - freeTimeForDutyTimesheetEvent.TimesheetDateToValue[currentCell.DaySettings.DayDate].CellValue.Value;
 
-            // Zero or negative over-plan time is skipped, except for Task contracts. For
+            // Zero or negative over-plan time is skipped, except for B2bNoLimits contracts. For
             // those the negative duration is added too and reduces the accumulated total.
-            if (durationOverPlan <= TimeSpan.Zero && activeContract.Type != DriverContractEntity.ContractType.Task)
+            if (durationOverPlan <= TimeSpan.Zero && activeContract.Type != DriverContractEntity.ContractType.B2bNoLimits)
             {
                 return;
             }
@@ -142,14 +142,14 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
                 return;
             }
 
-            // Prefers the month-working-days hour rate and falls back to the period rate, rounded
-            // to two decimals.
+            // Prefers the month-working-days hour rate and falls back to the period rate. The
+            // divider of 2 gives half the hourly rate per passed hour, e.g. 40 / 2 = 20 per hour.
             var selectedRate = currentMonthAmounts.MonthWorkingDaysHourRate?.HourRate ?? currentMonthAmounts.PeriodHourRate.HourRate;
-            var rate = new TimesheetFixedRate(selectedRate, true, 2);
+            var rate = new TimesheetFixedRate(selectedRate, withQuantityAmounts: true, divider: 2);
             if (valueDuty > TimeSpan.Zero)
             {
                 // Duty free time is always booked under Xd, whatever the cell's own day type.
-                var amounts = currentMonthAmounts.Deductions.GetOrCreateAmountsDeduction(DriverDayType.Xd, rate, TimesheetAmountCalculationUnitType.Hours);
+                var amounts = currentMonthAmounts.Deductions.GetOrCreateAmountsDeduction(DriverDayType.Xd, rate, TimesheetAmountCalculationUnitType.PassedHours);
                 amounts.Duration += valueDuty;
 
             }
@@ -160,7 +160,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
                 return;
             }
 
-            var workableTimeDeduction = currentMonthAmounts.Deductions.GetOrCreateAmountsDeduction(currentCell.DaySettings.DayType, rate, TimesheetAmountCalculationUnitType.Hours);
+            var workableTimeDeduction = currentMonthAmounts.Deductions.GetOrCreateAmountsDeduction(currentCell.DaySettings.DayType, rate, TimesheetAmountCalculationUnitType.PassedHours);
             workableTimeDeduction.Duration += freeTimeForOvertimeTimesheetEvent.TimesheetDateToValue[currentCell.DaySettings.DayDate].CellValue.Value;
         }
     }

@@ -202,7 +202,7 @@ namespace ObvoRa.DataModel.Timesheet.Schedule
                 {
                     var daySchedule = new TimesheetDaySchedule()
                     {
-                        IsTypeModified = timesheetDays[i].TypeModificationSource == TimesheetDayChange.FromCalendar ||
+                        IsTypeModified = timesheetDays[i].TypeModificationSource == TimesheetDayChange.Template_changed ||
                         timesheetDays[i].TypeModificationSource == TimesheetDayChange.ByUser,
                         DayDate = timesheetDays[i].DayDate,
                         DayType = timesheetDays[i].DayType,

@@ -32,11 +32,11 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
             timesheetPart.DeductionAmount = 0.0m;
             var driverContractModels = _contractReaderModel.FindActiveContracts(timesheetPart.MonthFirstDay, timesheetPart.MonthFirstDay.ToMonthLastDay());
             if (!driverContractModels.Any()) return;
-            // For a monthly laundry addition, only the first matching contract counts, reduced
+            // For a per-workday laundry addition, only the first matching contract counts, reduced
             // over the whole month.
-            if (driverContractModels.Any(x => x.IsAdditionForLaundryEnabled && x.AdditionForLaundryType == DataAccess.Entities.DriverContractEntity.AdditionType.Month))
+            if (driverContractModels.Any(x => x.IsAdditionForLaundryEnabled && x.AdditionForLaundryType == DataAccess.Entities.DriverContractEntity.AdditionType.EveryWorkDay))
             {
-                var driverContractModel = driverContractModels.First(x => x.IsAdditionForLaundryEnabled && x.AdditionForLaundryType == DataAccess.Entities.DriverContractEntity.AdditionType.Month);
+                var driverContractModel = driverContractModels.First(x => x.IsAdditionForLaundryEnabled && x.AdditionForLaundryType == DataAccess.Entities.DriverContractEntity.AdditionType.EveryWorkDay);
                 TimesheetDeductionReducer reducer = new TimesheetDeductionReducer(configuration);
                 timesheetPart.AdditionAmount = reducer.GetReducedDeductionForContract(driverContractModel.AdditionForLaundry, timesheetPart.MonthFirstDay, timesheetPart.MonthFirstDay.ToMonthLastDay(), timesheetPart, driverContractModel);
             }
@@ -53,12 +53,12 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
         {
             var driverContractModel = _contractReaderModel.FindActiveContract(dayData.DayDate);
             if (driverContractModel == null) return;
-            // The daily laundry addition is added once per working day or returned-overtime
+            // The night-shift laundry addition is added once per working day or returned-overtime
             // day, using the contract active on that day. With two such days at 5.00 each, the
             // month total grows by 10.00.
             if (dayData.DayType.IsWorkingDayType() || dayData.DayType.IsDayWithReturnedOverhours())
             {
-                if (driverContractModel.IsAdditionForLaundryEnabled && driverContractModel.AdditionForLaundryType == DataAccess.Entities.DriverContractEntity.AdditionType.Day)
+                if (driverContractModel.IsAdditionForLaundryEnabled && driverContractModel.AdditionForLaundryType == DataAccess.Entities.DriverContractEntity.AdditionType.NightShift)
                     timesheetPart.AdditionAmount = (timesheetPart.AdditionAmount ?? 0.0m) + driverContractModel.AdditionForLaundry;
             }
         }

@@ -35,9 +35,9 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
 
             DriverContract contract = _contractReader.FindActiveContract(dayData.DayDate);
 
-            // Task contracts under 8 hours only get rounding added, never
+            // Accurate-distance transport contracts under 8 hours only get rounding added, never
             // the schedule gap.
-            if (contract != null && contract.Type == DriverContractEntity.ContractType.Task
+            if (contract != null && contract.Type == DriverContractEntity.ContractType.TransportAccurateDistance
                 && workTimeEvent.TimesheetDateToValue[dayData.DayDate].CellValue.Value < new TimeSpan(8, 0, 0))
             {
                 // Example with 15-minute rounding: 7:10 rounds to 7:15, giving 0:05 (assuming

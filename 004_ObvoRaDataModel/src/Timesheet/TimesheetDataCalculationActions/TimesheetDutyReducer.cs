@@ -132,7 +132,7 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
             // skipped.
             if (contract == null || contract.Type == DataAccess.Entities.DriverContractEntity.ContractType.CivilLawAgreement
                 || contract.Type == DataAccess.Entities.DriverContractEntity.ContractType.SelfEmployment 
-                || contract.Type == DataAccess.Entities.DriverContractEntity.ContractType.SelfEmployment 
+                || contract.Type == DataAccess.Entities.DriverContractEntity.ContractType.UmowaOProwadzenieDzialalnosci 
                 || contract.Type.IsCivilLawAgreementOrSelfEmployment())
                 return false;
 

@@ -94,15 +94,15 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
             return !configuration.FitWorkingDays
                 ? result.OrderByDescending(x => x.DaySettings.TypeModificationSource != TimesheetDayChange.None && (x.DaySettings.DayType == DriverDayType.P || x.DaySettings.DayType.IsReturnedFreeDay())) 
                     .ThenByDescending(x => (x.DaySettings.DayType == DriverDayType.Uz || x.DaySettings.DayType == DriverDayType.Nn || x.DaySettings.DayType == DriverDayType.Np) && x.DaySettings.IsWorkingDay) 
-                    .ThenByDescending(x => x.DaySettings.DayType.IsFreeDayType() && (x.DaySettings.IsWorkingDay || x.DaySettings.TypeModificationSource == TimesheetDayChange.FromCalendar))
-                    .ThenByDescending(x => x.DaySettings.DayType.IsFreeDayReducingScheduleDayType() && (x.DaySettings.IsWorkingDay || x.DaySettings.TypeModificationSource == TimesheetDayChange.FromCalendar))
+                    .ThenByDescending(x => x.DaySettings.DayType.IsFreeDayType() && (x.DaySettings.IsWorkingDay || x.DaySettings.TypeModificationSource == TimesheetDayChange.Other))
+                    .ThenByDescending(x => x.DaySettings.DayType.IsFreeDayReducingScheduleDayType() && (x.DaySettings.IsWorkingDay || x.DaySettings.TypeModificationSource == TimesheetDayChange.Other))
                     .ThenBy(x => x.DaySettings.DayType.IsNotWorkingDayType())
                     .ThenByDescending(cell => cell.DaySettings.IsWorkingDay)
                     .ThenBy(cell => cell.DaySettings.DayDate).ToList()
                 : result.OrderByDescending(x => x.DaySettings.TypeModificationSource != TimesheetDayChange.None && (x.DaySettings.DayType == DriverDayType.P || x.DaySettings.DayType.IsReturnedFreeDay()))
                     .ThenByDescending(x => (x.DaySettings.DayType == DriverDayType.Uz || x.DaySettings.DayType == DriverDayType.Nn || x.DaySettings.DayType == DriverDayType.Np) && x.DaySettings.IsWorkingDay)
-                    .ThenByDescending(x => x.DaySettings.DayType.IsFreeDayType() && (x.DaySettings.IsWorkingDay || x.DaySettings.TypeModificationSource == TimesheetDayChange.FromCalendar))
-                    .ThenByDescending(x => x.DaySettings.DayType.IsFreeDayReducingScheduleDayType() && (x.DaySettings.IsWorkingDay || x.DaySettings.TypeModificationSource == TimesheetDayChange.FromCalendar))
+                    .ThenByDescending(x => x.DaySettings.DayType.IsFreeDayType() && (x.DaySettings.IsWorkingDay || x.DaySettings.TypeModificationSource == TimesheetDayChange.Other))
+                    .ThenByDescending(x => x.DaySettings.DayType.IsFreeDayReducingScheduleDayType() && (x.DaySettings.IsWorkingDay || x.DaySettings.TypeModificationSource == TimesheetDayChange.Other))
                     .ThenBy(x => x.DaySettings.DayType.IsNotWorkingDayType())
                     .ThenByDescending(cell => cell.CellValue.Value).ThenByDescending(cell => cell.DaySettings.IsWorkingDay).ThenBy(cell => cell.DaySettings.DayDate).ToList();
         }

@@ -80,7 +80,7 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
                     else if (!configuration.CalculateAllMonthsForPeriod &&
                         timesheet.ActiveTimesheetPart.MonthFirstDay.ToMonthLastDay() < day)
                     {
-                        if (part.TimesheetPartDays.Count() < day.Day || part.TimesheetPartDays[day.Day - 1].TypeModificationSource != TimesheetDayChange.FromCalendar)
+                        if (part.TimesheetPartDays.Count() < day.Day || part.TimesheetPartDays[day.Day - 1].TypeModificationSource != TimesheetDayChange.RolledOver)
                         {
                             if (driverDays.ContainsKey(day) && driverDays[day].DayType.IsFreeDayReducingScheduleDayType())
                             {

@@ -131,7 +131,7 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
             // it; a type changed since then is left alone.
             if (returnedDaySettings.DayType == GetReturnedDayType(holidayDate, configuration, _unitOfWorkFactory))
             {
-                returnedDaySettings.TypeModificationSource = TimesheetDayChange.None;
+                returnedDaySettings.TypeModificationSource = TimesheetDayChange.Auto;
                 dayTypesCalculator.SetDayType(returnedDaySettings, returnedDayPart, configuration);
             }
 
@@ -287,7 +287,7 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
                 
                 // Candidates are W days or days whose type was not set by the schedule, by hand or
                 // by training, so those choices are kept.
-                if (dayData.DayType == DriverDayType.W || (dayData.TypeModificationSource != TimesheetDayChange.FromSchedule && dayData.TypeModificationSource != TimesheetDayChange.ByUser && dayData.TypeModificationSource != TimesheetDayChange.FromCalendar))
+                if (dayData.DayType == DriverDayType.W || (dayData.TypeModificationSource != TimesheetDayChange.FromSchedule && dayData.TypeModificationSource != TimesheetDayChange.ByUser && dayData.TypeModificationSource != TimesheetDayChange.Trainin))
                 {
                     if (CheckReturningDayCondition(dayData, timesheetPart, driverContract))
                     {

@@ -252,7 +252,8 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
                 {
                     //Пользователь не изменял данные дни вручную, или день был изменен в расписании, но пользователь выбрал перезить дни
                     if (existingDaysSettings[newDayType.DayDate].DayType == DriverDayType.None ||
-                        existingDaysSettings[newDayType.DayDate].TypeModificationSource == TimesheetDayChange.FromCalendar
+                        existingDaysSettings[newDayType.DayDate].TypeModificationSource == TimesheetDayChange.FromCalendar ||
+                        existingDaysSettings[newDayType.DayDate].TypeModificationSource == TimesheetDayChange.WholeMonthChanged
                     )
                     {
                         newDayType.DayType = existingDaysSettings[newDayType.DayDate].DayType;

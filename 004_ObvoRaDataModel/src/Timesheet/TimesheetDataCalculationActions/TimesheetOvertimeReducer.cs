@@ -33,8 +33,8 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
             }
 
             var contract = this._contractReader.FindActiveContract(dayData.DayDate);
-            if (contract == null || contract.Type == DriverContractEntity.ContractType.CivilLawAgreement || contract.Type == DriverContractEntity.ContractType.SelfEmployment
-                || contract.Type == DriverContractEntity.ContractType.CivilLawAgreement || contract.Type.IsCivilLawAgreementOrSelfEmployment())
+            if (contract == null || contract.Type == DriverContractEntity.ContractType.UpDataorder || contract.Type == DriverContractEntity.ContractType.UpTradeDiploma
+                || contract.Type == DriverContractEntity.ContractType.UzNoTimesheet || contract.Type.IsCivilLawAgreementOrSelfEmployment())
             {
                 return false;
             }

@@ -30,7 +30,7 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
 
             // Only days changed through a property or collection and still of type None are
             // recalculated, so a type already set is never overwritten.
-            if ((dayData.TypeModificationSource != TimesheetDayChange.None && dayData.TypeModificationSource != TimesheetDayChange.FromCalendar) || dayData.DayType != DriverDayType.None)
+            if ((dayData.TypeModificationSource != TimesheetDayChange.None && dayData.TypeModificationSource != TimesheetDayChange.Collection) || dayData.DayType != DriverDayType.None)
             {
                 return false;
             }

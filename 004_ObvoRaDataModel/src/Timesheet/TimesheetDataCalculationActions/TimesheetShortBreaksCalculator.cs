@@ -87,10 +87,10 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
                 .OrderByDescending(x => CanFitShortBreakNotInNightTime(x, dayData, configuration))
                 .ThenByDescending(x => IsActivityWithoutEvent(fitOnEmptyActivities, x, dayData))
                 .ToList();
-            // The first break is placed before the DriversWorkingHours check, so even that type still
+            // The first break is placed before the NoShortBreaks check, so even that type still
             // gets one.
             FindShortBreak(true, activitiesInNoNightWorkOrder, timesheetPart, dayData, configuration);
-            if (configuration.ShortBreakType == ShortBreakType.DriversWorkingHours)
+            if (configuration.ShortBreakType == ShortBreakType.NoShortBreaks)
             {
                 return;
             }

@@ -118,12 +118,12 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
             }
 
             var driverContract = _contractReader.FindActiveContract(dayData.DayDate);
-            // Days with no active contract, or with civil-law, self-employment or Task contracts,
+            // Days with no active contract, or with civil-law, self-employment or Part contracts,
             // are excluded.
             if (driverContract == null ||
-                driverContract.Type == DriverContractEntity.ContractType.CivilLawAgreement ||
-                driverContract.Type == DriverContractEntity.ContractType.CivilLawAgreement ||
-                driverContract.Type == DriverContractEntity.ContractType.Task ||
+                driverContract.Type == DriverContractEntity.ContractType.CivilLawAgreementCandP ||
+                driverContract.Type == DriverContractEntity.ContractType.CivilLawAgreementWorkTask ||
+                driverContract.Type == DriverContractEntity.ContractType.Part ||
                 driverContract.Type.IsCivilLawAgreementOrSelfEmployment())
             {
                 return false;

@@ -69,12 +69,12 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
                 ;
 
             var driverContract = _contractReader.FindActiveContract(dayData.DayDate);
-            // A negative result is kept only for Task contracts. Every other contract is clamped
+            // A negative result is kept only for Part contracts. Every other contract is clamped
             // to zero.
             if (workOverPlanDuration < TimeSpan.Zero)
             {
                  if (driverContract == null ||
-                     driverContract.Type != DriverContractEntity.ContractType.Task)
+                     driverContract.Type != DriverContractEntity.ContractType.Part)
                      workOverPlanDuration = TimeSpan.Zero;
             }
 

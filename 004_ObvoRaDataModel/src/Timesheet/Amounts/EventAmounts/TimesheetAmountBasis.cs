@@ -35,13 +35,13 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventAmounts
         }
 
         /// <summary>
-        /// Hour settlement is paid per hour with netto. Any other settlement pays the whole period
+        /// Daily settlement is paid per hour with netto. Any other settlement pays the whole period
         /// rate as one amount.
         /// </summary>
         public TimesheetAmountBasis(TimesheetAmounts amounts)
             : base(CreateRate(amounts), amounts.Contract.Settlement == SettlementType.Hour 
                 ? TimesheetAmountCalculationUnitType.Hours 
-                : TimesheetAmountCalculationUnitType.Fixed)
+                : TimesheetAmountCalculationUnitType.Amount)
         {
             _contractType = amounts.Contract.Type;
         }

@@ -62,6 +62,11 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventAmounts
                 // Rounding is AwayFromZero, so 10.005 becomes 10.01, not the banker's 10.00.
                 return Math.Round(_rates.RatesSum, 2, MidpointRounding.AwayFromZero);
             }
+            if (_calculationUnit == TimesheetAmountCalculationUnitType.Amount)
+            {
+                // An Amount is one sum for the period (basis, bonus, reward), so Duration is ignored.
+                return Math.Round(_rates.RatesSum, 2, MidpointRounding.AwayFromZero);
+            }
             if (_calculationUnit == TimesheetAmountCalculationUnitType.Days || _calculationUnit == TimesheetAmountCalculationUnitType.Items)
             {
                 // For example, a rate sum of 45.50 over 3 days gives 136.50.

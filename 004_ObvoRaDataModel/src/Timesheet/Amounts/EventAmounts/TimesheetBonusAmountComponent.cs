@@ -33,7 +33,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventAmounts
         /// agree.
         /// </summary>
         public TimesheetBonusAmountComponent(TimesheetAmounts amounts, DriverBonusAdditionalRate bonusRate)
-            : base(CreateRate(amounts, bonusRate, TimesheetAmountCalculationUnitType.Fixed), TimesheetAmountCalculationUnitType.Fixed)
+            : base(CreateRate(amounts, bonusRate, TimesheetAmountCalculationUnitType.Amount), TimesheetAmountCalculationUnitType.Amount)
         {
         }
 

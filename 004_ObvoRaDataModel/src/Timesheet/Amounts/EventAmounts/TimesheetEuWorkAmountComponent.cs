@@ -26,7 +26,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventAmounts
         }
 
         public TimesheetEuWorkAmountComponent(DriverAdditionalRates additionalRates)
-            : base(CreateRate(additionalRates), TimesheetAmountCalculationUnitType.Fixed)
+            : base(CreateRate(additionalRates), TimesheetAmountCalculationUnitType.Amount)
         {
         }
 

@@ -35,7 +35,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventAmounts
         /// amountToPay becomes the whole component value.
         /// </summary>
         public TimesheetEuWorkToPayAmountComponent(decimal amountToPay)
-            : base(CreateRate(amountToPay), TimesheetAmountCalculationUnitType.Fixed)
+            : base(CreateRate(amountToPay), TimesheetAmountCalculationUnitType.Amount)
         {
         }
 

@@ -33,7 +33,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventAmounts
         /// always agree.
         /// </summary>
         public TimesheetRewardAmountComponent(TimesheetAmounts amounts, DriverRewardAdditionalRate rewardRate)
-            : base(CreateRate(amounts, rewardRate, TimesheetAmountCalculationUnitType.Fixed), TimesheetAmountCalculationUnitType.Fixed)
+            : base(CreateRate(amounts, rewardRate, TimesheetAmountCalculationUnitType.Amount), TimesheetAmountCalculationUnitType.Amount)
         {
         }
 

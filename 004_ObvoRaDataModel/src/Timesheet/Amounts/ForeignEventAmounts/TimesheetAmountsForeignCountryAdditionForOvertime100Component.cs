@@ -27,7 +27,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.ForeignEventAmounts
         {
             get
             {
-                return ObvoRa.DataAccess.Entities.TimesheetAmountComponentType.ForeignCountryAdditionForOvertime100;
+                return ObvoRa.DataAccess.Entities.TimesheetAmountComponentType.AdditionForOvertime100;
             }
         }
 

@@ -28,7 +28,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.ForeignEventAmounts
         {
             get
             {
-                return ObvoRa.DataAccess.Entities.TimesheetAmountComponentType.ForeignCountryDuty100;
+                return ObvoRa.DataAccess.Entities.TimesheetAmountComponentType.Duty100;
             }
         }
 

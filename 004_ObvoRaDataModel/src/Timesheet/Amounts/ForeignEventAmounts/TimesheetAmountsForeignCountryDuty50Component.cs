@@ -28,7 +28,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.ForeignEventAmounts
         {
             get
             {
-                return ObvoRa.DataAccess.Entities.TimesheetAmountComponentType.ForeignCountryDuty50;
+                return ObvoRa.DataAccess.Entities.TimesheetAmountComponentType.Duty50;
             }
         }
 

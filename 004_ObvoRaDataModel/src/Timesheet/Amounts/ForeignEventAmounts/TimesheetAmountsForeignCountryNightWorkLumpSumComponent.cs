@@ -28,7 +28,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.ForeignEventAmounts
         {
             get
             {
-                return ObvoRa.DataAccess.Entities.TimesheetAmountComponentType.ForeignCountryNightWorkLumpSum;
+                return ObvoRa.DataAccess.Entities.TimesheetAmountComponentType.LumpSumNightWork;
             }
         }
     }
