@@ -157,7 +157,7 @@ namespace ObvoRa.Tests.Timesheet
         {
             // Monday 4 March 5:00-19:00 driving and work (14 h); Wednesday 6 March 8:00-13:00 driving with a 1 h rest (duty); Friday 8 March 22:00 - Saturday 2:00 driving at night.
             var contract = Contract();
-            contract.NettoType = NettoRateType.DayRate;
+            contract.NettoType = NettoRateType.WorkDayRate;
             contract.ContractNettoRate = 250m;
             contract.LumpSumRates.NightRate.Value = 50m; // night work lump sum per month
             var driver = StoreDriver(contract, (ActivityTypes.Rest, 0, 77), (ActivityTypes.Driving, 77, 83), (ActivityTypes.Work, 83, 91),
@@ -213,6 +213,56 @@ namespace ObvoRa.Tests.Timesheet
             var cleared = new TimesheetEraser(configuration, loader).ClearTimesheetPart(timesheet, March);
             Assert.False(cleared.ActiveTimesheetPart.IsPrepared);
             Assert.Empty(cleared.ActiveTimesheetPart.TimesheetPartDays);
+        }
+
+        [Fact]
+        public void OvertimeAtRequestIsDeductedAtHalfTheHourRateAndAmountsKeepTheirUnits()
+        {
+            // Monday 4 March: 14 h of driving and work, 2 h over the plan, returned as 3 h free on Tuesday, which is made an Xw day.
+            var contract = Contract();
+            contract.NettoType = NettoRateType.DayRate;
+            contract.ContractNettoRate = 250m;
+            contract.LumpSumRates.NightRate.Value = 50m; // a lump sum, so the month has a settlement
+            var driver = StoreDriver(contract, (ActivityTypes.Rest, 0, 77), (ActivityTypes.Driving, 77, 83), (ActivityTypes.Work, 83, 91), (ActivityTypes.Rest, 91, 24 * 31));
+            var configuration = _creator.Create<TimesheetDriverConfigurationModel>().Configuration;
+            var timesheet = new TimesheetLoader(_factory, _creator, driver, _creator.Create<TimesheetSettlementPeriodConfigurationModel>().SettlementPeriodConfiguration).Load(March);
+            var activities = _container.Resolve<IActivitiesLoader>().LoadActivities(driver, March.AddDays(-7), March.AddMonths(1).AddDays(7));
+            var generator = Generator(driver);
+            Assert.Contains("no key", Record.Exception(() => generator.PrepareTimesheetData(timesheet, activities, configuration)).Message);
+            var part = timesheet.ActiveTimesheetPart;
+            part.TimesheetPartDays[4].DayType = DriverDayType.Xw;
+            Assert.Contains("no key", Record.Exception(() => generator.CalculateAmounts(timesheet, activities, configuration)).Message);
+            var amounts = part.PartAmounts.Single();
+
+            // The free time is deducted per passed hour at half the 35.71 hour rate: 3 h x 17.855.
+            var deduction = amounts.Deductions.Single(x => x.DayType == DriverDayType.Xw);
+            Assert.Equal(TimesheetAmountCalculationUnitType.PassedHours, deduction.CalculationUnit);
+            Assert.Equal(53.57m, deduction.Amount);
+            // The month rate is one Amount for the period; the bonus gets a fixed rate, not a per-period constant.
+            Assert.Equal(TimesheetAmountCalculationUnitType.Amount, amounts.AmountBasis.CalculationUnit);
+            Assert.Equal(6000m, amounts.AmountBasis.Amount);
+            Assert.IsType<ObvoRa.DataModel.Timesheet.Amounts.EventRates.TimesheetFixedRate>(amounts.AllAdditionalAmounts.Single(x => x.AmountComponentType == TimesheetAmountComponentType.Bonus).Rates.Single());
+            // Week overtime is not one of the overtime-100 types the lump-sum settlement counts.
+            amounts.AllAdditionalAmounts.GetOrCreateAmountsForEvent(() => new ObvoRa.DataModel.Timesheet.Amounts.EventAmounts.TimesheetWeekOvertimeAmountComponent(
+                new List<ObvoRa.DataModel.Timesheet.Interfaces.ITimesheetRate> { new ObvoRa.DataModel.Timesheet.Amounts.EventRates.TimesheetFixedRate(35.71m) }, TimesheetAmountCalculationUnitType.Hours, TimeSpan.FromHours(5)));
+            var settlement = new LumpSumSettlementModel(_factory, _creator);
+            settlement.InitModelForTimesheet(driver, part, LumpSumAmountsCoveredOptions.ShowSettlementOnEveryMonth);
+            Assert.Equal(TimeSpan.Zero, Assert.Single(settlement.SummaryTable).Overtime100Hours.CalculatedHours);
+            // A DayRate netto is paid per kilometre driven (none here), not per working day.
+            Assert.Equal(0m, new TimesheetExpectedNettoModel(_factory, new DriverContractReaderModel(_factory, driver), _container.Resolve<IActivitiesLoader>()).GetExpectedNettoForPart(driver, part));
+        }
+
+        [Fact]
+        public void SettlementAndDayChangeTypesKeepTheirOwnRules()
+        {
+            // A for-contract month rate is shared by working days like any other; only SickDaysAll keeps it whole.
+            Assert.Equal(2142.86m, new ObvoRa.DataModel.Timesheet.Amounts.TimesheetMonthPaymentRate(3000m, 21, 15, DriverContractEntity.SettlementType.ForContract).PeriodRate);
+            Assert.Equal(3000m, new ObvoRa.DataModel.Timesheet.Amounts.TimesheetMonthPaymentRate(3000m, 21, 15, DriverContractEntity.SettlementType.SickDaysAll).PeriodRate);
+            // Hour settlement divides the period amount by its hours; only PerKm takes the rate as it is.
+            Assert.Equal(6.25m, new ObvoRa.DataModel.Timesheet.Amounts.TimesheetHourRate(1000m, TimeSpan.FromHours(160), DriverContractEntity.SettlementType.Hour).HourRate);
+            // A W day set from the calendar is not a user-modified free day; one set by the user is.
+            Assert.False(new TimesheetDaySettings { DayType = DriverDayType.W, TypeModificationSource = TimesheetDayChange.FromCalendar }.IsUserModifiedFreeDay);
+            Assert.True(new TimesheetDaySettings { DayType = DriverDayType.W, TypeModificationSource = TimesheetDayChange.ByUser }.IsUserModifiedFreeDay);
         }
 
         [Fact]

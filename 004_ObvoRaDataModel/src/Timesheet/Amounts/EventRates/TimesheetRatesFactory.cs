@@ -20,6 +20,13 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventRates
             switch (rateConfiguration.Option)
             {
                 case DriverAdditionalRateEntity.RatesOptions.FixedValues:
+                case DriverAdditionalRateEntity.RatesOptions.None:
+                case DriverAdditionalRateEntity.RatesOptions.USER_DEFINED:
+                case DriverAdditionalRateEntity.RatesOptions.Amount:
+                case DriverAdditionalRateEntity.RatesOptions.Rate:
+                case DriverAdditionalRateEntity.RatesOptions.RatePerHour:
+                case DriverAdditionalRateEntity.RatesOptions.Value:
+                case DriverAdditionalRateEntity.RatesOptions.ValueOnStart:
                     // Per-period fixed values go to TimesheetConstRate with the nullable Value as
                     // is. Other units use TimesheetFixedRate, where a missing value counts as
                     // zero.
@@ -29,15 +36,20 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventRates
                     return new TimesheetFixedRate(rateConfiguration.Value ?? 0.0m);
 
                 case DriverAdditionalRateEntity.RatesOptions.FiftyPercentPayment:
+                case DriverAdditionalRateEntity.RatesOptions.FiftyPercent:
                     return new TimesheetFiftyPercentFromAmount(amounts, rateType);
 
                 case DriverAdditionalRateEntity.RatesOptions.PercentPayment:
+                case DriverAdditionalRateEntity.RatesOptions.HundredPercent:
                     return new TimesheetOneHundredPercentFromAmount(amounts, rateType);
 
                 case DriverAdditionalRateEntity.RatesOptions.PercentOfMinimalRatePayment:
+                case DriverAdditionalRateEntity.RatesOptions.Percentage:
+                case DriverAdditionalRateEntity.RatesOptions.Percent:
                     return new TimesheetPercentFromAmountRate(rateConfiguration.Value, amounts, rateType);
 
                 case DriverAdditionalRateEntity.RatesOptions.PayMinimalRatePlusPercentPayment:
+                case DriverAdditionalRateEntity.RatesOptions.PercentFixedBase:
                     return new TimesheetPercentFromMinimalRate(rateConfiguration.Value, amounts, rateType);
 
                 case DriverAdditionalRateEntity.RatesOptions.MinimalRatePlusPercentForPreviousEvents:
