@@ -142,7 +142,7 @@ namespace ObvoRa.DataModel.Calculators
             if ((contractForAmount?.IncreasedTaxCosts == DriverContractEntity.TaxCostsType.Increased) ||
                 (contractForAmount?.IncreasedTaxCosts == DriverContractEntity.TaxCostsType.Normal))
             {
-                // Increased gives income costs of 300 and Normal gives 250. Any
+                // NormalIncreased gives income costs of 300 and FullyIncreased gives 250. Any
                 // other type, or no contract, gives 0.
                 incomeCosts = contractForAmount?.IncreasedTaxCosts == DriverContractEntity.TaxCostsType.Increased ? 300 : 250;
             }

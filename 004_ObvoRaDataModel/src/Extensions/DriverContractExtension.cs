@@ -237,7 +237,7 @@ namespace ObvoRa.DataModel.Extensions
                 lumpSumOptionEntities.Add(new DriverLumpSumOptionEntity { Type = DriverLumpSumOptionEntity.LumpSumOptionsTypes.ReduceNightWork });
             }
 
-            // The property name ReduceOverhoures maps to the ReduceOverhoures type, and the reader
+            // The property name ReduceOverhoures maps to the ReduceOverHours type, and the reader
             // uses the same pairing.
             if (lumpSumOptions.ReduceOverhoures)
             {
@@ -294,8 +294,8 @@ namespace ObvoRa.DataModel.Extensions
         private static List<DriverLumpSumRateEntity> ConvertToEntity(this DriverLumpSumRates lumpSumRates)
         {
             // Each property is paired with a type tag, and ConvertToBusinessObject must use the
-            // same pairs when reading back. Here DutyRate is tagged OvertimeRate and OvertimeRate is
-            // tagged DutyRate, and the reader matches those tags the same way, so a round trip keeps
+            // same pairs when reading back. Here DutyRate is tagged Overtime and OvertimeRate is
+            // tagged Duty, and the reader matches those tags the same way, so a round trip keeps
             // each value in its property. Changing a pair on one side only would swap the two
             // amounts.
             return new List<DriverLumpSumRateEntity>
@@ -618,7 +618,7 @@ namespace ObvoRa.DataModel.Extensions
             driverLumpSumRates.DutyOneHundredRate = dutyOneHundredPercentRate == null ? new DriverTimeLumpSum() : dutyOneHundredPercentRate.ConvertToTimeLumpSumObject();
             driverLumpSumRates.DutyOneHundredRate.IsNotifying = true;
 
-            // The OvertimeRate tag is read into DutyRate, matching the pair used when saving.
+            // The Overtime tag is read into DutyRate, matching the pair used when saving.
             var dutyEntity = lumpSumRatesEntities.FirstOrDefault(rate => rate.Type == DriverLumpSumRateEntity.LumpSumTypes.OvertimeRate);
             driverLumpSumRates.DutyRate = dutyEntity == null ? new DriverAmountLumpSum() : dutyEntity.ConvertToAmountLumpSumObject();
             driverLumpSumRates.DutyRate.IsNotifying = true;
@@ -639,7 +639,7 @@ namespace ObvoRa.DataModel.Extensions
             driverLumpSumRates.OvertimeOneHundredPercentRate = overTimeOneHundredPercentRateEntity == null ? new DriverTimeLumpSum() : overTimeOneHundredPercentRateEntity.ConvertToTimeLumpSumObject();
             driverLumpSumRates.OvertimeOneHundredPercentRate.IsNotifying = true;
 
-            // The DutyRate tag is read into OvertimeRate, matching the pair used when saving.
+            // The Duty tag is read into OvertimeRate, matching the pair used when saving.
             var overTimeRateEntity = lumpSumRatesEntities.FirstOrDefault(rate => rate.Type == DriverLumpSumRateEntity.LumpSumTypes.DutyRate);
             driverLumpSumRates.OvertimeRate = overTimeRateEntity == null ? new DriverAmountLumpSum() : overTimeRateEntity.ConvertToAmountLumpSumObject();
             driverLumpSumRates.OvertimeRate.IsNotifying = true;

@@ -83,7 +83,7 @@ namespace ObvoRa.DataModel.Extensions
             // item carries its own component type, so loading does not depend on this order.
             amountsEntity.Components.Add(model.AmountBasis.ConvertToEntity(amountsEntity));
             // Both deduction lists are saved with their own AmountComponentType. On load, the
-            // DeductionForNotPaidLeave type is split again by day type, so which list an item returns to depends
+            // Deduction type is split again by day type, so which list an item returns to depends
             // on its DayType.
             amountsEntity.Components.AddRange(model.Deductions.GetAllDecutions()
                 .ToList()

@@ -62,7 +62,7 @@ namespace ObvoRa.DataModel.ValueConverters
                 return Resources.ContractTypeSelfEmployment;
             }
 
-            // NotSet and any value not listed show as empty text.
+            // NoOption and any value not listed show as empty text.
             return string.Empty;
         }
 
@@ -80,7 +80,7 @@ namespace ObvoRa.DataModel.ValueConverters
             var typeString = value as string;
             if (typeString == null)
             {
-                // Null gives NotSet, never null, so the bound property always receives a
+                // Null gives NoOption, never null, so the bound property always receives a
                 // contract type.
                 return DriverContractEntity.ContractType.NotSet;
             }
@@ -121,7 +121,7 @@ namespace ObvoRa.DataModel.ValueConverters
                 return DriverContractEntity.ContractType.SelfEmployment;
             }
 
-            // Unknown text, including empty text, also maps to NotSet.
+            // Unknown text, including empty text, also maps to NoOption.
             return DriverContractEntity.ContractType.NotSet;
         }
     }

@@ -33,7 +33,7 @@ namespace ObvoRa.DataModel.ValueConverters
                 return Resources.Hourly;
             }
 
-            // NotSet and other values have no label.
+            // MonthAndContractSettlement and other values have no label.
             return "";
         }
 
@@ -41,7 +41,7 @@ namespace ObvoRa.DataModel.ValueConverters
         {
             var settlementType = value as string;
 
-            // Null and any unrecognised text both map back to NotSet, so a
+            // Null and any unrecognised text both map back to MonthAndContractSettlement, so a
             // round trip of that value through "" restores it.
             if (settlementType == null)
             {

@@ -49,7 +49,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
 
             var amountDeductions = currentMonthAmounts.Deductions;
            
-            // ForContract-settled contracts deduct at a rate of 0. Example: 4000.00 over 160 hours
+            // Percentage-settled contracts deduct at a rate of 0. Example: 4000.00 over 160 hours
             // gives 25.0000 per hour, rounded to 4 places.
             var hourReductionAmount = new TimesheetFixedRate(currentMonthAmounts.Contract.Settlement == DriverContractEntity.SettlementType.ForContract
                     ? 0.0m

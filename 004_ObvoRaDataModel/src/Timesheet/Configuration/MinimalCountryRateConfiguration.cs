@@ -83,7 +83,7 @@ namespace ObvoRa.DataModel.Timesheet.Configuration
         public abstract List<TQualification> AvailableDriverQualifications { get; }
 
         /// <summary>
-        /// None is never produced by ConvertYearsToEnum, so a row set to the default never
+        /// DefaultYears is never produced by ConvertYearsToEnum, so a row set to the default never
         /// matches CheckWorkYears.
         /// </summary>
         public DriverWorkYearsPeriods DefaultDriverYears
@@ -105,8 +105,8 @@ namespace ObvoRa.DataModel.Timesheet.Configuration
 
         /// <summary>
         /// Builds one period from each of three separate scales, so a row may use whichever scale
-        /// its country needs. For example, 10 years gives Above10Below15, Above2Below10 and
-        /// Above8Below12. Negative years go into the lowest band of each scale.
+        /// its country needs. For example, 10 years gives _10To15Years, UpTo10Years and
+        /// UpTo12Years. Negative years go into the lowest band of each scale.
         /// </summary>
         private List<DriverWorkYearsPeriods> ConvertYearsToEnum(int driverYears)
         {
@@ -133,7 +133,7 @@ namespace ObvoRa.DataModel.Timesheet.Configuration
                 result.Add(DriverWorkYearsPeriods.Above20);
             }
             // This scale's boundaries are inclusive, so 10 still counts as up to 10 years, and 0
-            // is the only value that gives Below1.
+            // is the only value that gives OneYear.
             if (driverYears < 1)
             {
                 result.Add(DriverWorkYearsPeriods.Below1);

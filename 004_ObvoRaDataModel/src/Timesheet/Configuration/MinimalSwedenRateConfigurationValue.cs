@@ -39,8 +39,8 @@ namespace ObvoRa.DataModel.Timesheet.Configuration
 
         /// <summary>
         /// Checks run from the top band down, so each year count lands in exactly one band: 1 -&gt;
-        /// Below2, 3 -&gt; Above2, 5 -&gt; Above4, 6 or more -&gt; Above6. Negative counts fall
-        /// into Below2.
+        /// Under2, 3 -&gt; From2To4, 5 -&gt; From4To6, 6 or more -&gt; Overr6. Negative counts fall
+        /// into Under2.
         /// </summary>
         private List<SwedenDriverWorkYearsPeriods> ConvertYearsToEnum(int driverYears)
         {

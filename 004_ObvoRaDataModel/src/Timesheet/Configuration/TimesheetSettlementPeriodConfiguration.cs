@@ -140,7 +140,7 @@ namespace ObvoRa.DataModel.Timesheet.Configuration
         }
 
         /// <summary>
-        /// Months per period: FourMonths 4, ThreeMonths 3, TwoMonths 2, anything else 1.
+        /// Months per period: Quarter 4, Trimester 3, Semester 2, anything else 1.
         /// </summary>
         public int GetCurrentPeriodDuration()
         {

@@ -7,7 +7,7 @@ namespace ObvoRa.DataModel.Timesheet.Extensions
     public static class ActivityToMapTypeExtension
     {
         /// <summary>
-        /// Returns a new list on each call, so callers may modify it. Rest expands to two
+        /// Returns a new list on each call, so callers may modify it. RestAndNoData expands to two
         /// activity types, and every value not listed, crew availability included, maps to
         /// Availability.
         /// </summary>

@@ -19,7 +19,7 @@ namespace ObvoRa.DataModel.Timesheet.Extensions
 
         public static bool IsDayWithWorkDayType(this DriverDayType dayType)
         {
-            // None and Wo count as days with work alongside the working and returned-overhours
+            // Empty and Wo count as days with work alongside the working and returned-overhours
             // types, so Wo is both a not-working type and a day with work.
             if (dayType.IsWorkingDayType() || dayType.IsDayWithReturnedOverhours() || dayType == DriverDayType.Wo || dayType == DriverDayType.None)
             {

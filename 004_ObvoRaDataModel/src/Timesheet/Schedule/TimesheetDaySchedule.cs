@@ -40,7 +40,7 @@ namespace ObvoRa.DataModel.Timesheet.Schedule
         }
 
         /// <summary>
-        /// Shows None and NoContract as "-"; any other type is shown as at most the first two
+        /// Shows Empty and NoContract as "-"; any other type is shown as at most the first two
         /// letters of its enum name.
         /// </summary>
         public string DayTypeSymbol
@@ -107,7 +107,7 @@ namespace ObvoRa.DataModel.Timesheet.Schedule
 
         /// <summary>
         /// A day that FreeDaysChecker reports free gets zero hours and becomes NoContract;
-        /// otherwise it is P and starts at 08:00.
+        /// otherwise it is Normal and starts at 08:00.
         /// </summary>
         public TimesheetDaySchedule GetDefaultDay(DateTime dayDate, TimeSpan dayWorkingHours)
         {

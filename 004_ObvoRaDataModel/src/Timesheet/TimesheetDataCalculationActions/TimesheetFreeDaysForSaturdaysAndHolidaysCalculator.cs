@@ -293,7 +293,7 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
                     {
                         if (freeDayForHolidayVerifier.CanChangeDayType(dayData.DayDate, GetReturnedDayType(sundayOrHolidayToReturn.DayToReturn.DayDate, configuration, _unitOfWorkFactory)).CanChangeDayType)
                         {
-                            // Only P, W or None days may be turned into the off type.
+                            // Only P, W or Undefined days may be turned into the off type.
                             if (dayData.DayType == DriverDayType.P || dayData.DayType == DriverDayType.W || dayData.DayType == DriverDayType.None)
                             {
                                 dayData.DayType = GetReturnedDayType(sundayOrHolidayToReturn.DayToReturn.DayDate, configuration, _unitOfWorkFactory);

@@ -284,7 +284,7 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
         }
 
         /// <summary>
-        /// A None schedule type counts as unmodified. A user edit on the schedule counts as a
+        /// An Unknoun schedule type counts as unmodified. A user edit on the schedule counts as a
         /// user change. Any other change counts as a calendar change.
         /// </summary>
         private TimesheetDayChange GetTypeModificationSource(TimesheetDaySchedule daySchedule)

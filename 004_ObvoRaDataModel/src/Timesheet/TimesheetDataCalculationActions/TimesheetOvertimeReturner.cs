@@ -222,7 +222,7 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
 
         private bool CheckDayToReturn(TimesheetExtendedDaySettings dayToReturn, TimesheetConfiguration configuration)
         {
-            // Only working days, Xb, Xw, Xd and None days can take time off.
+            // Only working days, Xb, Xw, Xd and Empty days can take time off.
             if (!dayToReturn.DayType.IsWorkingDayType() && dayToReturn.DayType != DriverDayType.Xb && 
                 dayToReturn.DayType != DriverDayType.Xw && dayToReturn.DayType != DriverDayType.Xd && dayToReturn.DayType != DriverDayType.None) 
                     return false;

@@ -55,7 +55,7 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
                             x.Type == DriverActivity.ActivityTypes.Work)
                 .Aggregate(new TimeSpan(), (sum, activity) => sum + activity.Duration);
 
-            // In ByActivities mode a day with under 6 hours of driving plus work gets no break
+            // In MasterOnceWeek mode a day with under 6 hours of driving plus work gets no break
             // at all.
             if (configuration.ShortBreakMode == ShortBreakMode.ByActivities && workTime < new TimeSpan(6, 0, 0))
             {
@@ -95,8 +95,8 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
                 return;
             }
 
-            // A second break is due over 9 hours: in ByActivities by actual work time, in
-            // BySchedule by planned scheduled time.
+            // A second break is due over 9 hours: in MasterOnceWeek by actual work time, in
+            // MasterOnceDay by planned scheduled time.
             if (configuration.ShortBreakMode == ShortBreakMode.ByActivities
                 && workTime > new TimeSpan(9, 0, 0)
                 || configuration.ShortBreakMode == ShortBreakMode.BySchedule
@@ -105,7 +105,7 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
                 FindShortBreak(false, activitiesInNoNightWorkOrder, timesheetPart, dayData, configuration);
             }
 
-            // A third break is due only in ByActivities above 16 hours of work.
+            // A third break is due only in MasterOnceWeek above 16 hours of work.
             if (configuration.ShortBreakMode == ShortBreakMode.ByActivities
                 && workTime > new TimeSpan(16, 0, 0))
             {

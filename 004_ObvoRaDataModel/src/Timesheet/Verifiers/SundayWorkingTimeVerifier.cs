@@ -166,7 +166,7 @@ namespace ObvoRa.DataModel.Timesheet.Verifiers
             if (_potencialWorkingSundays.Contains(sundayToVerify))
                 return false;
 
-            // None and NoContract also count as free, even in case IsWorkingDayType treats them
+            // Empty and NoContract also count as free, even in case IsWorkingDayType treats them
             // as working.
             return !_extendedPeriodDays[sundayToVerify].DayType.IsWorkingDayType() ||
                    _extendedPeriodDays[sundayToVerify].DayType == DriverDayType.None ||

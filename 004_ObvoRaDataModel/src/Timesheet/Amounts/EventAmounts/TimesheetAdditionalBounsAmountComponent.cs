@@ -22,7 +22,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventAmounts
             : base(CreateRate(bonus), TimesheetAmountCalculationUnitType.Items)
         {
             BonusType = bonus.BonusType;
-            // Quantity becomes whole days of duration, matching the Items unit passed to the
+            // Quantity becomes whole days of duration, matching the ByDays unit passed to the
             // base.
             Duration = new TimeSpan(bonus.Quantity, 0, 0, 0);
         }

@@ -19,9 +19,9 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventRates
 		#region Ctor
 
 		/// <summary>
-		/// precision is ignored when round is false. The rate is fixedRate / divider, e.g. 40 with
-		/// divider 2 gives 20; withQuantityAmounts marks a rate paid per unit of the component's
-		/// quantity (hours, days), which is how the component multiplies it.
+		/// precision is ignored when round is false.
+		/// The rate is fixedRate / divider, e.g. 40 with divider 2 gives 20. withQuantityAmounts marks
+		/// a rate paid per unit of the component's quantity (hours, days), which the component multiplies.
 		/// </summary>
 		public TimesheetFixedRate(decimal fixedRate, bool round = false, int precision = 2, bool withQuantityAmounts = false, int divider = 1)
 		{
