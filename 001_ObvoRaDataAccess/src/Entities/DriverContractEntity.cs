@@ -470,7 +470,18 @@ namespace ObvoRa.DataAccess.Entities
             [LocalizedDescription(nameof(ContractTypeCivilLawAgreement), typeof(Resources))]
             CivilLawAgreement,
             [LocalizedDescription(nameof(ContractTypeSelfEmployment), typeof(Resources))]
-            SelfEmployment
+            SelfEmployment,
+            B2bNoLimits,
+            Part,
+            TransportAccurateDistance,
+            Stationary,
+            FixedRoute,
+            CivilLawAgreementCandP,
+            CivilLawAgreementWorkTask,
+            UmowaOProwadzenieDzialalnosci,
+            UpDataorder,
+            UpTradeDiploma,
+            UzNoTimesheet
         }
 
         /// <summary>
@@ -487,7 +498,11 @@ namespace ObvoRa.DataAccess.Entities
             Hour,
             [LocalizedDescription(nameof(SettlementTypeForContract), typeof(Resources))]
             ForContract,
-            Accounting
+            Accounting,
+            Ryczałt,
+            PerHour,
+            PerKm,
+            SickDaysAll
         }
 
         public enum FranceDriverQualificationsType
@@ -675,7 +690,9 @@ namespace ObvoRa.DataAccess.Entities
             [LocalizedDescription(nameof(AdditionTypeDay), typeof(Resources))]
             Day,
             [LocalizedDescription(nameof(AdditionTypeMonth), typeof(Resources))]
-            Month
+            Month,
+            EveryWorkDay,
+            NightShift
         }
 
         /// <summary>

@@ -6,6 +6,10 @@ namespace ObvoRa.DataAccess.Entities
     public enum MinimalCountryAccomodationType
     {
         Day,
-        Month
+        Month,
+        /// <summary>
+        /// The calculators' name for the rows stored as 1 (Month), whose amount they divide by 30.
+        /// </summary>
+        PerWeek = Month
     }
 }

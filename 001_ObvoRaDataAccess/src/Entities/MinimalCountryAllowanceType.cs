@@ -10,6 +10,10 @@ namespace ObvoRa.DataAccess.Entities
         Allowance,
         AllowanceOnWorkInGermany,
         BasicAllowance,
-        Daily
+        Daily,
+        /// <summary>
+        /// The calculators' name for the rows stored as 1 (Month), whose amount they divide by 30.
+        /// </summary>
+        PerWeek = Month
     }
 }

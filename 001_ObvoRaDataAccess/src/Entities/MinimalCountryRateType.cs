@@ -7,6 +7,8 @@ namespace ObvoRa.DataAccess.Entities
     {
         Hour,
         Month,
-        AccomodationRate
+        AccomodationRate,
+        PerWeek,
+        PerKm
     }
 }

@@ -19,5 +19,7 @@ namespace ObvoRa.DataAccess.Entities
         [LocalizedDescription(nameof(Resources.NettoRateTypeDayRateFromCalendar), typeof(Resources))]
         DayRateFromCalendar,
         MixedRate,
+        WorkDayRate,
+        Gross
     }
 }
