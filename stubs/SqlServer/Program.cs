@@ -205,7 +205,7 @@ END$$;";
         int _packetSize = 4096;
         NpgsqlConnection _pg; // held only while a transaction is open; otherwise back in Npgsql's pool between requests
         NpgsqlTransaction _tx;
-        long _txId;
+        long _txId, _rowCount; // _rowCount: @@ROWCOUNT, the rows of the last statement run
         string _sql, _pgSql; // the request being run and its PostgreSQL form, written to the log on errors
         readonly MemoryStream _out = new MemoryStream();
         BinaryWriter W;
@@ -443,7 +443,7 @@ END$$;";
 
         void Run(string sql, List<NpgsqlParameter> ps, byte done)
         {
-            _pgSql = sql;
+            _pgSql = sql = sql.Replace(Translator.RowCount, _rowCount.ToString());
             var rows = new List<object[]>();
             var affected = 0;
             var cols = Guard(() =>
@@ -459,6 +459,7 @@ END$$;";
                     return c;
                 }
             });
+            _rowCount = cols.Length == 0 ? Math.Max(0, affected) : rows.Count;
             if (cols.Length == 0) { DoneToken(done, 0x11, Math.Max(0, affected)); return; }
             Results.Write(W, cols, rows);
             // a SELECT's count is marked as such (current command 0xC1), so SqlClient leaves it out of RecordsAffected

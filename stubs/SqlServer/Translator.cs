@@ -2,7 +2,7 @@
 // into PostgreSQL. A tokenizer splits the batch into statements; each is rewritten on its tokens: [names] and bare
 // names become "names" keeping their case ([dbo]. dropped), N'' literals, TOP -> LIMIT, APPLY -> JOIN LATERAL,
 // CAST/CONVERT/CREATE TABLE types, DATEADD-style date parts, DELETE/UPDATE ... FROM alias forms, INSERT without INTO,
-// "SELECT ... WHERE @@ROWCOUNT > 0 AND [Id] = scope_identity()" -> INSERT ... RETURNING, CREATE/DROP DATABASE, IF.
+// EF's "SELECT ... WHERE @@ROWCOUNT > 0 AND [Id] = scope_identity()" after INSERT/UPDATE, CREATE/DROP DATABASE, IF.
 // Functions such as GETDATE, LEN, DATEADD and the catalog views are created in every database (Pg.Support).
 using System;
 using System.Collections.Generic;
@@ -37,6 +37,9 @@ namespace ObvoRa.Stubs.SqlServer
             { "isnull", "coalesce" }, { "count", "tsql_count" }, { "count_big", "count" }, { "sum", "tsql_sum" }, { "ceiling", "ceil" }, { "log", "ln" }
         };
 
+        /// <summary>Where @@ROWCOUNT stands: the session writes the previous statement's row count there.</summary>
+        public const string RowCount = "\u0001ROWCOUNT";
+
         /// <summary>Quotes a name for PostgreSQL; names over 63 bytes are shortened with a hash so they stay distinct.</summary>
         public static string Q(string name)
         {
@@ -57,12 +60,16 @@ namespace ObvoRa.Stubs.SqlServer
             for (var i = 0; i < stmts.Count; i++)
             {
                 var s = stmts[i];
-                // EF reads store-generated values after INSERT/UPDATE with "SELECT cols FROM T WHERE @@ROWCOUNT > 0 AND ...".
-                if (i > 0 && s.Any(t => t.K == 'v' && t.L == "@@rowcount") && s[0].Is("select") && (stmts[i - 1][0].Is("insert") || stmts[i - 1][0].Is("update")))
+                // EF reads store-generated values after INSERT/UPDATE with "SELECT cols FROM T WHERE @@ROWCOUNT > 0 AND [Id] =
+                // scope_identity()": run after the statement, so it sees what its AFTER triggers set, as in SQL Server; the
+                // identity is the table's own sequence value (other sequences, e.g. rowversion defaults, may run later).
+                var si = s.FindIndex(t => t.Is("scope_identity"));
+                if (i > 0 && si > 0 && s.Any(t => t.K == 'v' && t.L == "@@rowcount") && s[0].Is("select") && stmts[i - 1][0].Is("insert"))
                 {
-                    var from = s.FindIndex(t => t.Is("from"));
-                    result[result.Count - 1] += " RETURNING " + Emit(s.Skip(1).Take(from - 1).ToList());
-                    continue;
+                    var table = Q(Last(s, s.FindIndex(t => t.Is("from")) + 1)).Replace("'", "''");
+                    var column = s[Prev(s, Prev(s, si))].S.Replace("'", "''");
+                    s.RemoveRange(si, Close(s, Sig(s, si + 1)) - si + 1);
+                    s.Insert(si, new T('r', $"currval(pg_get_serial_sequence('{table}', '{column}'))"));
                 }
                 if (s[0].Is("if"))
                 {
@@ -338,6 +345,7 @@ namespace ObvoRa.Stubs.SqlServer
                             case "@@identity": sb.Append("lastval()"); break;
                             case "@@version": sb.Append("'Microsoft SQL Server 2016 (ObvoRa stand-in on PostgreSQL)'"); break;
                             case "@@spid": sb.Append("pg_backend_pid()"); break;
+                            case "@@rowcount": sb.Append(RowCount); break;
                             case "@@trancount": sb.Append("0"); break;
                             case "@@datefirst": sb.Append("7"); break;
                             default: sb.Append(t.S); break;

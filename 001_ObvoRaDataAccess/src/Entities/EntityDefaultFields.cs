@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel.DataAnnotations.Schema;
 
 namespace ObvoRa.DataAccess.Entities
 {
@@ -8,7 +9,9 @@ namespace ObvoRa.DataAccess.Entities
     /// </summary>
     public abstract class EntityDefaultFields
     {
+        [DatabaseGenerated(DatabaseGeneratedOption.Computed)]
         public DateTime? Created { get; set; }
+        [DatabaseGenerated(DatabaseGeneratedOption.Computed)]
         public DateTime? Modified { get; set; }
         public string CreatedBy { get; set; }
         public string ModifiedBy { get; set; }

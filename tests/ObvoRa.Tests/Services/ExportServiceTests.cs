@@ -61,9 +61,9 @@ namespace ObvoRa.Tests.Services
             TimesheetForeignCountryAmountsEntity payment;
             using (var unitOfWork = _databases.Open())
             {
-                trip = new TripEntity { Number = "1/03/2026", DriverEntityId = _databases.Driver.DriverEntityId, StartDate = start, FinishDate = start.AddDays(3), ExchangeRateDate = start.Date.AddDays(-1), CalculationDate = start.Date.AddDays(4), SettlementMonth = start.Date.AddDays(-1), DestinationCountryEntityId = _databases.Germany.CountryDictionaryEntityId, AmountAllowance = 210.70m, Modified = version };
-                refused = new TripEntity { Number = "2/03/2026", DriverEntityId = _databases.Driver.DriverEntityId, StartDate = start, FinishDate = start, ExchangeRateDate = start.Date, CalculationDate = start.Date, SettlementMonth = start.Date, Modified = version };
-                payment = new TimesheetForeignCountryAmountsEntity { PeriodStartDate = start.Date, PeriodEndDate = start.Date.AddDays(3), CountryDictionaryEntityId = _databases.Germany.CountryDictionaryEntityId, HomelandCountryEntityId = _databases.Poland.CountryDictionaryEntityId, CountryCurrencyExchangeRate = 4.3m, AmountToPay = 100m, AmountToPayInHomelandCurrency = 430m, Modified = version };
+                trip = new TripEntity { Number = "1/03/2026", DriverEntityId = _databases.Driver.DriverEntityId, StartDate = start, FinishDate = start.AddDays(3), ExchangeRateDate = start.Date.AddDays(-1), CalculationDate = start.Date.AddDays(4), SettlementMonth = start.Date.AddDays(-1), DestinationCountryEntityId = _databases.Germany.CountryDictionaryEntityId, AmountAllowance = 210.70m };
+                refused = new TripEntity { Number = "2/03/2026", DriverEntityId = _databases.Driver.DriverEntityId, StartDate = start, FinishDate = start, ExchangeRateDate = start.Date, CalculationDate = start.Date, SettlementMonth = start.Date };
+                payment = new TimesheetForeignCountryAmountsEntity { PeriodStartDate = start.Date, PeriodEndDate = start.Date.AddDays(3), CountryDictionaryEntityId = _databases.Germany.CountryDictionaryEntityId, HomelandCountryEntityId = _databases.Poland.CountryDictionaryEntityId, CountryCurrencyExchangeRate = 4.3m, AmountToPay = 100m, AmountToPayInHomelandCurrency = 430m };
                 unitOfWork.Trips.Add(trip);
                 unitOfWork.Trips.Add(refused);
                 unitOfWork.TimesheetRepository.Add(new TimesheetEntity
@@ -94,7 +94,11 @@ namespace ObvoRa.Tests.Services
                     WaitFor(() => Records(EntityType.Trip, refused.TripEntityId).FirstOrDefault()?.Tries == 4, "the refused trip's fourth try");
                     var exportedTrip = Records(EntityType.Trip, trip.TripEntityId).Single();
                     Assert.True(exportedTrip.IsExported);
-                    Assert.Equal(version, exportedTrip.ExportedVersion);
+                    // Sent once while the refused trip was retried: sending it again would save its export record again,
+                    // and the database would move that record's Modified on from its Created.
+                    Assert.Equal(exportedTrip.Created, exportedTrip.Modified);
+                    // The version is the Modified stamp the database gave the trip, read back when it was added.
+                    Assert.Equal(trip.Modified, exportedTrip.ExportedVersion);
                     Assert.True(Records(EntityType.MinimalPayment, payment.TimesheetForeignCountryAmountsEntityId).Single().IsExported);
                     var refusedRecord = Records(EntityType.Trip, refused.TripEntityId).Single();
                     Assert.False(refusedRecord.IsExported);
@@ -109,21 +113,21 @@ namespace ObvoRa.Tests.Services
                     Assert.Equal("DE", (string)keptPayment["foreignCountry"]);
                     Assert.Equal(430m, (decimal)keptPayment["amountToPay"]);
 
-                    // Changed records: sent as updates once their Modified stamp moves on.
-                    var changed = version.AddHours(1);
+                    // Changed records: sent as updates once the database moves their Modified stamp on.
+                    TripEntity storedTrip;
+                    TimesheetForeignCountryAmountsEntity storedPayment;
                     using (var unitOfWork = _databases.Open())
                     {
-                        var storedTrip = unitOfWork.Trips.GetAll().Single(x => x.TripEntityId == trip.TripEntityId);
+                        storedTrip = unitOfWork.Trips.GetAll().Single(x => x.TripEntityId == trip.TripEntityId);
                         storedTrip.FinishDate = start.AddDays(4);
-                        storedTrip.Modified = changed;
                         unitOfWork.Trips.Update(storedTrip);
-                        var storedPayment = unitOfWork.TimesheetForeignCountryAmountsRepository.GetAll().Single(x => x.TimesheetForeignCountryAmountsEntityId == payment.TimesheetForeignCountryAmountsEntityId);
+                        storedPayment = unitOfWork.TimesheetForeignCountryAmountsRepository.GetAll().Single(x => x.TimesheetForeignCountryAmountsEntityId == payment.TimesheetForeignCountryAmountsEntityId);
                         storedPayment.AmountToPayInHomelandCurrency = 516m;
-                        storedPayment.Modified = changed;
                         unitOfWork.TimesheetForeignCountryAmountsRepository.Update(storedPayment);
                         unitOfWork.Commit();
                     }
-                    WaitFor(() => Records(EntityType.Trip, trip.TripEntityId).Single().ExportedVersion == changed && Records(EntityType.MinimalPayment, payment.TimesheetForeignCountryAmountsEntityId).Single().ExportedVersion == changed, "the updates");
+                    Assert.True(storedTrip.Modified > trip.Modified);
+                    WaitFor(() => Records(EntityType.Trip, trip.TripEntityId).Single().ExportedVersion == storedTrip.Modified && Records(EntityType.MinimalPayment, payment.TimesheetForeignCountryAmountsEntityId).Single().ExportedVersion == storedPayment.Modified, "the updates");
                     Assert.True(Records(EntityType.Trip, trip.TripEntityId).Single().IsExported);
                     Assert.Equal(516m, (decimal)Kept(url, "minimalpayments").Single()["amountToPay"]);
                     Assert.StartsWith(start.AddDays(4).ToLocalTimeInPoland(), (string)Kept(url, "delegations").Single()["finishDate"]);

@@ -5,6 +5,7 @@ using System.Data.Entity;
 using System.Data.Entity.Infrastructure;
 using System.IO;
 using System.Net;
+using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Text;
 using ObvoRa.DataAccess;
@@ -50,9 +51,14 @@ namespace ObvoRa.Tests.Services
             using (var context = administrationContexts.CreateContext())
             {
                 if (!context.Database.Exists()) ((IObjectContextAdapter)context).ObjectContext.CreateDatabase();
+                CreateTriggersForDefaultFields(context);
             }
             Contexts = new TachoContextFactory { DatabaseName = CompanyDatabase };
-            using (var context = Contexts.CreateContext()) ((IObjectContextAdapter)context).ObjectContext.CreateDatabase();
+            using (var context = Contexts.CreateContext())
+            {
+                ((IObjectContextAdapter)context).ObjectContext.CreateDatabase();
+                CreateTriggersForDefaultFields(context);
+            }
 
             using (var unitOfWork = new AdministrationUnitOfWorkFactory(administrationContexts).CreateNewConnection())
             {
@@ -77,6 +83,16 @@ namespace ObvoRa.Tests.Services
                 unitOfWork.Drivers.Add(Driver);
                 unitOfWork.Commit();
             }
+        }
+
+        /// <summary>
+        /// The seed step of the context's Migrations.Configuration that has the database set Created and Modified
+        /// (default constraints and triggers), as tools/PrepareDatabases runs it.
+        /// </summary>
+        private static void CreateTriggersForDefaultFields(DbContext context)
+        {
+            var configuration = context.GetType().Assembly.GetType(context.GetType().Namespace + ".Migrations.Configuration");
+            configuration.GetMethod("CreateTriggersForDefaultFields", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Activator.CreateInstance(configuration), new object[] { context });
         }
 
         public string AdministrationDatabase { get; }
