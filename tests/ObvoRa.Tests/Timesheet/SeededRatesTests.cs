@@ -32,6 +32,9 @@ namespace ObvoRa.Tests.Timesheet
             // The SQL migrations store the German allowance and accommodation rows as 1 (Month), which the calculators divide by 30.
             Assert.All(germany.MinimalAllowances, x => Assert.Equal(MinimalCountryAllowanceType.Month, x.AllowanceType));
             Assert.All(germany.MinimalAccomodations, x => Assert.Equal(MinimalCountryAccomodationType.Month, x.AccomodationType));
+            // The calculators divide the rows they name PerWeek.
+            Assert.All(germany.MinimalAllowances, x => Assert.Equal(MinimalCountryAllowanceType.PerWeek, x.AllowanceType));
+            Assert.All(germany.MinimalAccomodations, x => Assert.Equal(MinimalCountryAccomodationType.PerWeek, x.AccomodationType));
             var day = new DateTime(2023, 12, 1);
             Assert.Equal("EUR NOK GBP DKK", string.Join(" ", germany.GetValueForDate(day).RateCurrency.Code,
                 Load(s => s.LoadAllForeignRatesConfigurationForCountry(_world.Country(37))).GetValueForDate(day).RateCurrency.Code,
