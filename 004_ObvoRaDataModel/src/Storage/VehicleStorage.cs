@@ -186,7 +186,13 @@ namespace ObvoRa.DataModel.Storage
             }
 
             var vehicleEntity = vehicle.ConvertToEntity();
-            _unitOfWork.Vehicles.Update(vehicleEntity);
+            // A vehicle added earlier in this unit of work (the drivers' save adds the vehicles their cards name) is
+            // still tracked: that entity takes the values, as EF refuses to attach a second copy of it.
+            var trackedVehicleEntity = _unitOfWork.Vehicles.GetLocal(x => x.VehicleEntityId == vehicleEntity.VehicleEntityId);
+            if (trackedVehicleEntity != null)
+                _unitOfWork.Vehicles.UpdateOriginalEntity(trackedVehicleEntity, vehicleEntity);
+            else
+                _unitOfWork.Vehicles.Update(vehicleEntity);
             // Identifications are saved separately because updating the vehicle entity alone does
             // not handle its child rows.
             AddOrUpdateDriverIdentifications(vehicleEntity.VehicleIdentifications);
@@ -250,7 +256,12 @@ namespace ObvoRa.DataModel.Storage
                 }
                 else
                 {
-                    _unitOfWork.VehicleIdentifications.Update(identification);
+                    // Same for an identification added with its vehicle earlier in this unit of work.
+                    var trackedIdentification = _unitOfWork.VehicleIdentifications.GetLocal(x => x.VehicleIdentificationEntityId == identification.VehicleIdentificationEntityId);
+                    if (trackedIdentification != null)
+                        _unitOfWork.VehicleIdentifications.UpdateOriginalEntity(trackedIdentification, identification);
+                    else
+                        _unitOfWork.VehicleIdentifications.Update(identification);
                 }
             }
         }

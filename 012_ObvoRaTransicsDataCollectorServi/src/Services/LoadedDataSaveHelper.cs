@@ -76,11 +76,11 @@ namespace ObvoRa.TransicsDataCollectorService.Services
                 vehiclesPercentage = (int)((double)vehiclesCount / (driversCount + vehiclesCount) * 100);
             }
 
-            // Driver changes are committed first; vehicle changes plus the model refresh share the
-            // second unit of work.
-            var toRefresh = new List<IRefreshableWithId>();
+            // Driver and vehicle changes plus the model refresh share this unit of work and are
+            // committed together at the end.
             using (var obvoRaUnitOfWork = _unitOfWorkFactory.GetConnectionForCurrentThread(true))
             {
+                var toRefresh = new List<IRefreshableWithId>();
                 toRefresh.AddRange(driverLoadModel.CommitChanges(driverSaver, savingInfo =>
                 {
                     // Driver progress is scaled into 0..driversPercentage; e.g. 40% with a 75
@@ -88,12 +88,6 @@ namespace ObvoRa.TransicsDataCollectorService.Services
                     var progress = savingInfo.Percentage == null ? (int?)null : (int)(savingInfo.Percentage.Value * driversPercentage / 100.0);
                     percentageAction.Invoke(new SavingInfo(progress, savingInfo.Text));
                 }, false));
-                // Committed before the vehicles are saved: a vehicle the drivers' save added stays tracked in this
-                // unit of work, and the vehicle save attaches its own copy of it, which EF refuses.
-                obvoRaUnitOfWork.Commit();
-            }
-            using (var obvoRaUnitOfWork = _unitOfWorkFactory.GetConnectionForCurrentThread(true))
-            {
                 toRefresh.AddRange(vehicleLoadModel.CommitChanges(vehicleSaver, savingInfo =>
                 {
                     var progress = savingInfo.Percentage == null
