@@ -27,13 +27,13 @@ namespace ObvoRa.DataAccess
         /// Returns the unit of work tied to the calling thread, so callers on one thread share a
         /// connection; by default a transaction is started.
         /// </summary>
-        IAdministrationUnitOfWork GetConnectionForCurrentThread(bool startTransaction = true);
+        IAdministrationUnitOfWork GetConnectionForCurrentThread(bool startTransaction = true, bool readOnly = false, bool Persist = false, bool shouldCheckPrefix = false);
 
         /// <summary>
         /// Always opens a separate connection, independent of the per-thread one, for work that
         /// must not share its transaction.
         /// </summary>
-        IAdministrationUnitOfWork CreateNewConnection(bool startTransaction = true);
+        IAdministrationUnitOfWork CreateNewConnection(bool startTransaction = true, bool readOnly = false, bool Persist = false, bool shouldCheckPrefix = false);
     }
 
     public interface ILoggedUserContext

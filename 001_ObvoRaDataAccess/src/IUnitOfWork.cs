@@ -207,8 +207,14 @@ namespace ObvoRa.DataAccess
     /// </summary>
     public interface IUnitOfWorkFactory
     {
-        IUnitOfWork GetConnectionForCurrentThread(bool startTransaction = true);
+        /// <param name="readOnly">Nothing can be saved through the unit of work: saving throws, so its
+        /// transaction is rolled back.</param>
+        /// <param name="Persist">The connection is opened at once and kept open until the unit of work is
+        /// disposed, also without a transaction.</param>
+        /// <param name="shouldCheckPrefix">The unit of work opens only the company database the context factory
+        /// names (DatabaseName), never the catalog of the configured connection string in its place.</param>
+        IUnitOfWork GetConnectionForCurrentThread(bool startTransaction = true, bool readOnly = false, bool Persist = false, bool shouldCheckPrefix = false);
 
-        IUnitOfWork CreateNewConnection(bool startTransaction = true);
+        IUnitOfWork CreateNewConnection(bool startTransaction = true, bool readOnly = false, bool Persist = false, bool shouldCheckPrefix = false);
     }
 }

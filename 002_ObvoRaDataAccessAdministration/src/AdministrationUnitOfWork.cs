@@ -15,7 +15,7 @@ namespace ObvoRa.DataAccess.Administration
         private IRepository<ActiveDriversLog> _activeDriverLogs;
         private IRepository<AdministrationConfigurationEntity> _configurations;
 
-        public AdministrationUnitOfWork(ITachoContext context) : base(context)
+        public AdministrationUnitOfWork(ITachoContext context, bool readOnly = false, bool persist = false) : base(context, readOnly, persist)
         {
         }
 

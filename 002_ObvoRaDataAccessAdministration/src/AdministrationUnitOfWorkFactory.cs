@@ -18,7 +18,7 @@ namespace ObvoRa.DataAccess.Administration
         /// <summary>
         /// Defaults to starting a transaction; pass false for work without one.
         /// </summary>
-        public override IAdministrationUnitOfWork CreateNewConnection(bool startTransaction = true)
+        public override IAdministrationUnitOfWork CreateNewConnection(bool startTransaction = true, bool readOnly = false, bool Persist = false, bool shouldCheckPrefix = false)
         {
             var context = _contextFactory.CreateContext();
 
@@ -28,7 +28,8 @@ namespace ObvoRa.DataAccess.Administration
                 context.InitTransaction();
             }
 
-            return new AdministrationUnitOfWork(context);
+            // shouldCheckPrefix concerns company databases only: this one is the administration database.
+            return new AdministrationUnitOfWork(context, readOnly, Persist);
         }
     }
 }

@@ -146,7 +146,7 @@ namespace ObvoRa.DataAccess.Implementation
         /// It must be non-null and ready before any property is read, because repositories take it
         /// at construction and keep it for the life of this instance.
         /// </summary>
-        public UnitOfWork(ITachoContext context) : base(context) { }
+        public UnitOfWork(ITachoContext context, bool readOnly = false, bool persist = false) : base(context, readOnly, persist) { }
 
         /// <summary>
         /// Each property below follows the same lazy pattern. The first read builds the repository

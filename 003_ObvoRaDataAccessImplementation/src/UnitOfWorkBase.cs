@@ -36,14 +36,25 @@ namespace ObvoRa.DataAccess.Implementation
         /// Usage count added by AddNewUsage. Only the last Dispose really disposes.
         /// </summary>
         private int _instances = 0;
+        /// <summary>
+        /// A read-only unit of work refuses to save, so nothing done through it is committed.
+        /// </summary>
+        private readonly bool _readOnly;
 
-        protected UnitOfWorkBase(ITachoContext context)
+        protected UnitOfWorkBase(ITachoContext context, bool readOnly = false, bool persist = false)
         {
             Context = context;
             _disposed = false;
             _afterCommitActions = new List<Action>();
+            _readOnly = readOnly;
 
             this.NoTrackingScopeMarker = new NoTrackingScopeMarker(context);
+
+            // A started transaction holds the connection open already; otherwise EF opens and closes it per query.
+            if (persist && Context.DbContext.Database.Connection.State != ConnectionState.Open)
+            {
+                Context.DbContext.Database.Connection.Open();
+            }
         }
 
         /// <summary>
@@ -76,6 +87,7 @@ namespace ObvoRa.DataAccess.Implementation
         /// </summary>
         public void StoreInMemoryChanges()
         {
+            ThrowIfReadOnly();
             Context.SaveChanges();
             foreach (Action action in _afterCommitActions)
             {
@@ -91,6 +103,7 @@ namespace ObvoRa.DataAccess.Implementation
         /// </summary>
         public void SaveChanges()
         {
+            ThrowIfReadOnly();
             Context.SaveChanges();
         }
 
@@ -173,6 +186,7 @@ namespace ObvoRa.DataAccess.Implementation
 
         public void ExecuteCommand(string sql, Dictionary<string, object> parameters, int? timeout = null)
         {
+            ThrowIfReadOnly();
             using (var command = Context.DbContext.Database.Connection.CreateCommand())
             {
                 command.CommandText = sql;
@@ -269,6 +283,14 @@ namespace ObvoRa.DataAccess.Implementation
                 }
             }
             _disposed = true;
+        }
+
+        private void ThrowIfReadOnly()
+        {
+            if (_readOnly)
+            {
+                throw new InvalidOperationException("Jednostka pracy jest tylko do odczytu.");
+            }
         }
 
         private string GetDatabaseName()

@@ -16,9 +16,9 @@ namespace ObvoRa.DataAccess.Implementation
         private static readonly object _synchronizer = new object();
         private readonly Dictionary<int, TUnitOfWork> _unitOfWorkInstances = new Dictionary<int, TUnitOfWork>();
 
-        public abstract TUnitOfWork CreateNewConnection(bool startTransaction = true);
+        public abstract TUnitOfWork CreateNewConnection(bool startTransaction = true, bool readOnly = false, bool Persist = false, bool shouldCheckPrefix = false);
 
-        public TUnitOfWork GetConnectionForCurrentThread(bool startTransaction = true)
+        public TUnitOfWork GetConnectionForCurrentThread(bool startTransaction = true, bool readOnly = false, bool Persist = false, bool shouldCheckPrefix = false)
         {
             lock (_synchronizer)
             {
@@ -27,7 +27,7 @@ namespace ObvoRa.DataAccess.Implementation
                 if (_unitOfWorkInstances.ContainsKey(Thread.CurrentThread.ManagedThreadId) == false
                     || _unitOfWorkInstances[Thread.CurrentThread.ManagedThreadId].IsDisposed)
                 {
-                    _unitOfWorkInstances[Thread.CurrentThread.ManagedThreadId] = CreateNewConnection(startTransaction);
+                    _unitOfWorkInstances[Thread.CurrentThread.ManagedThreadId] = CreateNewConnection(startTransaction, readOnly, Persist, shouldCheckPrefix);
                 }
 
                 var instance = _unitOfWorkInstances[Thread.CurrentThread.ManagedThreadId];

@@ -7,5 +7,8 @@ namespace ObvoRa.DataAccess.Entities
     {
         ObvoRa = 0,
         TmsNavigator = 1,
+        TravelManagementSystem = 2,
+        Tacho = 3,
+        External = 4,
     }
 }

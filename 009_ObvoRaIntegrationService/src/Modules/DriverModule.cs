@@ -142,7 +142,7 @@ namespace ObvoRa.IntegrationService.Modules
                 PhoneNumber = driver.PhoneNumber,
                 Surname = driver.Surname,
                 WorkingStartTime = driver.WorkingStartTime,
-                Source = EntitySource.ObvoRa,
+                Source = EntitySource.Tacho,
                 DriverCards = driver.DriverCards.Select(x => new DriverCardEntity
                 {
                     CardHolderBirthDate = x.CardHolderBirthdate,
@@ -156,7 +156,7 @@ namespace ObvoRa.IntegrationService.Modules
             };
 
             // An update stops here and never assigns the homeland country ids. Only newly inserted
-            // drivers get the country ids set below.
+            // drivers get the three country ids set below.
             if (TryUpdateDriver(newDriver, driver))
             {
                 _logger.Debug("Aktualizacja kierowcy o Id = " + newDriver.DriverEntityId);
@@ -168,11 +168,13 @@ namespace ObvoRa.IntegrationService.Modules
             {
                 // First throws if no country is marked as homeland, so an insert fails outright
                 // without that dictionary entry. A new driver gets the same homeland country for
-                // birth country, nationality, country, A1 issuer and ID card issuer.
+                // birth country, nationality and country.
                 var firstCountry = unitOfWork.CountriesEntries.Find(x => x.Homeland).First();
                 newDriver.BirthCountryId = firstCountry.CountryDictionaryEntityId;
                 newDriver.NationalityId = firstCountry.CountryDictionaryEntityId;
                 newDriver.CountryId = firstCountry.CountryDictionaryEntityId;
+                // The A1 issuer and ID card issuer are required country keys too (migrations Driver_add_A1Certificate,
+                // Driver_add_DriverIdCard): without them the insert fails.
                 newDriver.A1CertificateIssuerId = firstCountry.CountryDictionaryEntityId;
                 newDriver.DriverIdCardNumberIssuingCountryId = firstCountry.CountryDictionaryEntityId;
                 unitOfWork.Drivers.Add(newDriver);

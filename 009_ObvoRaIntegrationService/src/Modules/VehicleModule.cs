@@ -116,7 +116,7 @@ namespace ObvoRa.IntegrationService.Modules
                 CounterState = requestModel.CounterState,
                 CounterStateDate = requestModel.CounterStateDate,
                 Type = requestModel.IsBus ? VehicleType.Bus : (VehicleType)requestModel.VehicleType,
-                Source = EntitySource.TmsNavigator,
+                Source = EntitySource.External,
                 VehicleIdentifications = requestModel.VehicleIdentifications.Select(x => new VehicleIdentificationEntity
                 {
                     RegistrationNumber = x.RegistrationNumber,
@@ -136,7 +136,7 @@ namespace ObvoRa.IntegrationService.Modules
                 return Response.AsJson(addVehicleResult, HttpStatusCode.OK);
             }
             
-            using (var unitOfWork = _unitOfWorkFactory.CreateNewConnection(startTransaction: true))
+            using (var unitOfWork = _unitOfWorkFactory.CreateNewConnection(shouldCheckPrefix: true))
             {
                 unitOfWork.Vehicles.Add(newVehicle);
                 unitOfWork.Commit();
@@ -155,7 +155,7 @@ namespace ObvoRa.IntegrationService.Modules
                 return false;
             }
             
-            using (var unitOfWork = _unitOfWorkFactory.GetConnectionForCurrentThread(startTransaction: true))
+            using (var unitOfWork = _unitOfWorkFactory.GetConnectionForCurrentThread(shouldCheckPrefix: true))
             {
                 var entity = unitOfWork.Vehicles.IncludeRelation(x => x.VehicleIdentifications).GetAll().FirstOrDefault(x => x.VehicleEntityId == model.VehicleId);
                 if (entity == null)
@@ -212,7 +212,7 @@ namespace ObvoRa.IntegrationService.Modules
             {
                 _contextFactory.DatabaseName = company.UniqueIdentifier;
                 
-                using (var unitOfWork = _unitOfWorkFactory.CreateNewConnection(startTransaction: true))
+                using (var unitOfWork = _unitOfWorkFactory.CreateNewConnection(shouldCheckPrefix: true))
                 {
                     foreach (var identification in vehicle.VehicleIdentifications)
                     {

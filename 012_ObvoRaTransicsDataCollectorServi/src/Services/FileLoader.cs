@@ -9,6 +9,7 @@ using ObvoRa.DataModel.Factories;
 using ObvoRa.DataModel.Models.CardReading;
 using ObvoRa.DataModel.Models.CardReading.Interfaces;
 using ObvoRa.DataModel.Violation;
+using ObvoRa.TransicsDataCollectorService.Infrastructure;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;

@@ -17,7 +17,7 @@ namespace ObvoRa.DataModel.Configurations.Interfaces
         public override string GetEntry(string entry)
         {
             // A connection that is not read-only is requested even though this path only reads.
-            using (var connection = UnitOfWorkFactory.GetConnectionForCurrentThread(false))
+            using (var connection = UnitOfWorkFactory.GetConnectionForCurrentThread(readOnly: false))
             {
                 var storage = new ConfigurationStorage(connection);
                 return storage.SafeGetValue(entry);

@@ -25,7 +25,7 @@ namespace ObvoRa.DataModel.Models.FaultsAndEvents
         /// </summary>
         public List<VehicleEvent> LoadEvents(List<Vehicle> vehicles, DateTime dateFrom, DateTime dateTo)
         {
-            using (var uow = _unitOfWorkFactory.GetConnectionForCurrentThread(true))
+            using (var uow = _unitOfWorkFactory.GetConnectionForCurrentThread(readOnly:true))
             {
                 VehicleEventStorage vesStorage = new VehicleEventStorage(uow);
                 return vesStorage.LoadEvents(vehicles, dateFrom, dateTo);
@@ -37,7 +37,7 @@ namespace ObvoRa.DataModel.Models.FaultsAndEvents
         /// </summary>
         public List<VehicleEvent> LoadEvents(List<Driver> drivers, DateTime dateFrom, DateTime dateTo)
         {
-            using (var uow = _unitOfWorkFactory.GetConnectionForCurrentThread(true))
+            using (var uow = _unitOfWorkFactory.GetConnectionForCurrentThread(readOnly:true))
             {
                 VehicleEventStorage vesStorage = new VehicleEventStorage(uow);
                 return vesStorage.LoadEvents(drivers, dateFrom, dateTo);

@@ -25,7 +25,7 @@ namespace ObvoRa.DataModel.Models.FaultsAndEvents
         /// </summary>
         public List<VehicleFault> LoadFaults(List<Vehicle> vehicles, DateTime dateFrom, DateTime dateTo)
         {
-            using (var uow = _unitOfWorkFactory.GetConnectionForCurrentThread(true))
+            using (var uow = _unitOfWorkFactory.GetConnectionForCurrentThread(readOnly:true))
             {
                 VehicleFaultStorage vesStorage = new VehicleFaultStorage(uow);
                 return vesStorage.LoadFaults(vehicles, dateFrom, dateTo);
@@ -37,7 +37,7 @@ namespace ObvoRa.DataModel.Models.FaultsAndEvents
         /// </summary>
         public List<VehicleFault> LoadFaults(List<Driver> drivers, DateTime dateFrom, DateTime dateTo)
         {
-            using (var uow = _unitOfWorkFactory.GetConnectionForCurrentThread(true))
+            using (var uow = _unitOfWorkFactory.GetConnectionForCurrentThread(readOnly: true))
             {
                 VehicleFaultStorage vesStorage = new VehicleFaultStorage(uow);
                 return vesStorage.LoadFaults(drivers, dateFrom, dateTo);

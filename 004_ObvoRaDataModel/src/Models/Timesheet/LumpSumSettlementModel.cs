@@ -163,7 +163,7 @@ namespace ObvoRa.DataModel.Models.Timesheet
                 }
             }
 
-            using (var unitOfWork = _unitOfWorkFactory.GetConnectionForCurrentThread(true))
+            using (var unitOfWork = _unitOfWorkFactory.GetConnectionForCurrentThread(Persist: true))
             {
                 // load timesheet for previous month
                 TimesheetStorage timesheetStorage = new TimesheetStorage(unitOfWork, _unitOfWorkFactory, _modelCreator, firstPart.Timesheet.Driver);
