@@ -1,3 +1,4 @@
+using System;
 using System.Data.Entity;
 using ObvoRa.DataAccess;
 using ObvoRa.DataAccess.Administration;
@@ -29,6 +30,15 @@ namespace ObvoRa.Tests.DataAccess
             Assert.True(first.IsDisposed);
             Assert.NotSame(first, factory.GetConnectionForCurrentThread(false));
             Assert.NotSame(factory.CreateNewConnection(false), factory.CreateNewConnection(false));
+        }
+
+        [Fact]
+        public void UnitOfWorkCheckingThePrefixOpensOnlyTheCompanyDatabase()
+        {
+            var database = new TestDatabase { DatabaseName = null };
+            Assert.Throws<InvalidOperationException>(() => new UnitOfWorkFactory(database).CreateNewConnection(false, shouldCheckPrefix: true));
+            database.DatabaseName = "Firma";
+            new UnitOfWorkFactory(database).CreateNewConnection(false, shouldCheckPrefix: true).Dispose();
         }
 
         [Fact]

@@ -3,6 +3,7 @@ using System.Linq;
 using Microsoft.Owin.Hosting;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using ObvoRa.DataAccess.Entities;
 using ObvoRa.IntegrationDataModel.Model;
 using ObvoRa.IntegrationService;
 using Xunit;
@@ -101,6 +102,9 @@ namespace ObvoRa.Tests.Services
                 Assert.Equal(added.Result, updated.Result);
                 using (var unitOfWork = _databases.Open())
                 {
+                    // The API marks the drivers it adds as the product's own and the vehicles as external.
+                    Assert.Equal(EntitySource.Tacho, unitOfWork.Drivers.GetByExpression(x => x.DriverEntityId == driver.Result).Source);
+                    Assert.Equal(EntitySource.External, unitOfWork.Vehicles.GetByExpression(x => x.VehicleEntityId == vehicle.Result).Source);
                     var trip = unitOfWork.Trips.IncludeRelation(x => x.TripItems).IncludeRelation(x => x.TripParts).GetAll().Single(x => x.TmsTripId == 901);
                     Assert.Equal(3, trip.TripItems.Count);
                     Assert.Equal(210.70m, trip.AmountAllowance);
