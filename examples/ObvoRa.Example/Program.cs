@@ -120,10 +120,12 @@ namespace ObvoRa.Example
             var vehicleSaver = new VehicleSaver(models, factory, updater, merger) { VehicleCardFileLoadModel = vehicleFiles, DriverSaver = driverSaver };
             driverSaver.VehicleSaver = vehicleSaver;
             var toRefresh = new List<IRefreshableWithId>();
-            // SaveAndNotify saves both in one unit of work; there a vehicle that the driver's save has just added
-            // fails to attach when the vehicle file updates it, so each is committed on its own here.
-            InUnitOfWork(factory, () => toRefresh.AddRange(driverLoadModel.CommitChanges(driverSaver, info => { }, false)));
-            InUnitOfWork(factory, () => toRefresh.AddRange(vehicleLoadModel.CommitChanges(vehicleSaver, info => { }, false)));
+            // As 012's SaveAndNotify does: drivers and vehicles in one unit of work, committed together.
+            InUnitOfWork(factory, () =>
+            {
+                toRefresh.AddRange(driverLoadModel.CommitChanges(driverSaver, info => { }, false));
+                toRefresh.AddRange(vehicleLoadModel.CommitChanges(vehicleSaver, info => { }, false));
+            });
             Console.WriteLine("Zapisano w bazie danych.");
             Run("Przeliczanie naruszeń", () => InUnitOfWork(factory, () => toRefresh.ForEach(x => x.RefreshModel())));
             return driverSaver.NewObjects.Concat(driverSaver.ModifiedObjects).GroupBy(d => d.DriverId).Select(g => g.First()).ToList();
