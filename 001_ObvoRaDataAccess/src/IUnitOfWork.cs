@@ -213,6 +213,8 @@ namespace ObvoRa.DataAccess
         /// disposed, also without a transaction.</param>
         /// <param name="shouldCheckPrefix">The unit of work opens only the company database the context factory
         /// names (DatabaseName), never the catalog of the configured connection string in its place.</param>
+        /// <remarks>Like startTransaction, these only shape a new unit of work; a thread's existing one is reused as
+        /// it is.</remarks>
         IUnitOfWork GetConnectionForCurrentThread(bool startTransaction = true, bool readOnly = false, bool Persist = false, bool shouldCheckPrefix = false);
 
         IUnitOfWork CreateNewConnection(bool startTransaction = true, bool readOnly = false, bool Persist = false, bool shouldCheckPrefix = false);
