@@ -8,6 +8,8 @@ namespace ObvoRa.DataAccess.Entities
     {
         Nbp,
         QuarterWge,
-        Ecb
+        Ecb,
+        SystemType,
+        None
     }
 }

@@ -7,5 +7,6 @@ namespace ObvoRa.DataAccess.Entities
     {
         ObvoRa = 0,
         TmsNavigator = 1,
+        TravelManagementSystem = 2,
     }
 }

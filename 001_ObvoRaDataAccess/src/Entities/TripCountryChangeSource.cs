@@ -6,6 +6,7 @@ namespace ObvoRa.DataAccess.Entities
     public enum TripCountryChangeSource
     {
         Trip,
-        Gps
+        Gps,
+        ShiftCountryToBorderCountryInOtherCountryEAT
     }
 }

@@ -14,5 +14,16 @@ namespace ObvoRa.DataAccess.Entities
         Leave = 7,
         Loading = 8,
         Unloading = 9,
+        Odometer = 10,
+        OdometerForCountry = 11,
+        Sanitarity = 12,
+        Crossing = 13,
+        UBelarus = 14,
+        Ukraine = 15,
+        Exit = 16,
+        TemporaryImport = 17,
+        EmptyLoadImport = 18,
+        CityChanged = 19,
+        ItemInForeignCountry = 20,
     }
 }

@@ -60,6 +60,15 @@ namespace ObvoRa.DataModel.Dictionaries
             return foundCountry;
         }
 
+        /// <summary>
+        /// As a rate country, the found country is replaced by the one holding its minimal rates.
+        /// </summary>
+        public Country FindCountryByName(string countryName, bool nullAsHomeland = false, bool asRateCountry = false)
+        {
+            var country = FindCountryByName(countryName, nullAsHomeland);
+            return asRateCountry && country != null ? FindCountryWithMinimalConfiguration(country) : country;
+        }
+
         public Country Homeland => GetHomeland();
 
         public Country Europe

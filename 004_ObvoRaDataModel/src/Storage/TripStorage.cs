@@ -217,7 +217,8 @@ namespace ObvoRa.DataModel.Storage
             return existingDelegations;
         }
 
-        public ICollection<Trip> LoadTripsContainingPeriod(Driver driver, DateTime dateFrom, DateTime dateTo, bool roundEndDate = true, bool loadTmpTrips = true)
+        public ICollection<Trip> LoadTripsContainingPeriod(Driver driver, DateTime dateFrom, DateTime dateTo, bool roundEndDate = true, bool loadTmpTrips = true,
+            bool withLocalDatetime = false, bool includeFerryCrossing = true, bool includeBorderSwitching = true)
         {
             using (_unitOfWork.SetNoTracking())
             {
@@ -240,9 +241,19 @@ namespace ObvoRa.DataModel.Storage
                 if (!loadTmpTrips)
                     queryable = queryable.Where(x => !x.IsTemporaryTrip);
 
-                return queryable.ToList()
+                // Trips with a ferry crossing or a border switching are left out only on request.
+                if (!includeFerryCrossing)
+                    queryable = queryable.Where(x => !x.TripItems.Any(i => i.TripVehicleType == TripVehicleType.Ferry));
+                if (!includeBorderSwitching)
+                    queryable = queryable.Where(x => !x.TripItems.Any(i => i.EventId == TripEventEnum.ChangeCountry));
+
+                var trips = queryable.ToList()
                                 .Select(entity => entity.ConvertToListBusinessObject())
                                 .ToList();
+                // With local date-times the trips' start and end come back in local time.
+                if (withLocalDatetime)
+                    trips.ForEach(x => { x.StartDate = x.StartDate.ConvertToLocalTime(); x.EndDate = x.EndDate.ConvertToLocalTime(); });
+                return trips;
             }
         }
 

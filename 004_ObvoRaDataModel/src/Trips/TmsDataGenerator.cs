@@ -22,13 +22,13 @@ namespace ObvoRa.DataModel.Trips
                 return new List<TmsData>();
             }
 
-            // Events are sorted by date so that each Begin/Finish marker splits the stream at
+            // Events are sorted by date so that each TripStart/TripEnd marker splits the stream at
             // the right moment; every later step assumes this chronological order.
             var allSortedListGroupedItems = allTripItems.OrderBy(t => t.EventDate).ToList();
-            // A Begin opens a new list, and a Finish closes the current list and opens a
-            // fresh one. A Finish followed by a Begin therefore leaves an empty list in
+            // A TripStart opens a new list, and a TripEnd closes the current list and opens a
+            // fresh one. A TripEnd followed by a TripStart therefore leaves an empty list in
             // trips. Later steps skip it because it holds no TMS item. Events before the first
-            // Begin go into the first list.
+            // TripStart go into the first list.
             var trips = new List<List<TripItem>>();
             List<TripItem> currentTrip = new List<TripItem>();
             trips.Add(currentTrip);
@@ -132,7 +132,7 @@ namespace ObvoRa.DataModel.Trips
             {
                 if (trip.Any(t => t.IsTms))
                 {
-                    // A list with neither a Begin nor a Finish is not a complete trip, so its
+                    // A list with neither a TripStart nor a TripEnd is not a complete trip, so its
                     // documents produce no periods.
                     if (!trip.Any(t => t.TripEvent == TripEventEnum.Begin) && !trip.Any(t => t.TripEvent == TripEventEnum.Finish))
                     {
@@ -156,8 +156,8 @@ namespace ObvoRa.DataModel.Trips
                     var crossTradeGroups =
                         tripItemsMixed.Where(d => d.IsTms &&
                                                   (d.TmsType == TmsRouteType.CrossTrade ||
-                                                   d.TmsType == TmsRouteType.Import ||
-                                                   d.TmsType == TmsRouteType.Export))
+                                                   d.TmsType == TmsRouteType.CrossTradeRight ||
+                                                   d.TmsType == TmsRouteType.CrossTradeLeft))
                             .GroupBy(d => d.DocNumber)
                             .Where(g => g.Count() == 2)
                             .ToList();
@@ -194,7 +194,7 @@ namespace ObvoRa.DataModel.Trips
                                 // An EU cross-trade period with no cross-trade document in the
                                 // trip cannot be confirmed and is stored as CrossTradeWrong. Every
                                 // other type is stored as it is.
-                                if (crossTradeGroups.Count == 0 || current.TmsType != TmsRouteType.CrossTrade)
+                                if (crossTradeGroups.Count == 0 || current.TmsType != TmsRouteType.CrossTradeEU)
                                 {
                                     tmsData.Add(new TmsData
                                     {
@@ -203,7 +203,7 @@ namespace ObvoRa.DataModel.Trips
                                         UnloadingDate = endDate,
                                         DisplayedLoadingDate = startDate,
                                         DisplayedUnloadingDate = endDate,
-                                        Type = current.TmsType == TmsRouteType.CrossTrade ? TmsRouteType.CrossTradeWrong : current.TmsType,
+                                        Type = current.TmsType == TmsRouteType.CrossTradeEU ? TmsRouteType.CrossTradeWrong : current.TmsType,
                                         IsEmptyLoad = previous.IsEmptyLoad,
                                         LoadingCountry = previous.DestinationCountry?.Name,
                                         UnloadingCountry = current.DestinationCountry?.Name
@@ -259,7 +259,7 @@ namespace ObvoRa.DataModel.Trips
         /// <summary>
         /// The caller passes the cross-trade groups as billateralGroups. Each cross-trade
         /// document's span is cut out of [groupStart, groupEnd]. Overlapped parts become
-        /// CrossTradeBillateral linked to that document, and parts left uncovered by every document
+        /// CrossTradeConflict linked to that document, and parts left uncovered by every document
         /// become CrossTradeWrong. Example: EU period 1–10 and cross-trade 3–6 give a conflict 3–6
         /// and wrong parts 1–3 and 6–10.
         /// </summary>
@@ -377,7 +377,7 @@ namespace ObvoRa.DataModel.Trips
                     UnloadingDate = groupEnd,
                     DisplayedLoadingDate = range.DateFrom,
                     DisplayedUnloadingDate = range.DateTo,
-                    Type = TmsRouteType.CrossTradeBillateral,
+                    Type = TmsRouteType.CrossTradeConflict,
                     LoadingCountry = previous.DestinationCountry?.Name,
                     UnloadingCountry = current.DestinationCountry?.Name,
                     AssociatedTms = range.AssociatedTms,
@@ -407,7 +407,7 @@ namespace ObvoRa.DataModel.Trips
         /// This method expects tmsData sorted by displayed loading date. It walks conflicts in that
         /// order and groups consecutive ones by their first associated document. The first conflict
         /// for a document is kept. A repeat becomes CrossTradeWrong unless the earliest
-        /// Export ending before it is linked to no conflict. In that case only the first
+        /// CrossTradeLeft ending before it is linked to no conflict. In that case only the first
         /// repeat is kept and later ones are converted.
         /// </summary>
         private static void DetermineWrongCrossTradePeriodsWithinBillateral(List<TmsData> tmsData)
@@ -415,7 +415,7 @@ namespace ObvoRa.DataModel.Trips
             string groupId = string.Empty;
             bool isFirst = false;
 
-            foreach (var currentTms in tmsData.Where(t => t.Type == TmsRouteType.CrossTradeBillateral))
+            foreach (var currentTms in tmsData.Where(t => t.Type == TmsRouteType.CrossTradeConflict))
             {
                 // Conflicts without an associated document are left unchanged and do not affect
                 // grouping.
@@ -425,24 +425,24 @@ namespace ObvoRa.DataModel.Trips
 
                     if (newGroupId == groupId)
                     {
-                        // The earliest Export unloaded before this conflict's period, if
+                        // The earliest CrossTradeLeft unloaded before this conflict's period, if
                         // one exists.
                         var precedingBillateral =
                             tmsData.Where(
                                 t =>
-                                    t.Type == TmsRouteType.Export &&
+                                    t.Type == TmsRouteType.CrossTradeLeft &&
                                     t.UnloadingDate < currentTms.LoadingDate)
                                 .OrderBy(t => t.UnloadingDate)
                                 .FirstOrDefault();
 
                         if (precedingBillateral != null)
                         {
-                            // This is true when that Export is itself the associated
+                            // This is true when that CrossTradeLeft is itself the associated
                             // document of some conflict.
                             bool isBillateralEU =
                                 tmsData.Any(
                                     c =>
-                                        c.Type == TmsRouteType.CrossTradeBillateral &&
+                                        c.Type == TmsRouteType.CrossTradeConflict &&
                                         c.AssociatedTms?.Count(
                                             at => at.Identifier == precedingBillateral.Identifier) > 0);
 
@@ -483,7 +483,7 @@ namespace ObvoRa.DataModel.Trips
         }
 
         /// <summary>
-        /// Each span starting at a Begin or ChangeCountry and ending at the next border, start
+        /// Each span starting at a TripStart or BorderCrossing and ending at the next border, start
         /// or end event counts as a stay in previous.DestinationCountry. The span becomes a Transit
         /// period when the country is not the PolishNationId one and no TMS event falls inside it.
         /// </summary>
@@ -617,8 +617,8 @@ namespace ObvoRa.DataModel.Trips
             var allBreakPoints = new List<TmsTransitDateRange>();
             for (int i = 1; i < sortedTripItems.Count; i++)
             {
-                // An event at the same moment as the Begin is skipped, and previous stays on
-                // the Begin, so the span starts at the trip start and runs to the next later
+                // An event at the same moment as the TripStart is skipped, and previous stays on
+                // the TripStart, so the span starts at the trip start and runs to the next later
                 // event.
                 if (previous.TripEvent == TripEventEnum.Begin && sortedTripItems[i].EventDate == previous.EventDate)
                 {
@@ -657,7 +657,7 @@ namespace ObvoRa.DataModel.Trips
                 // valid cross-trade period.
                 if (!tripItems.Any(t => t.IsTms && t.EventDate > potentialTransitPeriod.DateFrom && t.EventDate < potentialTransitPeriod.DateTo) &&
                     !tmsData.Any(t =>
-                    (t.Type == TmsRouteType.CrossTrade || t.Type == TmsRouteType.Import || t.Type == TmsRouteType.Export) &&
+                    (t.Type == TmsRouteType.CrossTrade || t.Type == TmsRouteType.CrossTradeRight || t.Type == TmsRouteType.CrossTradeLeft) &&
                     t.UnloadingDate > potentialTransitPeriod.DateFrom && t.LoadingDate < potentialTransitPeriod.DateTo))
                 {
                     breakPointsFiltered.Add(potentialTransitPeriod);
@@ -734,8 +734,8 @@ namespace ObvoRa.DataModel.Trips
                         TripItem breakPoint = null;
                         // The walk back stops at the nearest unloading, which is included. It also
                         // stops at a crossing into a country other than the cabotage loading
-                        // country, or at a Begin in the PolishNationId country, and these two
-                        // are excluded. Any other crossing or Begin moves the start further
+                        // country, or at a TripStart in the PolishNationId country, and these two
+                        // are excluded. Any other crossing or TripStart moves the start further
                         // back.
                         for (int i = items.Count - 1; i >= 0; i--)
                         {
@@ -788,14 +788,14 @@ namespace ObvoRa.DataModel.Trips
 
         /// <summary>
         /// This is the same idea for EU, conflict and wrong cross-trade periods. Empty runs before
-        /// a conflict become CrossTradeBillateralEmpty, and all others become CrossTradeWrongEmpty.
+        /// a conflict become CrossTradeRightEmpty, and all others become CrossTradeLeftEmpty.
         /// </summary>
         private void DetermineEmptyCrossTradePeriods(List<TmsData> tmsData, List<TripItem> tripItems)
         {
             foreach (var crossTradeItem in
                 tmsData.Where(
                     t =>
-                        t.Type == TmsRouteType.CrossTrade || t.Type == TmsRouteType.CrossTradeBillateral ||
+                        t.Type == TmsRouteType.CrossTradeEU || t.Type == TmsRouteType.CrossTradeConflict ||
                         t.Type == TmsRouteType.CrossTradeWrong).ToList())
             {
                 if (!tmsData.Any(o => o.UnloadingDate >= crossTradeItem.LoadingDate && o.LoadingDate < crossTradeItem.LoadingDate))
@@ -810,7 +810,7 @@ namespace ObvoRa.DataModel.Trips
                     if (items.Count > 0)
                     {
                         TripItem breakPoint = null;
-                        // Only a Begin in the PolishNationId country stops the walk without
+                        // Only a TripStart in the PolishNationId country stops the walk without
                         // being included. Every other event is included, and an unloading ends the
                         // walk.
                         for (int i = items.Count - 1; i >= 0; i--)
@@ -841,7 +841,7 @@ namespace ObvoRa.DataModel.Trips
                                 DisplayedUnloadingDate = crossTradeItem.LoadingDate,
                                 LoadingDate = breakPoint.EventDate,
                                 UnloadingDate = crossTradeItem.LoadingDate,
-                                Type = crossTradeItem.Type == TmsRouteType.CrossTradeBillateral ? TmsRouteType.CrossTradeBillateralEmpty : TmsRouteType.CrossTradeWrongEmpty,
+                                Type = crossTradeItem.Type == TmsRouteType.CrossTradeConflict ? TmsRouteType.CrossTradeRightEmpty : TmsRouteType.CrossTradeLeftEmpty,
                                 IsEmptyLoad = true
                             });
                         }
@@ -851,17 +851,17 @@ namespace ObvoRa.DataModel.Trips
         }
 
         /// <summary>
-        /// For bilateral and valid cross-trade periods whose loading moment is uncovered, an
-        /// Empty run is added from the nearest preceding unloading. If there is no earlier
+        /// For bilateral and valid cross-trade periods whose loading moment is uncovered, a
+        /// BilateralEmpty run is added from the nearest preceding unloading. If there is no earlier
         /// unloading, it starts from the earliest border crossing before the loading.
         /// </summary>
         private void DetermineEmptyPeriods(List<TmsData> tmsData, List<TripItem> tripItems)
         {
-            foreach (var bilateralItem in tmsData.Where(t => t.Type == TmsRouteType.CrossTrade || t.Type == TmsRouteType.Bilateral || t.Type == TmsRouteType.Import || t.Type == TmsRouteType.Export || t.Type == TmsRouteType.Bilateral).ToList())
+            foreach (var bilateralItem in tmsData.Where(t => t.Type == TmsRouteType.CrossTrade || t.Type == TmsRouteType.CrossTradeNonEU || t.Type == TmsRouteType.CrossTradeRight || t.Type == TmsRouteType.CrossTradeLeft || t.Type == TmsRouteType.Bilateral).ToList())
             {
                 if (!tmsData.Any(o => o.UnloadingDate >= bilateralItem.LoadingDate && o.LoadingDate < bilateralItem.LoadingDate))
                 {
-                    // Only unloadings and border crossings are collected, so the Begin check
+                    // Only unloadings and border crossings are collected, so the TripStart check
                     // in the loop below never matches.
                     List<TripItem> items = tripItems.Where(t => t.EventDate < bilateralItem.LoadingDate
                                                                 && (t.TripEvent == TripEventEnum.Unloading ||
@@ -889,7 +889,7 @@ namespace ObvoRa.DataModel.Trips
                                 DisplayedUnloadingDate = bilateralItem.LoadingDate,
                                 LoadingDate = breakPoint.EventDate,
                                 UnloadingDate = bilateralItem.LoadingDate,
-                                Type = TmsRouteType.Empty,
+                                Type = TmsRouteType.BilateralEmpty,
                                 UnloadingCountry = bilateralItem.UnloadingCountry,
                                 IsEmptyLoad = true
                             });
@@ -898,7 +898,7 @@ namespace ObvoRa.DataModel.Trips
                 }
             }
 
-            // These are the last unloading and last Finish in list order. A gap between them
+            // These are the last unloading and last TripEnd in list order. A gap between them
             // becomes a trailing empty run to the trip end.
             var lastUnloading = tripItems.LastOrDefault(t => t.TripEvent == TripEventEnum.Unloading);
             var tripEnd = tripItems.LastOrDefault(t => t.TripEvent == TripEventEnum.Finish);
@@ -913,7 +913,7 @@ namespace ObvoRa.DataModel.Trips
                         DisplayedUnloadingDate = tripEnd.EventDate,
                         LoadingDate = lastUnloading.EventDate,
                         UnloadingDate = tripEnd.EventDate,
-                        Type = TmsRouteType.Empty,
+                        Type = TmsRouteType.BilateralEmpty,
                         IsEmptyLoad = true
                     });
                 }
@@ -969,13 +969,13 @@ namespace ObvoRa.DataModel.Trips
         }
 
         /// <summary>
-        /// This does the same splitting for CrossTradeWrong and CrossTradeWrongEmpty periods that
+        /// This does the same splitting for CrossTradeWrong and CrossTradeLeftEmpty periods that
         /// contain Transit or Polish periods.
         /// </summary>
         private void RemoveCrossTradeInsideTransitPeriods(List<TmsData> tmsData, List<TripItem> tripItems)
         {
             var nationTmsDatas = tmsData.Where(t => t.Type == TmsRouteType.Transit || t.Type == TmsRouteType.PolishTransit).ToList();
-            var crossTradeTmsDatas = tmsData.Where(t => t.Type == TmsRouteType.CrossTradeWrong || t.Type == TmsRouteType.CrossTradeWrongEmpty).ToList();
+            var crossTradeTmsDatas = tmsData.Where(t => t.Type == TmsRouteType.CrossTradeWrong || t.Type == TmsRouteType.CrossTradeLeftEmpty).ToList();
 
             var newCrossTradeTmsDatas = new List<TmsData>();
             var toRemove = new List<TmsData>();

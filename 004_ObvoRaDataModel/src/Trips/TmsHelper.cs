@@ -14,12 +14,12 @@ namespace ObvoRa.DataModel.Trips
             TmsRouteType result = TmsRouteType.Empty;
 
             // Compares country ids, so two null countries count as the same country and give
-            // Cabotage, because a null NationId is not 40.
+            // TripCrossing, because a null NationId is not 40.
             if (item.DestinationCountry?.Id == item.TmsSecondCountry?.Id) //SAME COUNTRY
             {
                 if (item.DestinationCountry?.NationId != 40) // NATION POLAND CODE
                 {
-                    result = TmsRouteType.Cabotage;
+                    result = TmsRouteType.TripCrossing;
                 }
                 else
                 {
@@ -28,19 +28,19 @@ namespace ObvoRa.DataModel.Trips
             }
             else
             {
-                // Checks run in order and the first match wins; an event other than Loading or
-                // Unloading always falls through to CrossTrade.
+                // Checks run in order and the first match wins; an event other than Loaded or
+                // Unloaded always falls through to CabotageInternational.
                 if ((item.TripEvent == TripEventEnum.Loading) &&
                     (item.DestinationCountry?.NationId == 40)) // NATION POLAND CODE
                 {
-                    result = TmsRouteType.Export;
+                    result = TmsRouteType.LoadedHomeInternational;
                 }
                 else
                 {
                     if ((item.TripEvent == TripEventEnum.Unloading) &&
                         (item.DestinationCountry?.NationId == 40)) // NATION POLAND CODE
                     {
-                        result = TmsRouteType.Import;
+                        result = TmsRouteType.EmptyHomeInternational;
                     }
                     else
                     {
@@ -49,18 +49,18 @@ namespace ObvoRa.DataModel.Trips
                         if ((item.TripEvent == TripEventEnum.Loading) &&
                             (item.TmsSecondCountry?.NationId == 40)) // NATION POLAND CODE
                         {
-                            result = TmsRouteType.Import;
+                            result = TmsRouteType.EmptyHomeInternational;
                         }
                         else
                         {
                             if ((item.TripEvent == TripEventEnum.Unloading) &&
                                 (item.TmsSecondCountry?.NationId == 40)) // NATION POLAND CODE
                             {
-                                result = TmsRouteType.Export;
+                                result = TmsRouteType.LoadedHomeInternational;
                             }
                             else
                             {
-                                result = TmsRouteType.CrossTrade;
+                                result = TmsRouteType.CabotageInternational;
                             }
                             
                         }

@@ -452,7 +452,7 @@ namespace ObvoRa.DataModel.Trips
 		/// <summary>
 		/// This returns a new, unsaved trip holding copies of all item collections.
 		/// </summary>
-		public Trip Copy(bool isLoadedTrip=true)
+		public Trip Copy(bool isLoadedTrip=true, bool copyTripItems=true)
 		{
 			// MemberwiseClone copies references, so the collections are replaced below to keep the
 			// copy's items apart from this trip's items.
@@ -469,6 +469,11 @@ namespace ObvoRa.DataModel.Trips
 				copy._plnLoansSum = -copy._plnLoansSum;
 			}
 			copy.TripItems = new BindableCollection<TripItem>(TripItems.Select(x => x.Copy()));
+			if (!copyTripItems)
+			{
+				// Without its items the copy keeps only the trip's header data.
+				copy.TripItems = new BindableCollection<TripItem>();
+			}
 			// Each copied item is pointed back at the copy. Without this, the items would still
 			// reference the source trip.
 			copy.TripItems.ForEach(x => x.Trip = copy);

@@ -56,7 +56,7 @@ namespace ObvoRa.DataModel.Trips
                 .ToList()
                 .ForEach(x => trip.TripInvoices.Remove(x));
 
-            // Removal happens before this check, so switching the mode to Off clears old
+            // Removal happens before this check, so switching the mode to None clears old
             // accommodation invoices.
             if (_accommodationInvoiceMode == TripAccommodationInvoiceMode.Off)
             {

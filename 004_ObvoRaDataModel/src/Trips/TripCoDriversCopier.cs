@@ -75,8 +75,9 @@ namespace ObvoRa.DataModel.Trips
 
         private Trip CopyTrip(Trip trip, Driver driver)
         {
-            // Not copied as a loaded trip, so the stored loans sum keeps its sign.
-            Trip copy = trip.Copy(isLoadedTrip: false);
+            // Trip items are not copied, so the copy keeps the trip's header data without its
+            // legs.
+            Trip copy = trip.Copy(copyTripItems: false);
 
             copy.Driver = driver;
             // The number is cleared before generation so the copy gets a new number instead of

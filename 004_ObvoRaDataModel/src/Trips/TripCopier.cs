@@ -90,7 +90,7 @@ namespace ObvoRa.DataModel.Trips
             using (var connection = _unitOfWorkFactory.GetConnectionForCurrentThread())
             {
                 var storage = new TripStorage(connection);
-                return storage.LoadTripsContainingPeriod(driver, trip.StartDate, trip.EndDate, roundEndDate: true).Any(x => x.IsTripSettled);
+                return storage.LoadTripsContainingPeriod(driver, trip.StartDate, trip.EndDate, withLocalDatetime: true).Any(x => x.IsTripSettled);
             }
         }
 

@@ -47,7 +47,7 @@ namespace ObvoRa.DataModel.Trips
             using (_unitOfWorkFactory.GetConnectionForCurrentThread(true))
             {
                 var timesheetSource = _modelCreator.Create<TimesheetMinimalPeriodsConfiguration, ConfigurationName>().Value;
-                // MixMode means both trip and GPS sources are used.
+                // None means both trip and GPS sources are used.
                 if (timesheetSource == TimesheetMinimalPeriodsSource.MixMode || timesheetSource == TimesheetMinimalPeriodsSource.Trip)
                     changes.AddRange(FindAllChangesFromTrips(driver, rangeStartDate, rangeEndTime));
                 if (timesheetSource == TimesheetMinimalPeriodsSource.MixMode || timesheetSource == TimesheetMinimalPeriodsSource.Gps)
@@ -114,7 +114,7 @@ namespace ObvoRa.DataModel.Trips
             using (IUnitOfWork unitOfWork = _unitOfWorkFactory.GetConnectionForCurrentThread(true))
             {
                 var tripStorage = new TripStorage(unitOfWork);
-                foreach (var trip in tripStorage.LoadTripsContainingPeriod(driver, rangeStartDate, rangeEndTime, roundEndDate: true, loadTmpTrips: true).OrderBy(x=>x.StartDate).ToList())
+                foreach (var trip in tripStorage.LoadTripsContainingPeriod(driver, rangeStartDate, rangeEndTime, includeFerryCrossing: true, includeBorderSwitching: true).OrderBy(x=>x.StartDate).ToList())
                 {
                     var itemsStorage = new TripItemStorage(unitOfWork);
                     // A null item list becomes empty in ApplyTmsData, so the trip adds no changes.
@@ -144,7 +144,7 @@ namespace ObvoRa.DataModel.Trips
                         {
                             ChangeTime = item.ArriveDate.Value.ProcessInvalidLocalDate().ConvertToUniversalTime().Truncate(),
                             Country = _countriesDictionary.FindCountryByName(item.Country, true),
-                            TargetCountry = _countriesDictionary.FindCountryByName(item.TargetCountry, nullAsHomeland: false),
+                            TargetCountry = _countriesDictionary.FindCountryByName(item.TargetCountry, asRateCountry: false),
                             IsTransit = item.IsTransit,
                             Source = TripCountryChangeSource.Gps
                         });
@@ -202,7 +202,7 @@ namespace ObvoRa.DataModel.Trips
             // Items in the half-open range [loading, unloading) become non-transit unless they
             // follow a transit border switch or their country's configuration excludes that route
             // type.
-            foreach (var tms in tmsData.Where(x=>(x.Type == TmsRouteType.Cabotage || x.Type == TmsRouteType.CabotageEmpty || x.Type == TmsRouteType.CrossTradeBillateral || x.Type == TmsRouteType.CrossTradeWrong) 
+            foreach (var tms in tmsData.Where(x=>(x.Type == TmsRouteType.HRC || x.Type == TmsRouteType.HRCRet || x.Type == TmsRouteType.HRT || x.Type == TmsRouteType.HRTRet) 
                                                  && x.DisplayedLoadingDate!=null && x.DisplayedUnloadingDate!=null))
             {
                 // Find outgoing country change that covers the same period and determine configuration and cabotage status based on its country
@@ -214,9 +214,9 @@ namespace ObvoRa.DataModel.Trips
                     {
                         var minimalConfiguration = _countryToMinimalConfiguration[country.Id];
                         // && binds tighter than ||, so an item is skipped when the country
-                        // excludes cabotage and the route is Cabotage/CabotageEmpty, or when it excludes
-                        // cross-trade and the route is CrossTradeBillateral/CrossTradeWrong.
-                        if (!minimalConfiguration.IncludeCabotage && (tms.Type == TmsRouteType.Cabotage || tms.Type == TmsRouteType.CabotageEmpty) || !minimalConfiguration.IncludeCrossTrade && (tms.Type == TmsRouteType.CrossTradeBillateral || tms.Type == TmsRouteType.CrossTradeWrong))
+                        // excludes cabotage and the route is HRC/HRCRet, or when it excludes
+                        // cross-trade and the route is HRT/HRTRet.
+                        if (!minimalConfiguration.IncludeCabotage && (tms.Type == TmsRouteType.HRC || tms.Type == TmsRouteType.HRCRet) || !minimalConfiguration.IncludeCrossTrade && (tms.Type == TmsRouteType.HRT || tms.Type == TmsRouteType.HRTRet))
                         {
                             continue;
                         }

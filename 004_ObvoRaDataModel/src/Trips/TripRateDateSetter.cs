@@ -19,7 +19,7 @@ namespace ObvoRa.DataModel.Trips {
 
         /// <summary>
         /// True when the result depends on trip dates or the calculation date rather than a fixed
-        /// configured day; FromCurrentMonth alone does not count, even though it reads the current date.
+        /// configured day; PostingDate alone does not count, even though it reads the current date.
         /// </summary>
         public bool IsDynamicDate()
         {
@@ -35,7 +35,7 @@ namespace ObvoRa.DataModel.Trips {
         }
 
         /// <summary>
-        /// The base date is today for FromCurrentMonth, the trip start for FromTripStart, and otherwise
+        /// The base date is today for PostingDate, the trip start for FromTripStart, and otherwise
         /// the trip end. The configured count is added as months to it, and the date then moves to
         /// the first of that month. Example: base 15 March with count 2 gives 1 May.
         /// </summary>

@@ -55,7 +55,7 @@ namespace ObvoRa.DataModel.Trips
             }
             // Previous sanitary entries are found only by the description prefix, so any entry
             // whose description starts with it is removed. This runs before the mode check, so
-            // Off still clears old entries.
+            // DoNotGenerate still clears old entries.
             trip.TripInvoices.Where(x => !string.IsNullOrEmpty(x.Description) && x.Description.StartsWith(SanitarityDescription))
                 .ToList().ForEach(x => trip.TripInvoices.Remove(x));
             if (_sanitarityMode == TripSanitarityMode.Off)
@@ -88,7 +88,7 @@ namespace ObvoRa.DataModel.Trips
 
         private Country GetCountryForAllowance(DayDetails day)
         {
-            // In EuropeMode every day uses the Europe rate, whatever country was
+            // In OnlyEuropeanCosts mode every day uses the Europe rate, whatever country was
             // visited.
             if (_sanitarityCostMode == TripSanitarityCostMode.EuropeMode)
             {
@@ -229,12 +229,12 @@ namespace ObvoRa.DataModel.Trips
             var itemsSortedByDate = trip.TripItems.Where(x =>
                     x.EventDate >= beginItem.EventDate && x.EventDate <= endItem.EventDate &&
                     (x.TripEvent == TripEventEnum.Begin || x.TripEvent == TripEventEnum.Finish ||
-                     x.TripEvent == TripEventEnum.ChangeCountry))
+                     x.TripEvent == TripEventEnum.ItemInForeignCountry))
                 .ToList();
 
             // Days are cut into 24-hour windows starting at the trip's Begin time, not at
-            // midnight. The last window is clipped to the Finish time. For example, a Begin at 08:00
-            // and an Finish two days later at 12:00 give windows 08:00–08:00, 08:00–08:00 and
+            // midnight. The last window is clipped to the End time. For example, a Begin at 08:00
+            // and an End two days later at 12:00 give windows 08:00–08:00, 08:00–08:00 and
             // 08:00–12:00.
             for (DateTime day = beginItem.EventDate.Value; day < endItem.EventDate.Value; day = day.AddDays(1))
             {
@@ -253,7 +253,7 @@ namespace ObvoRa.DataModel.Trips
                     itemsInDay.Add(new TripItem
                     {
                         EventDate = day,
-                        TripEvent = TripEventEnum.ChangeCountry,
+                        TripEvent = TripEventEnum.ItemInForeignCountry,
                         DestinationCountry = itemsSortedByDate.LastOrDefault(x => x.EventDate < day)?.DestinationCountry ?? _countriesDictionary.Homeland
                     });
                 }
@@ -262,7 +262,7 @@ namespace ObvoRa.DataModel.Trips
                     itemsInDay.Add(new TripItem
                     {
                         EventDate = dayEndDate,
-                        TripEvent = TripEventEnum.ChangeCountry,
+                        TripEvent = TripEventEnum.ItemInForeignCountry,
                         DestinationCountry =
                             itemsSortedByDate.LastOrDefault(x => x.EventDate < day)?.DestinationCountry ??
                             _countriesDictionary.Homeland

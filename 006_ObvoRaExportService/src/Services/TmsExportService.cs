@@ -155,7 +155,7 @@ namespace ObvoRa.ExportService.Services
 
                 var trips = unitOfWork.Trips.GetAll();
                 // New trips are those with no positive TmsTripId and no export record of the
-                // Trip type. Only these are posted to the add endpoint.
+                // Delegation type. Only these are posted to the add endpoint.
                 unitOfWork.Trips.GetAll().Where(x => (x.TmsTripId.HasValue == false || x.TmsTripId <= 0) &&
                                       !exportedRecords.Any(y => y.EntityToExportId == x.TripEntityId && y.EntityToExportType == EntityType.Trip))
                     .Select(x => x.TripEntityId).ToList()

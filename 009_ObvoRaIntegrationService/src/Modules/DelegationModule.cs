@@ -192,7 +192,7 @@ namespace ObvoRa.IntegrationService.Modules
             dbModel.FinishDate = model.FinishDate.ConvertToUniversalTime();
             dbModel.CalculationDate = model.SettlementDate;
             dbModel.ExchangeRateDate = model.ExchangeRateDate;
-            dbModel.Source = EntitySource.TmsNavigator;
+            dbModel.Source = EntitySource.TravelManagementSystem;
             dbModel.TripParts = model.Allowances != null ? model.Allowances.Select(x =>
             {
                 return new TripPartEntity

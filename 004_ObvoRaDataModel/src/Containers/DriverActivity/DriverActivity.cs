@@ -53,7 +53,8 @@ namespace ObvoRa.DataModel.Containers.DriverActivity
             [LocalizedDescription("NoData", typeof(Resources))]
             NoData,
             [LocalizedDescription("ActivityTypesNone", typeof(Resources))]
-            Artificial
+            Artificial,
+            Normal
         }
 
         public enum SourceType //STC-7753

@@ -15,7 +15,7 @@ namespace ObvoRa.DataModel.Containers.Trips
     {
         public TripItem()
         {
-            // Starts with an explicit NotSet vehicle type rather than relying on the enum's
+            // Starts with an explicit Undefined vehicle type rather than relying on the enum's
             // default value.
             VehicleType = TripVehicleType.NotSet;
         }
@@ -98,17 +98,17 @@ namespace ObvoRa.DataModel.Containers.Trips
        
         Country _country;
         /// <summary>
-        /// The getter returns null for every event except Begin, Finish, ChangeCountry, Loading
-        /// and Unloading, but the stored country survives and comes back if the event
+        /// The getter returns null for every event except UBelarus, Exit, Ukraine, TemporaryImport
+        /// and EmptyLoadImport, but the stored country survives and comes back if the event
         /// switches back to one of those.
         /// </summary>
         public Country DestinationCountry
         {
             get
             {
-                if (TripEvent != TripEventEnum.Begin && TripEvent != TripEventEnum.Finish
-                    && TripEvent != TripEventEnum.ChangeCountry && TripEvent != TripEventEnum.Loading
-                    && TripEvent != TripEventEnum.Unloading)
+                if (TripEvent != TripEventEnum.UBelarus && TripEvent != TripEventEnum.Exit
+                    && TripEvent != TripEventEnum.Ukraine && TripEvent != TripEventEnum.TemporaryImport
+                    && TripEvent != TripEventEnum.EmptyLoadImport)
                 {
                     return null;
                 }
@@ -152,14 +152,14 @@ namespace ObvoRa.DataModel.Containers.Trips
         private bool _isTransit;
 
         /// <summary>
-        /// True only for ChangeCountry or Begin events; for any other event the stored flag is kept
+        /// True only for Ukraine or UBelarus events; for any other event the stored flag is kept
         /// but reads as false.
         /// </summary>
         public bool IsTransit
         {
             get
             {
-                if (_tripEvent != TripEventEnum.ChangeCountry && _tripEvent != TripEventEnum.Begin)
+                if (_tripEvent != TripEventEnum.Ukraine && _tripEvent != TripEventEnum.UBelarus)
                 {
                     return false;
                 }
@@ -182,14 +182,14 @@ namespace ObvoRa.DataModel.Containers.Trips
         private bool _isEmptyLoad;
 
         /// <summary>
-        /// Reads as false unless the event is Loading or Unloading; the stored flag
+        /// Reads as false unless the event is TemporaryImport or EmptyLoadImport; the stored flag
         /// is kept across event changes.
         /// </summary>
         public bool IsEmptyLoad
         {
             get
             {
-                if (_tripEvent != TripEventEnum.Loading && _tripEvent != TripEventEnum.Unloading)
+                if (_tripEvent != TripEventEnum.TemporaryImport && _tripEvent != TripEventEnum.EmptyLoadImport)
                 {
                     return false;
                 }
@@ -213,7 +213,7 @@ namespace ObvoRa.DataModel.Containers.Trips
         {
             get
             {
-                return _tripEvent == TripEventEnum.Loading || _tripEvent == TripEventEnum.Unloading;
+                return _tripEvent == TripEventEnum.TemporaryImport || _tripEvent == TripEventEnum.EmptyLoadImport;
             }
         }
 
@@ -383,14 +383,14 @@ namespace ObvoRa.DataModel.Containers.Trips
         }
 
         /// <summary>
-        /// Sort key for events: Finish is forced to the end with Int32.MaxValue, and every other
+        /// Sort key for events: Exit is forced to the end with Int32.MaxValue, and every other
         /// event sorts by its enum value.
         /// </summary>
         public int EventTypeOrder
         {
             get
             {
-                if (TripEvent == TripEventEnum.Finish)
+                if (TripEvent == TripEventEnum.Exit)
                 {
                     return Int32.MaxValue;
                 }

@@ -49,7 +49,7 @@ namespace ObvoRa.DataModel.Trips.GroupTrips
 
             var configuration = _modelCreator.Create<GeneratedTripCountrySourceConfiguration>();
 
-            // FromTacho returns only the filtered activity places, and GPS is not read.
+            // Activity mode returns only the filtered activity places, and GPS is not read.
             if (configuration.Value == GeneratedTripCountrySourceType.FromTacho)
             {
                 return FilterCountryChanges(

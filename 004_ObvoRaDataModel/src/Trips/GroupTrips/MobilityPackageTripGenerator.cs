@@ -20,9 +20,9 @@ using System.Linq;
 namespace ObvoRa.DataModel.Trips.GroupTrips
 {
     /// <summary>
-    /// Builds Begin, Finish and ChangeCountry items for one driver and month. Leave or free
+    /// Builds StartTrip, EndTrip and CityChanged items for one driver and month. Leave or free
     /// days, long manual entries and long no-data stretches split the trip into several
-    /// Begin/Finish pairs.
+    /// StartTrip/EndTrip pairs.
     /// </summary>
     public class MobilityPackageTripGenerator : TripGeneratorBase
     {
@@ -65,7 +65,7 @@ namespace ObvoRa.DataModel.Trips.GroupTrips
                     }
                 }
             }
-            // Gap items are added after the Begin/Finish items and do not come out in date
+            // Gap items are added after the StartTrip/EndTrip items and do not come out in date
             // order, so the result is sorted before it is returned.
             _tripItems = _tripItems.OrderBy(x => x.EventDate).ToList();
             return _tripItems;
@@ -95,7 +95,7 @@ namespace ObvoRa.DataModel.Trips.GroupTrips
             // begins.
             var countryChanges = LoadCountryChanges(driver, startDateInUtc.AddHours(-24), endDateInUtc, activities);
 
-            // Only crossings that lie fully inside the original range become ChangeCountry
+            // Only crossings that lie fully inside the original range become CityChanged
             // candidates. The range is filtered before the no-data trimming below moves the
             // bounds.
             var countryChangesInRange = countryChanges.Where(x => x.StartTime >= startDateInUtc && x.EndTime <= endDateInUtc).ToList();
@@ -125,7 +125,7 @@ namespace ObvoRa.DataModel.Trips.GroupTrips
             _tripItems.Add(AddTripItem(beginForeignTripTime.Value, TripEventEnum.Begin, defaultCityName, activities, country, false, isTemporaryTrip));
 
             // False means the trip is still open at the end, because the leave runs to or past the
-            // end. In that case no closing Finish is added.
+            // end. In that case no closing EndTrip is added.
             var hasEndTrip = AddGapsForLeaves(driver, beginForeignTripTime.Value, endForeignTripTime.Value, defaultCityName, placeSelector, activities);
 
             //Add end trip in foreign trip
@@ -137,7 +137,7 @@ namespace ObvoRa.DataModel.Trips.GroupTrips
             }
 
             // This must run after the leave gaps. It relies on IsInTrip seeing the
-            // Begin/Finish items that are already in the list.
+            // StartTrip/EndTrip items that are already in the list.
             AddGapsForManualEntries(beginForeignTripTime.Value, endForeignTripTime.Value, defaultCityName,
                 placeSelector,
                 activities);
@@ -147,8 +147,8 @@ namespace ObvoRa.DataModel.Trips.GroupTrips
 
             foreach (var countryChange in countryChangesInRange)
             {
-                // When the previous crossing was followed by a Begin (after a leave or gap),
-                // the country is reset to that Begin's destination. A crossing into the same
+                // When the previous crossing was followed by a StartTrip (after a leave or gap),
+                // the country is reset to that StartTrip's destination. A crossing into the same
                 // country is then still skipped.
                 if (lastCountry != null && previousCountryChange != null &&
                     _tripItems.Any(x =>
@@ -171,11 +171,11 @@ namespace ObvoRa.DataModel.Trips.GroupTrips
                 if (newCountry?.Equals(lastCountry) == true)
                     continue;
 
-                // ChangeCountry is added only strictly inside an open trip. It is never added at a
+                // CityChanged is added only strictly inside an open trip. It is never added at a
                 // boundary or inside a gap.
                 if (IsInTrip(countryChange.StartTime))
                 {
-                    _tripItems.Add(AddTripItem(countryChange.StartTime, TripEventEnum.ChangeCountry, defaultCityName, activities,
+                    _tripItems.Add(AddTripItem(countryChange.StartTime, TripEventEnum.CityChanged, defaultCityName, activities,
                         newCountry,
                         useGeneratedToTransitData, isTemporaryTrip));
                     lastCountry = newCountry;
@@ -253,8 +253,8 @@ namespace ObvoRa.DataModel.Trips.GroupTrips
         }
 
         /// <summary>
-        /// True only when the nearest boundary before the date is a Begin and the nearest one
-        /// after is an Finish. A date that falls exactly on a boundary counts as outside the trip.
+        /// True only when the nearest boundary before the date is a StartTrip and the nearest one
+        /// after is an EndTrip. A date that falls exactly on a boundary counts as outside the trip.
         /// </summary>
         private bool IsInTrip(DateTime checkDate)
         {
@@ -299,7 +299,7 @@ namespace ObvoRa.DataModel.Trips.GroupTrips
                 var leaveStartTime = FindFirstDayBeforeLeave(driver, checkDate.ToDayLastTime(), activities);
                 var leaveEndTime = FindFirstDayAfterLeave(driver, checkDate, activities);
 
-                // Returns true, meaning the caller still adds the final Finish, when no working
+                // Returns true, meaning the caller still adds the final EndTrip, when no working
                 // day comes before the leave, or the leave would end at or before the trip start.
                 if (!leaveStartTime.HasValue || (leaveStartTime >= leaveEndTime) ||
                     leaveStartTime.Value.ConvertToUniversalTime() <= startDateInUtc)
@@ -310,8 +310,8 @@ namespace ObvoRa.DataModel.Trips.GroupTrips
                 _tripItems.Add(AddTripItem(leaveStartTime.Value.ConvertToUniversalTime(), TripEventEnum.Finish,
                     defaultCityName, activities, startCountry));
 
-                // When the leave lasts to or past the trip end, no Begin follows. False tells
-                // the caller to leave the trip without a final Finish.
+                // When the leave lasts to or past the trip end, no StartTrip follows. False tells
+                // the caller to leave the trip without a final EndTrip.
                 if (!leaveEndTime.HasValue || (leaveEndTime.Value.ConvertToUniversalTime() >= endDateInUtc))
                     return false;
 
@@ -366,7 +366,7 @@ namespace ObvoRa.DataModel.Trips.GroupTrips
                 {
                     var lastActivity = activities[startActivityIndex];
 
-                    if ((lastActivity.Type != DriverActivity.ActivityTypes.NoData) && (lastActivity.Type != DriverActivity.ActivityTypes.Rest))
+                    if ((lastActivity.Type != DriverActivity.ActivityTypes.NoData) && (lastActivity.Type != DriverActivity.ActivityTypes.Normal))
                         return dayToCheck;
 
                     // Stepping to the activity start moves the outer loop backwards through the
@@ -418,7 +418,7 @@ namespace ObvoRa.DataModel.Trips.GroupTrips
                 {
                     var lastActivity = activities[startIndex];
 
-                    if ((lastActivity.Type != DriverActivity.ActivityTypes.NoData) && (lastActivity.Type != DriverActivity.ActivityTypes.Rest))
+                    if ((lastActivity.Type != DriverActivity.ActivityTypes.NoData) && (lastActivity.Type != DriverActivity.ActivityTypes.Normal))
                         return dayToCheck;
 
                     dayToCheck = lastActivity.EndTime.ConvertToLocalTime();
@@ -439,13 +439,13 @@ namespace ObvoRa.DataModel.Trips.GroupTrips
             var minimalNoDataDuration = _modelCreator.Create<MaxNoDataOnAutoTripsConfiguration, ConfigurationName>().Value;
             var manualEntries = new List<DriverActivity>();
 
-            // Only Rest-type manual entries count. The "greater than" comparison means an entry
+            // Only Normal-type manual entries count. The "greater than" comparison means an entry
             // exactly at the limit does not split the trip, while the begin/end trimming uses
             // "greater or equal".
             if (_modelCreator.Create<SkipManualEntrisOnAutoTripsConfiguration, ConfigurationName>().Value)
                 manualEntries.AddRange(activities.Where(x =>
                     x.ManualEntry &&
-                    x.Type == DriverActivity.ActivityTypes.Rest
+                    x.Type == DriverActivity.ActivityTypes.Normal
                     && x.StartTime > startDateInUtc && x.EndTime < endDateInUtc &&
                     x.Duration > new TimeSpan(minimalRestDuration, 0, 0)).ToList());
 
@@ -457,8 +457,8 @@ namespace ObvoRa.DataModel.Trips.GroupTrips
 
             foreach (var manualEntry in manualEntries)
             {
-                // Each entry is checked only at its start. The Finish/Begin pair cuts it out
-                // of the trip, so later crossings inside it get no ChangeCountry.
+                // Each entry is checked only at its start. The EndTrip/StartTrip pair cuts it out
+                // of the trip, so later crossings inside it get no CityChanged.
                 if (IsInTrip(manualEntry.StartTime))
                 {
                     // The two names are swapped relative to their use. The country before the gap

@@ -50,7 +50,8 @@ namespace ObvoRa.DataModel.Trips.GroupTrips
 
         protected TripItem AddTripItem(DateTime eventDate, TripEventEnum type, string city, List<DriverActivity> activities, Containers.Dictionaries.Country country = null, 
             bool isTransit = false,
-            bool isTemporaryTrip = false)
+            bool isTemporaryTrip = false,
+            bool requireCountry = true)
         {
             var tripItemCreator = new TripItemCreator(_destinationCountriesDictionary);
             // DestinationCountry falls back to the homeland when no country is given, so every
@@ -65,6 +66,12 @@ namespace ObvoRa.DataModel.Trips.GroupTrips
                 UniqueId = Guid.NewGuid(),
                 IsTemporaryTripItem = isTemporaryTrip
             });
+
+            // An item that does not require a country keeps none when none is given.
+            if (!requireCountry && country == null)
+            {
+                item.DestinationCountry = null;
+            }
 
             TrySetVehicle(item, activities);
             return item;

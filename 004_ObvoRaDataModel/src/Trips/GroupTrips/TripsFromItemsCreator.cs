@@ -27,7 +27,7 @@ using TripInvoices = ObvoRa.DataModel.Containers.Trips.TripInvoices;
 namespace ObvoRa.DataModel.Trips.GroupTrips
 {
     /// <summary>
-    /// Splits a driver's trip items into trips between Begin and Finish events. It fills
+    /// Splits a driver's trip items into trips between TripStart and TripFinish events. It fills
     /// dates, rates, parts, accommodations, invoices and hygiene allowances, then applies alimony
     /// deductions. Errors collects the rate-download messages of the last Create call.
     /// </summary>
@@ -128,9 +128,9 @@ namespace ObvoRa.DataModel.Trips.GroupTrips
                 bool isEndItem = orderedItems[currenIndex].TripEvent == TripEventEnum.Finish;
                 if (isEndItem)
                 {
-                    // Takes the items from the last Begin up to and including this Finish.
+                    // Takes the items from the last TripStart up to and including this TripFinish.
                     // For example, start at index 3 and finish at index 7 gives Take(5), items 3
-                    // to 7. If no Begin came since the previous finish, startIndex still holds
+                    // to 7. If no TripStart came since the previous finish, startIndex still holds
                     // the older start, so the earlier items are grouped again. Before any start it
                     // is 0.
                     var tripItems = orderedItems.Skip(startIndex).Take(currenIndex - startIndex + 1).ToList();
@@ -349,7 +349,7 @@ namespace ObvoRa.DataModel.Trips.GroupTrips
                 trip.DestinationCountry = firstTripEvent.TripDestinationCountry;
             }
 
-            // A non-empty country on the first Begin is treated as chosen by the user.
+            // A non-empty country on the first TripStart is treated as chosen by the user.
             // Otherwise one is derived from the items' DestinationCountry values.
             if (trip.DestinationCountry != null && !trip.DestinationCountry.Equals(new EmptyDestinationCountry()))
             {

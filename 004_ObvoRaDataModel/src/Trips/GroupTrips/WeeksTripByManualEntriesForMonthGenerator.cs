@@ -103,22 +103,22 @@ namespace ObvoRa.DataModel.Trips.GroupTrips
                 // The first break is opened at 00:00 of the month, and the country entry is placed
                 // one minute later so it sorts after the break.
                 Country country = driverPlaceSelector.GetFirstCountryBeforeTime(startDateInUtc.AddMinutes(1));
-                _tripItems.Add(AddTripItem(startDateInUtc, TripEventEnum.Begin, recentEntry, allActivities, country, isTransit: false));
+                _tripItems.Add(AddTripItem(startDateInUtc, TripEventEnum.TripExclusionStart, recentEntry, allActivities, country, requireCountry: false));
 
                 Country newCountry = driverPlaceSelector.GetFirstCountryBeforeTime(startDateInUtc.AddMinutes(1));
                 if (newCountry != null)
                 {
-                    TripItem enterCountry = AddTripItem(startDateInUtc.AddMinutes(1), TripEventEnum.ChangeCountry, recentEntry, allActivities, null, isTransit: false);
+                    TripItem enterCountry = AddTripItem(startDateInUtc.AddMinutes(1), TripEventEnum.ChangeCountry, recentEntry, allActivities, null, requireCountry: false);
                     enterCountry.DestinationCountry = newCountry;
                     _tripItems.Add(enterCountry);
                 }
 
                 // If the first activity starts exactly at the month start, or there are no
-                // activities, the opening break stays open and no middle Begin is needed.
+                // activities, the opening break stays open and no middle EnterBreak is needed.
                 if (activities.Any() && activities.First().StartTime > startDateInUtc)
                 {
                     Country destinationCountry = driverPlaceSelector.GetFirstCountryBeforeTime(activities.First().StartTime.AddMinutes(1));
-                    _tripItems.Add(AddTripItem(activities.First().StartTime, TripEventEnum.Finish, recentEntry, allActivities, destinationCountry, isTransit: false));
+                    _tripItems.Add(AddTripItem(activities.First().StartTime, TripEventEnum.TripExclusionEnd, recentEntry, allActivities, destinationCountry, requireCountry: false));
                 }
                 else
                 {
@@ -163,15 +163,15 @@ namespace ObvoRa.DataModel.Trips.GroupTrips
                     if (required)
                     {
                         Country country = driverPlaceSelector.GetFirstCountryBeforeTime(first.AddMinutes(1));
-                        _tripItems.Add(AddTripItem(first, TripEventEnum.Begin, recentEntry, allActivities, country, isTransit: false));
+                        _tripItems.Add(AddTripItem(first, TripEventEnum.TripExclusionStart, recentEntry, allActivities, country, requireCountry: false));
                     }
 
-                    // When the last activity runs past the month end, no Finish is added here
-                    // and the closing Begin is suppressed.
+                    // When the last activity runs past the month end, no ExitBreak is added here
+                    // and the closing EnterBreak is suppressed.
                     if (index + 1 == activities.Count - 1 && activities[index + 1].EndTime > endDateInUtc)
                         addedLastEvent = true;
                     else
-                        _tripItems.Add(AddTripItem(second, TripEventEnum.Finish, recentEntry, allActivities, driverPlaceSelector.GetFirstCountryBeforeTime(second.AddMinutes(1)), isTransit: false));
+                        _tripItems.Add(AddTripItem(second, TripEventEnum.TripExclusionEnd, recentEntry, allActivities, driverPlaceSelector.GetFirstCountryBeforeTime(second.AddMinutes(1)), requireCountry: false));
 
                     required = true;
                 }
@@ -181,8 +181,8 @@ namespace ObvoRa.DataModel.Trips.GroupTrips
             if (previousEventsTimes.Contains(startDateInUtc) == false)
             {
                 if (activities.Any() && !addedLastEvent)
-                    _tripItems.Add(AddTripItem(activities.Last().EndTime, TripEventEnum.Begin, recentEntry, allActivities, driverPlaceSelector.GetFirstCountryBeforeTime(activities.Last().EndTime.AddMinutes(1)), isTransit: false));
-                _tripItems.Add(AddTripItem(endDateInUtc, TripEventEnum.Finish, recentEntry, allActivities, driverPlaceSelector.GetFirstCountryBeforeTime(endDateInUtc.AddMinutes(1)), isTransit: false));
+                    _tripItems.Add(AddTripItem(activities.Last().EndTime, TripEventEnum.TripExclusionStart, recentEntry, allActivities, driverPlaceSelector.GetFirstCountryBeforeTime(activities.Last().EndTime.AddMinutes(1)), requireCountry: false));
+                _tripItems.Add(AddTripItem(endDateInUtc, TripEventEnum.TripExclusionEnd, recentEntry, allActivities, driverPlaceSelector.GetFirstCountryBeforeTime(endDateInUtc.AddMinutes(1)), requireCountry: false));
             }
 
             // Events are added out of time order, for example the closing break before the middle

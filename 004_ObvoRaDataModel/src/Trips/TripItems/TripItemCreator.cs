@@ -45,7 +45,7 @@ namespace ObvoRa.DataModel.Trips.TripItems
         }
 
         /// <summary>
-        /// A new item starts in the homeland as a ChangeCountry. It becomes a Begin only when the trip
+        /// A new item starts in the homeland as a Crossing. It becomes a Start only when the trip
         /// has no items yet.
         /// </summary>
         public TripItem CreateNew(List<TripItem> existingItems)
@@ -54,7 +54,7 @@ namespace ObvoRa.DataModel.Trips.TripItems
             {
                 DestinationCountry = _countriesDictionary.Homeland,
                 VehicleType = TripVehicleType.NotSet,
-                TripEvent = TripEventEnum.ChangeCountry
+                TripEvent = TripEventEnum.Crossing
             };
             if (existingItems == null || existingItems.Count == 0)
             {

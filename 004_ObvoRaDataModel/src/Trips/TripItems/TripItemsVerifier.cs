@@ -10,13 +10,13 @@ namespace ObvoRa.DataModel.Trips.TripItems
 {
     /// <summary>
     /// Checks trip items for required data, non-decreasing dates, and valid
-    /// Begin/Finish/TripExclusionStart/TripExclusionEnd order.
+    /// Start/Stop/Exclusion/Continuation order.
     /// </summary>
     public class TripItemsVerifier
     {
         public TripItemsVerifierResult VerifyTripItems(IList<TripItem> tripItems)
         {
-            // Positions in the result refer to the filtered list, which begins at the first Begin,
+            // Positions in the result refer to the filtered list, which begins at the first Start,
             // not to the original list.
             var items = FilterItems(tripItems.ToList());
 
@@ -40,8 +40,8 @@ namespace ObvoRa.DataModel.Trips.TripItems
                     continue;
                 }
 
-                // TripExclusionStart state carries only from the last good item. A TripExclusionEnd is valid
-                // only right after a TripExclusionStart.
+                // Exclusion state carries only from the last good item. A Continuation is valid
+                // only right after an Exclusion.
                 isExclusion = IsExclusion(currentTripItem);
                 wrongPosition.Add(counter, true);
                 counter++;
@@ -108,7 +108,7 @@ namespace ObvoRa.DataModel.Trips.TripItems
         }
 
         /// <summary>
-        /// Drops items before the first Begin and after the first Finish, so the order checks see
+        /// Drops items before the first Start and after the first Stop, so the order checks see
         /// only the trip's own span.
         /// </summary>
         private List<TripItem> FilterItems(List<TripItem> items)
@@ -140,10 +140,10 @@ namespace ObvoRa.DataModel.Trips.TripItems
 
         private bool CheckTripItem(TripItem currentTripItem)
         {
-            // Only Begin, ChangeCountry and Finish need a destination country. Other events pass this
+            // Only Start, Crossing and Stop need a destination country. Other events pass this
             // check.
             if (currentTripItem.TripEvent != TripEventEnum.Begin 
-                && currentTripItem.TripEvent != TripEventEnum.ChangeCountry 
+                && currentTripItem.TripEvent != TripEventEnum.Crossing 
                 && currentTripItem.TripEvent != TripEventEnum.Finish)
             {
                 return true;
@@ -208,7 +208,7 @@ namespace ObvoRa.DataModel.Trips.TripItems
             {
                 return false;
             }
-            // Two TripExclusionStarts in a row are rejected.
+            // Two Exclusions in a row are rejected.
             if (currentTripItem.TripEvent.Equals(TripEventEnum.TripExclusionStart) & isExclusion)
             {
                 return false;

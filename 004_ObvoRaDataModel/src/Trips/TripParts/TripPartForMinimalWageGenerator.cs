@@ -29,7 +29,7 @@ namespace ObvoRa.DataModel.Trips.TripParts
         public override IList<TripPart> GenerateTripParts(IList<CountryVisit> items)
         {
             // Only visits from this source are counted; every other visit in the input is ignored.
-            var shiftCountryToBorderCountryInOtherCountryEAT = items.Where(x => x.Source == TripCountryChangeSource.Gps).ToList();
+            var shiftCountryToBorderCountryInOtherCountryEAT = items.Where(x => x.Source == TripCountryChangeSource.ShiftCountryToBorderCountryInOtherCountryEAT).ToList();
             
             var timesheetDayBeginningWithFewHoursBefore = _periodStartDate;
             var i = 0;

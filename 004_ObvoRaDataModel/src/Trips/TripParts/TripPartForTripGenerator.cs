@@ -66,9 +66,9 @@ namespace ObvoRa.DataModel.Trips.TripParts
 
             foreach (var tripItem in items)
             {
-                // Loading and Unloading events add no interval and do not become the previous
+                // Sanitarity and Crossing events add no interval and do not become the previous
                 // item either.
-                if (tripItem.TripEvent == TripEventEnum.Loading || tripItem.TripEvent == TripEventEnum.Unloading)
+                if (tripItem.TripEvent == TripEventEnum.Sanitarity || tripItem.TripEvent == TripEventEnum.Crossing)
                 {
                     continue;
                 }
@@ -81,7 +81,7 @@ namespace ObvoRa.DataModel.Trips.TripParts
                     continue;
                 }
 
-                // Time spent during a break is not counted. The interval that ends with TripExclusionEnd
+                // Time spent during a break is not counted. The interval that ends with StopBreak
                 // is skipped too, because isBreak is reset only further down.
                 if (previousTripItem?.EventDate != null && tripItem.EventDate != null && !isBreak)
                 {
@@ -108,8 +108,8 @@ namespace ObvoRa.DataModel.Trips.TripParts
                 if (tripItem.TripEvent == TripEventEnum.TripExclusionStart)
                 {
                     isBreak = true;
-                    // The break is timed from the event before TripExclusionStart. For example, 08:00
-                    // drive, 10:00 TripExclusionStart, 20:00 TripExclusionEnd gives 12 h, which is under 24, so
+                    // The break is timed from the event before StartBreak. For example, 08:00
+                    // drive, 10:00 StartBreak, 20:00 StopBreak gives 12 h, which is under 24, so
                     // the next interval may join an existing part.
                     breakStart = previousTripItem;
                 }

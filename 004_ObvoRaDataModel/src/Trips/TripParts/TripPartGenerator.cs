@@ -49,10 +49,10 @@ namespace ObvoRa.DataModel.Trips.TripParts
 
             var generator = new TripPartForTripGenerator(_allowanceLoader, _modelCreator, _countriesDictionary.Homeland, _countriesDictionary.Europe, destinationCountry, trip.Driver, _homelandMode, _foreignCountryMode, _europeMode );
 
-            // Loading and unloading items are dropped. Events at the same moment are ordered by
+            // Odometer readings are dropped. Events at the same moment are ordered by
             // EventTypeOrder, so a start and a border crossing with one timestamp keep a fixed
             // order.
-            var sortedAndFilteredTripItems = trip.TripItems.Where(x=>x.TripEvent != TripEventEnum.Loading && x.TripEvent != TripEventEnum.Unloading).OrderBy(x=>x.EventDate).ThenBy(x=>x.EventTypeOrder).ToList();
+            var sortedAndFilteredTripItems = trip.TripItems.Where(x=>x.TripEvent != TripEventEnum.Odometer && x.TripEvent != TripEventEnum.OdometerForCountry).OrderBy(x=>x.EventDate).ThenBy(x=>x.EventTypeOrder).ToList();
 
             var startElement = sortedAndFilteredTripItems.FirstOrDefault(x => x.TripEvent == TripEventEnum.Begin);
             var endElement = sortedAndFilteredTripItems.FirstOrDefault(x => x.TripEvent == TripEventEnum.Finish);
