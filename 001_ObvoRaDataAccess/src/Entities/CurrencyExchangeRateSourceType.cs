@@ -8,8 +8,6 @@ namespace ObvoRa.DataAccess.Entities
     {
         Nbp,
         QuarterWge,
-        Ecb,
-        SystemType,
-        None
+        Ecb
     }
 }

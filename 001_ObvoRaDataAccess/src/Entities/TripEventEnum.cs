@@ -18,12 +18,5 @@ namespace ObvoRa.DataAccess.Entities
         OdometerForCountry = 11,
         Sanitarity = 12,
         Crossing = 13,
-        UBelarus = 14,
-        Ukraine = 15,
-        Exit = 16,
-        TemporaryImport = 17,
-        EmptyLoadImport = 18,
-        CityChanged = 19,
-        ItemInForeignCountry = 20,
     }
 }

@@ -229,7 +229,7 @@ namespace ObvoRa.DataModel.Trips
             var itemsSortedByDate = trip.TripItems.Where(x =>
                     x.EventDate >= beginItem.EventDate && x.EventDate <= endItem.EventDate &&
                     (x.TripEvent == TripEventEnum.Begin || x.TripEvent == TripEventEnum.Finish ||
-                     x.TripEvent == TripEventEnum.ItemInForeignCountry))
+                     x.TripEvent == TripEventEnum.ChangeCountry))
                 .ToList();
 
             // Days are cut into 24-hour windows starting at the trip's Begin time, not at
@@ -253,7 +253,7 @@ namespace ObvoRa.DataModel.Trips
                     itemsInDay.Add(new TripItem
                     {
                         EventDate = day,
-                        TripEvent = TripEventEnum.ItemInForeignCountry,
+                        TripEvent = TripEventEnum.ChangeCountry,
                         DestinationCountry = itemsSortedByDate.LastOrDefault(x => x.EventDate < day)?.DestinationCountry ?? _countriesDictionary.Homeland
                     });
                 }
@@ -262,7 +262,7 @@ namespace ObvoRa.DataModel.Trips
                     itemsInDay.Add(new TripItem
                     {
                         EventDate = dayEndDate,
-                        TripEvent = TripEventEnum.ItemInForeignCountry,
+                        TripEvent = TripEventEnum.ChangeCountry,
                         DestinationCountry =
                             itemsSortedByDate.LastOrDefault(x => x.EventDate < day)?.DestinationCountry ??
                             _countriesDictionary.Homeland

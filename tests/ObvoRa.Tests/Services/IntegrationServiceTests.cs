@@ -103,6 +103,7 @@ namespace ObvoRa.Tests.Services
                 {
                     var trip = unitOfWork.Trips.IncludeRelation(x => x.TripItems).IncludeRelation(x => x.TripParts).GetAll().Single(x => x.TmsTripId == 901);
                     Assert.Equal(3, trip.TripItems.Count);
+                    Assert.Equal(ObvoRa.DataAccess.Entities.EntitySource.TravelManagementSystem, trip.Source);
                     Assert.Equal(210.70m, trip.AmountAllowance);
                     Assert.Equal(_databases.Germany.CountryDictionaryEntityId, trip.DestinationCountryEntityId);
                 }

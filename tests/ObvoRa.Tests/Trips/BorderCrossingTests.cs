@@ -80,11 +80,25 @@ namespace ObvoRa.Tests.Trips
                 Item(6, 14, TripEventEnum.Loading, 17, "K1", TmsRouteType.Cabotage), Item(7, 10, TripEventEnum.Unloading, 17, "K1", TmsRouteType.Cabotage),
                 Item(8, 6, TripEventEnum.ChangeCountry, 13), Item(8, 18, TripEventEnum.ChangeCountry, 40), Item(8, 22, TripEventEnum.Finish, 40),
             };
-            // The cabotage in France, the empty run to its loading, transits through Germany and Poland, the empty run home.
-            Assert.Equal(new[] { "Cabotage K1 06 14 07 10 Francja", "Transit  05 12 06 12 Niemcy", "Transit  08 06 08 18 Niemcy", "CabotageEmpty K1 06 12 06 14 ", "PolishTransit  05 06 05 12 Polska", "Empty  07 10 08 22 " },
+            // The cabotage in France, the empty run to its loading, transits through Germany and Poland, the bilateral empty run home.
+            Assert.Equal(new[] { "Cabotage K1 06 14 07 10 Francja", "Transit  05 12 06 12 Niemcy", "Transit  08 06 08 18 Niemcy", "CabotageEmpty K1 06 12 06 14 ", "PolishTransit  05 06 05 12 Polska", "BilateralEmpty  07 10 08 22 " },
                 new TmsDataGenerator().GetTmsData(items).Select(t => $"{t.Type} {t.Identifier} {t.DisplayedLoadingDate?.ToLocalTime():dd HH} {t.DisplayedUnloadingDate?.ToLocalTime():dd HH} {t.LoadingCountry ?? t.TransitCountry}"));
         }
     
+        [Fact]
+        public void ExportOrderFromTheTmsIsNotTakenForACrossTrade()
+        {
+            var items = new List<TripItem>
+            {
+                Item(5, 6, TripEventEnum.Begin, 40), Item(5, 12, TripEventEnum.ChangeCountry, 13), Item(5, 14, TripEventEnum.Loading, 13, "E1", TmsRouteType.Export),
+                Item(6, 6, TripEventEnum.ChangeCountry, 40), Item(6, 12, TripEventEnum.ChangeCountry, 13), Item(7, 6, TripEventEnum.Unloading, 13, "E1", TmsRouteType.Export),
+                Item(7, 12, TripEventEnum.ChangeCountry, 40), Item(7, 16, TripEventEnum.Finish, 40),
+            };
+            // Unlike a cross-trade, the export gets no empty run to its loading, and the stay in Poland during it stays a Polish period.
+            Assert.Equal(new[] { "Export E1 05 14 07 06 Niemcy", "PolishTransit  05 06 05 12 Polska", "PolishTransit  06 06 06 12 Polska", "BilateralEmpty  07 06 07 16 " },
+                new TmsDataGenerator().GetTmsData(items).Select(t => $"{t.Type} {t.Identifier} {t.DisplayedLoadingDate?.ToLocalTime():dd HH} {t.DisplayedUnloadingDate?.ToLocalTime():dd HH} {t.LoadingCountry ?? t.TransitCountry}"));
+        }
+
         [Fact]
         public void BordersFromTmsNawigatorAreImportedAsGpsData()
         {

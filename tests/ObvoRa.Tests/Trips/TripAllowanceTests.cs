@@ -103,6 +103,18 @@ namespace ObvoRa.Tests.Trips
         }
 
         [Fact]
+        public void CoDriversCopyKeepsTheTripWithoutItsLegs()
+        {
+            var trip = SavedTrip("Kierowca");
+            var coDriver = _world.NewDriver("Zmiennik");
+            var copy = Assert.Single(new TripCoDriversCopier(_world.Factory, _world.Activities).CopyTripToDrivers(trip, new List<ObvoRa.DataModel.Containers.Driver.Driver> { coDriver }));
+            var loaded = new TripLoader(_world.Factory).LoadTripData(copy.Id);
+            // The co-driver gets the trip's period and allowance parts, but none of its items.
+            Assert.Empty(loaded.TripItems);
+            Assert.Equal($"{coDriver.DriverId.Value} {trip.StartDate:dd HH} {trip.EndDate:dd HH} 3", $"{loaded.Driver.DriverId.Value} {loaded.StartDate:dd HH} {loaded.EndDate:dd HH} {loaded.TripParts.Count}");
+        }
+
+        [Fact]
         public void AutomaticInvoicesStayRefusedWithoutTheLicence()
         {
             var trip = SavedTrip("Bezlicencyjny");

@@ -37,15 +37,15 @@ namespace ObvoRa.Tests.Trips
         }
 
         [Fact]
-        public void LongManualWorkEntrySplitsTheMonthIntoTwoTrips()
+        public void LongManualWorkEntryIsBoundedByBreaksOfTheMonth()
         {
             var driver = _world.NewDriver("Ręczny");
             _world.AddActivities(driver, (At(5, 6), At(9, 22), 3, 13, false), (At(9, 22), At(12, 6), 2, 40, true), (At(12, 6), At(16, 22), 3, 17, false));
 
             var items = new WeeksTripByManualEntriesForMonthGenerator(TimeSpan.FromHours(24), _world.Factory, _world.Models, _world.Activities, _world.Places, new DriverActivityForAllVehiclesValidator())
                 .Run(new DateTime(2023, 6, 1), driver, false);
-            // Trips run from the month's start (Polish time) to the manual entry, and from its end to the month's end.
-            Assert.Equal(new[] { "Begin 05-31 22:00", "Finish 06-09 22:00", "Begin 06-12 06:00", "Finish 06-30 21:59" }, items.Select(x => $"{x.TripEvent} {x.EventDate:MM-dd HH:mm}"));
+            // Breaks run from the month's start (Polish time) to the manual entry, and from its end to the month's end.
+            Assert.Equal(new[] { "TripExclusionStart 05-31 22:00", "TripExclusionEnd 06-09 22:00", "TripExclusionStart 06-12 06:00", "TripExclusionEnd 06-30 21:59" }, items.Select(x => $"{x.TripEvent} {x.EventDate:MM-dd HH:mm}"));
         }
     }
 }

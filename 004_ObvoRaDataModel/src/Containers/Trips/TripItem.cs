@@ -106,9 +106,9 @@ namespace ObvoRa.DataModel.Containers.Trips
         {
             get
             {
-                if (TripEvent != TripEventEnum.UBelarus && TripEvent != TripEventEnum.Exit
-                    && TripEvent != TripEventEnum.Ukraine && TripEvent != TripEventEnum.TemporaryImport
-                    && TripEvent != TripEventEnum.EmptyLoadImport)
+                if (TripEvent != TripEventEnum.Begin && TripEvent != TripEventEnum.Finish
+                    && TripEvent != TripEventEnum.ChangeCountry && TripEvent != TripEventEnum.Loading
+                    && TripEvent != TripEventEnum.Unloading)
                 {
                     return null;
                 }
@@ -159,7 +159,7 @@ namespace ObvoRa.DataModel.Containers.Trips
         {
             get
             {
-                if (_tripEvent != TripEventEnum.Ukraine && _tripEvent != TripEventEnum.UBelarus)
+                if (_tripEvent != TripEventEnum.ChangeCountry && _tripEvent != TripEventEnum.Begin)
                 {
                     return false;
                 }
@@ -189,7 +189,7 @@ namespace ObvoRa.DataModel.Containers.Trips
         {
             get
             {
-                if (_tripEvent != TripEventEnum.TemporaryImport && _tripEvent != TripEventEnum.EmptyLoadImport)
+                if (_tripEvent != TripEventEnum.Loading && _tripEvent != TripEventEnum.Unloading)
                 {
                     return false;
                 }
@@ -213,7 +213,7 @@ namespace ObvoRa.DataModel.Containers.Trips
         {
             get
             {
-                return _tripEvent == TripEventEnum.TemporaryImport || _tripEvent == TripEventEnum.EmptyLoadImport;
+                return _tripEvent == TripEventEnum.Loading || _tripEvent == TripEventEnum.Unloading;
             }
         }
 
@@ -390,7 +390,7 @@ namespace ObvoRa.DataModel.Containers.Trips
         {
             get
             {
-                if (TripEvent == TripEventEnum.Exit)
+                if (TripEvent == TripEventEnum.Finish)
                 {
                     return Int32.MaxValue;
                 }

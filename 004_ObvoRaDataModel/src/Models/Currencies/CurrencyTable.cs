@@ -38,7 +38,7 @@ namespace ObvoRa.DataModel.Models.Currencies
             using (var uow = _unitOfWorkFactory.GetConnectionForCurrentThread(true))
             {
                 var currencyExchangeRateStorage = new CurrencyExchangeRateStorage(uow);
-                var ratesFromTable = currencyExchangeRateStorage.LoadAll(date, CurrencyExchangeRateSourceType.None).ToList();
+                var ratesFromTable = currencyExchangeRateStorage.LoadAll(date, CurrencyExchangeRateSourceType.Nbp).ToList();
                 // PLN never comes from the stored table, so a fixed 1.0 rate for the requested
                 // date is appended, and every result for a date includes it even when no table was
                 // stored.
@@ -52,7 +52,7 @@ namespace ObvoRa.DataModel.Models.Currencies
             using (var uow = _unitOfWorkFactory.GetConnectionForCurrentThread(true))
             {
                 var currencyExchangeRateStorage = new CurrencyExchangeRateStorage(uow);
-                return currencyExchangeRateStorage.LoadAll(CurrencyExchangeRateSourceType.None);
+                return currencyExchangeRateStorage.LoadAll(CurrencyExchangeRateSourceType.Nbp);
             }
         }
 

@@ -112,7 +112,7 @@ namespace ObvoRa.DataModel.Models.Currencies
                 using (IUnitOfWork unitOfWork = _unitOfWorkFactory.GetConnectionForCurrentThread(true))
                 {
                     var currencyExchangeRateStorage = new CurrencyExchangeRateStorage(unitOfWork);
-                    _quarterExchangeRates[currency][quarterFirstDay] = currencyExchangeRateStorage.GetValueForCurrency(quarterFirstDay, DataAccess.Entities.CurrencyExchangeRateSourceType.Nbp, currency);
+                    _quarterExchangeRates[currency][quarterFirstDay] = currencyExchangeRateStorage.GetValueForCurrency(quarterFirstDay, DataAccess.Entities.CurrencyExchangeRateSourceType.QuarterWge, currency);
                 }
             }
 
@@ -131,7 +131,7 @@ namespace ObvoRa.DataModel.Models.Currencies
                 using (IUnitOfWork unitOfWork = _unitOfWorkFactory.GetConnectionForCurrentThread(true))
                 {
                     var currencyExchangeRateStorage = new CurrencyExchangeRateStorage(unitOfWork);
-                    _nearestQuarterExchangeRates[currency][quarterFirstDay] = currencyExchangeRateStorage.GetNearestValueForCurrency(quarterFirstDay, DataAccess.Entities.CurrencyExchangeRateSourceType.Nbp, currency);
+                    _nearestQuarterExchangeRates[currency][quarterFirstDay] = currencyExchangeRateStorage.GetNearestValueForCurrency(quarterFirstDay, DataAccess.Entities.CurrencyExchangeRateSourceType.QuarterWge, currency);
                 }
             }
 

@@ -175,7 +175,7 @@ namespace ObvoRa.DataModel.Trips.GroupTrips
                 // boundary or inside a gap.
                 if (IsInTrip(countryChange.StartTime))
                 {
-                    _tripItems.Add(AddTripItem(countryChange.StartTime, TripEventEnum.CityChanged, defaultCityName, activities,
+                    _tripItems.Add(AddTripItem(countryChange.StartTime, TripEventEnum.ChangeCountry, defaultCityName, activities,
                         newCountry,
                         useGeneratedToTransitData, isTemporaryTrip));
                     lastCountry = newCountry;
