@@ -470,7 +470,18 @@ namespace ObvoRa.DataAccess.Entities
             [LocalizedDescription(nameof(ContractTypeCivilLawAgreement), typeof(Resources))]
             CivilLawAgreement,
             [LocalizedDescription(nameof(ContractTypeSelfEmployment), typeof(Resources))]
-            SelfEmployment
+            SelfEmployment,
+            B2bNoLimits,
+            Part,
+            TransportAccurateDistance,
+            Stationary,
+            FixedRoute,
+            CivilLawAgreementCandP,
+            CivilLawAgreementWorkTask,
+            UmowaOProwadzenieDzialalnosci,
+            UpDataorder,
+            UpTradeDiploma,
+            UzNoTimesheet
         }
 
         /// <summary>
@@ -486,7 +497,12 @@ namespace ObvoRa.DataAccess.Entities
             [LocalizedDescription(nameof(SettlementTypeHour), typeof(Resources))]
             Hour,
             [LocalizedDescription(nameof(SettlementTypeForContract), typeof(Resources))]
-            ForContract
+            ForContract,
+            Accounting,
+            Ryczałt,
+            PerHour,
+            PerKm,
+            SickDaysAll
         }
 
         public enum FranceDriverQualificationsType
@@ -518,7 +534,15 @@ namespace ObvoRa.DataAccess.Entities
             [LocalizedDescription(nameof(TouristBusDriver), typeof(Resources))]
             TouristBusDriver = 7,
             [LocalizedDescription(nameof(BigBusDriver), typeof(Resources))]
-            BigBusDriver = 8
+            BigBusDriver = 8,
+            Driver_120M = 9,
+            Driver_128M = 10,
+            Driver_138M = 11,
+            Driver_150M = 12,
+            Driver_138V = 13,
+            Driver_140V = 14,
+            Driver_145V = 15,
+            Driver_150V = 16
         }
 
         public enum AustriaDriverQualificationsType
@@ -666,7 +690,9 @@ namespace ObvoRa.DataAccess.Entities
             [LocalizedDescription(nameof(AdditionTypeDay), typeof(Resources))]
             Day,
             [LocalizedDescription(nameof(AdditionTypeMonth), typeof(Resources))]
-            Month
+            Month,
+            EveryWorkDay,
+            NightShift
         }
 
         /// <summary>

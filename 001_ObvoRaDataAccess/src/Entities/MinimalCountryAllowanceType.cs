@@ -6,6 +6,14 @@ namespace ObvoRa.DataAccess.Entities
     public enum MinimalCountryAllowanceType
     {
         Day,
-        Month
+        Month,
+        Allowance,
+        AllowanceOnWorkInGermany,
+        BasicAllowance,
+        Daily,
+        /// <summary>
+        /// The calculators' name for the rows stored as 1 (Month), whose amount they divide by 30.
+        /// </summary>
+        PerWeek = Month
     }
 }

@@ -6,6 +6,9 @@ namespace ObvoRa.DataAccess.Entities
     public enum MinimalCountryRateType
     {
         Hour,
-        Month
+        Month,
+        AccomodationRate,
+        PerWeek,
+        PerKm
     }
 }

@@ -18,5 +18,8 @@ namespace ObvoRa.DataAccess.Entities
         KilometerRate,
         [LocalizedDescription(nameof(Resources.NettoRateTypeDayRateFromCalendar), typeof(Resources))]
         DayRateFromCalendar,
+        MixedRate,
+        WorkDayRate,
+        Gross
     }
 }

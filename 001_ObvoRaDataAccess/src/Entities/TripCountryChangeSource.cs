@@ -7,6 +7,7 @@ namespace ObvoRa.DataAccess.Entities
     {
         Trip,
         Gps,
+        Manual,
         ShiftCountryToBorderCountryInOtherCountryEAT
     }
 }

@@ -252,7 +252,8 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
                 {
                     //Пользователь не изменял данные дни вручную, или день был изменен в расписании, но пользователь выбрал перезить дни
                     if (existingDaysSettings[newDayType.DayDate].DayType == DriverDayType.None ||
-                        existingDaysSettings[newDayType.DayDate].TypeModificationSource == TimesheetDayChange.FromCalendar
+                        existingDaysSettings[newDayType.DayDate].TypeModificationSource == TimesheetDayChange.FromCalendar ||
+                        existingDaysSettings[newDayType.DayDate].TypeModificationSource == TimesheetDayChange.WholeMonthChanged
                     )
                     {
                         newDayType.DayType = existingDaysSettings[newDayType.DayDate].DayType;
@@ -283,7 +284,7 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
         }
 
         /// <summary>
-        /// A None schedule type counts as unmodified. A user edit on the schedule counts as a
+        /// An Unknoun schedule type counts as unmodified. A user edit on the schedule counts as a
         /// user change. Any other change counts as a calendar change.
         /// </summary>
         private TimesheetDayChange GetTypeModificationSource(TimesheetDaySchedule daySchedule)
