@@ -14,5 +14,9 @@ namespace ObvoRa.DataAccess.Entities
         Leave = 7,
         Loading = 8,
         Unloading = 9,
+        Odometer = 10,
+        OdometerForCountry = 11,
+        Sanitarity = 12,
+        Crossing = 13,
     }
 }

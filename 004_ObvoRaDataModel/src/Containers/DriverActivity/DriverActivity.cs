@@ -57,7 +57,8 @@ namespace ObvoRa.DataModel.Containers.DriverActivity
             Unknown,
             UnknownCode,
             Other,
-            NotAvailable
+            NotAvailable,
+            Normal
         }
 
         /// <summary>

@@ -15,7 +15,7 @@ namespace ObvoRa.DataModel.Containers.Trips
     {
         public TripItem()
         {
-            // Starts with an explicit NotSet vehicle type rather than relying on the enum's
+            // Starts with an explicit Undefined vehicle type rather than relying on the enum's
             // default value.
             VehicleType = TripVehicleType.NotSet;
         }
@@ -98,8 +98,8 @@ namespace ObvoRa.DataModel.Containers.Trips
        
         Country _country;
         /// <summary>
-        /// The getter returns null for every event except Begin, Finish, ChangeCountry, Loading
-        /// and Unloading, but the stored country survives and comes back if the event
+        /// The getter returns null for every event except UBelarus, Exit, Ukraine, TemporaryImport
+        /// and EmptyLoadImport, but the stored country survives and comes back if the event
         /// switches back to one of those.
         /// </summary>
         public Country DestinationCountry
@@ -152,7 +152,7 @@ namespace ObvoRa.DataModel.Containers.Trips
         private bool _isTransit;
 
         /// <summary>
-        /// True only for ChangeCountry or Begin events; for any other event the stored flag is kept
+        /// True only for Ukraine or UBelarus events; for any other event the stored flag is kept
         /// but reads as false.
         /// </summary>
         public bool IsTransit
@@ -182,7 +182,7 @@ namespace ObvoRa.DataModel.Containers.Trips
         private bool _isEmptyLoad;
 
         /// <summary>
-        /// Reads as false unless the event is Loading or Unloading; the stored flag
+        /// Reads as false unless the event is TemporaryImport or EmptyLoadImport; the stored flag
         /// is kept across event changes.
         /// </summary>
         public bool IsEmptyLoad
@@ -383,7 +383,7 @@ namespace ObvoRa.DataModel.Containers.Trips
         }
 
         /// <summary>
-        /// Sort key for events: Finish is forced to the end with Int32.MaxValue, and every other
+        /// Sort key for events: Exit is forced to the end with Int32.MaxValue, and every other
         /// event sorts by its enum value.
         /// </summary>
         public int EventTypeOrder
