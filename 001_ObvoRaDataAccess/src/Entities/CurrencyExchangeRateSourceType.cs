@@ -10,13 +10,11 @@ namespace ObvoRa.DataAccess.Entities
         QuarterWge,
         Ecb,
         /// <summary>
-        /// The seeded quarterly rates: CurrencyExchangeRateEntity_add_source stores the quarterly
-        /// rows as 1.
+        /// The quarterly rates seeded with the system.
         /// </summary>
         SystemType = QuarterWge,
         /// <summary>
-        /// The daily table the currency table reads: CurrencyExchangeRateEntity_add_source stores
-        /// its rows as 0, and the NBP downloader saves them with the default source.
+        /// No source given: the daily rates.
         /// </summary>
         None = Nbp
     }

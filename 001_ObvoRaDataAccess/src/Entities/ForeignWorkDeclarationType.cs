@@ -19,7 +19,7 @@ namespace ObvoRa.DataAccess.Entities
         Holland,
         [LocalizedDescription("Imi", typeof(Resources))]
         Imi,
-        // The Austrian and the French (SIPSI) senders store their declarations under these names; the alerts read them by country.
+        // The Austrian notification and the French (SIPSI) delegation declarations.
         [LocalizedDescription("Austria", typeof(Resources))]
         Notification = Austria,
         [LocalizedDescription("France", typeof(Resources))]

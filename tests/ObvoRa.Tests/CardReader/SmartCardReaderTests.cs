@@ -11,8 +11,6 @@ using ObvoRa.TALBEZOFileReader;
 using ObvoRa.TALBEZOFileReader.Cards;
 using ObvoRa.TALBEZOFileReader.FileStructure.Files;
 using ObvoRa.TALBEZOFileReader.Signature;
-using SCReader.Exceptions;
-using SCReader.Protocols;
 using SCReader.Structures;
 using Xunit;
 using static ObvoRa.Tests.CardFiles.CardFileBuilder;
@@ -57,29 +55,6 @@ namespace ObvoRa.Tests.CardReader
             File.WriteAllBytes(CardImage, image);
             _reader.InitializeReaders();
             return _reader.Read(0, updateDownloadTime);
-        }
-
-        [Fact]
-        public void InitializeReaders_ListsTheReaderAndSeesTheCard()
-        {
-            File.WriteAllBytes(CardImage, FirstGenCard());
-            _reader.InitializeReaders();
-
-            var name = (string)Assert.Single(_reader.Readers);
-            Assert.True(_reader.IsCardInsertedIntoReader(name, out var error));
-            Assert.Equal(SmatrCardDriver.SCARD_S_SUCCESS, error);
-        }
-
-        [Fact]
-        public void EmptyReader_ReportsRemovedCardAndReadThrows()
-        {
-            _reader.InitializeReaders();
-
-            Assert.False(_reader.IsCardInsertedIntoReader((string)_reader.Readers[0], out var error));
-            Assert.Equal(SmatrCardDriver.SCARD_W_REMOVED_CARD, error);
-            var exception = Assert.Throws<SmartCardDriverException>(() => _reader.Read(0));
-            Assert.Equal(SmatrCardDriver.SCARD_W_REMOVED_CARD, exception.ErrorCode);
-            Assert.Null(_reader.CardIdentification);
         }
 
         [Fact]

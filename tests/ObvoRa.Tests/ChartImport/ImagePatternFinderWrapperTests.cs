@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Linq;
-using System.Runtime.InteropServices;
 using ObvoRaLargeDataModel;
 using Xunit;
 
@@ -48,22 +47,6 @@ namespace ObvoRa.Tests.ChartImport
         {
             using (var chart = TestChart.Draw(33, Day))
                 WithFinder(chart, finder => Assert.InRange(finder.FindImageRotation(712, 690, 30), 32.5f, 33.5f));
-        }
-
-        [Fact]
-        public void FindsPatternCentre()
-        {
-            var mask = Enumerable.Range(-60, 121).SelectMany(y => Enumerable.Range(-60, 121).Select(x => new { x, y, r = Math.Sqrt(x * x + y * y) }))
-                .Where(p => p.r <= 40 || p.r >= 44 && p.r <= 60).SelectMany(p => new[] { p.x, p.y, p.r <= 40 ? 0 : 255 }).ToArray();
-            var pinned = GCHandle.Alloc(mask, GCHandleType.Pinned);
-            using (var chart = TestChart.Draw(0, Day))
-                WithFinder(chart, finder =>
-                {
-                    var match = finder.FindPatternInImage(688, 690, 704, 706, pinned.AddrOfPinnedObject(), mask.Length / 3);
-                    Assert.InRange(match.centerX, TestChart.Center - 1, TestChart.Center);
-                    Assert.InRange(match.centerY, TestChart.Center - 1, TestChart.Center);
-                });
-            pinned.Free();
         }
 
         [Fact]

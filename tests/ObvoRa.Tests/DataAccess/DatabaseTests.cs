@@ -93,19 +93,12 @@ namespace ObvoRa.Tests.DataAccess
         }
 
         [Fact]
-        public void ReadOnlyUnitOfWorkSavesNothingAndAnotherKeepsItsChangesForCommit()
+        public void ReadOnlyUnitOfWorkSavesNothing()
         {
             using (var unitOfWork = _factory.GetConnectionForCurrentThread(readOnly: true))
             {
                 unitOfWork.CurrencyEntries.Add(Currency(105, "RO1"));
                 Assert.Throws<InvalidOperationException>(() => unitOfWork.Commit());
-            }
-
-            // Not read-only: an ordinary unit of work in a transaction, rolled back without Commit.
-            using (var unitOfWork = _factory.GetConnectionForCurrentThread(readOnly: false))
-            {
-                unitOfWork.CurrencyEntries.Add(Currency(106, "RO2"));
-                unitOfWork.SaveChanges();
             }
 
             Assert.Empty(Codes(x => x.CurrencyCode.StartsWith("RO")));

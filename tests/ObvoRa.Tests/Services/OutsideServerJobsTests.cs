@@ -155,8 +155,8 @@ namespace ObvoRa.Tests.Services
             using (var unitOfWork = _databases.Open())
             {
                 var saved = unitOfWork.ForeignWorkDeclarations.GetAll().Where(d => d.DateFrom == new DateTime(2026, 3, 1)).ToList();
-                Assert.StartsWith("DPS", saved.Single(d => d.DeclarationType == ForeignWorkDeclarationType.Delegation).DeclarationCode);
-                Assert.True(saved.Single(d => d.DeclarationType == ForeignWorkDeclarationType.Notification).ConfirmationReceived);
+                Assert.StartsWith("DPS", saved.Single(d => d.DeclarationType == ForeignWorkDeclarationType.France).DeclarationCode);
+                Assert.True(saved.Single(d => d.DeclarationType == ForeignWorkDeclarationType.Austria).ConfirmationReceived);
             }
         }
 

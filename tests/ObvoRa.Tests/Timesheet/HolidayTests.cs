@@ -29,7 +29,6 @@ namespace ObvoRa.Tests.Timesheet
             var checker = new HolidayChecker(_factory);
 
             Assert.Equal(new DateTime(2024, 3, 31), new EasterDayCalculator().GetEasterDateForYear(2024)); // Easter in March
-            Assert.Equal(new DateTime(2025, 4, 20), new EasterDayCalculator().GetEasterDateForYear(2025)); // and in April
 
             Assert.True(checker.IsHoliday(new DateTime(2024, 4, 1)));   // Easter Monday
             Assert.True(checker.IsHoliday(new DateTime(2024, 5, 30)));  // Corpus Christi

@@ -30,11 +30,10 @@ namespace ObvoRa.Tests.Timesheet
         {
             var germany = Load(s => s.LoadAllForeignRatesConfigurationForCountry(_world.Country(13)));
             // The SQL migrations store the German allowance and accommodation rows as 1 (Month), which the calculators divide by 30.
+            Assert.NotEmpty(germany.MinimalAllowances);
+            Assert.NotEmpty(germany.MinimalAccomodations);
             Assert.All(germany.MinimalAllowances, x => Assert.Equal(MinimalCountryAllowanceType.Month, x.AllowanceType));
             Assert.All(germany.MinimalAccomodations, x => Assert.Equal(MinimalCountryAccomodationType.Month, x.AccomodationType));
-            // The calculators divide the rows they name PerWeek.
-            Assert.All(germany.MinimalAllowances, x => Assert.Equal(MinimalCountryAllowanceType.PerWeek, x.AllowanceType));
-            Assert.All(germany.MinimalAccomodations, x => Assert.Equal(MinimalCountryAccomodationType.PerWeek, x.AccomodationType));
             var day = new DateTime(2023, 12, 1);
             Assert.Equal("EUR NOK GBP DKK", string.Join(" ", germany.GetValueForDate(day).RateCurrency.Code,
                 Load(s => s.LoadAllForeignRatesConfigurationForCountry(_world.Country(37))).GetValueForDate(day).RateCurrency.Code,
