@@ -57,14 +57,10 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventAmounts
         /// </summary>
         protected virtual decimal CalculateAmount()
         {
-            if (_calculationUnit == TimesheetAmountCalculationUnitType.Fixed)
+            // An Amount is one sum for the period (basis, bonus, reward), so Duration is ignored too.
+            if (_calculationUnit == TimesheetAmountCalculationUnitType.Fixed || _calculationUnit == TimesheetAmountCalculationUnitType.Amount)
             {
                 // Rounding is AwayFromZero, so 10.005 becomes 10.01, not the banker's 10.00.
-                return Math.Round(_rates.RatesSum, 2, MidpointRounding.AwayFromZero);
-            }
-            if (_calculationUnit == TimesheetAmountCalculationUnitType.Amount)
-            {
-                // An Amount is one sum for the period (basis, bonus, reward), so Duration is ignored.
                 return Math.Round(_rates.RatesSum, 2, MidpointRounding.AwayFromZero);
             }
             if (_calculationUnit == TimesheetAmountCalculationUnitType.Days || _calculationUnit == TimesheetAmountCalculationUnitType.Items)
