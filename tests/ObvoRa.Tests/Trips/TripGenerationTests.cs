@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using ObvoRa.DataAccess.Entities;
+using ObvoRa.DataModel.Configurations;
 using ObvoRa.DataModel.Containers.DriverActivity;
 using ObvoRa.DataModel.Trips.GroupTrips;
 using ObvoRa.Tests.DataAccess;
@@ -34,6 +35,20 @@ namespace ObvoRa.Tests.Trips
             // The whole month is one trip; its destination is the first foreign country (Germany), whose rate counts all 78 h abroad.
             var trip = Assert.Single(_world.TripsCreator(new DateTime(2023, 6, 2)).Create(driver, items, new DateTime(2023, 7, 1)));
             Assert.Equal(new[] { "PL 27 1215.00", "DE 3 1/3 734.99" }, trip.TripParts.Select(x => $"{x.Country.Code} {x.PartSize} {x.HomelandCurrencyRate}"));
+        }
+
+        [Fact]
+        public void ManualRestLongerThanTheLimitSplitsTheTrip()
+        {
+            var driver = _world.NewDriver("Odpoczynek");
+            _world.AddActivities(driver, (At(5, 6), At(5, 12), 3, 40, false), (At(5, 12), At(5, 20), 3, 13, false), (At(5, 20), At(8, 8), 0, 0, true), (At(8, 8), At(8, 18), 3, 13, false), (At(8, 18), At(8, 22), 3, 40, false));
+            var skipManualEntries = _world.Models.Create<SkipManualEntrisOnAutoTripsConfiguration, ConfigurationName>();
+            skipManualEntries.Value = true;
+
+            var items = new MobilityPackageTripGenerator(_world.Factory, _world.Models, _world.Activities, _world.Places).Run(new DateTime(2023, 6, 1), driver, false);
+            skipManualEntries.Value = false;
+            // The 60 h manual rest is over the default limit of 45 h: the trip ends at its start and a new one begins at its end.
+            Assert.Equal(new[] { "Begin 05-31 22 PL", "ChangeCountry 06-05 06 PL", "ChangeCountry 06-05 12 DE", "Finish 06-05 20 DE", "Begin 06-08 08 DE", "ChangeCountry 06-08 18 PL", "Finish 06-30 21 PL" }, items.Select(x => $"{x.TripEvent} {x.EventDate:MM-dd HH} {x.DestinationCountry.Code}"));
         }
 
         [Fact]

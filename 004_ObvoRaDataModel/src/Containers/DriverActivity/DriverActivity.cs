@@ -57,8 +57,7 @@ namespace ObvoRa.DataModel.Containers.DriverActivity
             Unknown,
             UnknownCode,
             Other,
-            NotAvailable,
-            Normal
+            NotAvailable
         }
 
         /// <summary>

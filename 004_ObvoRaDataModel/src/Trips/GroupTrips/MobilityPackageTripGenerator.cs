@@ -329,7 +329,7 @@ namespace ObvoRa.DataModel.Trips.GroupTrips
 
         /// <summary>
         /// Walks backwards from the given local time, over free days and days without a contract,
-        /// to the last working moment. Normal and NoData activities are stepped over backwards.
+        /// to the last working moment. Rest and NoData activities are stepped over backwards.
         /// Returns null when the month start is reached.
         /// </summary>
         private DateTime? FindFirstDayBeforeLeave(Driver driver, DateTime dayEndTime, List<DriverActivity> activities)
@@ -366,7 +366,7 @@ namespace ObvoRa.DataModel.Trips.GroupTrips
                 {
                     var lastActivity = activities[startActivityIndex];
 
-                    if ((lastActivity.Type != DriverActivity.ActivityTypes.NoData) && (lastActivity.Type != DriverActivity.ActivityTypes.Normal))
+                    if ((lastActivity.Type != DriverActivity.ActivityTypes.NoData) && (lastActivity.Type != DriverActivity.ActivityTypes.Rest))
                         return dayToCheck;
 
                     // Stepping to the activity start moves the outer loop backwards through the
@@ -418,7 +418,7 @@ namespace ObvoRa.DataModel.Trips.GroupTrips
                 {
                     var lastActivity = activities[startIndex];
 
-                    if ((lastActivity.Type != DriverActivity.ActivityTypes.NoData) && (lastActivity.Type != DriverActivity.ActivityTypes.Normal))
+                    if ((lastActivity.Type != DriverActivity.ActivityTypes.NoData) && (lastActivity.Type != DriverActivity.ActivityTypes.Rest))
                         return dayToCheck;
 
                     dayToCheck = lastActivity.EndTime.ConvertToLocalTime();
@@ -439,13 +439,13 @@ namespace ObvoRa.DataModel.Trips.GroupTrips
             var minimalNoDataDuration = _modelCreator.Create<MaxNoDataOnAutoTripsConfiguration, ConfigurationName>().Value;
             var manualEntries = new List<DriverActivity>();
 
-            // Only Normal-type manual entries count. The "greater than" comparison means an entry
+            // Only Rest-type manual entries count. The "greater than" comparison means an entry
             // exactly at the limit does not split the trip, while the begin/end trimming uses
             // "greater or equal".
             if (_modelCreator.Create<SkipManualEntrisOnAutoTripsConfiguration, ConfigurationName>().Value)
                 manualEntries.AddRange(activities.Where(x =>
                     x.ManualEntry &&
-                    x.Type == DriverActivity.ActivityTypes.Normal
+                    x.Type == DriverActivity.ActivityTypes.Rest
                     && x.StartTime > startDateInUtc && x.EndTime < endDateInUtc &&
                     x.Duration > new TimeSpan(minimalRestDuration, 0, 0)).ToList());
 
