@@ -690,9 +690,7 @@ namespace ObvoRa.DataAccess.Entities
             [LocalizedDescription(nameof(AdditionTypeDay), typeof(Resources))]
             Day,
             [LocalizedDescription(nameof(AdditionTypeMonth), typeof(Resources))]
-            Month,
-            EveryWorkDay,
-            NightShift
+            Month
         }
 
         /// <summary>

@@ -258,11 +258,51 @@ namespace ObvoRa.Tests.Timesheet
             // A for-contract month rate is shared by working days like any other; only SickDaysAll keeps it whole.
             Assert.Equal(2142.86m, new ObvoRa.DataModel.Timesheet.Amounts.TimesheetMonthPaymentRate(3000m, 21, 15, DriverContractEntity.SettlementType.ForContract).PeriodRate);
             Assert.Equal(3000m, new ObvoRa.DataModel.Timesheet.Amounts.TimesheetMonthPaymentRate(3000m, 21, 15, DriverContractEntity.SettlementType.SickDaysAll).PeriodRate);
-            // Hour settlement divides the period amount by its hours; only PerKm takes the rate as it is.
-            Assert.Equal(6.25m, new ObvoRa.DataModel.Timesheet.Amounts.TimesheetHourRate(1000m, TimeSpan.FromHours(160), DriverContractEntity.SettlementType.Hour).HourRate);
+            // Month settlement divides the period amount by its hours; only Hour takes the rate as it is.
+            Assert.Equal(6.25m, new ObvoRa.DataModel.Timesheet.Amounts.TimesheetHourRate(1000m, TimeSpan.FromHours(160), DriverContractEntity.SettlementType.Month).HourRate);
             // A W day set from the calendar is not a user-modified free day; one set by the user is.
             Assert.False(new TimesheetDaySettings { DayType = DriverDayType.W, TypeModificationSource = TimesheetDayChange.FromCalendar }.IsUserModifiedFreeDay);
             Assert.True(new TimesheetDaySettings { DayType = DriverDayType.W, TypeModificationSource = TimesheetDayChange.ByUser }.IsUserModifiedFreeDay);
+        }
+
+        [Fact]
+        public void HourSettlementPaysTheContractRateForEachPlannedHour()
+        {
+            // March 2024 (168 h) at 30 zł an hour: no month pay, and the basis is 168 h x 30.
+            var contract = Contract();
+            contract.Settlement = DriverContractEntity.SettlementType.Hour;
+            contract.ContractRate = 30m;
+            var driver = StoreDriver(contract);
+            var configuration = _creator.Create<TimesheetDriverConfigurationModel>().Configuration;
+            var timesheet = new TimesheetLoader(_factory, _creator, driver, _creator.Create<TimesheetSettlementPeriodConfigurationModel>().SettlementPeriodConfiguration).Load(March);
+            var activities = _container.Resolve<IActivitiesLoader>().LoadActivities(driver, March, March.AddMonths(1));
+            var generator = Generator(driver);
+            Assert.Contains("no key", Record.Exception(() => generator.PrepareTimesheetData(timesheet, activities, configuration)).Message);
+            Assert.Contains("no key", Record.Exception(() => generator.CalculateAmounts(timesheet, activities, configuration)).Message);
+
+            var amounts = timesheet.ActiveTimesheetPart.PartAmounts.Single();
+            Assert.Equal(0m, amounts.PeriodRate.PeriodRate);
+            Assert.Equal(30m, amounts.PeriodHourRate.HourRate);
+            Assert.Equal(5040.00m, amounts.AmountBasis.Amount);
+        }
+
+        [Fact]
+        public void DailyLaundryAdditionIsPaidForEachWorkingDay()
+        {
+            // March 2024 has 21 working days: 5 zł a day makes 105 zł.
+            var contract = Contract();
+            contract.IsAdditionForLaundryEnabled = true;
+            contract.AdditionForLaundry = 5m;
+            contract.AdditionForLaundryType = DriverContractEntity.AdditionType.Day;
+            var driver = StoreDriver(contract);
+            var configuration = _creator.Create<TimesheetDriverConfigurationModel>().Configuration;
+            var timesheet = new TimesheetLoader(_factory, _creator, driver, _creator.Create<TimesheetSettlementPeriodConfigurationModel>().SettlementPeriodConfiguration).Load(March);
+            var activities = _container.Resolve<IActivitiesLoader>().LoadActivities(driver, March, March.AddMonths(1));
+            Assert.Contains("no key", Record.Exception(() => Generator(driver).PrepareTimesheetData(timesheet, activities, configuration)).Message);
+
+            // The addition is the chain's last step, past the licence gate, so it is run here.
+            new ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions.TimesheetAdditionDeductionCalculator(new DriverContractReaderModel(_factory, driver)).Process(timesheet, configuration, activities);
+            Assert.Equal(105.00m, timesheet.ActiveTimesheetPart.AdditionAmount);
         }
 
         [Fact]

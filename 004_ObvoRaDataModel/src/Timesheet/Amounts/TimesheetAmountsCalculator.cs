@@ -480,7 +480,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
 
                 foreach (TimesheetAmounts amounts in partModel.PartAmounts)
                 {
-                    if (amounts.Contract.Type.IsCivilLawAgreementOrSelfEmployment() || amounts.Contract.Settlement == DataAccess.Entities.DriverContractEntity.SettlementType.Ryczałt)
+                    if (amounts.Contract.Type.IsCivilLawAgreementOrSelfEmployment() || amounts.Contract.Settlement == DataAccess.Entities.DriverContractEntity.SettlementType.Hour)
                         continue;
 
                     sickDayAmounts += amounts.Deductions.Where(deduction => TimesheetSickLeaveDayRateCalculator.IsSickDayType(deduction.DayType))
@@ -760,7 +760,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
             SetMinimalAmount(periodAmounts, monthWorkingDays, periodWorkingDays, workingHours, workingHoursFromActualSchedule,
                 GetSickDaysInPeriod(periodStartDate, periodEndDate, timesheetPart.TimesheetPartDays));
 
-            if (activeContract.Settlement == DataAccess.Entities.DriverContractEntity.SettlementType.Ryczałt)
+            if (activeContract.Settlement == DataAccess.Entities.DriverContractEntity.SettlementType.Hour)
             {
                 periodAmounts.PeriodRate = new TimesheetMonthPaymentRate(0.0M, monthWorkingDays, periodWorkingDays, activeContract.Settlement);
 

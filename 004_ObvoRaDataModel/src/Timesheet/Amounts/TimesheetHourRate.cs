@@ -30,9 +30,9 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
         }
 
         public TimesheetHourRate(decimal periodRate, TimeSpan periodHours, DriverContractEntity.SettlementType rateType =
-            DriverContractEntity.SettlementType.PerHour)
+            DriverContractEntity.SettlementType.Month)
         {
-            if (rateType == DriverContractEntity.SettlementType.PerKm)
+            if (rateType == DriverContractEntity.SettlementType.Hour)
             {
                 _periodAmount = Math.Round(periodRate * (decimal)_periodHours.TotalMinutes * 60.0M, 2,
                     MidpointRounding.AwayFromZero);

@@ -34,9 +34,9 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
             if (!driverContractModels.Any()) return;
             // For a per-workday laundry addition, only the first matching contract counts, reduced
             // over the whole month.
-            if (driverContractModels.Any(x => x.IsAdditionForLaundryEnabled && x.AdditionForLaundryType == DataAccess.Entities.DriverContractEntity.AdditionType.EveryWorkDay))
+            if (driverContractModels.Any(x => x.IsAdditionForLaundryEnabled && x.AdditionForLaundryType == DataAccess.Entities.DriverContractEntity.AdditionType.Month))
             {
-                var driverContractModel = driverContractModels.First(x => x.IsAdditionForLaundryEnabled && x.AdditionForLaundryType == DataAccess.Entities.DriverContractEntity.AdditionType.EveryWorkDay);
+                var driverContractModel = driverContractModels.First(x => x.IsAdditionForLaundryEnabled && x.AdditionForLaundryType == DataAccess.Entities.DriverContractEntity.AdditionType.Month);
                 TimesheetDeductionReducer reducer = new TimesheetDeductionReducer(configuration);
                 timesheetPart.AdditionAmount = reducer.GetReducedDeductionForContract(driverContractModel.AdditionForLaundry, timesheetPart.MonthFirstDay, timesheetPart.MonthFirstDay.ToMonthLastDay(), timesheetPart, driverContractModel);
             }
@@ -58,7 +58,7 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
             // month total grows by 10.00.
             if (dayData.DayType.IsWorkingDayType() || dayData.DayType.IsDayWithReturnedOverhours())
             {
-                if (driverContractModel.IsAdditionForLaundryEnabled && driverContractModel.AdditionForLaundryType == DataAccess.Entities.DriverContractEntity.AdditionType.NightShift)
+                if (driverContractModel.IsAdditionForLaundryEnabled && driverContractModel.AdditionForLaundryType == DataAccess.Entities.DriverContractEntity.AdditionType.Day)
                     timesheetPart.AdditionAmount = (timesheetPart.AdditionAmount ?? 0.0m) + driverContractModel.AdditionForLaundry;
             }
         }
