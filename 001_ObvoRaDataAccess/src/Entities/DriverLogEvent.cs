@@ -11,7 +11,6 @@ namespace ObvoRa.DataAccess.Entities
         Activeness,
         Timesheet,
         BusinessTrip,
-        Printout,
-        NoBase
+        Printout
     }
 }

@@ -132,23 +132,7 @@ namespace ObvoRa.DataAccess.Entities
         OvertimeSundayAndHolidayNightWork,
         Premia,
         OnDemand,
-        SundayAdditionalPayment,
-        WeekDutyAllowance,
-        WeekendDutyAllowance,
-        OvertimeWeekdaysPayment,
-        OvertimeWeekendsPayment,
-        OvertimeSaturdayPayment,
-        OvertimeSundayPayment,
-        OvertimeWorkWeekdays,
-        OvertimeWorkWeekends,
-        OverPlanHoliday,
-        LumpSumDepartureAndArrival,
-        LumpSumDutyOnDepartureAndArrivalDay,
-        LumpSumMidtripDutyAll,
-        LumpSumOverhoursAll,
-        LumpSumOverhoursDepartureAndArrival,
-        LumpSumOverhoursMidtrip,
-        AdditionFromDoubleBonusComponent
+        SundayAdditionalPayment
     }
     #endregion Public
 }

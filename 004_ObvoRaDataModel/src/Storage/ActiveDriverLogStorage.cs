@@ -34,7 +34,7 @@ namespace ObvoRa.DataModel.Storage
 
             // Every event other than NoBase is always stored. A NoBase entry is stored only when
             // it changes the driver's IsActive or IsPro state for that period.
-            if (activeDriverLog.Event != DriverLogEvent.NoBase)
+            if (activeDriverLog.Event != DriverLogEvent.Activeness)
             {
                 var entity = activeDriverLog.ConvertToEntity();
                 _unitOfWork.ActiveDriverLogs.Add(entity);

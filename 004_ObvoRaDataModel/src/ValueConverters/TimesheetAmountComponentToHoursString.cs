@@ -28,7 +28,7 @@ namespace ObvoRa.DataModel.ValueConverters
                 return $"{amountComponent.Duration.Days} szt.";
             }
 
-            if (amountComponent.CalculationUnit != TimesheetAmountCalculationUnitType.Minutes)
+            if (amountComponent.CalculationUnit != TimesheetAmountCalculationUnitType.Hours)
             {
                 return string.Empty;
             }

@@ -419,7 +419,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
             List<TimesheetAdditionForLeaveComponent> results = new List<TimesheetAdditionForLeaveComponent>();
             foreach (TimesheetAmountComponentBase component in timesheetPart.PartAmounts.SelectMany(x => x.AdditionalAmounts))
             {
-                if (component.AmountComponentType == ObvoRa.DataAccess.Entities.TimesheetAmountComponentType.AdditionFromDoubleBonusComponent)
+                if (component.AmountComponentType == ObvoRa.DataAccess.Entities.TimesheetAmountComponentType.AdditionForLeaveComponent)
                 {
                     results.Add(component as TimesheetAdditionForLeaveComponent);
                 }

@@ -151,8 +151,8 @@ namespace ObvoRa.DataModel.Timesheet.Amounts {
                  amounts.AdditionalBonusesSum;
         BonusEu += GetDecimalForComponent(amounts.AdditionalAmounts, Entities.TimesheetAmountComponentType.EuWork) +
                    GetDecimalForComponent(amounts.AdditionalAmounts, Entities.TimesheetAmountComponentType.SundayAdditionalPayment);
-        Duty += GetDecimalForComponent(amounts.AdditionalAmounts, Entities.TimesheetAmountComponentType.WeekDutyAllowance) +
-                GetDecimalForComponent(amounts.AdditionalAmounts, Entities.TimesheetAmountComponentType.WeekendDutyAllowance);
+        Duty += GetDecimalForComponent(amounts.AdditionalAmounts, Entities.TimesheetAmountComponentType.Duty50) +
+                GetDecimalForComponent(amounts.AdditionalAmounts, Entities.TimesheetAmountComponentType.Duty100);
 
         NightWork += GetDecimalForComponent(amounts.AdditionalAmounts, Entities.TimesheetAmountComponentType.NightWork) +
                      GetDecimalForComponent(amounts.AdditionalAmountsNotIncludedInMinimalPayment, Entities.TimesheetAmountComponentType.NightWork);
@@ -161,14 +161,14 @@ namespace ObvoRa.DataModel.Timesheet.Amounts {
 
         OverPlanWork += GetDecimalForComponent(amounts.AdditionalAmountsNotIncludedInMinimalPayment, Entities.TimesheetAmountComponentType.OverPlanPayment);
 
-        OvertimeWork += GetDecimalForComponent(amounts.AdditionalAmountsNotIncludedInMinimalPayment, Entities.TimesheetAmountComponentType.OvertimeWeekdaysPayment) +
-                        GetDecimalForComponent(amounts.AdditionalAmountsNotIncludedInMinimalPayment, Entities.TimesheetAmountComponentType.OvertimeWeekendsPayment) +
-                        GetDecimalForComponent(amounts.AdditionalAmountsNotIncludedInMinimalPayment, Entities.TimesheetAmountComponentType.OvertimeSaturdayPayment) +
-                        GetDecimalForComponent(amounts.AdditionalAmountsNotIncludedInMinimalPayment, Entities.TimesheetAmountComponentType.OvertimeSundayPayment) +
-                        GetDecimalForComponent(amounts.AdditionalAmountsNotIncludedInMinimalPayment, Entities.TimesheetAmountComponentType.OvertimeWorkWeekdays) +
-                        GetDecimalForComponent(amounts.AdditionalAmountsNotIncludedInMinimalPayment, Entities.TimesheetAmountComponentType.OvertimeWorkWeekends) +
+        OvertimeWork += GetDecimalForComponent(amounts.AdditionalAmountsNotIncludedInMinimalPayment, Entities.TimesheetAmountComponentType.Overtime50WithAddition) +
+                        GetDecimalForComponent(amounts.AdditionalAmountsNotIncludedInMinimalPayment, Entities.TimesheetAmountComponentType.Overtime100WithAddition) +
+                        GetDecimalForComponent(amounts.AdditionalAmountsNotIncludedInMinimalPayment, Entities.TimesheetAmountComponentType.Overtime50) +
+                        GetDecimalForComponent(amounts.AdditionalAmountsNotIncludedInMinimalPayment, Entities.TimesheetAmountComponentType.Overtime100) +
+                        GetDecimalForComponent(amounts.AdditionalAmountsNotIncludedInMinimalPayment, Entities.TimesheetAmountComponentType.AdditionForOvertime50) +
+                        GetDecimalForComponent(amounts.AdditionalAmountsNotIncludedInMinimalPayment, Entities.TimesheetAmountComponentType.AdditionForOvertime100) +
                         amounts.UnsettledAmountsFromPreviousMonths.GetAllEventAmounts().Sum(x => x.Amount);
-        WeekOverhours += GetDecimalForComponent(amounts.AdditionalAmountsForSettlementPeriod, Entities.TimesheetAmountComponentType.OverPlanHoliday);
+        WeekOverhours += GetDecimalForComponent(amounts.AdditionalAmountsForSettlementPeriod, Entities.TimesheetAmountComponentType.WeekOvertime);
         HolidayWork += GetDecimalForComponent(amounts.AdditionalAmountsForSettlementPeriod, Entities.TimesheetAmountComponentType.SundayOrHolidayWork);
         LumpSum += amounts.LumpSumAmounts.GetAllEventAmounts().Sum(x => x.Amount);
         Summary += amounts.AmountToPay;

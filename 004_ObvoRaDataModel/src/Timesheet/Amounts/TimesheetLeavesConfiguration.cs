@@ -259,7 +259,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
             // Duty pay combines both duty component types.
             if (ComponentType == TimesheetLeavesComponentType.DutyAmount)
             {
-                return new List<TimesheetAmountComponentType>() { TimesheetAmountComponentType.Duty1, TimesheetAmountComponentType.Duty2 };
+                return new List<TimesheetAmountComponentType>() { TimesheetAmountComponentType.Duty50, TimesheetAmountComponentType.Duty100 };
             }
             if (ComponentType == TimesheetLeavesComponentType.NightWorkAmount)
             {

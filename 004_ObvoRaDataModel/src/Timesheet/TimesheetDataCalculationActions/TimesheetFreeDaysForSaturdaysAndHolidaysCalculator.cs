@@ -131,7 +131,7 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
             // it; a type changed since then is left alone.
             if (returnedDaySettings.DayType == GetReturnedDayType(holidayDate, configuration, _unitOfWorkFactory))
             {
-                returnedDaySettings.TypeModificationSource = TimesheetDayChange.Auto;
+                returnedDaySettings.TypeModificationSource = TimesheetDayChange.None;
                 dayTypesCalculator.SetDayType(returnedDaySettings, returnedDayPart, configuration);
             }
 

@@ -106,9 +106,9 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventAmounts
                 result.Add(typeof(TimesheetWeekOvertimeAmountComponent));
                 result.Add(typeof(TimesheetSundayOrHolidayWorkAmountComponent));
             } 
-            else if (lumpSum.AmountComponentType == TimesheetAmountComponentType.LumpSumDepartureAndArrival
-              || lumpSum.AmountComponentType == TimesheetAmountComponentType.LumpSumDutyOnDepartureAndArrivalDay
-              || lumpSum.AmountComponentType == TimesheetAmountComponentType.LumpSumMidtripDutyAll)
+            else if (lumpSum.AmountComponentType == TimesheetAmountComponentType.LumpSumDuty
+              || lumpSum.AmountComponentType == TimesheetAmountComponentType.LumpSumDuty50
+              || lumpSum.AmountComponentType == TimesheetAmountComponentType.LumpSumDuty100)
             {
                 result.Add(typeof(TimesheetDuty100AmountComponent));
                 result.Add(typeof(TimesheetDuty50AmountComponent));
@@ -117,9 +117,9 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventAmounts
             {
                 result.Add(typeof(TimesheetNightHoursWorkAmountComponent));
             }
-            else if (lumpSum.AmountComponentType == TimesheetAmountComponentType.LumpSumOverhoursAll
-             || lumpSum.AmountComponentType == TimesheetAmountComponentType.LumpSumOverhoursDepartureAndArrival
-             || lumpSum.AmountComponentType == TimesheetAmountComponentType.LumpSumOverhoursMidtrip)
+            else if (lumpSum.AmountComponentType == TimesheetAmountComponentType.LumpSumOvertime
+             || lumpSum.AmountComponentType == TimesheetAmountComponentType.LumpSumOvertime50
+             || lumpSum.AmountComponentType == TimesheetAmountComponentType.LumpSumOvertime100)
             {
                 result.Add(typeof(TimesheetOverPlanAmountComponent));
                 result.Add(typeof(TimesheetOvertime100WithAdditionAmountComponent));
