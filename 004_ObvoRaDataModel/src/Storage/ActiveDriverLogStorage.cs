@@ -32,7 +32,7 @@ namespace ObvoRa.DataModel.Storage
                 activeDriverLog.UtcModifiedAt = DateTime.UtcNow;
             }
 
-            // Every event other than NoBase is always stored. A NoBase entry is stored only when
+            // Every event other than Activeness is always stored. An Activeness entry is stored only when
             // it changes the driver's IsActive or IsPro state for that period.
             if (activeDriverLog.Event != DriverLogEvent.Activeness)
             {

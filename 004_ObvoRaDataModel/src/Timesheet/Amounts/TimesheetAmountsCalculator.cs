@@ -370,7 +370,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
 
             foreach (TimesheetPartModel timesheetPart in GetPartsToCalculate(timesheet, timesheetConfigurationModel.Configuration))
             {
-                // Only components of type AdditionFromDoubleBonusComponent are picked up here.
+                // Only components of type AdditionForLeaveComponent are picked up here.
                 List<TimesheetAdditionForLeaveComponent> tempAdditionalLeaves = GetLeavesFromTimesheetPart(timesheetPart);
 
                 List<TimesheetAdditionForLeaveComponent> newCalculatedLeaves = calculatedLeaves.ContainsKey(timesheetPart.MonthFirstDay) ?

@@ -32,7 +32,7 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
             timesheetPart.DeductionAmount = 0.0m;
             var driverContractModels = _contractReaderModel.FindActiveContracts(timesheetPart.MonthFirstDay, timesheetPart.MonthFirstDay.ToMonthLastDay());
             if (!driverContractModels.Any()) return;
-            // For a per-workday laundry addition, only the first matching contract counts, reduced
+            // For a monthly laundry addition, only the first matching contract counts, reduced
             // over the whole month.
             if (driverContractModels.Any(x => x.IsAdditionForLaundryEnabled && x.AdditionForLaundryType == DataAccess.Entities.DriverContractEntity.AdditionType.Month))
             {
@@ -53,7 +53,7 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
         {
             var driverContractModel = _contractReaderModel.FindActiveContract(dayData.DayDate);
             if (driverContractModel == null) return;
-            // The night-shift laundry addition is added once per working day or returned-overtime
+            // The daily laundry addition is added once per working day or returned-overtime
             // day, using the contract active on that day. With two such days at 5.00 each, the
             // month total grows by 10.00.
             if (dayData.DayType.IsWorkingDayType() || dayData.DayType.IsDayWithReturnedOverhours())
