@@ -370,7 +370,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
 
             foreach (TimesheetPartModel timesheetPart in GetPartsToCalculate(timesheet, timesheetConfigurationModel.Configuration))
             {
-                // Only components of type AdditionFromDoubleBonusComponent are picked up here.
+                // Only components of type AdditionForLeaveComponent are picked up here.
                 List<TimesheetAdditionForLeaveComponent> tempAdditionalLeaves = GetLeavesFromTimesheetPart(timesheetPart);
 
                 List<TimesheetAdditionForLeaveComponent> newCalculatedLeaves = calculatedLeaves.ContainsKey(timesheetPart.MonthFirstDay) ?
@@ -419,7 +419,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
             List<TimesheetAdditionForLeaveComponent> results = new List<TimesheetAdditionForLeaveComponent>();
             foreach (TimesheetAmountComponentBase component in timesheetPart.PartAmounts.SelectMany(x => x.AdditionalAmounts))
             {
-                if (component.AmountComponentType == ObvoRa.DataAccess.Entities.TimesheetAmountComponentType.AdditionFromDoubleBonusComponent)
+                if (component.AmountComponentType == ObvoRa.DataAccess.Entities.TimesheetAmountComponentType.AdditionForLeaveComponent)
                 {
                     results.Add(component as TimesheetAdditionForLeaveComponent);
                 }
@@ -480,7 +480,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
 
                 foreach (TimesheetAmounts amounts in partModel.PartAmounts)
                 {
-                    if (amounts.Contract.Type.IsCivilLawAgreementOrSelfEmployment() || amounts.Contract.Settlement == DataAccess.Entities.DriverContractEntity.SettlementType.Ryczałt)
+                    if (amounts.Contract.Type.IsCivilLawAgreementOrSelfEmployment() || amounts.Contract.Settlement == DataAccess.Entities.DriverContractEntity.SettlementType.Hour)
                         continue;
 
                     sickDayAmounts += amounts.Deductions.Where(deduction => TimesheetSickLeaveDayRateCalculator.IsSickDayType(deduction.DayType))
@@ -760,7 +760,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
             SetMinimalAmount(periodAmounts, monthWorkingDays, periodWorkingDays, workingHours, workingHoursFromActualSchedule,
                 GetSickDaysInPeriod(periodStartDate, periodEndDate, timesheetPart.TimesheetPartDays));
 
-            if (activeContract.Settlement == DataAccess.Entities.DriverContractEntity.SettlementType.Ryczałt)
+            if (activeContract.Settlement == DataAccess.Entities.DriverContractEntity.SettlementType.Hour)
             {
                 periodAmounts.PeriodRate = new TimesheetMonthPaymentRate(0.0M, monthWorkingDays, periodWorkingDays, activeContract.Settlement);
 
