@@ -534,15 +534,7 @@ namespace ObvoRa.DataAccess.Entities
             [LocalizedDescription(nameof(TouristBusDriver), typeof(Resources))]
             TouristBusDriver = 7,
             [LocalizedDescription(nameof(BigBusDriver), typeof(Resources))]
-            BigBusDriver = 8,
-            Driver_120M = 9,
-            Driver_128M = 10,
-            Driver_138M = 11,
-            Driver_150M = 12,
-            Driver_138V = 13,
-            Driver_140V = 14,
-            Driver_145V = 15,
-            Driver_150V = 16
+            BigBusDriver = 8
         }
 
         public enum AustriaDriverQualificationsType

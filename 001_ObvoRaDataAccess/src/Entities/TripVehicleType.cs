@@ -34,10 +34,6 @@ namespace ObvoRa.DataAccess.Entities
         /// <summary>
         /// MiniBus vehicle
         /// </summary>
-        MiniBus,
-        Tractor,
-        Semitrailer,
-        TractorWithSemitrailer,
-        Nou
+        MiniBus
     }
 }

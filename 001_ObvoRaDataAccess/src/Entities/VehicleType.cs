@@ -16,8 +16,5 @@ namespace ObvoRa.DataAccess.Entities
         Bus,
         [LocalizedDescription("VehicleTypeMiniBus", typeof(Resources))]
         MiniBus,
-        Tractor,
-        Semitrailer,
-        TractorWithSemitrailer,
     }
 }

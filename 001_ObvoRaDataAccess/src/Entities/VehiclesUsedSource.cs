@@ -7,8 +7,6 @@ namespace ObvoRa.DataAccess.Entities
     {
         Card,
         TachographChartInLocal,
-        TachographChartInUtc,
-        Hole,
-        TachoGraph
+        TachographChartInUtc
     }
 }

@@ -103,15 +103,15 @@ namespace ObvoRa.DataModel.Extensions
         {
             switch (type)
             {
-                case VehicleType.Tractor:
-                    return TripVehicleType.Tractor;
-                case VehicleType.Semitrailer:
-                    return TripVehicleType.Semitrailer;
-                case VehicleType.TractorWithSemitrailer:
-                    return TripVehicleType.TractorWithSemitrailer;
-                // Any vehicle type not listed above maps to Nou.
+                case VehicleType.Above35Ton:
+                    return TripVehicleType.Above35Ton;
+                case VehicleType.Below35Ton:
+                    return TripVehicleType.Below35Ton;
+                case VehicleType.Bus:
+                    return TripVehicleType.Bus;
+                // Any vehicle type not listed above maps to MiniBus.
                 default:
-                    return TripVehicleType.Nou;
+                    return TripVehicleType.MiniBus;
             }
         }
     }

@@ -441,42 +441,42 @@ namespace ObvoRa.DataModel.Integration
             // Checked in order by substring, so the first code found in the text wins.
             if (qualifications.Contains("120M"))
             {
-                return DriverContractEntity.FranceDriverQualificationsType.Driver_120M;
+                return DriverContractEntity.FranceDriverQualificationsType.VehiclesFrom3Comma5To11;
             }
 
             if (qualifications.Contains("128M"))
             {
-                return DriverContractEntity.FranceDriverQualificationsType.Driver_128M;
+                return DriverContractEntity.FranceDriverQualificationsType.VehiclesFrom11To19;
             }
 
             if (qualifications.Contains("138M"))
             {
-                return DriverContractEntity.FranceDriverQualificationsType.Driver_138M;
+                return DriverContractEntity.FranceDriverQualificationsType.VehiclesAbove19;
             }
 
             if (qualifications.Contains("150M"))
             {
-                return DriverContractEntity.FranceDriverQualificationsType.Driver_150M;
+                return DriverContractEntity.FranceDriverQualificationsType.HighQualifiedTruckDriver;
             }
 
             if (qualifications.Contains("138V"))
             {
-                return DriverContractEntity.FranceDriverQualificationsType.Driver_138V;
+                return DriverContractEntity.FranceDriverQualificationsType.BusDriver;
             }
 
             if (qualifications.Contains("140V"))
             {
-                return DriverContractEntity.FranceDriverQualificationsType.Driver_140V;
+                return DriverContractEntity.FranceDriverQualificationsType.BusDriverAndConductor;
             }
 
             if (qualifications.Contains("145V"))
             {
-                return DriverContractEntity.FranceDriverQualificationsType.Driver_145V;
+                return DriverContractEntity.FranceDriverQualificationsType.TouristBusDriver;
             }
 
             if (qualifications.Contains("150V"))
             {
-                return DriverContractEntity.FranceDriverQualificationsType.Driver_150V;
+                return DriverContractEntity.FranceDriverQualificationsType.BigBusDriver;
             }
 
             return DriverContractEntity.FranceDriverQualificationsType.NotSet;

@@ -571,12 +571,12 @@ namespace ObvoRa.DataModel.Storage
 
         private void AddOrUpdateVehiclesUsed(ICollection<VehiclesUsed> vehiclesUsed, int driverCardId)
         {
-            // Only stored rows whose Source is VehiclesUsedSource.Hole take part in the merge.
+            // Only stored rows whose Source is VehiclesUsedSource.Card take part in the merge.
             // Rows from other sources are never updated here.
             var mergeResult = VehiclesUsedMerge.Merge(_unitOfWork.VehiclesUsed
                                                           .IncludeRelation(i => i.DriverCard)
                                                           .GetAll()
-                                                          .Where(x => x.DriverCardEntityId == driverCardId && x.Source == (int)VehiclesUsedSource.Hole)
+                                                          .Where(x => x.DriverCardEntityId == driverCardId && x.Source == (int)VehiclesUsedSource.Card)
                                                           .ToList()
                                                           .ConvertToBusinessObject(),
                 vehiclesUsed, onlyMergeWithDatesOutOfScope: true);

@@ -198,26 +198,16 @@ namespace ObvoRa.Tests.CardFiles
         }
 
         [Fact]
-        public void VehiclesUsedFromTheCard_AreMergedWithHoleRowsOnlyOutsideTheirDates()
+        public void VehiclesUsedFromTheCard_OfTwoOverlappingDownloads_AreStoredOnce()
         {
-            var path = Write("C_20240305_1200_J_LIS_P0000033333333.ddd", DriverCardFile("P0000033333333 0", "LIS", false));
-            LoadAndSave(path);
-            // The stored card row becomes a Hole row around the card's 08:00-18:00 record.
-            using (var unitOfWork = _factory.CreateNewConnection())
-            {
-                var row = unitOfWork.VehiclesUsed.GetAll().Single(v => v.DriverCard.CardNumber.StartsWith("P0000033333333"));
-                row.Source = (int)VehiclesUsedSource.Hole;
-                row.StartTime = Day.AddHours(7);
-                row.EndTime = Day.AddHours(19);
-                unitOfWork.VehiclesUsed.Update(row);
-                unitOfWork.Commit();
-            }
-
-            LoadAndSave(path);
+            // Downloads of 5 and 6 March hold the same 08:00-18:00 vehicle record.
+            var file = DriverCardFile("P0000077777777 0", "LIS", false);
+            LoadAndSave(Write("C_20240305_1200_J_LIS_P0000077777777.ddd", file));
+            LoadAndSave(Write("C_20240306_1200_J_LIS_P0000077777777.ddd", file));
 
             using (var unitOfWork = _factory.CreateNewConnection(false))
             {
-                Assert.Single(unitOfWork.VehiclesUsed.GetAll().Where(v => v.DriverCard.CardNumber.StartsWith("P0000033333333")));
+                Assert.Single(unitOfWork.VehiclesUsed.GetAll().Where(v => v.DriverCard.CardNumber.StartsWith("P0000077777777")));
             }
         }
 

@@ -202,7 +202,7 @@ namespace ObvoRa.Tests.Services
                 var lukasz = drivers.Single(d => d.Surname == "Wiśniewski");
                 Assert.Equal("Łukasz", lukasz.Name);
                 var contract = unitOfWork.DriversContracts.GetAll().Single(c => c.DriverEntityId == lukasz.DriverEntityId);
-                Assert.Equal(DriverContractEntity.FranceDriverQualificationsType.Driver_138M, contract.DriverQualifications);
+                Assert.Equal(DriverContractEntity.FranceDriverQualificationsType.VehiclesAbove19, contract.DriverQualifications);
                 Assert.Equal(DriverContractEntity.SettlementType.Month, contract.Settlement);
                 Assert.Contains(drivers, d => d.Surname == "Kowal" && d.Name == "Jan" && d.CountryId == _databases.Poland.CountryDictionaryEntityId);
 
@@ -216,12 +216,12 @@ namespace ObvoRa.Tests.Services
                 unitOfWork.VehiclesUsed.Add(new VehiclesUsedEntity { DriverCardEntityId = card.DriverCardEntityId, StartTime = new DateTime(2026, 5, 4, 6, 0, 0), EndTime = new DateTime(2026, 5, 4, 14, 0, 0),
                     OdometerBegin = 1000, OdometerEnd = 1420, Source = (int)VehiclesUsedSource.Card, CreatedBy = "tester", ModifiedBy = "tester" });
                 unitOfWork.VehiclesUsed.Add(new VehiclesUsedEntity { DriverCardEntityId = card.DriverCardEntityId, StartTime = new DateTime(2026, 5, 5, 6, 0, 0), EndTime = new DateTime(2026, 5, 5, 12, 0, 0),
-                    OdometerBegin = 1420, OdometerEnd = 1700, DistanceFromTachographChart = 280, Source = (int)VehiclesUsedSource.TachoGraph, CreatedBy = "tester", ModifiedBy = "tester" });
+                    OdometerBegin = 1420, OdometerEnd = 1700, DistanceFromTachographChart = 280, Source = (int)VehiclesUsedSource.TachographChartInLocal, CreatedBy = "tester", ModifiedBy = "tester" });
                 unitOfWork.Commit();
                 cardId = card.DriverCardEntityId;
             }
             var values = new ObvoRa.DataModel.Models.OdometerValues.OdometerValuesModel(_unitOfWorkFactory).GetOdomerterValues(new System.Collections.Generic.List<int> { cardId }, new DateTime(2026, 5, 4), new DateTime(2026, 5, 5));
-            Assert.Equal(new[] { "1000-1420 VehicleUnits", "1420-1700 TachoGraph" }, values.Select(v => $"{v.BeginValue}-{v.EndValue} {v.Source}"));
+            Assert.Equal(new[] { "1000-1420 Card", "1420-1700 TachographChart" }, values.Select(v => $"{v.BeginValue}-{v.EndValue} {v.Source}"));
 
             // Records older than 2026 go; the open-ended contract and the driver stay, and the deletion is logged.
             _modelCreator.Create<DefaultRootDirectoryStorageConfiguration, ConfigurationName>().Value = _folder;

@@ -12,8 +12,6 @@ namespace ObvoRa.DataModel.Models.OdometerValues
         /// <summary>
         /// Value is generated from tachograph chart
         /// </summary>
-        TachographChart,
-        TachoGraph,
-        VehicleUnits
+        TachographChart
     }
 }

@@ -53,7 +53,7 @@ namespace ObvoRa.DataModel.Models.OdometerValues
                 // converted to local time before taking the date.
                 odometerValues.AddRange(vehiclesUsed.Select(vehicleOdometerValue => new OdometerValue
                 {
-                    OdometerDate = vehicleOdometerValue.Source == DataAccess.Entities.VehiclesUsedSource.TachoGraph ? vehicleOdometerValue.StartTime.Date : vehicleOdometerValue.StartTime.ConvertToLocalTime().Date,
+                    OdometerDate = vehicleOdometerValue.Source == DataAccess.Entities.VehiclesUsedSource.TachographChartInLocal ? vehicleOdometerValue.StartTime.Date : vehicleOdometerValue.StartTime.ConvertToLocalTime().Date,
                     BeginDate = vehicleOdometerValue.StartTime,
                     EndDate = vehicleOdometerValue.EndTime,
                     BeginValue = vehicleOdometerValue.OdometerBegin,
@@ -64,7 +64,7 @@ namespace ObvoRa.DataModel.Models.OdometerValues
                     DriverCardId = vehicleOdometerValue.DriverCardId,
                     DriverCardNumber = vehicleOdometerValue.DriverCardNumber,
                     Type = OdometerValueType.VehicleUsed,
-                    Source = vehicleOdometerValue.Source == DataAccess.Entities.VehiclesUsedSource.TachoGraph ? OdometerValueSource.TachoGraph : OdometerValueSource.VehicleUnits
+                    Source = vehicleOdometerValue.Source == DataAccess.Entities.VehiclesUsedSource.TachographChartInLocal ? OdometerValueSource.TachographChart : OdometerValueSource.Card
                 }));
                 
                 var driverPlacesStorage = new DriverPlacesStorage(unitOfWork);
@@ -135,7 +135,7 @@ namespace ObvoRa.DataModel.Models.OdometerValues
                 var vehiclesUsed = vehiclesUsedStorage.LoadVehiclesUsed(vehicles, startDate, endDate);
                 odometerValues.AddRange(vehiclesUsed.Select(vehicleOdometerValue => new OdometerValue
                 {
-                    OdometerDate = vehicleOdometerValue.Source == DataAccess.Entities.VehiclesUsedSource.TachoGraph ? vehicleOdometerValue.StartTime.Date : vehicleOdometerValue.StartTime.ConvertToLocalTime().Date,
+                    OdometerDate = vehicleOdometerValue.Source == DataAccess.Entities.VehiclesUsedSource.TachographChartInLocal ? vehicleOdometerValue.StartTime.Date : vehicleOdometerValue.StartTime.ConvertToLocalTime().Date,
                     BeginDate = vehicleOdometerValue.StartTime,
                     EndDate = vehicleOdometerValue.EndTime,
                     BeginValue = vehicleOdometerValue.OdometerBegin,
@@ -146,7 +146,7 @@ namespace ObvoRa.DataModel.Models.OdometerValues
                     DriverCardId = vehicleOdometerValue.DriverCardId,
                     DriverCardNumber = vehicleOdometerValue.DriverCardNumber,
                     Type = OdometerValueType.VehicleUsed,
-                    Source = vehicleOdometerValue.Source == DataAccess.Entities.VehiclesUsedSource.TachoGraph ? OdometerValueSource.TachoGraph : OdometerValueSource.VehicleUnits
+                    Source = vehicleOdometerValue.Source == DataAccess.Entities.VehiclesUsedSource.TachographChartInLocal ? OdometerValueSource.TachographChart : OdometerValueSource.Card
                 }));
             }
             return odometerValues.OrderBy(r => r.BeginDate).ThenBy(r => r.EndDate).ToList();
