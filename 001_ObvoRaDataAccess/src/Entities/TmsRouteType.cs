@@ -36,9 +36,5 @@ namespace ObvoRa.DataAccess.Entities
         HRCRet,
         HRT,
         HRTRet,
-        CrossTradeImport,
-        CrossTradeExport,
-        CrossTradeEmpty,
-        CrossTradeEmptyExport,
     }
 }

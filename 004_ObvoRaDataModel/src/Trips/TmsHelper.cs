@@ -14,12 +14,12 @@ namespace ObvoRa.DataModel.Trips
             TmsRouteType result = TmsRouteType.Empty;
 
             // Compares country ids, so two null countries count as the same country and give
-            // TripCrossing, because a null NationId is not 40.
+            // Cabotage, because a null NationId is not 40.
             if (item.DestinationCountry?.Id == item.TmsSecondCountry?.Id) //SAME COUNTRY
             {
                 if (item.DestinationCountry?.NationId != 40) // NATION POLAND CODE
                 {
-                    result = TmsRouteType.TripCrossing;
+                    result = TmsRouteType.Cabotage;
                 }
                 else
                 {
@@ -29,18 +29,18 @@ namespace ObvoRa.DataModel.Trips
             else
             {
                 // Checks run in order and the first match wins; an event other than Loaded or
-                // Unloaded always falls through to CabotageInternational.
+                // Unloaded always falls through to CrossTrade.
                 if ((item.TripEvent == TripEventEnum.Loading) &&
                     (item.DestinationCountry?.NationId == 40)) // NATION POLAND CODE
                 {
-                    result = TmsRouteType.LoadedHomeInternational;
+                    result = TmsRouteType.Export;
                 }
                 else
                 {
                     if ((item.TripEvent == TripEventEnum.Unloading) &&
                         (item.DestinationCountry?.NationId == 40)) // NATION POLAND CODE
                     {
-                        result = TmsRouteType.EmptyHomeInternational;
+                        result = TmsRouteType.Import;
                     }
                     else
                     {
@@ -49,18 +49,18 @@ namespace ObvoRa.DataModel.Trips
                         if ((item.TripEvent == TripEventEnum.Loading) &&
                             (item.TmsSecondCountry?.NationId == 40)) // NATION POLAND CODE
                         {
-                            result = TmsRouteType.EmptyHomeInternational;
+                            result = TmsRouteType.Import;
                         }
                         else
                         {
                             if ((item.TripEvent == TripEventEnum.Unloading) &&
                                 (item.TmsSecondCountry?.NationId == 40)) // NATION POLAND CODE
                             {
-                                result = TmsRouteType.LoadedHomeInternational;
+                                result = TmsRouteType.Export;
                             }
                             else
                             {
-                                result = TmsRouteType.CabotageInternational;
+                                result = TmsRouteType.CrossTrade;
                             }
                             
                         }

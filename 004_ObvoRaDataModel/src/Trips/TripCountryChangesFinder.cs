@@ -202,7 +202,7 @@ namespace ObvoRa.DataModel.Trips
             // Items in the half-open range [loading, unloading) become non-transit unless they
             // follow a transit border switch or their country's configuration excludes that route
             // type.
-            foreach (var tms in tmsData.Where(x=>(x.Type == TmsRouteType.HRC || x.Type == TmsRouteType.HRCRet || x.Type == TmsRouteType.HRT || x.Type == TmsRouteType.HRTRet) 
+            foreach (var tms in tmsData.Where(x=>(x.Type == TmsRouteType.Cabotage || x.Type == TmsRouteType.CabotageEmpty || x.Type == TmsRouteType.CrossTrade || x.Type == TmsRouteType.HRTRet) 
                                                  && x.DisplayedLoadingDate!=null && x.DisplayedUnloadingDate!=null))
             {
                 // Find outgoing country change that covers the same period and determine configuration and cabotage status based on its country
@@ -214,9 +214,9 @@ namespace ObvoRa.DataModel.Trips
                     {
                         var minimalConfiguration = _countryToMinimalConfiguration[country.Id];
                         // && binds tighter than ||, so an item is skipped when the country
-                        // excludes cabotage and the route is HRC/HRCRet, or when it excludes
-                        // cross-trade and the route is HRT/HRTRet.
-                        if (!minimalConfiguration.IncludeCabotage && (tms.Type == TmsRouteType.HRC || tms.Type == TmsRouteType.HRCRet) || !minimalConfiguration.IncludeCrossTrade && (tms.Type == TmsRouteType.HRT || tms.Type == TmsRouteType.HRTRet))
+                        // excludes cabotage and the route is Cabotage/CabotageEmpty, or when it excludes
+                        // cross-trade and the route is CrossTrade/HRTRet.
+                        if (!minimalConfiguration.IncludeCabotage && (tms.Type == TmsRouteType.Cabotage || tms.Type == TmsRouteType.CabotageEmpty) || !minimalConfiguration.IncludeCrossTrade && (tms.Type == TmsRouteType.CrossTrade || tms.Type == TmsRouteType.HRTRet))
                         {
                             continue;
                         }

@@ -47,12 +47,12 @@ namespace ObvoRa.DataModel.ValueConverters
                 // The three cross-trade variants share one label, and so do the two empty
                 // cross-trade ones. The text cannot tell them apart.
                 case TmsRouteType.CrossTrade:
-                case TmsRouteType.CrossTradeImport:
-                case TmsRouteType.CrossTradeExport:
+                case TmsRouteType.CrossTradeBillateral:
+                case TmsRouteType.CrossTradeWrong:
                     result = Localization.Properties.Resources.TmsRouteTypeCrossTrade;
                     break;
-                case TmsRouteType.CrossTradeEmpty:
-                case TmsRouteType.CrossTradeEmptyExport:
+                case TmsRouteType.CrossTradeBillateralEmpty:
+                case TmsRouteType.CrossTradeWrongEmpty:
                     result = Localization.Properties.Resources.TmsRouteTypeCrossTradeEmpty;
                     break;
                 case TmsRouteType.Transit:

@@ -100,6 +100,36 @@ namespace ObvoRa.Tests.Trips
         }
 
         [Fact]
+        public void CabotageInFranceClearsTheTransitFlagUnlessFranceExcludesCabotage()
+        {
+            _world.AddEuroRate(new DateTime(2023, 6, 2), 4.3m);
+            var trip = new Trip { Driver = _world.NewDriver("Kabotażowy"), ExchangeRateDate = new DateTime(2023, 6, 2), CalculationDate = new DateTime(2023, 6, 2), TripItems = new Caliburn.Micro.BindableCollection<TripItem>
+            {
+                Item(5, 6, TripEventEnum.Begin, 40), Item(5, 12, TripEventEnum.ChangeCountry, 13), Item(6, 12, TripEventEnum.ChangeCountry, 17),
+                Item(6, 14, TripEventEnum.Loading, 17, "K1"), Item(7, 10, TripEventEnum.Unloading, 17, "K1"),
+                Item(8, 6, TripEventEnum.ChangeCountry, 13), Item(8, 18, TripEventEnum.ChangeCountry, 40), Item(8, 22, TripEventEnum.Finish, 40),
+            } };
+            var refresher = new TripRefresher(_world.Factory, _world.Models, _world.Activities, _world.Places);
+            refresher.RefreshTrip(trip);
+            // Opened and saved again as the trip window does: the loader gives the order its route type.
+            refresher.RefreshTrip(new TripLoader(_world.Factory).LoadTripData(trip.Id));
+            List<string> Changes() => new TripCountryChangesFinder(_world.Factory, _world.Models).FindAllCountryChangesWithMinimalConfigurationInRange(trip.Driver, new DateTime(2023, 6, 1), new DateTime(2023, 6, 30))
+                .Select(x => $"{x.ChangeTime.ToLocalTime():dd HH} {x.Country.Code} {x.IsTransit}").ToList();
+
+            // France is no transit from the empty run to the loading until the unloading.
+            Assert.Equal(new[] { "05 06 PL True", "05 12 DE True", "06 12 FR False", "07 10 FR True", "08 06 DE True", "08 18 PL True" }, Changes());
+            using (var unitOfWork = _world.Factory.CreateNewConnection())
+            {
+                var storage = new MinimalCountryRateConfigurationStorage(unitOfWork);
+                var france = storage.LoadFranceRatesConfiguration();
+                france.IncludeCabotage = false;
+                storage.Update(france);
+                unitOfWork.Commit();
+            }
+            Assert.Equal(new[] { "05 06 PL True", "05 12 DE True", "06 12 FR True", "08 06 DE True", "08 18 PL True" }, Changes());
+        }
+
+        [Fact]
         public void BordersFromTmsNawigatorAreImportedAsGpsData()
         {
             var vehicle = NewVehicle("PO54321");
