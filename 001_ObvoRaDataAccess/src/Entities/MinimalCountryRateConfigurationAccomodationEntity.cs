@@ -29,12 +29,12 @@ namespace ObvoRa.DataAccess.Entities
         {
             string strPattern = @"IF (SELECT MinimalCountryRateConfigurationEntityId FROM MinimalCountryRateConfigurationEntities WHERE CountryId = (SELECT CountryDictionaryEntityId FROM CountryDictionaryEntities Where NationId = {0})) > 0 AND 
                 (SELECT COUNT(0) FROM MinimalCountryRateConfigurationAccomodationEntities 
-            WHERE DateFrom = '{1}' AND
+            WHERE DateFrom {1} AND
                 MinimalCountryRateConfigurationEntityId = (SELECT MinimalCountryRateConfigurationEntityId FROM MinimalCountryRateConfigurationEntities WHERE CountryId = (SELECT CountryDictionaryEntityId FROM CountryDictionaryEntities Where NationId = {2}))) = 0
             BEGIN
                 INSERT INTO MinimalCountryRateConfigurationAccomodationEntities
             (DateFrom, AccomodationValue, AccomodationType, AccomodationCurrencyId, MinimalCountryRateConfigurationEntityId)
-            VALUES ('{3}', {4}, {5}, {6}, 
+            VALUES ({3}, {4}, {5}, {6}, 
                 (SELECT MinimalCountryRateConfigurationEntityId FROM MinimalCountryRateConfigurationEntities WHERE CountryId = (SELECT CountryDictionaryEntityId FROM CountryDictionaryEntities Where NationId = {7})))
             END";
 
@@ -43,9 +43,9 @@ namespace ObvoRa.DataAccess.Entities
             // dot, e.g. 12.5 becomes "12.5000".
             return string.Format(strPattern, 
                 countryNationId,
-                DateFrom.GetValueOrDefault().ToString("yyyy-MM-dd"), 
+                DateFrom == null ? "IS NULL" : "= '" + DateFrom.GetValueOrDefault().ToString("yyyy-MM-dd") + "'", 
                 countryNationId,
-                DateFrom == null ? "NULL" : DateFrom.GetValueOrDefault().ToString("yyyy-MM-dd"), 
+                DateFrom == null ? "NULL" : "'" + DateFrom.GetValueOrDefault().ToString("yyyy-MM-dd") + "'", 
                 AccomodationValue.ToString("0.0000", CultureInfo.InvariantCulture),
                 (int)AccomodationType,
                 AccomodationCurrencyId,

@@ -25,7 +25,7 @@ namespace ObvoRa.DataAccess.Entities
         {
             string strPattern = @"IF (SELECT MinimalCountryRateConfigurationEntityId FROM MinimalCountryRateConfigurationEntities WHERE CountryId = (SELECT CountryDictionaryEntityId FROM CountryDictionaryEntities Where NationId = {0})) > 0 AND
                 (SELECT COUNT(0) FROM MinimalCountryRateConfigurationAllowanceEntities
-            WHERE DateFrom = '{1}' AND
+            WHERE DateFrom {1} AND
                 MinimalCountryRateConfigurationEntityId = (SELECT MinimalCountryRateConfigurationEntityId FROM MinimalCountryRateConfigurationEntities WHERE CountryId = (SELECT CountryDictionaryEntityId FROM CountryDictionaryEntities Where NationId = {0}))) = 0
             BEGIN
                 INSERT INTO MinimalCountryRateConfigurationAllowanceEntities
@@ -36,7 +36,7 @@ namespace ObvoRa.DataAccess.Entities
 
             return string.Format(strPattern,
                 countryNationId,
-                DateFrom.GetValueOrDefault().ToString("yyyy-MM-dd"),
+                DateFrom == null ? "IS NULL" : "= '" + DateFrom.Value.ToString("yyyy-MM-dd") + "'",
                 DateFrom == null ? "NULL" : "'" + DateFrom.Value.ToString("yyyy-MM-dd") + "'",
                 AllowanceValue.ToString("0.0000", CultureInfo.InvariantCulture),
                 (int)AllowanceType,
