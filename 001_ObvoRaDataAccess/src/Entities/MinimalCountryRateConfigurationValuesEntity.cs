@@ -49,7 +49,7 @@ namespace ObvoRa.DataAccess.Entities
             return string.Format(
                 @"IF (SELECT MinimalCountryRateConfigurationEntityId FROM MinimalCountryRateConfigurationEntities WHERE CountryId Is Null And ExchangeRateType = {0}) > 0 AND 
                 (SELECT COUNT(0) FROM MinimalCountryRateConfigurationValuesEntities 
-            WHERE RateCurrencyId = Null AND
+            WHERE RateCurrencyId Is Null AND
                 DateFrom = '{1}' AND
                 MinimalCountryRateConfigurationEntityId = (SELECT MinimalCountryRateConfigurationEntityId FROM MinimalCountryRateConfigurationEntities WHERE CountryId Is Null And ExchangeRateType = {2})) = 0
             BEGIN
@@ -98,7 +98,7 @@ namespace ObvoRa.DataAccess.Entities
                     DateFrom.ToString("yyyy-MM-dd"),
                     RateValue.ToString("0.0000", CultureInfo.InvariantCulture),
                     (int)RateType,
-                    RateCurrencyId,
+                    RateCurrencyId.HasValue ? RateCurrencyId.Value.ToString(CultureInfo.InvariantCulture) : "Null",
                     DriverWorkYears,
                     countryNationId) :
                 string.Format(
@@ -122,7 +122,7 @@ namespace ObvoRa.DataAccess.Entities
                     DateFrom.ToString("yyyy-MM-dd"),
                     RateValue.ToString("0.0000", CultureInfo.InvariantCulture),
                     (int)RateType,
-                    RateCurrencyId,
+                    RateCurrencyId.HasValue ? RateCurrencyId.Value.ToString(CultureInfo.InvariantCulture) : "Null",
                     DriverQualifications ?? -1,
                     DriverWorkYears,
                     countryNationId);
