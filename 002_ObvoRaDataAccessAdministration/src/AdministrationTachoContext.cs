@@ -124,19 +124,24 @@ namespace ObvoRa.DataAccess.Administration
         /// </summary>
         protected override void Dispose(bool disposing)
         {
-            if (DbContext.Configuration.AutoDetectChangesEnabled != true)
+            try
             {
-                throw new Exception("Database configuration error.");
+                if (DbContext.Configuration.AutoDetectChangesEnabled != true)
+                {
+                    throw new Exception("Database configuration error.");
+                }
             }
-
-            // Disposing the transaction adapter here happens before the context releases its
-            // connection.
-            if (_transaction != null)
+            finally
             {
-                _transaction.Dispose();
-            }
+                // Disposing the transaction adapter here happens before the context releases its
+                // connection.
+                if (_transaction != null)
+                {
+                    _transaction.Dispose();
+                }
 
-            base.Dispose(disposing);
+                base.Dispose(disposing);
+            }
         }
 
         protected override void OnModelCreating(DbModelBuilder modelBuilder)

@@ -161,24 +161,29 @@ namespace ObvoRa.DataAccess.Implementation
         }
 
         /// <summary>
-        /// The tracking check runs first. A context left with tracking off throws here, and neither
-        /// the transaction nor the base context is disposed.
+        /// The tracking check runs first. A context left with tracking off throws here, after the
+        /// transaction and the base context are disposed.
         /// </summary>
         protected override void Dispose(bool disposing)
         {
-            if (DbContext.Configuration.AutoDetectChangesEnabled != UseTracking)
+            try
             {
-                throw new Exception("Database configuration error.");
+                if (DbContext.Configuration.AutoDetectChangesEnabled != UseTracking)
+                {
+                    throw new Exception("Database configuration error.");
+                }
             }
-
-            // The held transaction is disposed before the base context releases its connection.
-            // Only a transaction that was actually started is held here.
-            if (_transaction != null)
+            finally
             {
-                _transaction.Dispose();
-            }
+                // The held transaction is disposed before the base context releases its connection.
+                // Only a transaction that was actually started is held here.
+                if (_transaction != null)
+                {
+                    _transaction.Dispose();
+                }
 
-            base.Dispose(disposing);
+                base.Dispose(disposing);
+            }
         }
 
         /// <summary>
