@@ -8,7 +8,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations
         public override void Up()
         {
             AddColumn("dbo.TripAllowanceEntities", "AllowanceSanitarityRate", c => c.Decimal(precision: 18, scale: 2));
-            AddColumn("dbo.TripAllowanceEntities", "AllowanceSanitarityCurrencyId", c => c.Int(nullable: false));
+            AddColumn("dbo.TripAllowanceEntities", "AllowanceSanitarityCurrencyId", c => c.Int());
             AlterColumn("dbo.TripAllowanceEntities", "AllowanceAccomodationRate", c => c.Decimal(precision: 18, scale: 2));
             AlterColumn("dbo.TripAllowanceEntities", "AllowanceHotelLimitationRate", c => c.Decimal(precision: 18, scale: 2));
             CreateIndex("dbo.TripAllowanceEntities", "AllowanceSanitarityCurrencyId");
