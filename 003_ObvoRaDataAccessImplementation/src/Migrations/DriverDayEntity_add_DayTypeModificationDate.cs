@@ -4,9 +4,9 @@ namespace ObvoRa.DataAccess.Implementation.Migrations {
     
     public partial class DriverDayEntity_add_DayTypeModificationDate : DbMigration {
         public override void Up() {
-            // Precision 7 makes this datetime2, which can hold DateTime.MinValue; every existing
+            // The datetime2 store type can hold DateTime.MinValue; every existing
             // day row gets that value.
-            AddColumn("dbo.DriverDayEntities", "DayTypeModificationDate", c => c.DateTime(nullable: false, precision: 7, defaultValue: DateTime.MinValue));
+            AddColumn("dbo.DriverDayEntities", "DayTypeModificationDate", c => c.DateTime(nullable: false, precision: 7, defaultValue: DateTime.MinValue, storeType: "datetime2"));
         }
         
         public override void Down() {
