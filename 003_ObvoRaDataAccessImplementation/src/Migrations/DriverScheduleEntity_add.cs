@@ -69,6 +69,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations
                         SectionCreationThresholdInMinutes = c.Int(nullable: false),
                         ValidFrom = c.DateTime(precision: 7, storeType: "datetime2"),
                         ValidTo = c.DateTime(precision: 7, storeType: "datetime2"),
+                        TimesheetConfigurationEntityId = c.Int(),
                     })
                 .PrimaryKey(t => t.TimesheetScheduleConfigurationEntityId);
             
