@@ -33,7 +33,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations
             AddColumn("dbo.DriverEntities", "A1CertificateIssuerId", c => c.Int(nullable: false));
             Sql("Update DriverEntities Set A1CertificateIssuerId = (Select CountryDictionaryEntityId From CountryDictionaryEntities Where Homeland = 1)");
             CreateIndex("dbo.DriverEntities", "A1CertificateIssuerId");
-            AddForeignKey("dbo.DriverEntities", "A1CertificateIssuerId", "dbo.CountryDictionaryEntities", "CountryDictionaryEntityId", cascadeDelete: true);
+            AddForeignKey("dbo.DriverEntities", "A1CertificateIssuerId", "dbo.CountryDictionaryEntities", "CountryDictionaryEntityId", cascadeDelete: false);
         }
         
         public override void Down()

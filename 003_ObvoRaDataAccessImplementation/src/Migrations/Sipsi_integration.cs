@@ -45,12 +45,12 @@ namespace ObvoRa.DataAccess.Implementation.Migrations
             Sql("Update DriverEntities Set BirthCountryId = (Select CountryDictionaryEntityId From CountryDictionaryEntities Where Homeland = 1)");
             Sql("Update DriverEntities Set NationalityId = (Select CountryDictionaryEntityId From CountryDictionaryEntities Where Homeland = 1)");
             // Must follow both updates: a leftover zero would not match any country and would fail
-            // the constraint. Cascade delete means removing a country also deletes every driver
-            // born there.
-            AddForeignKey("dbo.DriverEntities", "BirthCountryId", "dbo.CountryDictionaryEntities", "CountryDictionaryEntityId", cascadeDelete: true);
-            // Cascade delete here too: removing a country deletes every driver holding that
-            // nationality.
-            AddForeignKey("dbo.DriverEntities", "NationalityId", "dbo.CountryDictionaryEntities", "CountryDictionaryEntityId", cascadeDelete: true);
+            // the constraint. No cascade, so deleting a country that a driver was born in is
+            // refused.
+            AddForeignKey("dbo.DriverEntities", "BirthCountryId", "dbo.CountryDictionaryEntities", "CountryDictionaryEntityId", cascadeDelete: false);
+            // No cascade here either: deleting a country that a driver holds as nationality is
+            // refused.
+            AddForeignKey("dbo.DriverEntities", "NationalityId", "dbo.CountryDictionaryEntities", "CountryDictionaryEntityId", cascadeDelete: false);
             // No cascade, and the column is nullable. A director may have no birth country, and
             // deleting a referenced country is refused.
             AddForeignKey("dbo.CompanyEntities", "DirectorBirthCountryId", "dbo.CountryDictionaryEntities", "CountryDictionaryEntityId");
