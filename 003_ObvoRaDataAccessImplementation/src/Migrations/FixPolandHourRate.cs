@@ -12,7 +12,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations
             FROM
                 [dbo].[MinimalCountryRateConfigurationValuesEntities] AS MinimalValues
             INNER JOIN [dbo].[MinimalCountryRateConfigurationEntities] AS MinimalConfigurations
-            ON MinimalConfigurations.MinimalCountryRateConfigurationEntityId = MinimalConfigurations.MinimalCountryRateConfigurationEntityId
+            ON MinimalValues.MinimalCountryRateConfigurationEntityId = MinimalConfigurations.MinimalCountryRateConfigurationEntityId
             WHERE
             MinimalConfigurations.CountryId IS NULL And MinimalConfigurations.ExchangeRateType = 2 AND MinimalValues.DateFrom = '2024-01-01' AND MinimalValues.RateValue = 27.00");
         }
