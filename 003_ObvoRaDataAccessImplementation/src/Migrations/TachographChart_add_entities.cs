@@ -20,7 +20,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations
                         DriverTachographChartEntityId = c.Long(nullable: false, identity: true),
                         DriverEntityId = c.Int(nullable: false),
                         VehicleEntityId = c.Int(nullable: false),
-                        ScannedImageId = c.Int(nullable: false),
+                        ScannedImageId = c.Long(nullable: false),
                         TachographCardNumber = c.Long(),
                         StartTimeUtc = c.DateTime(precision: 7, storeType: "datetime2"),
                         EndTimeUtc = c.DateTime(precision: 7, storeType: "datetime2"),
