@@ -22,6 +22,11 @@ namespace ObvoRa.DataAccess.Implementation.Migrations
         public override void Down()
         {
             AddColumn("dbo.TimesheetEntities", "CalculationDate", c => c.DateTime(nullable: false));
+            Sql(@"UPDATE Timesheet SET Timesheet.CalculationDate = TimesheetPart.CalculationDate
+                  FROM TimesheetEntities AS Timesheet
+                    INNER JOIN (SELECT TimesheetEntityId, MAX(CalculationDate) AS CalculationDate
+                                FROM TimesheetPartEntities GROUP BY TimesheetEntityId) AS TimesheetPart
+                      ON TimesheetPart.TimesheetEntityId = Timesheet.TimesheetEntityId");
             DropColumn("dbo.TimesheetPartEntities", "CalculationDate");
         }
     }
