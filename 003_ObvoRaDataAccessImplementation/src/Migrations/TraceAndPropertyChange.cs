@@ -11,12 +11,10 @@ namespace ObvoRa.DataAccess.Implementation.Migrations
             DropForeignKey("dbo.PropertyEntities", "TraceEntityId", "dbo.TraceEntities");
             DropPrimaryKey("dbo.TraceEntities");
             DropPrimaryKey("dbo.PropertyEntities");
-            // Dropping and re-adding regenerates every identity value instead of keeping the old
-            // ids.
-            DropColumn("dbo.TraceEntities", "Id");
-            DropColumn("dbo.PropertyEntities", "Id");
-            AddColumn("dbo.TraceEntities", "TraceEntityId", c => c.Int(nullable: false, identity: true));
-            AddColumn("dbo.PropertyEntities", "PropertyEntityId", c => c.Int(nullable: false, identity: true));
+            // Renaming keeps every existing identity value, so the property rows still point at
+            // their traces.
+            RenameColumn("dbo.TraceEntities", "Id", "TraceEntityId");
+            RenameColumn("dbo.PropertyEntities", "Id", "PropertyEntityId");
             AddPrimaryKey("dbo.TraceEntities", "TraceEntityId");
             AddPrimaryKey("dbo.PropertyEntities", "PropertyEntityId");
             // Re-created last, once the new trace key exists; deleting a trace deletes its
