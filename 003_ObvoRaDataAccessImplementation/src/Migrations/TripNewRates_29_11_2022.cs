@@ -30,11 +30,11 @@ namespace ObvoRa.DataAccess.Implementation.Migrations
                 string script =
 @"IF ((SELECT Count(0) FROM TripAllowanceEntities WHERE CountryId = {0} 
                             And DateFrom = '{1}'
-                            And AllowanceAccomodationRate = {2}
+                            And (AllowanceAccomodationRate = {2} OR ({2} IS NULL AND AllowanceAccomodationRate IS NULL))
                             And AllowanceAccomodationCurrencyId = {3}
                             And AllowanceRate = {4}
                             And AllowanceCurrencyId = {5}
-                            And AllowanceHotelLimitationRate = {6}
+                            And (AllowanceHotelLimitationRate = {6} OR ({6} IS NULL AND AllowanceHotelLimitationRate IS NULL))
                             And AllowanceHotelLimitationCurrencyId = {7}) = 1)
                 BEGIN
                     UPDATE TripAllowanceEntities SET DateTo = '{8}' WHERE CountryId = {9} AND DateFrom = '{10}'
