@@ -557,8 +557,8 @@ namespace ObvoRa.DataModel.Activities
 
         /// <summary>
         /// The storage is created without a vehicle and receives the whole vehicle list plus the
-        /// range in one call. Records from several vehicles can therefore share one DriverId
-        /// partition during merging.
+        /// range in one call. Records are therefore partitioned by DriverId and vehicle
+        /// identification during merging.
         /// </summary>
         private List<VehicleSourceDriverActivity> GetTachographChartActivies(
                   IUnitOfWork unitOfWork,
@@ -580,7 +580,7 @@ namespace ObvoRa.DataModel.Activities
                 = new VehicleOverlappingActivityMerge();
 
             foreach (var partition in
-                rawActivities.GroupBy(e => e.DriverId))
+                rawActivities.GroupBy(e => new { e.DriverId, e.VehicleIdentificationId }))
             {
                 var overwrittenByCardAndVehicleCorrection =
                     vehicleOverlappingActivityMerge
