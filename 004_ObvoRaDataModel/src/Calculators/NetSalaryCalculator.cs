@@ -70,9 +70,9 @@ namespace ObvoRa.DataModel.Calculators
             // the running yearly total.
             var previousTaxBase = previousMonths.GetTaxBaseSummary(timesheetPart.MonthFirstDay, this._payDecemberInJanuary, contract);
             var taxBase = this.GetTaxBaseForAmount(contract, timesheetPart, monthPayroll, leavesDeduction, result);
-            // The tax base is passed as both taxBase and zusBase. The health deduction from tax is
-            // therefore 7.75 percent of the tax base.
-            var tax = this.CalculateTax(contract, monthPayroll, taxBase, taxBase, previousTaxBase, result);
+            // The health-insurance basis is passed as zusBase. The health deduction from tax is
+            // therefore 7.75 percent of that basis.
+            var tax = this.CalculateTax(contract, monthPayroll, taxBase, GetHealthInsuranceBasis(monthPayroll, leavesDeduction), previousTaxBase, result);
 
             var nettoAmount = grossAmount - healthContribution - tax - GetSocialContirbutions(monthPayroll, leavesDeduction, result) - leavesDeduction;
 

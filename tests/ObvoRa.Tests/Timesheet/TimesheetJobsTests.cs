@@ -433,6 +433,22 @@ namespace ObvoRa.Tests.Timesheet
         }
 
         [Fact]
+        public void NetSalaryBefore2022DeductsHealthFromTaxOnTheHealthBasis()
+        {
+            var contract = Contract();
+            contract.StartDate = new DateTime(2021, 1, 1);
+            contract.IncreasedTaxCosts = DriverContractEntity.TaxCostsType.Normal;
+            var driver = StoreDriver(contract);
+            var month = new DateTime(2021, 3, 1);
+
+            var netto = SalaryCalculatorFactory.CreateCalculator(month, new GivenPayroll { Gross = 6000m }, new DriverContractReaderModel(_factory, driver), PpkTaxModeType.CurrentMonth, _creator)
+                .Calculate(driver, new TimesheetPartModel { MonthFirstDay = month }, new List<TimesheetPartModel>());
+
+            Assert.Equal(4927.40m, netto.TaxBase);  // 6000 - ZUS 822.60 - costs 250
+            Assert.Equal(436m, netto.TaxValue);     // 17 % less 7.75 % of the health basis 5177.40, whole złoty
+        }
+
+        [Fact]
         public void ForeignTaxResidentPaysTheFlatRateWithoutRelief()
         {
             var contract = Contract();
