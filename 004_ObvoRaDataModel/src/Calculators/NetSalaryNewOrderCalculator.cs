@@ -233,7 +233,7 @@ namespace ObvoRa.DataModel.Calculators
 		{
 			GetNoTaxLeavesDeduction(timesheetPart);
 			// Foreign residents get no income costs or employer pension share. Their base is the
-			// PIT gross plus the leave deduction, or zero when PIT is not included.
+			// PIT gross minus the leave deduction, or zero when PIT is not included.
 			if (contractForAmount?.HomelandTaxResidence == false)
 			{
 				if (result != null)
@@ -245,7 +245,7 @@ namespace ObvoRa.DataModel.Calculators
 				{
 					return 0.0M;
 				}
-				decimal num = monthPayroll.GrossAmountsForPit + leavesDeduction;
+				decimal num = monthPayroll.GrossAmountsForPit - leavesDeduction;
 				if (num < 0.0M)
 				{
 					return 0.0M;
