@@ -134,6 +134,7 @@ namespace ObvoRa.DataModel.Containers.Alerts
 			// Uses the raw field, so the "-" placeholder is not stored as real text.
 			this.AlertObject = alert._alertObject;
 			this._notRemindAnymore = alert._notRemindAnymore;
+			this.CardValue = alert.CardValue;
 			this.IsChanged = alert.IsChanged;
 		}
 
