@@ -48,6 +48,7 @@ namespace ObvoRa.DataModel.Containers.Alerts
             if (sa != null)
             {
                 SetRelatedDriver(sa.DriverCardNumber, sa.DriverCardId);
+                DriverId = sa.DriverId;
             }
 
             // Base content is copied after the driver data.
