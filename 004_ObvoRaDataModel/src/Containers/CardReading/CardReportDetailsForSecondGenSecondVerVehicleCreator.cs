@@ -68,9 +68,10 @@ namespace ObvoRa.DataModel.Containers.CardReading
 
                     }).ToList();
 
-                // Fills identification assuming at least one VuIdentification record; First()
-                // throws on an empty block. The block further down replaces this object whenever
+                // Fills identification only when at least one VuIdentification record exists.
+                // The block further down replaces this object whenever
                 // identification records exist.
+                if (dataTechnicalData.fileStructure.VuIdentification.NoOfRecords > 0)
                 details.TachographDetails = new TachographDetails
                 {
                     ManufacturerName = dataTechnicalData.fileStructure.VuIdentification.Records.ToList().First().VuManufacturerName.Decoded,

@@ -75,6 +75,7 @@ namespace ObvoRa.DataModel.Containers.CardReading
 
                 // Identification values are read from the first record only, and Generation is set
                 // to "I" here. The block further down may overwrite this whole object.
+                if (technicalData.fileStructure.VuIdentification.NoOfRecords > 0)
                 cardReportDetails.TachographDetails = new TachographDetails
                 {
                     ManufacturerName = technicalData.fileStructure.VuIdentification.Records.ToList().First().VuManufacturerName.Decoded,
