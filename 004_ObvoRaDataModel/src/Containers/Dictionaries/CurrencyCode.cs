@@ -39,9 +39,8 @@ namespace ObvoRa.DataModel.Containers.Dictionaries
 
         public override int GetHashCode()
         {
-            // GetHashCode includes Name, so equal instances with different Names hash differently.
-            // A null Name throws here.
-            return (Id.GetHashCode() * 17) + Name.GetHashCode();
+            // GetHashCode uses Id only, so equal instances hash the same.
+            return Id.GetHashCode();
         }
     }
 }
