@@ -912,17 +912,17 @@ namespace ObvoRa.DataModel.Containers.Driver
             // the parent has no end date.
             var endDate = Parent.EndDate;
             // Walks the sibling annexes from latest start to earliest and stops at the first one
-            // starting before this annex, so the last assignment is the day before the earliest
-            // sibling that starts on or after this annex. Example: parent ends 31 Dec, siblings
+            // starting on or before this annex, so the last assignment is the day before the earliest
+            // sibling that starts after this annex. Example: parent ends 31 Dec, siblings
             // start 1 Mar and 1 Jun, this annex starts 1 Feb; the loop visits 1 Jun, then 1 Mar,
             // and the end date becomes 28 or 29 Feb.
             foreach (var annex in Parent.Annexes.Where(x => x.ContractId != ContractId).OrderByDescending(x => x.StartDate))
             {
-                if (annex.StartDate < StartDate)
+                if (annex.StartDate <= StartDate)
                     break;
 
-                // A sibling starting on the same day as this annex also ends it, on the day before
-                // its own start, which puts the end date before the start date.
+                // A sibling starting on the same day as this annex does not end it, so the end
+                // date never falls before the start date.
                 endDate = annex.StartDate.AddDays(-1);
             }
 
