@@ -279,7 +279,7 @@ namespace ObvoRa.DataModel.Containers.DriverActivity
                     return false;
 
                 // STC-18491: Regarding on the modification date decide, which one is major
-                if (Type == ActivityTypes.Rest && Source == SourceType.Normal && activity.Type != ActivityTypes.NoData)
+                if (Type == ActivityTypes.Rest && (Source == SourceType.Normal || Source == SourceType.TachographChart) && activity.Type != ActivityTypes.NoData)
                     return Modified > activity.Modified && (Source == SourceType.Normal || Source == SourceType.TachographChart);
 
                 // STC-22007: user modifications deliver the majority now
