@@ -38,13 +38,13 @@ namespace ObvoRa.DataModel.Containers.DriverActivity
         }
 
         /// <summary>
-        /// Also from the first event, not the last; throws on an empty list.
+        /// Taken from the last event; throws on an empty list.
         /// </summary>
         public DateTime EndTime
         {
             get
             {
-                return Events.First().EndTime;
+                return Events.Last().EndTime;
             }
         }
 
