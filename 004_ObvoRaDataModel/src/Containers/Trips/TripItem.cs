@@ -87,10 +87,13 @@ namespace ObvoRa.DataModel.Containers.Trips
             {
                 _tripEvent = value;
                 NotifyOfPropertyChange(() => TripEvent);
-                // EventTypeOrder and IsTransit are computed from TripEvent, so bound views are
-                // told to refresh them as well.
+                // EventTypeOrder, IsTransit, DestinationCountry, IsEmptyLoad and IsTms are computed
+                // from TripEvent, so bound views are told to refresh them as well.
                 NotifyOfPropertyChange(() => EventTypeOrder);
                 NotifyOfPropertyChange(() => IsTransit);
+                NotifyOfPropertyChange(() => DestinationCountry);
+                NotifyOfPropertyChange(() => IsEmptyLoad);
+                NotifyOfPropertyChange(() => IsTms);
             }
         }
 
