@@ -338,12 +338,11 @@ namespace ObvoRa.DataModel.Containers.Vehicle {
         }
 
         /// <summary>
-        /// Hash uses VehicleId, while Equals can match on registration alone; equal vehicles with
-        /// different VehicleIds can hash differently, which matters for dictionaries and sets.
+        /// Hash is constant because Equals can match on registration alone or on VehicleId, and
+        /// both may change; this keeps equal vehicles hashing alike in dictionaries and sets.
         /// </summary>
         public override int GetHashCode() {
-            if(VehicleId == null) return 0;
-            else return VehicleId.GetHashCode();
+            return 0;
         }
 
         public VehicleId GetId() {
