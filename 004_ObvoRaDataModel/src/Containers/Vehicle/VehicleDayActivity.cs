@@ -334,7 +334,14 @@ namespace ObvoRa.DataModel.Containers.Vehicle
                 return false;
             }
 
-            return firstActivities.Count == secondActivities.Count;
+            if (firstActivities.Count != secondActivities.Count)
+            {
+                return false;
+            }
+
+            return firstActivities.Zip(secondActivities, (a, b) => ReferenceEquals(a, b)
+                || (a != null && b != null && a.StartTime == b.StartTime && a.EndTime == b.EndTime
+                    && a.Type == b.Type && a.Source == b.Source)).All(e => e);
         }
     }
 }
