@@ -39,14 +39,14 @@ namespace ObvoRa.DataModel.Dictionaries
 
         public CurrencyCode GetObjectFromDictionary(string currencyCode)
         {
-            // A miss reloads everything into the code map; Add throws on duplicate codes, so a
-            // second miss for an unknown code fails with ArgumentException.
+            // A miss reloads everything into the code map, replacing entries already present, so
+            // an unknown code reaches the not-found exception.
             if (!_currencyByCodeDictionary.ContainsKey(currencyCode))
             {
                 var values = GetStorageValue();
                 foreach (var idv in values)
                 {
-                    _currencyByCodeDictionary.Add(idv.Code, idv);
+                    _currencyByCodeDictionary[idv.Code] = idv;
                 }
             }
 

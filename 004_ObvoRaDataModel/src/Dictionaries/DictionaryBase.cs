@@ -23,9 +23,8 @@ namespace ObvoRa.DataModel.Dictionaries
         public IObservableCollection<T> Values => GetStorageValue();    
 
         /// <summary>
-        /// A miss reloads all values and adds them to the id map; Dictionary.Add throws on a
-        /// duplicate key, so a second miss for an id that does not exist fails with
-        /// ArgumentException before it reaches the not-found exception.
+        /// A miss reloads all values and stores them in the id map, replacing entries
+        /// already present, so an id that does not exist reaches the not-found exception.
         /// </summary>
         protected T GetObjectFromDictionary(int valueId)
         {
@@ -34,7 +33,7 @@ namespace ObvoRa.DataModel.Dictionaries
                 var values = GetStorageValue();
                 foreach (var idv in values)
                 {
-                    _staticDictionary.Add(idv.Id, idv);
+                    _staticDictionary[idv.Id] = idv;
                 }
             }
 
