@@ -32,7 +32,8 @@ namespace ObvoRa.DataModel.Extensions
                 FerryTrainCrossing = driverActivity.FerryTrainCrossing,
                 ManualEntry = driverActivity.ManualEntry,
                 VehicleIdentificationEntityId = vehicleIdentificationEntityId,
-                DriverCardEntityId = driverCardEntityId
+                DriverCardEntityId = driverCardEntityId,
+                Source = (int)driverActivity.Source
             };
         }
 
@@ -301,6 +302,7 @@ namespace ObvoRa.DataModel.Extensions
                 Type = (DriverActivity.ActivityTypes)(entity.Type),
                 Source = DriverActivity.SourceType.TachographChart,
                 Crew = entity.Crew,
+                ManualEntry = entity.ManualEntry,
                 FerryTrainCrossing = entity.FerryTrainCrossing,
                 DriverTachographChartId = entity.TachographChartEntityId,
                 DriverId = entity.DriverId,
