@@ -20,7 +20,8 @@ namespace ObvoRa.DataModel.Extensions
 		}
 		public static Image FromByteArray(this byte[] array)
 		{
-			using (var memoryStream = new MemoryStream(array))
+			// The image reads from this stream for its whole lifetime, so it stays open.
+			var memoryStream = new MemoryStream(array);
 			{
 				return Image.FromStream(memoryStream);
 			}
