@@ -17,11 +17,9 @@ namespace ObvoRa.DataModel.Extensions
 
             var candidate = DateTimeLocalUtcConverter.ConvertToUniversalTime(midnight.AddDays(1));
 
-            var oneDay = new TimeSpan(1, 0, 0, 0);
-
-            // A difference of exactly one day means the input already sits on a local midnight, so
-            // the input itself is returned instead of the next one.
-            if (candidate - dateTimeUtc == oneDay)
+            // When the input already sits on a local midnight, the input itself is returned
+            // instead of the next one.
+            if (DateTimeLocalUtcConverter.ConvertToLocalTime(dateTimeUtc).TimeOfDay == TimeSpan.Zero)
             {
                 return dateTimeUtc;
             }
