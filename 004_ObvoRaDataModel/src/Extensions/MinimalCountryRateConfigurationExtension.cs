@@ -368,6 +368,7 @@ namespace ObvoRa.DataModel.Extensions
                 IncludeAllowanceToPayment = conf.IncludeAllowanceToPayment,
                 CompensateMinimumSubsistenceLevelForFood = conf.CompensateMinimumSubsistenceLevelForFood,
                 IncludeAccomodationToPayment = conf.IncludeAccomodationToPayment,
+                CompensateMinimumSubsistenceLevelForAccomodation = conf.CompensateMinimumSubsistenceLevelForAccomodation,
                 IncreaseRateAccordingToWorkYears = conf.IncreaseRateAccordingToWorkYears,
                 IncludeAdditionForDutyFromContract = conf.IncludeAdditionForDutyFromContract,
                 IncludeAdditionForNightTimeWorkFromContract = conf.IncludeAdditionForNightTimeWorkFromContract,
@@ -605,6 +606,15 @@ namespace ObvoRa.DataModel.Extensions
                     AllowanceValue = x.AllowanceValue,
                     MinimalCountryRateConfigurationEntityId = conf.ConfigurationId
                 }).ToList(),
+                MinimalAccomodations = conf.MinimalAccomodations != null ? conf.MinimalAccomodations.Select(x => new DataAccess.Entities.MinimalCountryRateConfigurationAccomodationEntity()
+                {
+                    MinimalCountryRateConfigurationAccomodationEntityId = x.ConfigurationAccomodationId,
+                    DateFrom = x.DateFrom,
+                    AccomodationCurrencyId = x.AccomodationCurrency?.Id ?? 0,
+                    AccomodationType = x.AccomodationType,
+                    AccomodationValue = x.AccomodationValue,
+                    MinimalCountryRateConfigurationEntityId = conf.ConfigurationId
+                }).ToList() : new List<DataAccess.Entities.MinimalCountryRateConfigurationAccomodationEntity>(),
                 Values =conf.Values.Select(x => new DataAccess.Entities.MinimalCountryRateConfigurationValuesEntity()
                 {
                     MinimalCountryRateConfigurationValuesEntityId = x.ConfigurationValueId,
