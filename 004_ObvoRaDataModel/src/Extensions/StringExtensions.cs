@@ -36,12 +36,12 @@ namespace ObvoRa.DataModel.Extensions
         }
 
         /// <summary>
-        /// Encodes with the ISO-8859-8 code page and decodes the bytes as UTF-8, returning the
+        /// Encodes with the ISO-8859-1 code page and decodes the bytes as UTF-8, returning the
         /// result.
         /// </summary>
         public static string GetLatinString(this string value)
         {
-            byte[] bytes = Encoding.GetEncoding("ISO-8859-8").GetBytes(value);
+            byte[] bytes = Encoding.GetEncoding("ISO-8859-1").GetBytes(value);
             return Encoding.UTF8.GetString(bytes);
         }
     }
