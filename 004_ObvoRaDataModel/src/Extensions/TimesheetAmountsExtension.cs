@@ -27,7 +27,7 @@ namespace ObvoRa.DataModel.Extensions
             // 36,000,000,000 = 5,760,000,000,000 ticks.
             var timesheetAmount = new TimesheetAmounts(entity.PeriodStartDate, entity.PeriodEndDate)
             {
-                Contract = entity.DriverContractSnapshotEntity?.ConvertToModel(),
+                Contract = entity.DriverContractSnapshotEntity.ConvertToModel(),
                 MinimalPeriodRate = entity.MinimalAmount?.ConvertToModel(),
                 MinimalAmountForWorkingHours = entity.MinimalAmountForWorkingHours.ConvertToModel(),
                 PeriodWorkingHoursFromContract = new TimeSpan(entity.PeriodWorkingHoursFromContract),
