@@ -77,7 +77,7 @@ namespace ObvoRa.DataModel.Extensions
                 {
                     EventDay = timesheetValueCell.DaySettings.DayDate,
                     TimesheetEventEntity = eventEntity,
-                    TimesheetEventValueEntityId = eventEntity.TimesheetEventEntityId,
+                    TimesheetEventValueEntityId = default,
                 };
 
                 // Parent events store only the default of T for each day (TimeSpan.Zero,
