@@ -276,6 +276,8 @@ namespace ObvoRa.DataModel.Extensions
                 CalculationDate = timesheetPart.CalculationDate,
                 ApplicationVersion = timesheetPart.ApplicationVersion,
                 TimesheetEntityId = timesheet?.TimesheetId ?? 0,
+                Modified = timesheetPart.Modified,
+                ModifiedBy = timesheetPart.ModifiedBy,
                 ModificationType = timesheetPart.ModificationType,
                 AmountToPay = timesheetPart.AmountToPay,
                 ExpectedNettoAmount = timesheetPart.ExpectedNettoAmount,
