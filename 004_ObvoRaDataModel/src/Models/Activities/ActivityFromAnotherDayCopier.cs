@@ -76,6 +76,8 @@ namespace ObvoRa.DataModel.Models.Activities
         /// </summary>
         public void CopyActivitiesToDatesForDriver(Containers.Driver.Driver sourceDriver, Containers.Driver.Driver destinationDriver, DateTime sourceDate, List<DateTime> targetDates, bool shouldOverride)
         {
+            if (!shouldOverride)
+                targetDates = targetDates.Except(CheckActivitiesExistance(destinationDriver, targetDates)).Except(CheckAttestationsExistance(destinationDriver, targetDates)).ToList();
             if (!targetDates.Any()) return;
             var orderedTargetDates = targetDates.OrderBy(x => x).ToList();
 
