@@ -198,6 +198,34 @@ namespace ObvoRa.Tests.Violations
         }
 
         [Fact]
+        public void AUserEditMovedOntoAnotherEditReplacesIt()
+        {
+            // Work 1-2 and availability 3-4 are edited in; then the availability is changed to work 1-2, on top of the first edit.
+            var driver = StoreDriver(FourHoursOfDriving);
+            using (var unitOfWork = _factory.GetConnectionForCurrentThread())
+            {
+                new DriverActivitiesWriter(driver, new UserModifiedDriverActivityStorage(unitOfWork, driver)).SaveActivitiesChanges(new List<DriverActivity>
+                    { new DriverActivity { Type = ActivityTypes.Work, StartTime = Monday.AddHours(1), EndTime = Monday.AddHours(2), IsModifiedByUser = true },
+                      new DriverActivity { Type = ActivityTypes.Availability, StartTime = Monday.AddHours(3), EndTime = Monday.AddHours(4), IsModifiedByUser = true } });
+                unitOfWork.Commit();
+            }
+            using (var unitOfWork = _factory.GetConnectionForCurrentThread())
+            {
+                var storage = new UserModifiedDriverActivityStorage(unitOfWork, driver);
+                var moved = storage.LoadUserModifiedEvents(new List<Driver> { driver }, Monday, Monday.AddHours(24)).Single(a => a.Type == ActivityTypes.Availability);
+                moved.Type = ActivityTypes.Work;
+                moved.StartTime = Monday.AddHours(1);
+                moved.EndTime = Monday.AddHours(2);
+                new DriverActivitiesWriter(driver, storage).SaveActivitiesChanges(new List<DriverActivity>
+                    { moved, new DriverActivity { Type = ActivityTypes.Driving, StartTime = Monday.AddHours(2), EndTime = Monday.AddHours(4) } });
+                unitOfWork.Commit();
+            }
+            SaveMerged(driver);
+
+            Assert.Equal("Driving 0-1|Work 1-2|Driving 2-4|Rest 4-24", Timeline(driver, 24));
+        }
+
+        [Fact]
         public void PlaceEnteredByTheUserIsLoadedWithTheDriversPlaces()
         {
             var driver = StoreDriver(FourHoursOfDriving);

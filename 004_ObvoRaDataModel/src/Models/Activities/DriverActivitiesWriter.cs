@@ -112,8 +112,8 @@ namespace ObvoRa.DataModel.Models.Activities
         }
 
         /// <summary>
-        /// When a row is both deleted and re-added, or deleted and updated, with the same start,
-        /// end and type, both operations are dropped. The stored row already matches, so it stays
+        /// When a row is both deleted and re-added, or deleted and updated under its own id, with the
+        /// same start, end and type, both operations are dropped. The stored row already matches, so it stays
         /// untouched. Example: delete 08:00–09:00 Driving plus add 08:00–09:00 Driving leaves
         /// neither.
         /// </summary>
@@ -131,7 +131,7 @@ namespace ObvoRa.DataModel.Models.Activities
                     toAddEvents.Remove(containsInAddActivities);
                     continue;
                 }
-                DriverActivity containsInUpdateActivities = toUpdateEvents.FirstOrDefault(x => x.StartTime == toDelete.StartTime && x.EndTime == toDelete.EndTime && x.Type == toDelete.Type);
+                DriverActivity containsInUpdateActivities = toUpdateEvents.FirstOrDefault(x => x.UserModifiedActivityId == toDelete.UserModifiedActivityId && x.StartTime == toDelete.StartTime && x.EndTime == toDelete.EndTime && x.Type == toDelete.Type);
 
                 if (containsInUpdateActivities != null)
                 {
