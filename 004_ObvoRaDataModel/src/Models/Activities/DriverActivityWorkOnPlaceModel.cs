@@ -95,11 +95,14 @@ namespace ObvoRa.DataModel.Models.Activities {
 
         /// <summary>
         /// This returns true when an earlier ferry or train crossing is reached before a gap longer
-        /// than MaxWorkDurationBetweenRest. An activity that is itself flagged returns false.
+        /// than MaxWorkDurationBetweenRest. An activity that is itself flagged returns true.
         /// </summary>
         private bool IsFerryTrain(List<DriverActivity> driverActivitiesOrdered, DriverActivity activityWhenPlaceOccured, int activityIndex) {
-            if (activityWhenPlaceOccured == null || activityWhenPlaceOccured.FerryTrainCrossing) {
+            if (activityWhenPlaceOccured == null) {
                 return false;
+            }
+            if (activityWhenPlaceOccured.FerryTrainCrossing) {
+                return true;
             }
             while (activityIndex > 0) {
                 activityIndex--;
