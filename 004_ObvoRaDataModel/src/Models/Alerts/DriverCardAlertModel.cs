@@ -98,10 +98,14 @@ namespace ObvoRa.DataModel.Models.Alerts
 
         private List<Driver> GetDrivers()
         {
+            if (_drivers != null)
+            {
+                return _drivers;
+            }
             using (var unitOfWork = UnitOfWorkFactory.GetConnectionForCurrentThread(true))
             {
                 var driverStorage = new DriverStorage(unitOfWork);
-                // Loads drivers from storage on every call.
+                // Loads drivers from storage on every call when no driver list was given.
                 var drivrs = driverStorage.LoadAll(true).ToList();
                 return drivrs;
             }
