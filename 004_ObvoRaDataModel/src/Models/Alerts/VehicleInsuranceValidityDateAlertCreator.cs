@@ -18,9 +18,9 @@ namespace ObvoRa.DataModel.Models.Alerts
         public Alert CreateAlert(Vehicle vehicle)
         {
             var vehicleidentification = vehicle.LastVehicleIdentification;
-            // A vehicle whose last identification has no NextCalibrationDate gets no insurance
+            // A vehicle without a last identification, or an inactive vehicle, gets no insurance
             // alert.
-            if (vehicleidentification == null || vehicleidentification.NextCalibrationDate == null || vehicle.IsActive == false)
+            if (vehicleidentification == null || vehicle.IsActive == false)
             {
                 return null;
             }
