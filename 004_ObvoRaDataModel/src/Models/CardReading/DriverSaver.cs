@@ -135,12 +135,13 @@ namespace ObvoRa.DataModel.Models.CardReading
             DriverStorage driverStorage = new DriverStorage(unitOfWork);
             var drivers = toAddObjects.ToList();
             drivers.ForEach(i => i.IsActive = false);
-            driverStorage.AddIfNotExist(drivers);
             IEnumerable<DriverCardNumber> cardNumbers = drivers.SelectMany((i) => i.DriverCards).Select((i) => i.CardNumber);
+            var alreadyStoredCardNumbers = driverStorage.LoadAll(cardNumbers).SelectMany(d => d.DriverCards).Select(c => c.CardNumber.Value).ToList();
+            driverStorage.AddIfNotExist(drivers);
             // Reloads by card number so the returned drivers are the stored instances, including
             // ones that already existed.
             var savedDrivers = driverStorage.LoadAll(cardNumbers);
-            _newObjects.AddRange(savedDrivers);
+            _newObjects.AddRange(savedDrivers.Where(d => !d.DriverCards.Any(c => alreadyStoredCardNumbers.Contains(c.CardNumber.Value))));
             return savedDrivers;
         }
 
