@@ -37,12 +37,12 @@ namespace ObvoRa.DataModel.Models.CardReading
             // generations never add this warning.
             var dataActivities2ndGen = vehicleCardWithValidSignature.GetAllByType(typeof(DataActivitiesSecondGen)).Cast<DataActivitiesSecondGen>().ToList();
             if (dataActivities2ndGen == null || !dataActivities2ndGen.Any()) return warnings;
-            foreach (var actitivites in dataActivities2ndGen.Where(x => x.fileStructure?.VuCardIwData?.Records != null))
+            foreach (var actitivites in dataActivities2ndGen.Where(x => x.fileStructure?.VuCardIwData?.Records != null && x.fileStructure.DateOfDayDownloaded.NoOfRecords > 0))
             {
                 var cardRecords = actitivites.fileStructure.VuCardIwData.Records.ToList();
                 if (!cardRecords.Any()) continue;
                 // The warning date comes from the first downloaded-day record. The filter above
-                // does not check that this record exists.
+                // leaves out structures where this record does not exist.
                 var dateOfDay = actitivites.fileStructure.DateOfDayDownloaded.Records[0].DateOfDayDownloaded.RawDate;
                 var formattedDateOfDay = new DateTime(dateOfDay.Year, dateOfDay.Month, dateOfDay.Day);
                 foreach (var cardRecord in cardRecords)

@@ -462,7 +462,7 @@ namespace ObvoRa.DataModel.Models.CardReading
             }
 
             var retValue = new List<DriverCardInsertionWithdrawal>();
-            foreach (var dataActivity in dataActivities.Where(x => x.fileStructure.VuCardIwData.NoOfRecords > 0))
+            foreach (var dataActivity in dataActivities.Where(x => x.fileStructure.VuCardIwData.NoOfRecords > 0 && x.fileStructure.DateOfDayDownloaded.NoOfRecords > 0))
             {
                 var dateOfDayDownloaded = dataActivity.fileStructure.DateOfDayDownloaded.Records[0].DateOfDayDownloaded.RawDate;
                 // Midnight odometer entries are stamped at 23:59:59 of the downloaded day, the

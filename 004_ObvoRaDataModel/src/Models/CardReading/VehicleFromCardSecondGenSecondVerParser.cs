@@ -532,7 +532,7 @@ namespace ObvoRa.DataModel.Models.CardReading
             // Only days with at least one card record are read, so the no-card branch below is
             // never reached for a day with an empty list. Odometer Records[0] is read without a
             // count check.
-            foreach (var item in dataActivities.Where(x => x.fileStructure.VuCardIwData.NoOfRecords > 0))
+            foreach (var item in dataActivities.Where(x => x.fileStructure.VuCardIwData.NoOfRecords > 0 && x.fileStructure.DateOfDayDownloaded.NoOfRecords > 0))
             {
                 var activityStart = item.fileStructure.DateOfDayDownloaded.Records[0].DateOfDayDownloaded.RawDate;
                 // Each day ends at 23:59:59 of its download date, which is used as the midnight
