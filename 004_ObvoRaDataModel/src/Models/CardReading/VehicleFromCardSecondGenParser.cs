@@ -210,10 +210,13 @@ namespace ObvoRa.DataModel.Models.CardReading
             {
                 return;
             }
-            var dataActivity = dataActivities.First();
-            // Only days with a midnight odometer record are compared, but the starting candidate
-            // is the first day regardless, so if that day has no odometer record the Records[0]
-            // access on it assumes at least one.
+            var dataActivity = dataActivities.FirstOrDefault(x => x.fileStructure.OdometerValueMidnight.NoOfRecords > 0);
+            if (dataActivity == null)
+            {
+                return;
+            }
+            // Only days with a midnight odometer record are compared, and the starting candidate
+            // is the first such day.
             foreach (var dataAct in dataActivities.Where(x => x.fileStructure.OdometerValueMidnight.NoOfRecords > 0))
             {
                 // Using >= lets a later day with an equal reading replace an earlier one, so among
@@ -462,7 +465,7 @@ namespace ObvoRa.DataModel.Models.CardReading
             }
 
             var retValue = new List<DriverCardInsertionWithdrawal>();
-            foreach (var dataActivity in dataActivities.Where(x => x.fileStructure.VuCardIwData.NoOfRecords > 0 && x.fileStructure.DateOfDayDownloaded.NoOfRecords > 0))
+            foreach (var dataActivity in dataActivities.Where(x => x.fileStructure.VuCardIwData.NoOfRecords > 0 && x.fileStructure.DateOfDayDownloaded.NoOfRecords > 0 && x.fileStructure.OdometerValueMidnight.NoOfRecords > 0))
             {
                 var dateOfDayDownloaded = dataActivity.fileStructure.DateOfDayDownloaded.Records[0].DateOfDayDownloaded.RawDate;
                 // Midnight odometer entries are stamped at 23:59:59 of the downloaded day, the
