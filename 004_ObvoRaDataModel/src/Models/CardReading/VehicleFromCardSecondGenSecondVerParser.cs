@@ -211,10 +211,13 @@ namespace ObvoRa.DataModel.Models.CardReading
                 return;
             }
 
-            // The first day is the starting candidate, even when it has no midnight odometer
-            // record. Using >= means that of days with equal odometer values the later one in the
-            // list wins.
-            var first = dataActivities.First();
+            // The first day with a midnight odometer record is the starting candidate. Using >=
+            // means that of days with equal odometer values the later one in the list wins.
+            var first = dataActivities.FirstOrDefault(x => x.fileStructure.OdometerValueMidnight.NoOfRecords > 0);
+            if (first == null)
+            {
+                return;
+            }
 
             foreach (var activity in dataActivities.Where(x => x.fileStructure.OdometerValueMidnight.NoOfRecords > 0))
             {
@@ -225,8 +228,8 @@ namespace ObvoRa.DataModel.Models.CardReading
                 }
             }
 
-            // If no day has an odometer record, this reads Records[0] of the first day's empty
-            // list. The date comes from the same day that gave the highest odometer value.
+            // If no day has an odometer record, both values stay null. The date comes from the
+            // same day that gave the highest odometer value.
             counterState = (decimal)first.fileStructure.OdometerValueMidnight.Records[0].Odometer.Value;
             counterStateDate = first.fileStructure.DateOfDayDownloaded.Records[0].DateOfDayDownloaded.RawDate;
         }
@@ -530,9 +533,9 @@ namespace ObvoRa.DataModel.Models.CardReading
             var retValue = new List<DriverCardInsertionWithdrawal>();
 
             // Only days with at least one card record are read, so the no-card branch below is
-            // never reached for a day with an empty list. Odometer Records[0] is read without a
-            // count check.
-            foreach (var item in dataActivities.Where(x => x.fileStructure.VuCardIwData.NoOfRecords > 0 && x.fileStructure.DateOfDayDownloaded.NoOfRecords > 0))
+            // never reached for a day with an empty list. Days without a midnight odometer record
+            // are left out.
+            foreach (var item in dataActivities.Where(x => x.fileStructure.VuCardIwData.NoOfRecords > 0 && x.fileStructure.DateOfDayDownloaded.NoOfRecords > 0 && x.fileStructure.OdometerValueMidnight.NoOfRecords > 0))
             {
                 var activityStart = item.fileStructure.DateOfDayDownloaded.Records[0].DateOfDayDownloaded.RawDate;
                 // Each day ends at 23:59:59 of its download date, which is used as the midnight
