@@ -93,7 +93,7 @@ namespace ObvoRa.DataModel.Models.Drivers
         {
             // An unknown id gives a new empty DriverContract, not null, so callers cannot tell a
             // missing id from a real contract by checking for null.
-            if (_contractsById == null || !_contractsById.ContainsKey(contractId))
+            if (Contracts == null || _contractsById == null || !_contractsById.ContainsKey(contractId))
             {
                 return new DriverContract();
             }
