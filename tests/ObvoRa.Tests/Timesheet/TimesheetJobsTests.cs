@@ -266,6 +266,18 @@ namespace ObvoRa.Tests.Timesheet
         }
 
         [Fact]
+        public void ADayTypeSetAfterANoteKeepsTheNote()
+        {
+            var driver = StoreDriver(Contract());
+            var days = new DriverDaysModel(_factory, driver);
+            days.UpdateDayNote(March.AddDays(4), "badanie lekarskie");
+            days.UpdateModifiedDaysType(new List<DriverDay> { new DriverDay { DayLocalDate = March.AddDays(4), DayType = DriverDayType.W } });
+
+            var day = new DriverDaysModel(_factory, driver).Days.Single();
+            Assert.Equal(("badanie lekarskie", DriverDayType.W), (day.Notes, day.DayType));
+        }
+
+        [Fact]
         public void HourSettlementPaysTheContractRateForEachPlannedHour()
         {
             // March 2024 (168 h) at 30 zł an hour: no month pay, and the basis is 168 h x 30.

@@ -95,6 +95,7 @@ namespace ObvoRa.DataModel.Models.Drivers
         public void UpdateModifiedDaysType(IList<DriverDay> modifiedDays)
         {
             var modifiedList = new List<DriverDay>();
+            RefreshModel(); //we need refresh cache
             // ToDictionary throws if two stored days share a DayLocalDate. Only DayType is taken
             // from each modified day; its other fields come from the stored copy.
             var tmpModifiedDays = Days.ToDictionary(x => x.DayLocalDate);
@@ -116,6 +117,7 @@ namespace ObvoRa.DataModel.Models.Drivers
         public void ClearModifiedFreeDaysType(IList<DriverDay> modifiedDays)
         {
             var modifiedList = new List<DriverDay>();
+            RefreshModel(); //we need refresh cache
             // Only days whose type is a free-day type are cleared; any other dates passed in are
             // ignored.
             var tmpModifiedDays = Days.Where(x => x.DayType.IsFreeDayType()).ToDictionary(x => x.DayLocalDate);
