@@ -93,7 +93,7 @@ namespace ObvoRa.DataModel.Models.Timesheet
                     }
 
                     // check title last month if it is the last prepared timesheet part
-                    if (timesheetPart == timesheet.TimesheetParts.Last(x => x.IsPrepared)) {
+                    if (timesheetPart == timesheet.TimesheetParts.LastOrDefault(x => x.IsPrepared)) {
                         // change title lust month for this table if does not end with prepared timesheet part
                         if (timesheet.TimesheetParts.Last(x => x.IsPrepared) != timesheet.TimesheetParts.Last() &&
                             settlementTable == settlementTables.Last() && !settlementTable.IsCutByContractEnds) {
