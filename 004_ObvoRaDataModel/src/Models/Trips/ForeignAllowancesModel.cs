@@ -120,12 +120,12 @@ namespace ObvoRa.DataModel.Models.Trips
                     foreach (var tp in trip.TripParts)
                     {
                         // Parts with NationId 40 are skipped both from the rows and from the sum;
-                        // a part with a null Country throws here.
-                        if (tp.Country.NationId != 40)
+                        // a part with a null Country is kept with an empty name.
+                        if (tp.Country?.NationId != 40)
                         {
                             driversWithDietsForCsv.Add(new
                             {
-                                CountryName = tp.Country.Name,
+                                CountryName = tp.Country?.Name ?? string.Empty,
                                 Time = $"{(tp.PartDuration.Days * 24 + tp.PartDuration.Hours).ToString("D2")}:{tp.PartDuration.Minutes.ToString("D2")}",
                                 Quantity = tp.PartSize.ToString(),
                                 Rate = String.Join("/", tp.PartRates.Select(x => x.RateValue.ToCsvAmountString() + " " + x.Currency?.Code ?? string.Empty)),
@@ -193,11 +193,11 @@ namespace ObvoRa.DataModel.Models.Trips
                 {
                     foreach (var tp in trip.TripParts)
                     {
-                        if (tp.Country.NationId != 40)
+                        if (tp.Country?.NationId != 40)
                         {
                             resultData.Add(new List<string>()
                             {
-                                tp.Country.Name,
+                                tp.Country?.Name ?? string.Empty,
                                 $"{(tp.PartDuration.Days * 24 + tp.PartDuration.Hours).ToString("D2")}:{tp.PartDuration.Minutes.ToString("D2")}",
                                 tp.PartSize.ToString(),
                                 String.Join("/", tp.PartRates.Select(x => x.RateValue.ToCsvAmountString() + " " + x.Currency?.Code ?? string.Empty)),
