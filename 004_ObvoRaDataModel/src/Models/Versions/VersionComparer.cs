@@ -32,7 +32,7 @@ namespace ObvoRa.DataModel.Models.Versions
             string[] secondNumbers = second.Split(new string[] { "." },
                 StringSplitOptions.RemoveEmptyEntries);
 
-            // The loop is driven by the parts of first only: "1.2" against "1.2.5" gives Equal,
+            // The loop is driven by the parts of first: "1.2" against "1.2.5" gives Lower,
             // while "1.2.5" against "1.2" gives Greater.
             for (int i = 0; i < firstNumbers.Length; i++)
             {
@@ -50,6 +50,11 @@ namespace ObvoRa.DataModel.Models.Versions
                 {
                     return VersionCompareResult.Lower;
                 }
+            }
+
+            if (secondNumbers.Length > firstNumbers.Length)
+            {
+                return VersionCompareResult.Lower;
             }
 
             return VersionCompareResult.Equal;
