@@ -61,6 +61,9 @@ namespace ObvoRa.DataModel.Services
         {
             ImportedDrivers = 0;
             DriversInFile = 0;
+            this._driverToDriverCards.Clear();
+            this._driverToDriverContracts.Clear();
+            this._nameToGroups.Clear();
             var importedDrivers = this.LoadDriversFromFile(file, progressAction);
             this.SaveImportedDrivers(importedDrivers, progressAction);
         }
