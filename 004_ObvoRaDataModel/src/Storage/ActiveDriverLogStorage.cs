@@ -41,13 +41,12 @@ namespace ObvoRa.DataModel.Storage
             }
             else
             {
-                // A driver with no id has nothing to compare against, so the entry is added. Every
-                // row already has the same Period, so ordering by Period leaves LastOrDefault as
-                // whichever row comes last.
+                // A driver with no id has nothing to compare against, so the entry is added. Rows
+                // are ordered by modification time, so LastOrDefault is the most recent entry.
                 var lastElement = activeDriverLog.Driver.DriverId != null
                     ? _unitOfWork.ActiveDriverLogs.GetAll()
                         .Where(d => d.Period == activeDriverLog.Period && d.DriverEntityId == activeDriverLog.Driver.DriverId.Value)
-                        .OrderBy(d => d.Period).ToList().LastOrDefault()
+                        .OrderBy(d => d.UtcModifiedAt).ToList().LastOrDefault()
                     : null;
 
                 if (lastElement == null || lastElement.IsActive != activeDriverLog.IsActive || lastElement.IsPro != activeDriverLog.IsPro)
