@@ -52,7 +52,7 @@ namespace ObvoRa.DataModel.Storage
 
             var tachographChart = new DriverTachographChartEntity
             {
-                DriverEntityId = processedChart.Driver.DriverId?.Value ?? 0,
+                DriverEntityId = processedChart.Driver.DriverId?.Value,
                 Status = processedChart.ReadStatus == ReadChartStatus.Completed
                     ? DriverTachographChartStatus.Verified
                     : DriverTachographChartStatus.Data,
@@ -146,7 +146,9 @@ namespace ObvoRa.DataModel.Storage
                     Status = DriverTachographChartStatus.Data,
                     ScannedImageId = tachographChart.ScannedTachographChartsId,
                     Violations = tachographChart.Violations.ConvertToEntity(),
-                    NoonShiftTicks = tachographChart.NoonShift.Ticks
+                    NoonShiftTicks = tachographChart.NoonShift.Ticks,
+                    DayStartDate = tachographChart.ActivitiesFromChart.FirstOrDefault(x => !x.ManualEntry)?.StartTime ?? default(DateTime),
+                    DayEndDate = tachographChart.ActivitiesFromChart.LastOrDefault(x => !x.ManualEntry)?.EndTime ?? default(DateTime)
                 };
                 // A chart missing from the store is created with only the basic fields and given
                 // its id here, so the child rows added below can point to it.
@@ -158,7 +160,7 @@ namespace ObvoRa.DataModel.Storage
                 existingChart.NoonShiftTicks = tachographChart.NoonShift.Ticks;
                 // Day bounds come from the first and last activity that is not a manual entry;
                 // First and Last throw if every activity is manual or the list is empty. A new
-                // chart keeps its default day bounds.
+                // chart takes them too when it is created, or the defaults if there are none.
                 existingChart.DayStartDate = tachographChart.ActivitiesFromChart.First(x => !x.ManualEntry).StartTime;
                 existingChart.DayEndDate = tachographChart.ActivitiesFromChart.Last(x => !x.ManualEntry).EndTime;
             }

@@ -79,6 +79,21 @@ namespace ObvoRa.Tests.ChartImport
         }
 
         [Fact]
+        public void ChartOfADriverWithNoId_IsStoredWithNoDriver()
+        {
+            var chart = new LoadedTachoChartInfo { FileName = "unassigned.jpg", Driver = new Driver { Name = "Bez", Surname = "Kierowcy" }, ReadStatus = ReadChartStatus.Warning, ChartImage = new Bitmap(1, 1),
+                ProcessedActivities = new List<DriverActivity> { new DriverActivity { Type = DriverActivity.ActivityTypes.Driving, StartTime = Day.AddHours(8), EndTime = Day.AddHours(10) } } };
+            long chartId;
+            using (var unitOfWork = _factory.GetConnectionForCurrentThread(true))
+            {
+                chartId = new DriverTachographChartStorage(unitOfWork, _modelCreator, new CountriesDictionary(_factory)).SaveNewTachographChart(chart);
+                unitOfWork.Commit();
+            }
+
+            Assert.Null(Stored(chartId).DriverEntityId);
+        }
+
+        [Fact]
         public void ChartMissingFromTheStore_IsStoredAsData()
         {
             var details = new TachographChartDetailsModel { TachographChartId = -1, Driver = _driver, Violations = new ObvoRa.DataModel.TachographChartImport.TachographChartViolations(),
