@@ -176,7 +176,8 @@ namespace ObvoRa.DataModel.Storage
                 .ToList();
             return _unitOfWork.MergedDriverActivities.GetAll()
                 .Where(x => vehiclesIdentificationIds.Contains(x.VehicleIdentificationEntityId ?? -1))
-                .Select(x => x.DriverCardEntityId)
+                .Select(x => x.DriverCard.DriverEntityId)
+                .Distinct()
                 .ToList();
         }
 
