@@ -408,10 +408,15 @@ namespace ObvoRa.DataModel.Storage
                     .GetAll().Where(conf => conf.MinimalCountryRateConfigurationEntityId ==
                         configuration.MinimalCountryRateConfigurationEntityId).ToList();
 
-                // Finland loads values and allowances only; its business object still carries
-                // qualifications and work years.
+                // Finland loads values, allowances and accommodations; its business object also
+                // carries qualifications and work years.
                 configuration.MinimalAllowances = _unitOfWork.MinimalCountryRateConfigurationAllowances
                     .IncludeRelation(conf => conf.AllowanceCurrency)
+                    .GetAll().Where(conf => conf.MinimalCountryRateConfigurationEntityId ==
+                        configuration.MinimalCountryRateConfigurationEntityId).ToList();
+
+                configuration.MinimalAccomodations = _unitOfWork.MinimalCountryRateConfigurationAccomodations
+                    .IncludeRelation(conf => conf.AccomodationCurrency)
                     .GetAll().Where(conf => conf.MinimalCountryRateConfigurationEntityId ==
                         configuration.MinimalCountryRateConfigurationEntityId).ToList();
 
@@ -423,8 +428,11 @@ namespace ObvoRa.DataModel.Storage
             using (_unitOfWork.SetNoTracking())
             {
                 // A null CountryId marks the domestic configuration; every foreign configuration
-                // has a country. If several rows have no country, the first one returned is used.
-                var configurations = _unitOfWork.MinimalCountryRateConfigurations.GetAll().Where(x => x.CountryId == null).ToList();
+                // has a country. Rows using the hourly exchange type belong to the hourly
+                // configuration and are skipped. If several remaining rows have no country, the
+                // first one returned is used.
+                var configurations = _unitOfWork.MinimalCountryRateConfigurations.GetAll().Where(x => x.CountryId == null
+                && x.ExchangeRateType != MinimalCountryRateConfigurationEntity.ExchangeRateTypes.PerHour).ToList();
                 if (configurations.Count == 0)
                 {
                     throw new ConfigurationException("Brak konfiguracji dla polskiej stawki minimalnej");
@@ -483,6 +491,7 @@ namespace ObvoRa.DataModel.Storage
                 // it, the current list would come back empty.
                 _unitOfWork.MinimalCountryRateConfigurationValues.SynchronizeCollection(newConf.Values, current.Values, x => x.MinimalCountryRateConfigurationValuesEntityId);
                 _unitOfWork.MinimalCountryRateConfigurationAllowances.SynchronizeCollection(newConf.MinimalAllowances, current.MinimalAllowances, x => x.MinimalCountryRateConfigurationAllowanceEntityId);
+                _unitOfWork.MinimalCountryRateConfigurationAccomodations.SynchronizeCollection(newConf.MinimalAccomodations, current.MinimalAccomodations, x => x.MinimalCountryRateConfigurationAccomodationEntityId);
                 // Nothing reaches the store until this call, so an exception in any earlier
                 // synchronization leaves the saved configuration unchanged.
                 _unitOfWork.StoreInMemoryChanges();
@@ -597,13 +606,14 @@ namespace ObvoRa.DataModel.Storage
             using (_unitOfWork.SetNoTracking())
             {
                 var newConf = conf.ConvertToEntity();
-                // Allowances are loaded with the entity, but only the values collection is
+                // Allowances are loaded with the entity, and both values and allowances are
                 // synchronized below.
                 var current = _unitOfWork.MinimalCountryRateConfigurations.IncludeRelation(x => x.Values)
                     .IncludeRelation(x=> x.MinimalAllowances).GetAll().First(x => x.MinimalCountryRateConfigurationEntityId == conf.ConfigurationId);
 
                 _unitOfWork.MinimalCountryRateConfigurations.UpdateOriginalEntity(current, newConf);
                 _unitOfWork.MinimalCountryRateConfigurationValues.SynchronizeCollection(newConf.Values, current.Values, x => x.MinimalCountryRateConfigurationValuesEntityId);
+                _unitOfWork.MinimalCountryRateConfigurationAllowances.SynchronizeCollection(newConf.MinimalAllowances, current.MinimalAllowances, x => x.MinimalCountryRateConfigurationAllowanceEntityId);
                 _unitOfWork.StoreInMemoryChanges();
             }
         }
