@@ -64,7 +64,7 @@ namespace ObvoRa.DataModel.Storage
             return
                 _unitOfWork.TripAccommodations.IncludeRelation(entity => entity.Currency)
                     .IncludeRelation(entity => entity.Country)
-                    .GetByExpression(entity => entity.TripEntityId == id)
+                    .GetByExpression(entity => entity.TripAccommodationEntityId == id)
                     .ConvertToBusinessObject();
         }
 
