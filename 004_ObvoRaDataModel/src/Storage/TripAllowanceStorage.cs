@@ -149,6 +149,7 @@ namespace ObvoRa.DataModel.Storage
                 .IncludeRelation(tripAllowances => tripAllowances.AllowanceSanitarityCurrency)
                 .GetAll()
                 .Where(x => x.TripAllowanceEntityId == id)
+                .ToList()
                 .Select(x => x.ConvertToBusinessObject())
                 .FirstOrDefault();
             }
