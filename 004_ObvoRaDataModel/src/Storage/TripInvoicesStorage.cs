@@ -93,7 +93,7 @@ namespace ObvoRa.DataModel.Storage
             return
                 _unitOfWork.TripInvoices.IncludeRelation(entity => entity.Currency)
                     .IncludeRelation(entity => entity.PaymentMethod)
-                    .GetByExpression(entity => entity.TripEntityId == id)
+                    .GetByExpression(entity => entity.TripInvoicesEntityId == id)
                     .ConvertToBusinessObject();
         }
 
