@@ -51,7 +51,7 @@ namespace ObvoRa.DataModel.Storage
         public void AddOrUpdate(User user, SqlConnection connection, SqlTransaction transaction)
         {
             var userEntity = user.ConvertToEntity();
-            var existing = GetUserEntity(user.Login, connection);
+            var existing = GetUserEntity(user.Login, connection, transaction);
 
             if (existing == null)
             {
@@ -171,12 +171,18 @@ namespace ObvoRa.DataModel.Storage
 
         private UserEntity GetUserEntity(string login, SqlConnection connection)
         {
+            return GetUserEntity(login, connection, null);
+        }
+
+        private UserEntity GetUserEntity(string login, SqlConnection connection, SqlTransaction transaction)
+        {
             using (var cmd = new SqlCommand("SELECT [UserEntityId], [Name], [Surname], [Login], [Created], [Modified], [CreatedBy], [ModifiedBy], [PasswordHash], [Role] " +
                                             "FROM UserEntities " +
                                             "WHERE Login = @login", connection))
             {
                 var rows = new List<UserEntity>();
 
+                if (transaction != null) cmd.Transaction = transaction;
                 cmd.Parameters.AddWithValue("@login", login);
                 SqlDataReader reader = cmd.ExecuteReader();
                 if (reader.HasRows)
