@@ -217,9 +217,9 @@ namespace ObvoRa.DataModel.Storage
             // property keeps this update in step.
             var _propertyName = ExpressionExtender.GetPropertyName(() => new VehicleActivityEntity().DriverCardEntityId);
 
-            // When the driver has no valid last card, the id is 0, and that 0 is written into
-            // DriverCardEntityId for every listed activity.
-            var driverCardEntityId = driver.LastValidDriverCard?.DriverCardId ?? 0;
+            // When the driver has no valid last card, null is written into DriverCardEntityId for
+            // every listed activity.
+            var driverCardEntityId = driver.LastValidDriverCard?.DriverCardId;
 
  
             var remainingIds = activities.Select(x => x.ActivityId).ToList();

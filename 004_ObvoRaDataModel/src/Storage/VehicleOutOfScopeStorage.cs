@@ -62,9 +62,9 @@ namespace ObvoRa.DataModel.Storage
             // The property name is taken from an expression so a rename of DriverCardEntityId
             // follows into the bulk update instead of breaking a string.
             string driverCardIdProperty = ExpressionExtender.GetPropertyName(() => new VehicleOutOfScopeEntity().DriverCardEntityId);
-            // A driver with no valid card gets 0 written, not null; every listed period is still
-            // relinked, to card id 0.
-            var newDriverCardId = driver.LastValidDriverCard?.DriverCardId ?? 0;
+            // A driver with no valid card gets null written; every listed period is still
+            // updated, leaving it with no card link.
+            var newDriverCardId = driver.LastValidDriverCard?.DriverCardId;
             var entityIds = outOfScopes.Select(x => x.OutOfScopeId).ToList();
             // Ids are sent in batches of 500 so each bulk update carries a bounded id list; 1,200
             // ids run as 500, 500 and 200.
