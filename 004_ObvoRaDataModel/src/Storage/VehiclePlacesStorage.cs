@@ -36,7 +36,7 @@ namespace ObvoRa.DataModel.Storage
                 {
                     PlaceId = x.VehiclePlaceEntityId, EntryType = (DriverPlace.PlaceEntryType)x.EntryType,
                     NationCode = x.NationCode, StartTime = x.StartTime, EndTime = x.EndTime, GnssLatitude = x.GnssLatitude, 
-                    GnssLongitude = x.GnssLongitude, GnssTimeStamp = x.GnssTimeStamp, DriverCardId = x.DriverCardEntityId.Value, 
+                    GnssLongitude = x.GnssLongitude, GnssTimeStamp = x.GnssTimeStamp, DriverCardId = x.DriverCardEntityId, 
                     DriverCardNumber = x.DriverCard.CardNumber, CardIssuingNationCode = x.DriverCard.CardIssuingNationCode, 
                     VehicleIdentificationEntityId = x.VehicleIdentificationEntityId,
                     VehicleIdentification = x.VehicleIdentification,Modified=x.Modified,
