@@ -65,7 +65,7 @@ namespace ObvoRa.DataModel.TachographChartImport
 
 			var stateToUndo = _tachographChartsUndoStack.Last();
 			_tachographChartsRedoStack.Add( stateToUndo );
-			_tachographChartsUndoStack.Remove( stateToUndo );
+			_tachographChartsUndoStack.RemoveAt( _tachographChartsUndoStack.Count - 1 );
 			
 			NotifyOfPropertyChange( () => IsPendingRedo );
 			NotifyOfPropertyChange( () => IsPendingUndo );
@@ -80,7 +80,7 @@ namespace ObvoRa.DataModel.TachographChartImport
 				return null;
 
 			var stateToRedo = _tachographChartsRedoStack.Last();
-			_tachographChartsRedoStack.Remove( stateToRedo );
+			_tachographChartsRedoStack.RemoveAt( _tachographChartsRedoStack.Count - 1 );
 			_tachographChartsUndoStack.Add(stateToRedo);
 
 			NotifyOfPropertyChange( () => IsPendingRedo );
