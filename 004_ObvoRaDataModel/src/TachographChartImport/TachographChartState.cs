@@ -470,7 +470,7 @@ namespace ObvoRa.DataModel.TachographChartImport
 		private BindableCollection<TachographChartActivity> ConvertToTachographActivity(TachographChart chart)
 		{
 			BindableCollection<TachographChartActivity> activities = new BindableCollection<TachographChartActivity>();
-			if (!ChartActivities.Any())
+			if (!ChartActivities.Any(x => !x.ManualEntry))
 			{
 				activities.Add(new TachographChartActivity(TachographChartActivity.MinValue, TachographChartActivity.MinValue, DriverActivity.ActivityTypes.NoData, chart, NoonShift));
 				return activities;
@@ -479,8 +479,7 @@ namespace ObvoRa.DataModel.TachographChartImport
 			List<DriverActivity> orderedActivities = ChartActivities.Where(x => !x.ManualEntry).ToList();
 			// One local-time offset, taken from the first non-manual activity, is used for every
 			// activity. If the offset changes during the day (a DST switch), later activities
-			// shift by the first offset and not their own. This line throws when every activity is
-			// a manual entry.
+			// shift by the first offset and not their own.
 			TimeSpan localTimeDiff = orderedActivities[0].StartTime.ConvertToLocalTime() - orderedActivities[0].StartTime;
 			foreach (DriverActivity item in orderedActivities)
 			{
