@@ -24,7 +24,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventRates
 
         public override bool Equals(object obj)
         {
-            return Equals(obj as TimesheetConstRate);
+            return obj is TimesheetNightWorkRate other && _rateValue == other._rateValue;
         }
 
         public bool Equals(TimesheetConstRate constRate)
