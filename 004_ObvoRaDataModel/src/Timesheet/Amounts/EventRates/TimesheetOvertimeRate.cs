@@ -24,7 +24,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.EventRates
 
         public override bool Equals(object obj)
         {
-            return Equals(obj as TimesheetConstRate);
+            return obj is TimesheetOvertimeRate overtimeRate && _rateValue == overtimeRate.RateValue;
         }
 
         public bool Equals(TimesheetConstRate constRate)
