@@ -20,9 +20,9 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.ForeignEventAmounts
         {
             get
             {
-                // Only nation id 17 gets the general name. Every other country, whichever it is,
-                // gets the resource suffixed _Austria.
-                if (this.Country.NationId == 17)
+                // Only nation id 1 (Austria) gets the resource suffixed _Austria. Every other
+                // country, whichever it is, gets the general name.
+                if (this.Country.NationId != 1)
                 {
                     return Resources.TimesheetAmountsForeignCountryExtraAdditionComponent;
                 }
