@@ -142,12 +142,13 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
 
             var notReturnedHolidayWorkTimeForTimesheet = GetSundayOrHolidayWorkTimeForTimesheet(timesheetAmounts);
 
+            var lastTimesheetAmounts = timesheetAmounts.Last();
             if (notReturnedHolidayWorkTimeForTimesheet.Count == 0)
             {
+                lastTimesheetAmounts.AllAdditionalAmounts.RemoveAmountsForEvent<TimesheetSundayOrHolidayWorkAmountComponent>();
                 return;
             }
 
-            var lastTimesheetAmounts = timesheetAmounts.Last();
             // The total is the sum of the cell values. For example, 8h and 4h cells give 12h.
             lastTimesheetAmounts.AllAdditionalAmounts.GetOrCreateAmountsForEvent(() => new TimesheetSundayOrHolidayWorkAmountComponent(lastTimesheetAmounts)).Duration =
                 notReturnedHolidayWorkTimeForTimesheet.Aggregate(TimeSpan.Zero, (current, timesheetCell) => current + timesheetCell.CellValue.Value);
