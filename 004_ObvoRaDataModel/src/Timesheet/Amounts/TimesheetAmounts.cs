@@ -264,13 +264,13 @@ namespace ObvoRa.DataModel.Timesheet.Amounts {
         /// <summary>
         /// Only the all-additional, lump-sum and unsettled containers are subscribed here. Changes
         /// made through Deductions, AdditionalBonuses or AdditionForLeaves clear no cache, so call
-        /// Refresh after them. The unsettled-from-previous-months view is not reset here, even on
-        /// that container's own change event.
+        /// Refresh after them.
         /// </summary>
         private void ContainerChanged() {
             _additionalAmounts = null;
             _additionalAmountsNotIncludedInMinimalPayment = null;
             _additionalAmountsForSettlementPeriod = null;            
+            _unsettledAmountsFromPreviousMonths = null;
             _additionalAmountsCoveredByLumpSum = null;
         }
 
