@@ -299,6 +299,34 @@ namespace ObvoRa.Tests.Timesheet
         }
 
         [Fact]
+        public void MinimalRateContractWithNoStoredMinimalRateIsPaidItsOwnRate()
+        {
+            // No minimal hour rate is stored and the month minimum starts in 2024: each contract keeps its own rate.
+            var civil = Contract();
+            civil.Type = DriverContractEntity.ContractType.CivilLawAgreement;
+            civil.Settlement = DriverContractEntity.SettlementType.Hour;
+            civil.ContractRate = 30m;
+            civil.IsMinimalContractRate = true;
+            var employed = Contract();
+            employed.StartDate = new DateTime(2023, 1, 1);
+            employed.IsMinimalContractRate = true;
+            var configuration = _creator.Create<TimesheetDriverConfigurationModel>().Configuration;
+            ObvoRa.DataModel.Timesheet.Amounts.TimesheetAmounts AmountsFor(DriverContract contract, DateTime month)
+            {
+                var driver = StoreDriver(contract);
+                var timesheet = new TimesheetLoader(_factory, _creator, driver, _creator.Create<TimesheetSettlementPeriodConfigurationModel>().SettlementPeriodConfiguration).Load(month);
+                var activities = _container.Resolve<IActivitiesLoader>().LoadActivities(driver, month, month.AddMonths(1));
+                var generator = Generator(driver);
+                Assert.Contains("no key", Record.Exception(() => generator.PrepareTimesheetData(timesheet, activities, configuration)).Message);
+                Assert.Contains("no key", Record.Exception(() => generator.CalculateAmounts(timesheet, activities, configuration)).Message);
+                return timesheet.ActiveTimesheetPart.PartAmounts.Single();
+            }
+
+            Assert.Equal(30m, AmountsFor(civil, March).PeriodHourRate.HourRate);
+            Assert.Equal(6000m, AmountsFor(employed, new DateTime(2023, 11, 1)).PeriodRate.PeriodRate);
+        }
+
+        [Fact]
         public void DailyLaundryAdditionIsPaidForEachWorkingDay()
         {
             // March 2024 has 21 working days: 5 zł a day makes 105 zł.

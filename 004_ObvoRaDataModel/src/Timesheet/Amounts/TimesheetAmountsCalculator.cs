@@ -768,7 +768,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
                 // configured minimum hour rate, rounded to 2 places; any other contract uses its
                 // own rate. The month payment rate is zero.
                 decimal hourRate = activeContract.IsMinimalContractRate && activeContract.Type.IsCivilLawAgreementOrSelfEmployment() ?
-                    Math.Round(_minimalRateConfiguration.GetMinimalPolishHourRateConfiguration().TryGetValueForDate(periodStartDate).RateValue, 2, MidpointRounding.AwayFromZero) :
+                    Math.Round(_minimalRateConfiguration.GetMinimalPolishHourRateConfiguration().TryGetValueForDate(periodStartDate)?.RateValue ?? activeContract.ContractRate, 2, MidpointRounding.AwayFromZero) :
                     activeContract.ContractRate;
 
                 periodAmounts.PeriodHourRate = new TimesheetHourRate(hourRate, workingHours, activeContract.Settlement);
@@ -779,7 +779,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
                 // A minimum-rate employment contract uses the monthly minimum times its work-time
                 // fraction. For example, 4000.00 at half time gives 2000.00.
                 decimal periodRate = activeContract.IsMinimalContractRate && !activeContract.Type.IsCivilLawAgreementOrSelfEmployment() ?
-                    Math.Round(_minimalRateConfiguration.GetMinimalPolishRateConfiguration().TryGetValueForDate(periodStartDate).RateValue * (decimal)activeContract.WorkTime.ToDouble(), 2, MidpointRounding.AwayFromZero) :
+                    Math.Round(_minimalRateConfiguration.GetMinimalPolishRateConfiguration().TryGetValueForDate(periodStartDate)?.RateValue * (decimal)activeContract.WorkTime.ToDouble() ?? activeContract.ContractRate, 2, MidpointRounding.AwayFromZero) :
                     activeContract.ContractRate;
 
                 DriverRatesReductionOptions reductionOptions = new DriverRatesReductionOptions()
