@@ -279,9 +279,12 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
 
             if (workingHours.TotalHours > 0d)
             {
-                // When no work time is recorded, the summed amount is returned undivided instead
-                // of as a per-hour figure.
+                // When no work time is recorded, the previous months add nothing to the rate.
                 payrollAmount = payrollAmount/(decimal)workingHours.TotalHours;
+            }
+            else
+            {
+                payrollAmount = 0m;
             }
 
             return Math.Round(payrollAmount, 6, MidpointRounding.AwayFromZero);
