@@ -75,6 +75,8 @@ namespace ObvoRa.DataModel.Timesheet.Amounts {
                   partAmountsModel.ExemptionsAndBenefits++;
                 }
               }
+              driverSummaryModel.PaidHolidays += partAmountsModel.PaidHolidays;
+              driverSummaryModel.ExemptionsAndBenefits += partAmountsModel.ExemptionsAndBenefits;
               // The whole settlement for the part is summed once here; it is kept out of
               // AddAmountsToModel so it is not counted once per amounts entry.
               partAmountsModel.LumpSumSettlement = lumpSumSettlement.SummaryTable.Sum(x => x.DifferenceAmountToPay);
