@@ -71,9 +71,9 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
                         continue;
                     }
 
-                    // Example: a day amount of 100.00 for a day type with factor 0.8 gives a rate
-                    // of 80.00.
-                    var amount = sickLeaveAmount.DayAmount * MapDayTypeToFactor(sickDeduction.DayType);
+                    // Example: a day amount of 100.00 for a day type with factor 0.8 gives 80.00 a
+                    // day, taken per hour as 80.00 / 24, since the duration counts whole days.
+                    var amount = sickLeaveAmount.DayAmount * MapDayTypeToFactor(sickDeduction.DayType) / (decimal)TimeSpan.FromDays(1).TotalHours;
                     var additionComponent = new TimesheetAdditionForLeaveComponent(
                             new List<ITimesheetRate> { new TimesheetFixedRate(amount, false, 2) }, 
                             TimesheetAmountCalculationUnitType.Hour, 
