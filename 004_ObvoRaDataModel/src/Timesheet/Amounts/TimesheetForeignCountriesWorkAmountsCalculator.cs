@@ -231,9 +231,9 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
                     {
                         // The homeland rate is scaled by the share and divided by the country's
                         // quarterly exchange rate, giving a foreign amount rounded to 2 decimals
-                        // away from zero. For 400 * 0.75 / 4.0 the result is 75.00. A negative
+                        // away from zero. For 400 * 0.75 / 4.0 the result is 75.00. A zero or negative
                         // exchange rate yields 0.
-                        var exchangeRateForeign = new TimesheetForeignCurrencyRate(foreignCountryAmounts.CountryCurrencyExchangeRate >= 0 ? Math.Round(euWorkAmount.Rates.First().RateValue * amountPercentage / foreignCountryAmounts.CountryCurrencyExchangeRate, 2, MidpointRounding.AwayFromZero) : 0,
+                        var exchangeRateForeign = new TimesheetForeignCurrencyRate(foreignCountryAmounts.CountryCurrencyExchangeRate > 0 ? Math.Round(euWorkAmount.Rates.First().RateValue * amountPercentage / foreignCountryAmounts.CountryCurrencyExchangeRate, 2, MidpointRounding.AwayFromZero) : 0,
                         foreignCountryAmounts.CountryCurrency, 2);
                         // One EU-work component is added per part amounts that has an EU-work
                         // addition, so a country can receive several.
@@ -272,7 +272,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
                     {
                         // Conversion uses the same share, division by the exchange rate and
                         // 2-decimal rounding as the EU-work addition.
-                        amount = foreignCountryAmounts1.CountryCurrencyExchangeRate >= 0 ? Math.Round(withoutRateUp * amountPercentage / foreignCountryAmounts1.CountryCurrencyExchangeRate, 2, MidpointRounding.AwayFromZero) : 0;
+                        amount = foreignCountryAmounts1.CountryCurrencyExchangeRate > 0 ? Math.Round(withoutRateUp * amountPercentage / foreignCountryAmounts1.CountryCurrencyExchangeRate, 2, MidpointRounding.AwayFromZero) : 0;
                     }
                 }
 
@@ -313,7 +313,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
                     var withoutRateUp = (componentAmount50?.Amount ?? 0) + (componentAmount100?.Amount ?? 0) + (componentAmountAll?.Amount ?? 0);
                     if (withoutRateUp > 0)
                     {
-                        amount = foreignCountryAmounts1.CountryCurrencyExchangeRate >= 0 ? Math.Round(withoutRateUp * amountPercentage / foreignCountryAmounts1.CountryCurrencyExchangeRate, 2, MidpointRounding.AwayFromZero) : 0;
+                        amount = foreignCountryAmounts1.CountryCurrencyExchangeRate > 0 ? Math.Round(withoutRateUp * amountPercentage / foreignCountryAmounts1.CountryCurrencyExchangeRate, 2, MidpointRounding.AwayFromZero) : 0;
                     }
                 }
 
@@ -347,7 +347,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
 
                     if (totalComponentAmount > 0)
                     {
-                        amount = foreignCountryAmounts1.CountryCurrencyExchangeRate >= 0 ? Math.Round(totalComponentAmount * amountPercentage / foreignCountryAmounts1.CountryCurrencyExchangeRate, 2, MidpointRounding.AwayFromZero) : 0;
+                        amount = foreignCountryAmounts1.CountryCurrencyExchangeRate > 0 ? Math.Round(totalComponentAmount * amountPercentage / foreignCountryAmounts1.CountryCurrencyExchangeRate, 2, MidpointRounding.AwayFromZero) : 0;
                     }
                 }
 
@@ -390,7 +390,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
 
                     if (totalComponentAmount > 0)
                     {
-                        amount = foreignCountryAmounts1.CountryCurrencyExchangeRate >= 0 ? Math.Round(totalComponentAmount * amountPercentage / foreignCountryAmounts1.CountryCurrencyExchangeRate, 2, MidpointRounding.AwayFromZero) : 0;
+                        amount = foreignCountryAmounts1.CountryCurrencyExchangeRate > 0 ? Math.Round(totalComponentAmount * amountPercentage / foreignCountryAmounts1.CountryCurrencyExchangeRate, 2, MidpointRounding.AwayFromZero) : 0;
                     }
                 }
 
@@ -445,7 +445,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
                         {
                             // Bonus rates from every part amounts are added up into one bonus
                             // component per country.
-                            allRate += amount.CountryCurrencyExchangeRate >= 0 ? Math.Round(bonusAmountComponent.Rates.First().RateValue * amountPercentage / amount.CountryCurrencyExchangeRate, 2, MidpointRounding.AwayFromZero) : 0;
+                            allRate += amount.CountryCurrencyExchangeRate > 0 ? Math.Round(bonusAmountComponent.Rates.First().RateValue * amountPercentage / amount.CountryCurrencyExchangeRate, 2, MidpointRounding.AwayFromZero) : 0;
                         }
 
                         // Only for this nation are the additional bonuses added as well. They are
@@ -454,7 +454,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
                         {
                             if (amounts.AdditionalBonusesSum > 0)
                             {
-                                allRate += amount.CountryCurrencyExchangeRate >= 0 ? Math.Round(amounts.AdditionalBonusesSum / amount.CountryCurrencyExchangeRate, 2, MidpointRounding.AwayFromZero) : 0;
+                                allRate += amount.CountryCurrencyExchangeRate > 0 ? Math.Round(amounts.AdditionalBonusesSum / amount.CountryCurrencyExchangeRate, 2, MidpointRounding.AwayFromZero) : 0;
                             }
                         }
 
@@ -464,7 +464,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
                         // reward, rather than being summed into one.
                         if (rewardAmountComponent != null && rewardAmountComponent.Amount > 0)
                         {
-                            var exchangeRatePl = new TimesheetForeignCurrencyRate(amount.CountryCurrencyExchangeRate >= 0 ? Math.Round(rewardAmountComponent.Rates.First().RateValue * amountPercentage / amount.CountryCurrencyExchangeRate, 2, MidpointRounding.AwayFromZero) : 0, amount.CountryCurrency, 2);
+                            var exchangeRatePl = new TimesheetForeignCurrencyRate(amount.CountryCurrencyExchangeRate > 0 ? Math.Round(rewardAmountComponent.Rates.First().RateValue * amountPercentage / amount.CountryCurrencyExchangeRate, 2, MidpointRounding.AwayFromZero) : 0, amount.CountryCurrency, 2);
                             amount.AdditionalAmountsForReward.Add(new TimesheetAmountsForeignCountryRewardComponent(amount.Country, exchangeRatePl, TimesheetAmountCalculationUnitType.Fixed));
                         }
                     }
