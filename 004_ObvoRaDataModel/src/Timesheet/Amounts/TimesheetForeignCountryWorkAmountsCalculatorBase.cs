@@ -205,9 +205,9 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
 
             if (rateValueForDay.RateType == MinimalCountryRateType.PerWeek)
             {
-                // A weekly rate is converted to an hourly figure as rate / 30 * 8, rounded to 2
-                // places away from zero; for example 600.00 per week gives 600 / 30 * 8 = 160.00.
-                rateValue = Math.Round((rateValue / 30.0m) * 8.0m, 2, MidpointRounding.AwayFromZero);
+                // A weekly rate is converted to an hourly figure as rate / 30 / 8, rounded to 2
+                // places away from zero; for example 600.00 per week gives 600 / 30 / 8 = 2.50.
+                rateValue = Math.Round((rateValue / 30.0m) / 8.0m, 2, MidpointRounding.AwayFromZero);
             }
 
             var foreignRate = new TimesheetForeignCurrencyRate(rateValue, rateValueForDay.RateCurrency, ForeignCountryRatePrecision); //keep in foreign currency
