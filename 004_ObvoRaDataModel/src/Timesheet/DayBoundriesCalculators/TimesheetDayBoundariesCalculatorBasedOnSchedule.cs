@@ -86,7 +86,7 @@ namespace ObvoRa.DataModel.Timesheet.DayBoundriesCalculators
             // The first call starts at PeriodUtcStartDate; every later call moves the cursor one
             // calendar day on, unless CalculateNextDayFromActivities has already reset it to the
             // activity day's date.
-            _currentDayDateInUtc = _currentDayDateInUtc != DateTime.MinValue ? _currentDayDateInUtc.AddDays(1) : PeriodUtcStartDate;
+            _currentDayDateInUtc = _currentDayDateInUtc != DateTime.MinValue ? _currentDayDateInUtc.ConvertToLocalTime().Date.AddDays(1).ConvertToUniversalTime() : PeriodUtcStartDate;
 
             // The contract is looked up for each day, so a driver whose contract type changes
             // mid-period switches between schedule and activity days from that day on.
@@ -157,9 +157,9 @@ namespace ObvoRa.DataModel.Timesheet.DayBoundriesCalculators
 
             if (_currentDayStart.HasValue)
             {
-                // The cursor is moved to the UTC date of the activity day start, so the next
-                // schedule step begins the day after it.
-                _currentDayDateInUtc = _currentDayStart.Value.Date;
+                // The cursor is moved to the local midnight (in UTC) of the activity day start, so
+                // the next schedule step begins the day after it.
+                _currentDayDateInUtc = _currentDayStart.Value.ConvertToLocalTime().Date.ConvertToUniversalTime();
             }
             _dayOrigin = calculator.DayOrigin;
         }
