@@ -253,6 +253,13 @@ namespace ObvoRa.DataModel.Timesheet.Models
                 return;
             }
 
+            // [StartTime]  [restStart] ... [EndTime]
+            if (restStartDate > StartTime)
+            {
+                EndTime = restStartDate;
+                return;
+            }
+
             // [restStart]  [StartTime] [restEnd]   [EndTime]
 
             // [restStart]  [StartTime]  ... [EndTime] [restEnd]
