@@ -469,17 +469,18 @@ namespace ObvoRa.DataModel.Timesheet.Models
 
             foreach (TimesheetPartModel timesheetPart in TimesheetParts)
             {
-                // A part is included when its month overlaps the range at all. Only the work-time
-                // count below is limited to dates inside the range.
+                // A part is included when its month overlaps the range at all. The counts below
+                // are limited to dates inside the range.
                 if (timesheetPart.MonthFirstDay <= endDate && timesheetPart.MonthFirstDay.ToMonthLastDay() >= startDate)
                 {
+                    var partDaysInRange = timesheetPart.TimesheetPartDays.Where(x => x.DayDate >= startDate && x.DayDate <= endDate).ToList();
                     int workingDaysCount = timesheetPart.GetEvent<WorkTimeTimesheetEvent>().TimesheetDateToValue.
                         Where(x => x.Key >= startDate && x.Key <= endDate).Select(x => x.Value).Count(
                             x =>
                                 x.CellValue.Value > TimeSpan.Zero && !x.DaySettings.DayType.IsLeaveDayType() &&
                                 !x.DaySettings.DayType.IsSickDayType());
-                    int leaveDaysCount = timesheetPart.TimesheetPartDays.Count(x => x.DayType.IsLeaveDayType());
-                    int sickDaysCount = timesheetPart.TimesheetPartDays.Count(x => x.DayType.IsSickDayType() && x.IsWorkingDay);
+                    int leaveDaysCount = partDaysInRange.Count(x => x.DayType.IsLeaveDayType());
+                    int sickDaysCount = partDaysInRange.Count(x => x.DayType.IsSickDayType() && x.IsWorkingDay);
 
                     actualWorkingDays += (workingDaysCount + leaveDaysCount + sickDaysCount);
                 }
