@@ -623,7 +623,7 @@ namespace ObvoRa.DataModel.Timesheet.Models
             {
                 foreach (var partAmount in PartAmounts)
                 {
-                    foreach (var amount in PartAmounts.SelectMany(x => x.AllAdditionalAmounts))
+                    foreach (var amount in partAmount.AllAdditionalAmounts)
                     {
                         amount.ReloadRate(partAmount, 0.0M, configuration);
                     }
@@ -660,10 +660,8 @@ namespace ObvoRa.DataModel.Timesheet.Models
                 var hourRateAdditionalBonus = sumWork.TotalHours > 0 ? reward / (decimal)sumWork.TotalHours : 0.0M;
                 foreach (var partAmount in PartAmounts)
                 {
-                    // Every additional amount of every part is reloaded once per outer part,
-                    // against that outer part. The last part in the list is the last one passed in
-                    // for each amount.
-                    foreach (var amount in PartAmounts.SelectMany(x => x.AllAdditionalAmounts))
+                    // Every additional amount is reloaded once, against the part it belongs to.
+                    foreach (var amount in partAmount.AllAdditionalAmounts)
                     {
                         amount.ReloadRate(partAmount, hourRateAdditionalBonus, configuration);
                     }
@@ -817,10 +815,10 @@ namespace ObvoRa.DataModel.Timesheet.Models
                 foreignAmounts = foreignAmounts.Where(x => x.PeriodStartDate > partToRefresh.PeriodEndDate).ToList();
                 var amountToPaySum = partToRefreshForeignAmounts.Sum(x => x.AmountInHomelandCurrencyToPay);
                 // When a part has nothing to pay, or printing of the foreign amount is off, the
-                // method returns. Later parts and the final rate reload are then skipped.
+                // part is skipped. Later parts and the final rate reload still run.
                 if (amountToPaySum <= 0.0M || !timesheetConfiguration.PrintForeignTimesheetToPayAmount)
                 {
-                    return;
+                    continue;
                 }
 
                 partToRefresh.AllAdditionalAmounts.GetOrCreateAmountsForEvent<TimesheetEuWorkToPayAmountComponent>(() => new TimesheetEuWorkToPayAmountComponent(amountToPaySum));
