@@ -470,6 +470,9 @@ namespace ObvoRa.Tests.Timesheet
             // The optimal gross search starts from the payroll figures, whose average-salary threshold needs the licence number: refused.
             var optimal = new OptimalGrossAmountCalculator(_creator, _factory, _creator.Create<TimesheetDriverConfigurationModel>(), _container.Resolve<IActivitiesLoader>(), _container.Resolve<IDriverPlacesLoader>(), new ViolationRetriever(_factory));
             Assert.Contains("no key", Record.Exception(() => optimal.Calculate(driver, part)).Message);
+            // With the foreign sums entered by hand, the payroll still reads the domestic trips and reaches the same gate.
+            var entered = new TimesheetPartModel { MonthFirstDay = March, ForeignTripsAmount = 0m, EuropePartsSum = 0m, EuropePartsPitSum = 0m };
+            Assert.Contains("no key", Record.Exception(() => new MonthPayrollModel(new List<Driver> { driver }, March, March, _factory, _creator).GetModelForPart(driver, entered)).Message);
         }
 
         [Fact]

@@ -171,6 +171,10 @@ namespace ObvoRa.DataModel.Timesheet.Payroll
             }
             // Domestic pay comes from trips whose destination country is the homeland.
             // PolishTripsFilter picks which of those count, and it is Ended unless set otherwise.
+            if (_allLoadedTrips == null)
+            {
+                _allLoadedTrips = GetTrips(_drivers, _periodStartTime, _periodEndTime);
+            }
             return _allLoadedTrips.Where(x => x.Driver.DriverId.Value == driver.DriverId.Value && x.DestinationCountry?.Homeland == true).ToList().FilterTrips(PolishTripsFilter, startDate, endDate).Sum(x => x.AmountToPay);
         }
 
@@ -183,6 +187,10 @@ namespace ObvoRa.DataModel.Timesheet.Payroll
                 return timesheetPart.TripCosts;
             }
 
+            if (_allLoadedTrips == null)
+            {
+                _allLoadedTrips = GetTrips(_drivers, _periodStartTime, _periodEndTime);
+            }
             return _allLoadedTrips.Where(x => x.Driver.DriverId.Value == driver.DriverId.Value).ToList().SelectMany(x => x.TripInvoices).Where(x => x.InvoiceDate >= startDate && x.InvoiceDate <= endDate).Sum(x => x.AmountPLN);
         }
 
