@@ -113,7 +113,7 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
 
                         // Overtime starts at the point inside this activity where the planned time
                         // runs out.
-                        DateTime overtimeBeginning = activity.StartTime + (plannedScheduledWorkTime - plannedScheduledWorkTimeAcc);
+                        DateTime overtimeBeginning = activity.StartTime + (plannedScheduledWorkTimeAcc < plannedScheduledWorkTime ? plannedScheduledWorkTime - plannedScheduledWorkTimeAcc : TimeSpan.Zero);
                         DateTime overtimeEnding = overtimeBeginning + overtimeSpan;
 
                         // Only the overlap of the overtime window with the visit is credited to
