@@ -112,7 +112,7 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
                         // had planned work or no work at all.
                         if (returnedDaySettings.DayType != GetReturnedDayType(returnedDay.HolidayDate, configuration, _unitOfWorkFactory) ||
                             (holildayWorkTimeTimesheetEvent.TimesheetDateToValue[returnedDay.HolidayDate].CellValue.Value == TimeSpan.Zero &&
-                             holidayWeekOverhoursTimesheetEvent.TimesheetDateToValue[returnedDay.HolidayDate].CellValue.Value == TimeSpan.Zero &&
+                             (holidayWeekOverhoursTimesheetEvent.TimesheetDateToValue.Any() == false || holidayWeekOverhoursTimesheetEvent.TimesheetDateToValue[returnedDay.HolidayDate].CellValue.Value == TimeSpan.Zero) &&
                              (plannedScheduledWorkTimeTimesheetEvent.TimesheetDateToValue[returnedDay.HolidayDate].CellValue.Value > TimeSpan.Zero ||
                               workTimeTimesheetEvent.TimesheetDateToValue[returnedDay.HolidayDate].CellValue.Value == TimeSpan.Zero)))
                         {
