@@ -117,7 +117,7 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
                 // window ends the scan.
                 if (activity.StartTime > endDate)
                 {
-                    return result;
+                    break;
                 }
 
                 if (!(activity.Type == DriverActivity.ActivityTypes.Driving || activity.Type == DriverActivity.ActivityTypes.Work))
