@@ -138,9 +138,8 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
 
         private TimeSpan SumActivitiesFromMorningNextDay(TimesheetCalculatorDriverActivity activity, DateTime dayDate)
         {
-            // Unlike the same-day morning, minutes are dropped here, so the boundary is the whole
-            // hour NightHourEnd.
-            DateTime morningNextDay = new DateTime(dayDate.AddDays(1).Year, dayDate.AddDays(1).Month, dayDate.AddDays(1).Day, NightHourEnd, 0, 0);
+            // As for the same-day morning, the boundary is NightHourEnd with its minutes.
+            DateTime morningNextDay = new DateTime(dayDate.AddDays(1).Year, dayDate.AddDays(1).Month, dayDate.AddDays(1).Day, NightHourEnd, NightHourMinutesEnd, 0);
             morningNextDay = morningNextDay.ConvertToUniversalTime();
 
             DateTime startActivityTime = activity.StartTime;
@@ -168,8 +167,8 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
 
         private TimeSpan SumActivitiesFromNightNextDay(TimesheetCalculatorDriverActivity activity, DateTime dayDate)
         {
-            // The start hour is again taken without its minutes.
-            DateTime nightNextDay = new DateTime(dayDate.AddDays(1).Year, dayDate.AddDays(1).Month, dayDate.AddDays(1).Day, NightHourStart, 0, 0);
+            // The start hour is again taken with its minutes.
+            DateTime nightNextDay = new DateTime(dayDate.AddDays(1).Year, dayDate.AddDays(1).Month, dayDate.AddDays(1).Day, NightHourStart, NightHourMinutesStart, 0);
             nightNextDay = nightNextDay.ConvertToUniversalTime();
             DateTime startActivityTime = activity.StartTime;
             DateTime endActivityTime = activity.EndTime;
