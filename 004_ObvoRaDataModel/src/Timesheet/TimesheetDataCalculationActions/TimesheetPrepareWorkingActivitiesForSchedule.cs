@@ -75,6 +75,10 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
 
                 dayData.InsertDayActivity(activityIndex + 1, workingActivity);
             }
+            else if (workingActivity.EndTime <= dayData.DayStartDate || workingActivity.StartTime >= dayData.DayEndDate)
+            {
+                activity.IsWorkingTimeActivity = true;
+            }
         }
     }
 }
