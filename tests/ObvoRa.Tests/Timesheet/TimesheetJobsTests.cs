@@ -186,6 +186,9 @@ namespace ObvoRa.Tests.Timesheet
             Assert.Equal(TimeSpan.FromHours(3), Value<FreeTimeForOvertimeTimesheetEvent>(part, 5));
             Assert.Equal(TimeSpan.FromHours(4), Value<NightWorkTimeEvent>(part, 8));
             Assert.Equal(TimeSpan.FromHours(1), Value<Duty50TimesheetEvent>(part, 6));
+            // Rest is what the day leaves of 24 h, also when the rests are worked out again.
+            new ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions.TimesheetRestsCalculator(new DriverContractReaderModel(_factory, driver)).Process(timesheet, configuration, activities);
+            Assert.Equal(TimeSpan.FromHours(10), Value<RestsTimesheetEvent>(part, 4));
 
             // The amounts run too and stop at the same gate only in the net step: 4 night hours at the default 20 zł,
             // 2 overtime hours at 6000/168, 1 duty hour at the default 50 % of it.

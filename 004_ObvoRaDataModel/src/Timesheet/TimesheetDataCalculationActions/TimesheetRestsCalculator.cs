@@ -54,7 +54,6 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
             restTime = RemoveEventValueFromDayRestTime(timesheetPart.GetEvent<WorkTimeTimesheetEvent>(), dayData, restTime);
             restTime = RemoveEventValueFromDayRestTime(timesheetPart.GetEvent<Duty50TimesheetEvent>(), dayData, restTime);
             restTime = RemoveEventValueFromDayRestTime(timesheetPart.GetEvent<Duty100TimesheetEvent>(), dayData, restTime);
-            restTime = RemoveEventValueFromDayRestTime(timesheetPart.GetEvent<RestsTimesheetEvent>(), dayData, restTime);
             restTime = RemoveEventValueFromDayRestTime(timesheetPart.GetEvent<UnauthorizedBreaksTimesheetEvent>(), dayData, restTime);
             // Each foreign-country item is subtracted separately, so time in several countries is
             // taken off once per country.
