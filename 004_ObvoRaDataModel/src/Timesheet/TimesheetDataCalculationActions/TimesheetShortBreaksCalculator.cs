@@ -83,7 +83,7 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
                         IsDailyRestActivity = true
                     }))
                 .ToList()
-                .Where(x => x.Duration >= new TimeSpan(0, 15, 0) && (x.OriginalType == DriverActivity.ActivityTypes.Driving || x.OriginalType == DriverActivity.ActivityTypes.NoData))
+                .Where(x => x.Duration >= new TimeSpan(0, 15, 0) && (x.OriginalType == DriverActivity.ActivityTypes.Driving || x.OriginalType == DriverActivity.ActivityTypes.NoData || (x.OriginalType == DriverActivity.ActivityTypes.Availability && x.Crew)))
                 .OrderByDescending(x => CanFitShortBreakNotInNightTime(x, dayData, configuration))
                 .ThenByDescending(x => IsActivityWithoutEvent(fitOnEmptyActivities, x, dayData))
                 .ToList();
@@ -185,7 +185,10 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
             }
 
             // Adjust break activity
-            breakPartActivity.StartTime = breakPartActivity.StartTime + FirstPartialBreakActivity.FirstPartialBreakTime;
+            if (shortBreakInDayTimePosition == ShortBreakInDayTimePosition.RightSide)
+                breakPartActivity.EndTime = breakPartActivity.EndTime - FirstPartialBreakActivity.FirstPartialBreakTime;
+            else
+                breakPartActivity.StartTime = breakPartActivity.StartTime + FirstPartialBreakActivity.FirstPartialBreakTime;
 
             // Count shortBreakTime.
             shortBreakTime = shortBreakActivity.Duration;
