@@ -169,6 +169,7 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetEvents
             _duty100ChildEvent.SetDefaultValue(dayData);
             _nightWorkTimesheetChildEvent.SetDefaultValue(dayData);
             _minimalNightWorkTimesheetChildEvent.SetDefaultValue(dayData);
+            _minimalForeignCountryHolidayWorkTime.SetDefaultValue(dayData);
             _amplitudeEvent.SetDefaultValue(dayData);
             _calculatedWorkTimeEvent.SetDefaultValue(dayData);
             base.SetDefaultValue(dayData);
