@@ -125,6 +125,7 @@ namespace ObvoRa.DataModel.Timesheet
 			{
 				return;
 			}
+			birthday = birthday.AddYears(MaxDriverAge);
 			DateTime contractStartDate = birthday.ToMonthFirstDay();
 
 			var contractValidAfterStartDate = _driverContractReader.FindFirstContractValidAfterDate(contractStartDate);

@@ -406,6 +406,12 @@ namespace ObvoRa.Tests.Timesheet
             var netto = SalaryCalculatorFactory.CreateCalculator(March, new GivenPayroll { Gross = 6000m }, new DriverContractReaderModel(_factory, driver), PpkTaxModeType.CurrentMonth, _creator)
                 .Calculate(driver, new TimesheetPartModel { MonthFirstDay = March }, new List<TimesheetPartModel>());
             Assert.Equal(0m, netto.TaxValue);
+
+            // Unchecking the exemption keeps it up to the 26th birthday and ends it from there.
+            model.UncheckTaxExempt(driver);
+            var contracts = new DriverContractReaderModel(_factory, driver);
+            Assert.True(contracts.FindActiveContract(March).IsTaxExempt);
+            Assert.False(contracts.FindActiveContract(new DateTime(2026, 6, 1)).IsTaxExempt);
         }
 
         [Fact]
