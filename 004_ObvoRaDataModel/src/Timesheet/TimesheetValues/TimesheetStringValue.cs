@@ -73,12 +73,12 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetValues
         {
             var other = obj as TimesheetStringValue;
 
-            return other != null && this.Value.Equals(other.Value);
+            return other != null && string.Equals(this.Value, other.Value);
         }
 
         public override int GetHashCode()
         {
-            return this.Value.GetHashCode();
+            return this.Value == null ? 0 : this.Value.GetHashCode();
         }
 
         /// <summary>
