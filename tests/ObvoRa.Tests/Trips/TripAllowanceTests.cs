@@ -194,5 +194,19 @@ namespace ObvoRa.Tests.Trips
             var loaded = new TripLoader(_world.Factory).LoadTripData(trip.Id);
             Assert.Equal(new[] { "PL 22.50 0", "DE 66.15 1", "FR 77.00 0" }, loaded.TripParts.OrderBy(x => x.PartDate).Select(x => $"{x.Country.Code} {x.Amount} {x.Breakfast}"));
         }
+
+        [Fact]
+        public void HomelandTripOfWholeDaysGetsNoExtraHalfDay()
+        {
+            var day = new DateTime(2023, 6, 2);
+            var trip = new Trip
+            {
+                Driver = _world.NewDriver("Krajowy"), ExchangeRateDate = day, CalculationDate = day,
+                TripItems = new BindableCollection<TripItem> { Item(At(5, 6), TripEventEnum.Begin, 40), Item(At(6, 6), TripEventEnum.Finish, 40) }
+            };
+            new TripRefresher(_world.Factory, _world.Models, _world.Activities, _world.Places).RefreshTrip(trip);
+            // 24 h in Poland are one day of 45 PLN; no leftover hours add no half day.
+            Assert.Equal(new[] { "PL 1 45.00" }, trip.TripParts.Select(x => $"{x.Country.Code} {x.PartSize} {x.HomelandCurrencyRate}"));
+        }
     }
 }

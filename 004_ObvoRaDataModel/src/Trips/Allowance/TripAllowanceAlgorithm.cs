@@ -180,16 +180,17 @@ namespace ObvoRa.DataModel.Trips.Allowance
 
             var factor = new TripFactor();
 
-            // Trips of a day or more: leftover hours up to 8 give half a day, and more than 8 give
-            // a full day.
+            // Trips of a day or more: leftover hours above zero and up to 8 give half a day, and
+            // more than 8 give a full day.
             if (tripDuration.Days > 0)
             {
-                if (tripPartsDuration.TrimDays() <= new TimeSpan(8, 0, 0))
+                if (tripPartsDuration.TrimDays() > TimeSpan.Zero &&
+                    tripPartsDuration.TrimDays() <= new TimeSpan(8, 0, 0))
                 {
                     factor.FactorNumeratorPart = 1M;
                     factor.FactorDenominatorPart = 2M;
                 }
-                else
+                else if (tripPartsDuration.TrimDays() > new TimeSpan(8, 0, 0))
                 {
                     factor.FactorNumeratorPart = 1M;
                     factor.FactorDenominatorPart = 1M;
