@@ -130,8 +130,8 @@ namespace ObvoRa.DataModel.Trips.GroupTrips
                 {
                     // Takes the items from the last TripStart up to and including this TripFinish.
                     // For example, start at index 3 and finish at index 7 gives Take(5), items 3
-                    // to 7. If no TripStart came since the previous finish, startIndex still holds
-                    // the older start, so the earlier items are grouped again. Before any start it
+                    // to 7. If no TripStart came since the previous finish, startIndex points just
+                    // past that finish, so earlier items are not grouped again. Before any start it
                     // is 0.
                     var tripItems = orderedItems.Skip(startIndex).Take(currenIndex - startIndex + 1).ToList();
 
@@ -159,6 +159,7 @@ namespace ObvoRa.DataModel.Trips.GroupTrips
                         _modelCreator.Create<AlimonyDeductionModel>().RefreshDeduction(trip);
                         createdTrip.Add(trip);
                     }
+                    startIndex = currenIndex + 1;
                 }
             }
 
@@ -287,14 +288,14 @@ namespace ObvoRa.DataModel.Trips.GroupTrips
 
             var error = string.Empty;
             // The download is marshalled to the UI thread through Caliburn.Micro's Execute.
-            Execute.OnUIThread(() => _tripExchangeRateDownloader.FetchExchangeRates(trip));
+            Execute.OnUIThread(() => error = _tripExchangeRateDownloader.FetchExchangeRates(trip));
 
             if (!string.IsNullOrEmpty(error))
             {
                 if (_tripExchangeRateDownloader.ForcedExchangeRateDate != null)
                 {
                     trip.ExchangeRateDate = _tripExchangeRateDownloader.ForcedExchangeRateDate.Value;
-                    Execute.OnUIThread(() => _tripExchangeRateDownloader.FetchExchangeRates(trip));
+                    Execute.OnUIThread(() => error = _tripExchangeRateDownloader.FetchExchangeRates(trip));
                 }
             }
 
