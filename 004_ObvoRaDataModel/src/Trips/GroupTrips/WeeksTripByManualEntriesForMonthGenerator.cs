@@ -178,7 +178,7 @@ namespace ObvoRa.DataModel.Trips.GroupTrips
             }
 
             //last day, ending at 23:59
-            if (previousEventsTimes.Contains(startDateInUtc) == false)
+            if (previousEventsTimes.Contains(endDateInUtc) == false)
             {
                 if (activities.Any() && !addedLastEvent)
                     _tripItems.Add(AddTripItem(activities.Last().EndTime, TripEventEnum.TripExclusionStart, recentEntry, allActivities, driverPlaceSelector.GetFirstCountryBeforeTime(activities.Last().EndTime.AddMinutes(1)), requireCountry: false));
