@@ -318,7 +318,7 @@ namespace ObvoRa.DataModel.Trips
                             //perfect match
                             conflictingDateRanges.Add(new TmsDateRange(start, end, associated));
                         }
-                        else if (start < loadingDate && end < unloadingDate)
+                        else if (start < loadingDate && end <= unloadingDate)
                         {
                             //matches partially
                             conflictingDateRanges.Add(new TmsDateRange(loadingDate, end, associated));
@@ -326,7 +326,7 @@ namespace ObvoRa.DataModel.Trips
                             // against later documents.
                             newNonConflictingList.Add(new TmsDateRange(start, loadingDate));
                         }
-                        else if (start > loadingDate && end > unloadingDate)
+                        else if (start >= loadingDate && end > unloadingDate)
                         {
                             //matches partially
                             conflictingDateRanges.Add(new TmsDateRange(start, unloadingDate, associated));
@@ -954,7 +954,10 @@ namespace ObvoRa.DataModel.Trips
                         DateTime? prevDate = j == boundedCabotagePeriods.Count - 1 ? cabotagePeriod.UnloadingDate : boundedCabotagePeriods[j + 1].LoadingDate;
 
                         newCabotageTmsDatas.Add(new TmsData { Identifier = cabotagePeriod.Identifier, DisplayedLoadingDate = nextDate, DisplayedUnloadingDate = currentPeriod.LoadingDate, LoadingDate = cabotagePeriod.LoadingDate, UnloadingDate = cabotagePeriod.UnloadingDate, LoadingCountry = cabotagePeriod.LoadingCountry, UnloadingCountry = cabotagePeriod.UnloadingCountry, Type = cabotagePeriod.Type, IsEmptyLoad = cabotagePeriod.IsEmptyLoad });
-                        newCabotageTmsDatas.Add(new TmsData { Identifier = cabotagePeriod.Identifier, DisplayedLoadingDate = currentPeriod.UnloadingDate, DisplayedUnloadingDate = prevDate, LoadingDate = cabotagePeriod.LoadingDate, UnloadingDate = cabotagePeriod.UnloadingDate, LoadingCountry = cabotagePeriod.LoadingCountry, UnloadingCountry = cabotagePeriod.UnloadingCountry, Type = cabotagePeriod.Type, IsEmptyLoad = cabotagePeriod.IsEmptyLoad });
+                        if (j == boundedCabotagePeriods.Count - 1)
+                        {
+                            newCabotageTmsDatas.Add(new TmsData { Identifier = cabotagePeriod.Identifier, DisplayedLoadingDate = currentPeriod.UnloadingDate, DisplayedUnloadingDate = prevDate, LoadingDate = cabotagePeriod.LoadingDate, UnloadingDate = cabotagePeriod.UnloadingDate, LoadingCountry = cabotagePeriod.LoadingCountry, UnloadingCountry = cabotagePeriod.UnloadingCountry, Type = cabotagePeriod.Type, IsEmptyLoad = cabotagePeriod.IsEmptyLoad });
+                        }
                     }
                 }
             }
