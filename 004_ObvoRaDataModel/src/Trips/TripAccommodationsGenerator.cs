@@ -864,7 +864,7 @@ namespace ObvoRa.DataModel.Trips
                 .ThenBy(x => x.Source)
                 .FirstOrDefault();
 
-            return nonHomelandChangeCandidate?.ChangeTime;
+            return nonHomelandChangeCandidate?.ChangeTime.ConvertToLocalTime();
         }
 
         /// <summary>
