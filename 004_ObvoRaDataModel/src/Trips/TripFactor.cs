@@ -172,6 +172,9 @@ namespace ObvoRa.DataModel.Trips
             decimal a;
             decimal b;
 
+            if (this.FactorNumeratorPart == Decimal.Zero)
+                return;
+
             if (this.FactorNumeratorPart > this.FactorDenominatorPart)
             {
                 a = this.FactorNumeratorPart;
