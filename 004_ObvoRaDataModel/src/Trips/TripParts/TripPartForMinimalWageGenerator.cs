@@ -42,11 +42,6 @@ namespace ObvoRa.DataModel.Trips.TripParts
                 {
                     timesheetDayBeginningWithFewHoursBefore = shiftCountryToBorderCountryInOtherCountryEAT[i].EnterDate;
                 }
-                else if (timesheetDayBeginningWithFewHoursBefore.AddDays(1) > shiftCountryToBorderCountryInOtherCountryEAT[i].EnterDate
-                         && timesheetDayBeginningWithFewHoursBefore.AddDays(1) <= shiftCountryToBorderCountryInOtherCountryEAT[i].LeaveDate)
-                {
-                    timesheetDayBeginningWithFewHoursBefore = timesheetDayBeginningWithFewHoursBefore.AddDays(1);
-                }
 
                 // A window past the visit's leave date or past the period end adds nothing and
                 // moves on to the next visit. The loop only ends once every visit has been skipped
@@ -79,6 +74,10 @@ namespace ObvoRa.DataModel.Trips.TripParts
                 if (timesheetDayBeginningWithFewHoursBefore.AddDays(1) > shiftCountryToBorderCountryInOtherCountryEAT[i].LeaveDate)
                 {
                     i++;
+                }
+                else
+                {
+                    timesheetDayBeginningWithFewHoursBefore = timesheetDayBeginningWithFewHoursBefore.AddDays(1);
                 }
             }
 
