@@ -208,5 +208,16 @@ namespace ObvoRa.Tests.Trips
             // 24 h in Poland are one day of 45 PLN; no leftover hours add no half day.
             Assert.Equal(new[] { "PL 1 45.00" }, trip.TripParts.Select(x => $"{x.Country.Code} {x.PartSize} {x.HomelandCurrencyRate}"));
         }
+
+        [Fact]
+        public void MealsOfLaterPartsSurviveARefreshThatAddsACountry()
+        {
+            var trip = SavedTrip("Przejezdny");
+            trip.TripParts.Single(x => x.Country.NationId == 17).Dinner = 2;
+            trip.TripItems.Add(Item(At(5, 10), TripEventEnum.ChangeCountry, 12));
+            new TripRefresher(_world.Factory, _world.Models, _world.Activities, _world.Places).RefreshTrip(trip);
+            // The Czech part is new and has no meals to take over; France still keeps its 2 dinners.
+            Assert.Equal(new[] { "PL 0", "CZ 0", "DE 0", "FR 2" }, trip.TripParts.OrderBy(x => x.PartDate).Select(x => $"{x.Country.Code} {x.Dinner}"));
+        }
     }
 }

@@ -95,11 +95,11 @@ namespace ObvoRa.DataModel.Trips.TripParts
                 }
                 var foundPart = previousParts.FirstOrDefault(x => x.Country != null && x.Country.Equals(part.Country));
 
-                // This returns instead of continuing, so once one foreign country has no earlier
-                // part, the later parts are not updated either.
+                // A foreign country with no earlier part keeps its generated values, and the
+                // later parts are still updated.
                 if (foundPart == null)
                 {
-                    return;
+                    continue;
                 }
 
                 part.Supper = foundPart.Supper;
