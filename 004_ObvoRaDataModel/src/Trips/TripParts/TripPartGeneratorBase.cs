@@ -61,12 +61,11 @@ namespace ObvoRa.DataModel.Trips.TripParts
             }
 
             // A part is reused only when it is for the same country and already holds a rate with
-            // the same value and currency. The rate returned is always the part's first one, even
-            // if the match was a later one.
+            // the same value and currency. The rate returned is the part's matching one.
             var tripPart = tripPartsToUse.FirstOrDefault(x => x.Country.Equals(country) && x.PartRates.Any(y => y.RateValue == allowanceRate && Equals(y.Currency, allowanceCurrency)));
             if (tripPart != null)
             {
-                return tripPart.PartRates.First();
+                return tripPart.PartRates.First(y => y.RateValue == allowanceRate && Equals(y.Currency, allowanceCurrency));
             }
 
             var newPart = CreateNewPartInstance(partDate, country, allowanceForEvent);
@@ -112,7 +111,7 @@ namespace ObvoRa.DataModel.Trips.TripParts
 
             if (tripPart.PartRates.Any(x => x.RateValue == allowanceRate && Equals(x.Currency, allowanceCurrency)))
             {
-                return tripPart.PartRates.First();
+                return tripPart.PartRates.First(x => x.RateValue == allowanceRate && Equals(x.Currency, allowanceCurrency));
             }
 
             return GetRateForNewTripPart(eventDate, tripPart.Country, allowanceForEvent);
@@ -263,7 +262,7 @@ namespace ObvoRa.DataModel.Trips.TripParts
 
             if (tripPart.PartRates.Any(x => x.RateValue == allowanceRate && Equals(x.Currency, allowanceCurrency)))
             {
-                return tripPart.PartRates.First();
+                return tripPart.PartRates.First(x => x.RateValue == allowanceRate && Equals(x.Currency, allowanceCurrency));
             }
 
             return GetRateForNewTripPart(eventDate, country);
