@@ -247,7 +247,7 @@ namespace ObvoRa.DataModel.Trips
                     .OrderBy(x => x.EventDate).ToList();
                 // Adds boundary items at the window start and end when none exist, so the foreign
                 // time is measured across the whole window. These items take the country of the
-                // last item before the window start, or the homeland if there is none.
+                // last item before their own time, or the homeland if there is none.
                 if (!itemsInDay.Any() || itemsInDay.FirstOrDefault(x => x.EventDate == day) is null)
                 {
                     itemsInDay.Add(new TripItem
@@ -264,7 +264,7 @@ namespace ObvoRa.DataModel.Trips
                         EventDate = dayEndDate,
                         TripEvent = TripEventEnum.ChangeCountry,
                         DestinationCountry =
-                            itemsSortedByDate.LastOrDefault(x => x.EventDate < day)?.DestinationCountry ??
+                            itemsSortedByDate.LastOrDefault(x => x.EventDate < dayEndDate)?.DestinationCountry ??
                             _countriesDictionary.Homeland
                     });
                 }
