@@ -47,7 +47,7 @@ namespace ObvoRa.DataModel.ValueConverters
             decimal result;
             // All whitespace is stripped before parsing, so "1 234,50" gives 1234.50. Text that
             // still fails to parse becomes 0 and does not throw.
-            if (!decimal.TryParse(Regex.Replace((string)value, @"\s+", string.Empty), NumberStyles.Number, CultureInfo.GetCultureInfo("pl-PL"), out result))
+            if (!decimal.TryParse(Regex.Replace((string)value, @"\s+", string.Empty), NumberStyles.Number | NumberStyles.AllowCurrencySymbol, CultureInfo.GetCultureInfo("pl-PL"), out result))
             {
                 return 0.0M;
             }
