@@ -218,9 +218,9 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms.Abstracts
         {
             var orderedWeekRests = weekRests.OrderBy(x => x.StartTime).ToList();
 
-            // The rest list is ordered by start time, so this takes the earliest rest before the
-            // removed one, not the nearest.
-            var beforeRest = orderedWeekRests.FirstOrDefault(x => x.StartTime < removedRest.StartTime);
+            // The rest list is ordered by start time, so this takes the nearest rest before the
+            // removed one.
+            var beforeRest = orderedWeekRests.LastOrDefault(x => x.StartTime < removedRest.StartTime);
             var nextRest = orderedWeekRests.FirstOrDefault(x => x.StartTime > removedRest.StartTime);
 
             // When the removed rest has no neighbour on either side, no daily-rest span is checked
