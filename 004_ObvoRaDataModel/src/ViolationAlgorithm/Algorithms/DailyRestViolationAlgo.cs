@@ -145,15 +145,14 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms
                     i + 1 < weeklyWeeklyRestEventsOrdered.Count ? weeklyWeeklyRestEventsOrdered[i + 1] : null;
 
                 // Consecutive equal weekly rests would give an empty period, so they are skipped.
-                if (BaseEvent.AreEqual(weeklyRest11, weeklyRestNext))
+                if (weeklyRest11 != null && BaseEvent.AreEqual(weeklyRest11, weeklyRestNext))
                 {
                     continue;
                 }
 
-                // Two weekly rests ending at the same moment would also give an empty period; with
-                // both null this compares equal, but the sentinel only pairs with null when the
-                // list holds nothing else.
-                if (weeklyRest11?.RestActivityEndTime == weeklyRestNext?.RestActivityEndTime)
+                // Two weekly rests ending at the same moment would also give an empty period; the
+                // sentinel paired with null spans all the data, so it is always analysed.
+                if (weeklyRest11 != null && weeklyRest11.RestActivityEndTime == weeklyRestNext?.RestActivityEndTime)
                 {
                     continue;
                 }
