@@ -43,7 +43,7 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms
                 // Skips candidates whose largest rest-free gap falls more than 2 hours short of
                 // the recompense, e.g. a 9h recompense needs at least a 7h gap here. A candidate
                 // with no corresponding rests always yields zero and is skipped.
-                if (baseEvent == null || GetMaxPeriodOfTimeForRecompense(baseEvent, restsDuringCandidate) < recompenseSize - new TimeSpan(2, 0, 0)) continue;
+                if (baseEvent == null || restsDuringCandidate == null || GetMaxPeriodOfTimeForRecompense(baseEvent, restsDuringCandidate) < recompenseSize - new TimeSpan(2, 0, 0)) continue;
 
                 var result = TryGetPeriodOfTimeAfterDailyRestSwitch(postAlgorithmRests, candidate, recompenseSize, dontAllowViolationChange);
                 var periodOfTimeForRecompense = result.PeriodOfTime;
