@@ -70,8 +70,9 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms
                         // The window lists are rebuilt here as if the rest already belonged to the
                         // next week, then rescored with the same periods and neighbour weeks.
                         restsInTwoWeeksWindow.Remove(restWithHighestStartTime);
-                        restsInTwoWeeksWindowWithExpande.Add(restWithHighestStartTime);
-                        // Kept ordered by start time because the added rest goes to the end of the
+                        if (!restsInTwoWeeksWindowWithExpande.Contains(restWithHighestStartTime))
+                            restsInTwoWeeksWindowWithExpande.Add(restWithHighestStartTime);
+                        // Kept ordered by start time because an added rest goes to the end of the
                         // list.
                         restsInTwoWeeksWindowWithExpande = restsInTwoWeeksWindowWithExpande.OrderBy(x => x.StartTime).ToList();
 
