@@ -114,6 +114,10 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms
       while (weeklyReducedRestsOrdered.Any())
       {
         var first = weeklyReducedRestsOrdered.First();
+        if (!weeklyReducedRestsOrderedBackup.Contains(first))
+        {
+          weeklyReducedRestsOrderedBackup.Add(first);
+        }
         FindRecompenseForReducedRest(first, goodCandidatesForRecompensate, weeklyReducedRestsOrdered, postAlgorithmRests, allPartialRegularRests);
         // Removing the head after the call is what advances the loop. The call may insert a
         // replacement rest (AddItemKeepDurationOrder) or swap items in place, so the list can grow
