@@ -86,10 +86,10 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms
                         var restToRemoveToFitRecompense = GetRestToRemoveToReduceViolation(violation, weekActivityToCheck, weekActivities, weeklyRestsOrderedWithoutDepublishedRests) as WeeklyReducedRestActivity;
                         if (restToRemoveToFitRecompense != null)
                         {
-                            // The candidate's own week is looked up again, but the rest removed is
-                            // still the violating one, restToRemove.
+                            // The candidate's own week is looked up again and the candidate is
+                            // removed from it.
                             weekActivityToCheck = weekActivities.First(x => x.StartTime == restToRemoveToFitRecompense.FirstDayOfWeekTheRestBelongsTo);
-                            weekActivityToCheck.WeekRests.Remove(restToRemove);
+                            weekActivityToCheck.WeekRests.Remove(restToRemoveToFitRecompense);
                             var sumOfPenaltiesAfterRestRemove = CalculateViolations(weekActivities).CalculatePenaltyForViolations(_combinePenalties);
                             // Dropping only pays if the new week-rest fines are below the old ones
                             // plus the fine for the unmet make-up.
