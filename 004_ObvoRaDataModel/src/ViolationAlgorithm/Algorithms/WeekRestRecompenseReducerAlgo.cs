@@ -209,7 +209,7 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms
             var oneDayMoreReducedRest = weekRestRecompenseAlgo.PostAlgorithmEventsOrdered
               .Where(x => x is WeeklyReducedRestActivity)
               .Cast<WeeklyReducedRestActivity>()
-              .Where(x => x.FirstDayOfWeekTheRestBelongsTo == restToRemove.FirstDayOfWeekTheRestBelongsTo && x.Duration < restToRemove.Duration)
+              .Where(x => x.FirstDayOfWeekTheRestBelongsTo == restToRemove.FirstDayOfWeekTheRestBelongsTo && x.Duration < restToRemove.Duration && !x.IsMobilityPackageRest)
               .OrderBy(x => x.Duration)
               .FirstOrDefault();
 
