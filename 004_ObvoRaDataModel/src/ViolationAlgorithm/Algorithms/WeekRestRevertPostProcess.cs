@@ -60,7 +60,7 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms
                 var oldPenaltyForLastRest = _weekRestViolationChecker.ChcekViolation(twoWeekRests,currentWeek.StartTime, nextWeek.EndTime, weeks.GetPreviousTwoWeeksActivity(weekIndex), weeks.GetNextTwoWeeksActivity(weekIndex + 1)).CalculatePenaltyForViolations(_combinePenalties);
                 var oldPenaltyNextWeek = _weekRestViolationChecker.ChcekViolation(twoWeekRests2, previousWeek.StartTime, currentWeek.EndTime, weeks.GetPreviousTwoWeeksActivity(weekIndex - 1), weeks.GetNextTwoWeeksActivity(weekIndex)).CalculatePenaltyForViolations(_combinePenalties);
                 twoWeekRests.Remove(lastRest);
-                twoWeekRests2.Add(lastRest);
+                if (!twoWeekRests2.Contains(lastRest)) twoWeekRests2.Add(lastRest);
                 twoWeekRests2 = twoWeekRests2.OrderBy(x => x.StartTime).ToList();
                 // A move that would leave the current and next weeks with no rest is not made.
                 if (!twoWeekRests.Any()) continue;

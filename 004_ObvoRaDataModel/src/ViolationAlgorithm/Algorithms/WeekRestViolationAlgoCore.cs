@@ -385,7 +385,7 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms
                     // week, so that is what the trial removes. The previous window receives the
                     // same objects and is re-sorted by start time.
                     RemoveFromCollection(currentProcessedRests, rest.ExpandedWeekRests ?? rest.Rests);
-                    previousProcessedRests.AddRange(rest.ExpandedWeekRests ?? rest.Rests);
+                    previousProcessedRests.AddRange((rest.ExpandedWeekRests ?? rest.Rests).Except(previousProcessedRests));
                     previousProcessedRests = previousProcessedRests.OrderBy(x => x.StartTime).ToList();
 
                     // A revert is applied only when the current window still holds rests and
