@@ -205,9 +205,9 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms
                             violation.ViolationStartTime, violation.ViolationEndTime, weeklyRestsOrderedUnique,
                             weeklyRestsAfterDivision, _algorithmEvents);
 
-                    // A null result is also taken over from the post-processor, and
-                    // weeklyRestsAfterDivision then becomes null for any later attempt.
-                    if (weekRestsTemp == null || (postProcessWeekRestTimeDistanceViolation.Violations != null &&
+                    // A null result is never taken over from the post-processor, so
+                    // weeklyRestsAfterDivision stays set for any later attempt.
+                    if (weekRestsTemp != null && (postProcessWeekRestTimeDistanceViolation.Violations != null &&
                                                   postProcessWeekRestTimeDistanceViolation.Violations.Count() <
                                                   _violation.Count))
                     {
