@@ -94,11 +94,11 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms
                 WeekActivity thirdWeekActivity = weeks[1];
                 ReallocateBorderedRest(secondWeekActivity, thirdWeekActivity);
 
-                // A null first week marks this as the first-week case. Index 0 is recorded so that
-                // a later revert can find this expansion.
+                // A null first week marks this as the first-week case. The receiving week's index
+                // (1) is recorded so that a later revert can find this expansion.
                 TryExpandToAnotherWeek(null,
                                        secondWeekActivity, thirdWeekActivity, expander,
-                                       allAvalibleRedundandReallocatedRests, 0, weeks);
+                                       allAvalibleRedundandReallocatedRests, 1, weeks);
             }
 
             for (int i = 0; i < weeks.Count - 1; i++)
