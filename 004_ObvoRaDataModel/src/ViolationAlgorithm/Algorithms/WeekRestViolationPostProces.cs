@@ -113,10 +113,11 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms
                 periodsOfTime.AddRange(ras.GetRestFreePeriodOfTimeBetween(rest.StartTime, rest.EndTime).ToList());
             }
 
-            // The longest gaps are taken first, not the earliest; GetRestsToAdd adds them in this
-            // duration order, so CheckDistance compares each one with the previous entry in that
-            // order, not in time order.
-            var lastRestFreePeriods = periodsOfTime.OrderByDescending(x => x.Duration).Take(numberOfResthousToCover).ToList();
+            // The longest gaps are taken first, not the earliest; they are then put in time order,
+            // so GetRestsToAdd adds them and CheckDistance compares each one with the previous
+            // entry in time order.
+            var lastRestFreePeriods = periodsOfTime.OrderByDescending(x => x.Duration).Take(numberOfResthousToCover)
+                .OrderBy(x => x.StartTime).ToList();
 
             var restsToAdd = GetRestsToAdd(violationStartTime, violationEndTime, lastRestFreePeriods);
             var addedWeeklyRestActivities = new List<WeeklyRestActivity>(weeklyRestsSplitted);
