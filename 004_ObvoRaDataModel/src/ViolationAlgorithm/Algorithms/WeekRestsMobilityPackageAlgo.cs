@@ -108,7 +108,7 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms
         private List<List<WeeklyRestActivity>> ReorderCandidates(List<List<WeeklyRestActivity>> candidates, DateTime? maxDateRestMustStart)
         {
             if (!maxDateRestMustStart.HasValue)
-                return candidates;
+                return candidates.OrderByDescending(x => x.First().StartTime).ToList();
 
             // Only pairs of at least two rests are kept. With a limit present, a candidate of any
             // other size is dropped here.
@@ -154,11 +154,9 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms
 
         private void TryToSetMobilityPackageRests(List<List<WeeklyRestActivity>> mobilityPackageRestsCandidates, List<WeeklyRestActivity> twoWeekRests, List<WeekActivity> weekActivities, int index, decimal previousViolationsCharges)
         {
-            // The reordered list is sorted again by descending start time, so the order built in
-            // ReorderCandidates does not survive here. The latest pair is always tried first, and
-            // the first pair that clears the violation and fits its recompense wins; later pairs
-            // are not tried.
-            foreach (var restsCandidate in mobilityPackageRestsCandidates.OrderByDescending(x => x.First().StartTime))
+            // Candidates are tried in the order built in ReorderCandidates, and the first pair
+            // that clears the violation and fits its recompense wins; later pairs are not tried.
+            foreach (var restsCandidate in mobilityPackageRestsCandidates)
             {
                 if (restsCandidate.Count != 2)
                     continue;
@@ -177,8 +175,9 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms
         private bool IsViolationCleardAfterMp(List<WeeklyRestActivity> mobilityPackageRests, List<WeeklyRestActivity> twoWeekRests, List<WeekActivity> weekActivities, int index, decimal previousViolationsCharges)
         {
             // The flags are set only for this trial so the checker evaluates the pair as mobility
-            // package rests. They are always reset below, and the caller sets them again only
-            // after the recompense also fits.
+            // package rests. They are always restored to their earlier values below, and the
+            // caller sets them again only after the recompense also fits.
+            var previousFlags = mobilityPackageRests.Select(x => x.IsMobilityPackageRest).ToList();
             mobilityPackageRests.ForEach(x => x.IsMobilityPackageRest = true);
 
             var isMpPeriodCleardFromViolation = _weekRestViolationChecker.ChcekViolation(twoWeekRests,
@@ -188,7 +187,8 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms
             var violationChargeAfterMp = CalculateViolations(twoWeekRests, weekActivities[index].StartTime, weekActivities[index + 1].EndTime,
                 index, weekActivities);
 
-            mobilityPackageRests.ForEach(x => x.IsMobilityPackageRest = false);
+            for (var k = 0; k < mobilityPackageRests.Count; k++)
+                mobilityPackageRests[k].IsMobilityPackageRest = previousFlags[k];
 
             // Both conditions must hold: no weekly rest time violation in this window, and a
             // strictly lower total penalty. An equal penalty is rejected.
