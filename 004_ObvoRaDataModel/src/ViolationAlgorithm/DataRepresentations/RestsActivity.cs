@@ -118,14 +118,12 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.DataRepresentations
 
             foreach (var period in periods)
             {
-                // This returns rather than continues, so processing stops at the first period that
-                // the rest does not overlap.
+                // Periods that the rest does not overlap are skipped.
                 if (rest.FormalRestEndDate <= period.StartTime || rest.StartTime >= period.EndTime)
-                    return;
+                    continue;
 
                 // Trimming uses the formal end of the rest, not its real end.
-                if (rest.FormalRestEndDate > period.StartTime && rest.StartTime <= period.StartTime &&
-                    rest.FormalRestEndDate <= period.EndTime) //rest smaller or equal to period
+                if (rest.FormalRestEndDate > period.StartTime && rest.StartTime <= period.StartTime) //rest covers start of period
                 {
                     period.StartTime = rest.FormalRestEndDate;
                 }
