@@ -370,9 +370,9 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Extensions
                 var endTime = checkTime;
                 if (startDate != null)
                 {
-                    // Any event starting before startDate is skipped by this check, including the
-                    // one stepped back to above.
-                    if (checkTime < startDate)
+                    // Any event starting before startDate is skipped by this check unless it
+                    // still runs past startDate, like the one stepped back to above.
+                    if (checkTime < startDate && baseEvent.EndTime <= startDate)
                     {
                         continue;
                     }
@@ -532,10 +532,15 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Extensions
             while (low <= high)
             {
                 middle = low + (high - low) / 2;
-                // With duplicate start times, an exact match may return any one of the equal
-                // indices, not necessarily the first.
+                // With duplicate start times, an exact match steps back to the first of the equal
+                // indices.
                 if (startTime == sortedEventsList[middle].StartTime)
                 {
+                    while (middle > 0 && sortedEventsList[middle - 1].StartTime == startTime)
+                    {
+                        middle--;
+                    }
+
                     return middle;
                 }
 
