@@ -33,7 +33,7 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Extensions
                 if (missingNumberOfRests > 0)
                 {
                     //Add two week regular rests which overlap weeks to provide proper filling
-                    if (i-1 > 0)
+                    if (i-1 >= 0)
                     {
                         twoWeekRests.AddRange(weekActivities[i - 1].WeekRests);
                         twoWeekRests = twoWeekRests.OrderBy(x => x.StartTime).ToList();
@@ -163,11 +163,11 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Extensions
             {
                 if (twoWeekRest.RealRestEndTime > restToCheck.StartTime && twoWeekRest.StartTime < restToCheck.EndTime)
                 {
-                    if (restToCheck.StartTime == twoWeekRest.StartTime &&
-                        restToCheck.EndTime == twoWeekRest.RealRestEndTime)
+                    if (restToCheck.StartTime >= twoWeekRest.StartTime &&
+                        restToCheck.EndTime <= twoWeekRest.RealRestEndTime)
                     {
-                        // An exact match means this rest is already assigned, so it is dropped
-                        // from the candidates.
+                        // A candidate lying within an assigned rest is already covered, so it is
+                        // dropped from the candidates.
                         rests.Remove(restToCheck);
                         return;
                     }
