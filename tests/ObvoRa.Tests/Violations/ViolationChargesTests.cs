@@ -34,5 +34,20 @@ namespace ObvoRa.Tests.Violations
             Assert.Equal(ViolationWeights.PN, factory.CreateCharge(Driving(new DateTime(2024, 3, 4), 1.5)).ViolationWeight);
             Assert.Equal(ViolationWeights.BPN, factory.CreateCharge(Driving(new DateTime(2024, 3, 4), 2.5)).ViolationWeight);
         }
+
+        [Fact]
+        public void BusServiceWeeklyRestShortByThreeHoursCostsTheSingleAmountUnlessCombined()
+        {
+            var violation = new WeekRestTimeViolation
+            {
+                ViolationStartTime = new DateTime(2024, 3, 4), ViolationEndTime = new DateTime(2024, 3, 5), ViolationSize = TimeSpan.FromHours(3),
+                MaxDistanceBetweenWeekRests = new WeekRestViolationBusServiceDeviationDeterminants().MaxDistanceBetweenWeekRests
+            };
+
+            var single = new ViolationCompanyChargeFactory(false).CreateCharge(violation);
+            var combined = new ViolationCompanyChargeFactory(true).CreateCharge(violation);
+
+            Assert.Equal(("5.13", 300m, 450m), (single.ChargeSymbol, single.CalculatePenalty(), combined.CalculatePenalty()));
+        }
     }
 }

@@ -188,7 +188,7 @@ namespace ObvoRa.DataModel.ViolationsCharges.CompanyCharges
 					return 150;
 				if (_violation.ViolationSize >= new TimeSpan(0, 2, 0, 0) &&
 				    _violation.ViolationSize < new TimeSpan(0, 4, 0, 0))
-					return 450;
+					return CombinePenalties ? 450 : 300;
 				// The bus-service band at 4h or more ignores CombinePenalties. Example: 5h gives
 				// ceil(1.0001)=2, so 1250.
 				return (int)Math.Ceiling(
