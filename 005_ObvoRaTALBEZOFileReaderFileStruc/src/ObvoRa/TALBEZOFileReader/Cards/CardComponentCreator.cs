@@ -64,7 +64,9 @@ namespace ObvoRa.TALBEZOFileReader.Cards
 
                 // Rebuilt on every miss, so two threads missing the same key both scan the
                 // assembly and the last write wins.
-                _potentialComponentsOfCardCache[potentialCardComponentType] = CardComponentCreator.InitializePotentialComponentsOfCard(potentialCardComponentType);
+                var updatedCache = new Dictionary<Type, List<Type>>(_potentialComponentsOfCardCache);
+                updatedCache[potentialCardComponentType] = CardComponentCreator.InitializePotentialComponentsOfCard(potentialCardComponentType);
+                _potentialComponentsOfCardCache = updatedCache;
             }
 
             return _potentialComponentsOfCardCache[potentialCardComponentType];
