@@ -33,7 +33,7 @@ namespace ObvoRa.TALBEZOFileReader.Cards
 			int i = 0;
 			// Stops before the last header-sized window; e.g. with 100 bytes and a 2-byte header
 			// the last offset tried is 97.
-			for (; i < data.Length - fso.DataStructureSize; )
+			for (; i < data.Length - startPosition - fso.DataStructureSize; )
 			{
 				fso.Parse(ref data, startPosition + i); //parsuj część danych odpowiadającą  obiektowi fso, dzięki czemu mamy ID obiektu
 
