@@ -186,6 +186,9 @@ namespace ObvoRa.Tests.Timesheet
             Assert.Equal(TimeSpan.FromHours(3), Value<FreeTimeForOvertimeTimesheetEvent>(part, 5));
             Assert.Equal(TimeSpan.FromHours(4), Value<NightWorkTimeEvent>(part, 8));
             Assert.Equal(TimeSpan.FromHours(1), Value<Duty50TimesheetEvent>(part, 6));
+            // Rest is what the day leaves of 24 h, also when the rests are worked out again.
+            new ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions.TimesheetRestsCalculator(new DriverContractReaderModel(_factory, driver)).Process(timesheet, configuration, activities);
+            Assert.Equal(TimeSpan.FromHours(10), Value<RestsTimesheetEvent>(part, 4));
 
             // The amounts run too and stop at the same gate only in the net step: 4 night hours at the default 20 zł,
             // 2 overtime hours at 6000/168, 1 duty hour at the default 50 % of it.
@@ -266,6 +269,18 @@ namespace ObvoRa.Tests.Timesheet
         }
 
         [Fact]
+        public void ADayTypeSetAfterANoteKeepsTheNote()
+        {
+            var driver = StoreDriver(Contract());
+            var days = new DriverDaysModel(_factory, driver);
+            days.UpdateDayNote(March.AddDays(4), "badanie lekarskie");
+            days.UpdateModifiedDaysType(new List<DriverDay> { new DriverDay { DayLocalDate = March.AddDays(4), DayType = DriverDayType.W } });
+
+            var day = new DriverDaysModel(_factory, driver).Days.Single();
+            Assert.Equal(("badanie lekarskie", DriverDayType.W), (day.Notes, day.DayType));
+        }
+
+        [Fact]
         public void HourSettlementPaysTheContractRateForEachPlannedHour()
         {
             // March 2024 (168 h) at 30 zł an hour: no month pay, and the basis is 168 h x 30.
@@ -284,6 +299,34 @@ namespace ObvoRa.Tests.Timesheet
             Assert.Equal(0m, amounts.PeriodRate.PeriodRate);
             Assert.Equal(30m, amounts.PeriodHourRate.HourRate);
             Assert.Equal(5040.00m, amounts.AmountBasis.Amount);
+        }
+
+        [Fact]
+        public void MinimalRateContractWithNoStoredMinimalRateIsPaidItsOwnRate()
+        {
+            // No minimal hour rate is stored and the month minimum starts in 2024: each contract keeps its own rate.
+            var civil = Contract();
+            civil.Type = DriverContractEntity.ContractType.CivilLawAgreement;
+            civil.Settlement = DriverContractEntity.SettlementType.Hour;
+            civil.ContractRate = 30m;
+            civil.IsMinimalContractRate = true;
+            var employed = Contract();
+            employed.StartDate = new DateTime(2023, 1, 1);
+            employed.IsMinimalContractRate = true;
+            var configuration = _creator.Create<TimesheetDriverConfigurationModel>().Configuration;
+            ObvoRa.DataModel.Timesheet.Amounts.TimesheetAmounts AmountsFor(DriverContract contract, DateTime month)
+            {
+                var driver = StoreDriver(contract);
+                var timesheet = new TimesheetLoader(_factory, _creator, driver, _creator.Create<TimesheetSettlementPeriodConfigurationModel>().SettlementPeriodConfiguration).Load(month);
+                var activities = _container.Resolve<IActivitiesLoader>().LoadActivities(driver, month, month.AddMonths(1));
+                var generator = Generator(driver);
+                Assert.Contains("no key", Record.Exception(() => generator.PrepareTimesheetData(timesheet, activities, configuration)).Message);
+                Assert.Contains("no key", Record.Exception(() => generator.CalculateAmounts(timesheet, activities, configuration)).Message);
+                return timesheet.ActiveTimesheetPart.PartAmounts.Single();
+            }
+
+            Assert.Equal(30m, AmountsFor(civil, March).PeriodHourRate.HourRate);
+            Assert.Equal(6000m, AmountsFor(employed, new DateTime(2023, 11, 1)).PeriodRate.PeriodRate);
         }
 
         [Fact]
@@ -363,6 +406,12 @@ namespace ObvoRa.Tests.Timesheet
             var netto = SalaryCalculatorFactory.CreateCalculator(March, new GivenPayroll { Gross = 6000m }, new DriverContractReaderModel(_factory, driver), PpkTaxModeType.CurrentMonth, _creator)
                 .Calculate(driver, new TimesheetPartModel { MonthFirstDay = March }, new List<TimesheetPartModel>());
             Assert.Equal(0m, netto.TaxValue);
+
+            // Unchecking the exemption keeps it up to the 26th birthday and ends it from there.
+            model.UncheckTaxExempt(driver);
+            var contracts = new DriverContractReaderModel(_factory, driver);
+            Assert.True(contracts.FindActiveContract(March).IsTaxExempt);
+            Assert.False(contracts.FindActiveContract(new DateTime(2026, 6, 1)).IsTaxExempt);
         }
 
         [Fact]
@@ -430,6 +479,25 @@ namespace ObvoRa.Tests.Timesheet
             // The optimal gross search starts from the payroll figures, whose average-salary threshold needs the licence number: refused.
             var optimal = new OptimalGrossAmountCalculator(_creator, _factory, _creator.Create<TimesheetDriverConfigurationModel>(), _container.Resolve<IActivitiesLoader>(), _container.Resolve<IDriverPlacesLoader>(), new ViolationRetriever(_factory));
             Assert.Contains("no key", Record.Exception(() => optimal.Calculate(driver, part)).Message);
+            // With the foreign sums entered by hand, the payroll still reads the domestic trips and reaches the same gate.
+            var entered = new TimesheetPartModel { MonthFirstDay = March, ForeignTripsAmount = 0m, EuropePartsSum = 0m, EuropePartsPitSum = 0m };
+            Assert.Contains("no key", Record.Exception(() => new MonthPayrollModel(new List<Driver> { driver }, March, March, _factory, _creator).GetModelForPart(driver, entered)).Message);
+        }
+
+        [Fact]
+        public void NetSalaryBefore2022DeductsHealthFromTaxOnTheHealthBasis()
+        {
+            var contract = Contract();
+            contract.StartDate = new DateTime(2021, 1, 1);
+            contract.IncreasedTaxCosts = DriverContractEntity.TaxCostsType.Normal;
+            var driver = StoreDriver(contract);
+            var month = new DateTime(2021, 3, 1);
+
+            var netto = SalaryCalculatorFactory.CreateCalculator(month, new GivenPayroll { Gross = 6000m }, new DriverContractReaderModel(_factory, driver), PpkTaxModeType.CurrentMonth, _creator)
+                .Calculate(driver, new TimesheetPartModel { MonthFirstDay = month }, new List<TimesheetPartModel>());
+
+            Assert.Equal(4927.40m, netto.TaxBase);  // 6000 - ZUS 822.60 - costs 250
+            Assert.Equal(436m, netto.TaxValue);     // 17 % less 7.75 % of the health basis 5177.40, whole złoty
         }
 
         [Fact]

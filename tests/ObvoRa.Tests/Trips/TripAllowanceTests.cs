@@ -194,5 +194,30 @@ namespace ObvoRa.Tests.Trips
             var loaded = new TripLoader(_world.Factory).LoadTripData(trip.Id);
             Assert.Equal(new[] { "PL 22.50 0", "DE 66.15 1", "FR 77.00 0" }, loaded.TripParts.OrderBy(x => x.PartDate).Select(x => $"{x.Country.Code} {x.Amount} {x.Breakfast}"));
         }
+
+        [Fact]
+        public void HomelandTripOfWholeDaysGetsNoExtraHalfDay()
+        {
+            var day = new DateTime(2023, 6, 2);
+            var trip = new Trip
+            {
+                Driver = _world.NewDriver("Krajowy"), ExchangeRateDate = day, CalculationDate = day,
+                TripItems = new BindableCollection<TripItem> { Item(At(5, 6), TripEventEnum.Begin, 40), Item(At(6, 6), TripEventEnum.Finish, 40) }
+            };
+            new TripRefresher(_world.Factory, _world.Models, _world.Activities, _world.Places).RefreshTrip(trip);
+            // 24 h in Poland are one day of 45 PLN; no leftover hours add no half day.
+            Assert.Equal(new[] { "PL 1 45.00" }, trip.TripParts.Select(x => $"{x.Country.Code} {x.PartSize} {x.HomelandCurrencyRate}"));
+        }
+
+        [Fact]
+        public void MealsOfLaterPartsSurviveARefreshThatAddsACountry()
+        {
+            var trip = SavedTrip("Przejezdny");
+            trip.TripParts.Single(x => x.Country.NationId == 17).Dinner = 2;
+            trip.TripItems.Add(Item(At(5, 10), TripEventEnum.ChangeCountry, 12));
+            new TripRefresher(_world.Factory, _world.Models, _world.Activities, _world.Places).RefreshTrip(trip);
+            // The Czech part is new and has no meals to take over; France still keeps its 2 dinners.
+            Assert.Equal(new[] { "PL 0", "CZ 0", "DE 0", "FR 2" }, trip.TripParts.OrderBy(x => x.PartDate).Select(x => $"{x.Country.Code} {x.Dinner}"));
+        }
     }
 }

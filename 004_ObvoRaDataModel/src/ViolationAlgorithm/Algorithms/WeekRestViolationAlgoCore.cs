@@ -94,11 +94,11 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms
                 WeekActivity thirdWeekActivity = weeks[1];
                 ReallocateBorderedRest(secondWeekActivity, thirdWeekActivity);
 
-                // A null first week marks this as the first-week case. Index 0 is recorded so that
-                // a later revert can find this expansion.
+                // A null first week marks this as the first-week case. The receiving week's index
+                // (1) is recorded so that a later revert can find this expansion.
                 TryExpandToAnotherWeek(null,
                                        secondWeekActivity, thirdWeekActivity, expander,
-                                       allAvalibleRedundandReallocatedRests, 0, weeks);
+                                       allAvalibleRedundandReallocatedRests, 1, weeks);
             }
 
             for (int i = 0; i < weeks.Count - 1; i++)
@@ -385,7 +385,7 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms
                     // week, so that is what the trial removes. The previous window receives the
                     // same objects and is re-sorted by start time.
                     RemoveFromCollection(currentProcessedRests, rest.ExpandedWeekRests ?? rest.Rests);
-                    previousProcessedRests.AddRange(rest.ExpandedWeekRests ?? rest.Rests);
+                    previousProcessedRests.AddRange((rest.ExpandedWeekRests ?? rest.Rests).Except(previousProcessedRests));
                     previousProcessedRests = previousProcessedRests.OrderBy(x => x.StartTime).ToList();
 
                     // A revert is applied only when the current window still holds rests and
