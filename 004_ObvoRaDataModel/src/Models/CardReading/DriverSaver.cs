@@ -136,8 +136,8 @@ namespace ObvoRa.DataModel.Models.CardReading
             var drivers = toAddObjects.ToList();
             drivers.ForEach(i => i.IsActive = false);
             IEnumerable<DriverCardNumber> cardNumbers = drivers.SelectMany((i) => i.DriverCards).Select((i) => i.CardNumber);
-            var alreadyStoredCardNumbers = driverStorage.LoadAll(cardNumbers).SelectMany(d => d.DriverCards).Select(c => c.CardNumber.Value).ToList();
-            driverStorage.AddIfNotExist(drivers);
+            // AddIfNotExist returns the drivers whose cards were already stored.
+            var alreadyStoredCardNumbers = driverStorage.AddIfNotExist(drivers).SelectMany(d => d.DriverCards).Select(c => c.CardNumber.Value).ToList();
             // Reloads by card number so the returned drivers are the stored instances, including
             // ones that already existed.
             var savedDrivers = driverStorage.LoadAll(cardNumbers);
