@@ -33,6 +33,9 @@ namespace ObvoRa.DataModel.Timesheet.Payroll
 
         private List<Trip> _allLoadedTrips;
 
+        // All drivers' trips for the whole period, loaded once on first use.
+        private List<Trip> AllLoadedTrips => _allLoadedTrips ?? (_allLoadedTrips = GetTrips(_drivers, _periodStartTime, _periodEndTime));
+
         public const decimal EuropePitRate = 20.0m;
 
         private readonly DateTime _periodStartTime;
@@ -171,11 +174,7 @@ namespace ObvoRa.DataModel.Timesheet.Payroll
             }
             // Domestic pay comes from trips whose destination country is the homeland.
             // PolishTripsFilter picks which of those count, and it is Ended unless set otherwise.
-            if (_allLoadedTrips == null)
-            {
-                _allLoadedTrips = GetTrips(_drivers, _periodStartTime, _periodEndTime);
-            }
-            return _allLoadedTrips.Where(x => x.Driver.DriverId.Value == driver.DriverId.Value && x.DestinationCountry?.Homeland == true).ToList().FilterTrips(PolishTripsFilter, startDate, endDate).Sum(x => x.AmountToPay);
+            return AllLoadedTrips.Where(x => x.Driver.DriverId.Value == driver.DriverId.Value && x.DestinationCountry?.Homeland == true).ToList().FilterTrips(PolishTripsFilter, startDate, endDate).Sum(x => x.AmountToPay);
         }
 
         private decimal GetTripCosts(Driver driver, DateTime startDate, DateTime endDate, TimesheetPartModel timesheetPart)
@@ -187,11 +186,7 @@ namespace ObvoRa.DataModel.Timesheet.Payroll
                 return timesheetPart.TripCosts;
             }
 
-            if (_allLoadedTrips == null)
-            {
-                _allLoadedTrips = GetTrips(_drivers, _periodStartTime, _periodEndTime);
-            }
-            return _allLoadedTrips.Where(x => x.Driver.DriverId.Value == driver.DriverId.Value).ToList().SelectMany(x => x.TripInvoices).Where(x => x.InvoiceDate >= startDate && x.InvoiceDate <= endDate).Sum(x => x.AmountPLN);
+            return AllLoadedTrips.Where(x => x.Driver.DriverId.Value == driver.DriverId.Value).ToList().SelectMany(x => x.TripInvoices).Where(x => x.InvoiceDate >= startDate && x.InvoiceDate <= endDate).Sum(x => x.AmountPLN);
         }
 
         /// <summary>
@@ -365,11 +360,7 @@ namespace ObvoRa.DataModel.Timesheet.Payroll
         /// </summary>
         private List<Trip> GetTripsForDriver(Driver driver, DateTime startDate, DateTime endDate)
         {
-            if (_allLoadedTrips == null)
-            {
-                _allLoadedTrips = GetTrips(_drivers, _periodStartTime, _periodEndTime);
-            }
-            return _allLoadedTrips.Where(x => x.Driver.DriverId.Value == driver.DriverId.Value).ToList().FilterTrips(TripFilter.AllIntersectingPeriod, startDate, endDate);
+            return AllLoadedTrips.Where(x => x.Driver.DriverId.Value == driver.DriverId.Value).ToList().FilterTrips(TripFilter.AllIntersectingPeriod, startDate, endDate);
         }
 
         /// <summary>
