@@ -34,6 +34,7 @@ namespace ObvoRa.ExportService.Services
         private readonly ILog _logger = LogManager.GetLogger(typeof(TmsExportService));
         private bool _stopping;
         private bool _isFirstRun;
+        private int _runGeneration;
         private readonly IObvoRaContextFactory _contextFactory;
         private readonly IUnitOfWorkFactory _unitOfWorkFactory;
         private readonly IAdministrationUnitOfWorkFactory _administrationUnitOfWorkFactory;
@@ -69,6 +70,7 @@ namespace ObvoRa.ExportService.Services
 
             // The flag is cleared again so the service can run after an earlier Stop.
             _stopping = false;
+            _runGeneration++;
             await Process();
         }
 
@@ -81,9 +83,10 @@ namespace ObvoRa.ExportService.Services
         {
             // Stop only takes effect between cycles. An export in progress finishes, and the loop
             // ends after the next interval delay.
+            var generation = _runGeneration;
             while (true)
             {
-                if (_stopping)
+                if (_stopping || generation != _runGeneration)
                 {
                     return;
                 }
