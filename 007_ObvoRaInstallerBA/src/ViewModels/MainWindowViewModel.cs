@@ -151,8 +151,8 @@ namespace ObvoRa.Installer.BA.ViewModels
         {
             if (_isUninstallingOldBundle)
             {
-                // Exit code 0 reports success to the engine that launched this embedded run.
-                _bootstrapper.Engine.Quit(0);
+                // The apply status is reported as the exit code to the engine that launched this embedded run.
+                _bootstrapper.Engine.Quit(e.Status);
             }
 
             if (_bootstrapper.IsSilentInstall)
