@@ -1,3 +1,4 @@
+using log4net;
 using Microsoft.Owin.Security.OAuth;
 using System;
 using System.Security.Claims;
@@ -7,6 +8,7 @@ namespace ObvoRa.IntegrationService.Authentication
 {
     public class DefaultAuthorizationServerProvider : OAuthAuthorizationServerProvider
     {
+        private readonly ILog _logger = LogManager.GetLogger(typeof(DefaultAuthorizationServerProvider));
         private readonly IAuthenticationService _authenticationService;
 
         public DefaultAuthorizationServerProvider(IAuthenticationService authenticationService)
@@ -47,7 +49,8 @@ namespace ObvoRa.IntegrationService.Authentication
             }
             catch(Exception ex)
             {
-                context.SetError("invalid_grant", $"exception: {ex.ToString()}");
+                _logger.Error("Błąd sprawdzania danych logowania", ex);
+                context.SetError("invalid_grant", "An error occurred while checking credentials.");
                 return base.GrantResourceOwnerCredentials(context);
             }
         }
