@@ -146,7 +146,9 @@ namespace ObvoRa.IntegrationService.Modules
 
             using (var uow = _unitOfWorkFactory.CreateNewConnection())
             {
-                var tripIdList = uow.Trips.GetAll().Where(x => x.TmsTripId == model.IdToDelete).Select(x => x.TripEntityId).ToList();
+                var tripIdList = model.IdToDelete > 0
+                    ? uow.Trips.GetAll().Where(x => x.TmsTripId == model.IdToDelete).Select(x => x.TripEntityId).ToList()
+                    : new List<int>();
                 
                 if (!tripIdList.Any())
                 {

@@ -117,9 +117,13 @@ namespace ObvoRa.Tests.Services
                 Assert.Equal(start.AddDays(4).ToString("yyyy-MM-dd HH:mm:ss"), (string)listed["finishDate"]);
                 Assert.Equal(1, Post(url, "delegations/delete", new { CompanyUniqueIdentifier = _databases.CompanyName, IdToDelete = 901 }, token).Result);
                 Assert.Equal(0, Post(url, "delegations/delete", new { CompanyUniqueIdentifier = _databases.CompanyName, IdToDelete = 901 }, token).Result);
+                // A delegation the TMS sent with no id of its own is stored with TmsTripId 0; deleting id 0 leaves it.
+                var withoutTmsId = Post(url, "delegations/add", Delegation(0, driver.Result, vehicle.Result, start, start.AddDays(3)), token);
+                Assert.Equal(0, Post(url, "delegations/delete", new { CompanyUniqueIdentifier = _databases.CompanyName, IdToDelete = 0 }, token).Result);
                 using (var unitOfWork = _databases.Open())
                 {
                     Assert.False(unitOfWork.Trips.GetAll().Any(x => x.TmsTripId == 901));
+                    Assert.True(unitOfWork.Trips.GetAll().Any(x => x.TripEntityId == withoutTmsId.Result));
                 }
 
                 var unknown = Post(url, "delegations/add", Delegation(902, driver.Result, vehicle.Result, start, start.AddDays(1), "Nieznana firma"), token);
