@@ -290,8 +290,16 @@ namespace ObvoRa.IntegrationService.Modules
                 }
 
                 driver.DriverEntityId = entity.DriverEntityId;
+                // The request carries neither the row version nor the required country keys, so
+                // the stored ones are kept.
+                driver.RowVersion = entity.RowVersion;
+                driver.BirthCountryId = entity.BirthCountryId;
+                driver.NationalityId = entity.NationalityId;
+                driver.CountryId = entity.CountryId;
+                driver.A1CertificateIssuerId = entity.A1CertificateIssuerId;
+                driver.DriverIdCardNumberIssuingCountryId = entity.DriverIdCardNumberIssuingCountryId;
                 var cardsDifference = entity.DriverCards.CalculateDifference(driver.DriverCards, card => card.CardNumber);
-                cardsDifference.NewItems.ForEach(card => unitOfWork.DriverCards.Add(card));
+                cardsDifference.NewItems.ForEach(card => { card.DriverEntityId = entity.DriverEntityId; unitOfWork.DriverCards.Add(card); });
                 cardsDifference.ModifiedItems.ForEach(card => {
                     // The incoming card entity has neither key nor owner. Both are copied from the
                     // matched stored card, so the update targets the existing row instead of

@@ -77,6 +77,8 @@ namespace ObvoRa.Tests.Services
                 Assert.Equal(-1, duplicate.Result);
                 var drivers = JArray.Parse(ServiceDatabases.Send("POST", url + "drivers", JsonConvert.SerializeObject(new { CompanyUniqueIdentifier = _databases.CompanyName }), token).Value);
                 Assert.Contains(drivers, x => (string)x["surname"] == "Zawodowy");
+                // An update that brings a second card stores it with the driver.
+                Assert.Equal(driver.Result, Post(url, "drivers/add", new { CompanyUniqueIdentifier = _databases.CompanyName, DriverId = driver.Result, Name = "Piotr", Surname = "Zawodowy", DriverCards = new[] { new { CardNumber = "PL0000001234567" }, new { CardNumber = "PL0000007654321" } } }, token).Result);
 
                 var vehicle = Post(url, "vehicles/add", new
                 {
@@ -110,6 +112,7 @@ namespace ObvoRa.Tests.Services
                     Assert.Equal(ObvoRa.DataAccess.Entities.EntitySource.TravelManagementSystem, trip.Source);
                     Assert.Equal(210.70m, trip.AmountAllowance);
                     Assert.Equal(_databases.Germany.CountryDictionaryEntityId, trip.DestinationCountryEntityId);
+                    Assert.Equal(2, unitOfWork.DriverCards.GetAll().Count(x => x.DriverEntityId == driver.Result));
                 }
 
                 var delegations = JArray.Parse(ServiceDatabases.Send("POST", url + "delegations", JsonConvert.SerializeObject(new { CompanyUniqueIdentifier = _databases.CompanyName }), token).Value);
