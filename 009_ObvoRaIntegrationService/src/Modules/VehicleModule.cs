@@ -167,7 +167,11 @@ namespace ObvoRa.IntegrationService.Modules
                 
                 var calculateDifference = entity.VehicleIdentifications.CalculateDifference(vehicle.VehicleIdentifications, id => id.RegistrationNumber);
                 
-                calculateDifference.NewItems.ForEach(id => unitOfWork.VehicleIdentifications.Add(id));
+                calculateDifference.NewItems.ForEach(id =>
+                {
+                    id.VehicleEntityId = entity.VehicleEntityId;
+                    unitOfWork.VehicleIdentifications.Add(id);
+                });
                 calculateDifference.ModifiedItems.ForEach(id =>
                 {
                     id.Modified.VehicleEntityId = entity.VehicleEntityId;

@@ -89,6 +89,8 @@ namespace ObvoRa.Tests.Services
                 Assert.True(vehicle.Result > 0);
                 var vehicles = JArray.Parse(ServiceDatabases.Send("POST", url + "vehicles", JsonConvert.SerializeObject(new { CompanyUniqueIdentifier = _databases.CompanyName }), token).Value);
                 Assert.Contains(vehicles, x => (string)x["vinNumber"] == "XLRTE47MS0E000001");
+                var reregistered = new { CompanyUniqueIdentifier = _databases.CompanyName, VehicleId = vehicle.Result, Make = "DAF", Model = "XF", VinNumber = "XLRTE47MS0E000001", VehicleIdentifications = new[] { new { RegistrationNumber = "WX 12345", RegistrationCountryCode = 40 }, new { RegistrationNumber = "WX 54321", RegistrationCountryCode = 40 } } };
+                Assert.Equal(vehicle.Result, Post(url, "vehicles/add", reregistered, token).Result);
                 var payments = ServiceDatabases.Send("POST", url + "foreignCountryMinimalPayment", JsonConvert.SerializeObject(new { CompanyUniqueIdentifier = _databases.CompanyName, DriverId = driver.Result, PeriodBeginDate = new DateTime(2026, 3, 1), PeriodEndDate = new DateTime(2026, 3, 31) }), token);
                 Assert.Equal("[]", payments.Value);
 
@@ -113,6 +115,7 @@ namespace ObvoRa.Tests.Services
                     Assert.Equal(210.70m, trip.AmountAllowance);
                     Assert.Equal(_databases.Germany.CountryDictionaryEntityId, trip.DestinationCountryEntityId);
                     Assert.Equal(2, unitOfWork.DriverCards.GetAll().Count(x => x.DriverEntityId == driver.Result));
+                    Assert.Equal(2, unitOfWork.VehicleIdentifications.GetAll().Count(x => x.VehicleEntityId == vehicle.Result));
                 }
 
                 var delegations = JArray.Parse(ServiceDatabases.Send("POST", url + "delegations", JsonConvert.SerializeObject(new { CompanyUniqueIdentifier = _databases.CompanyName }), token).Value);
