@@ -48,6 +48,7 @@ namespace ObvoRaLargeDataModel
         UnsafeNativeMethods.ImagePatternFinder_Destroy(t);
         // Runs after Destroy, because the destroy call still needs the object's memory in place.
         UnsafeNativeMethods.Delete((void*)t, 12u);
+        _imagePatternFinder = null;
       }
     }
 
