@@ -116,9 +116,9 @@ namespace ObvoRa.SCReader.Protocols
 
             int currentOffset = 0;
             int totalReadLength = fileLen;
-            // Each read asks for 2 bytes less than the 255-byte receive buffer. Example, fileLen
+            // Each read asks for at most 2 bytes less than the 255-byte receive buffer. Example, fileLen
             // 600: chunks of 253, 253, 94 at offsets 0, 253, 506.
-            int buffersize = Math.Min(MaxbufferReceived, fileLen) - 2;
+            int buffersize = Math.Min(MaxbufferReceived - 2, fileLen);
             while (fileLen > 0)
             {
                 // format komendy taki jak nizej
