@@ -25,7 +25,7 @@ namespace ObvoRa.TransicsDataCollectorService
                         s.ConstructUsingUnityContainer();
                         s.WhenStarted((tc) =>
                         {
-                            tc.Start();
+                            tc.Start().GetAwaiter().GetResult();
                         });
                         s.WhenStopped((tc) =>
                         {
