@@ -77,6 +77,8 @@ namespace ObvoRa.Tests.Services
                 Assert.Equal(-1, duplicate.Result);
                 var drivers = JArray.Parse(ServiceDatabases.Send("POST", url + "drivers", JsonConvert.SerializeObject(new { CompanyUniqueIdentifier = _databases.CompanyName }), token).Value);
                 Assert.Contains(drivers, x => (string)x["surname"] == "Zawodowy");
+                // An update that brings a second card stores it with the driver.
+                Assert.Equal(driver.Result, Post(url, "drivers/add", new { CompanyUniqueIdentifier = _databases.CompanyName, DriverId = driver.Result, Name = "Piotr", Surname = "Zawodowy", DriverCards = new[] { new { CardNumber = "PL0000001234567" }, new { CardNumber = "PL0000007654321" } } }, token).Result);
 
                 var vehicle = Post(url, "vehicles/add", new
                 {
@@ -87,6 +89,8 @@ namespace ObvoRa.Tests.Services
                 Assert.True(vehicle.Result > 0);
                 var vehicles = JArray.Parse(ServiceDatabases.Send("POST", url + "vehicles", JsonConvert.SerializeObject(new { CompanyUniqueIdentifier = _databases.CompanyName }), token).Value);
                 Assert.Contains(vehicles, x => (string)x["vinNumber"] == "XLRTE47MS0E000001");
+                var reregistered = new { CompanyUniqueIdentifier = _databases.CompanyName, VehicleId = vehicle.Result, Make = "DAF", Model = "XF", VinNumber = "XLRTE47MS0E000001", VehicleIdentifications = new[] { new { RegistrationNumber = "WX 12345", RegistrationCountryCode = 40 }, new { RegistrationNumber = "WX 54321", RegistrationCountryCode = 40 } } };
+                Assert.Equal(vehicle.Result, Post(url, "vehicles/add", reregistered, token).Result);
                 var payments = ServiceDatabases.Send("POST", url + "foreignCountryMinimalPayment", JsonConvert.SerializeObject(new { CompanyUniqueIdentifier = _databases.CompanyName, DriverId = driver.Result, PeriodBeginDate = new DateTime(2026, 3, 1), PeriodEndDate = new DateTime(2026, 3, 31) }), token);
                 Assert.Equal("[]", payments.Value);
 
@@ -110,6 +114,8 @@ namespace ObvoRa.Tests.Services
                     Assert.Equal(ObvoRa.DataAccess.Entities.EntitySource.TravelManagementSystem, trip.Source);
                     Assert.Equal(210.70m, trip.AmountAllowance);
                     Assert.Equal(_databases.Germany.CountryDictionaryEntityId, trip.DestinationCountryEntityId);
+                    Assert.Equal(2, unitOfWork.DriverCards.GetAll().Count(x => x.DriverEntityId == driver.Result));
+                    Assert.Equal(2, unitOfWork.VehicleIdentifications.GetAll().Count(x => x.VehicleEntityId == vehicle.Result));
                 }
 
                 var delegations = JArray.Parse(ServiceDatabases.Send("POST", url + "delegations", JsonConvert.SerializeObject(new { CompanyUniqueIdentifier = _databases.CompanyName }), token).Value);
@@ -117,9 +123,13 @@ namespace ObvoRa.Tests.Services
                 Assert.Equal(start.AddDays(4).ToString("yyyy-MM-dd HH:mm:ss"), (string)listed["finishDate"]);
                 Assert.Equal(1, Post(url, "delegations/delete", new { CompanyUniqueIdentifier = _databases.CompanyName, IdToDelete = 901 }, token).Result);
                 Assert.Equal(0, Post(url, "delegations/delete", new { CompanyUniqueIdentifier = _databases.CompanyName, IdToDelete = 901 }, token).Result);
+                // A delegation the TMS sent with no id of its own is stored with TmsTripId 0; deleting id 0 leaves it.
+                var withoutTmsId = Post(url, "delegations/add", Delegation(0, driver.Result, vehicle.Result, start, start.AddDays(3)), token);
+                Assert.Equal(0, Post(url, "delegations/delete", new { CompanyUniqueIdentifier = _databases.CompanyName, IdToDelete = 0 }, token).Result);
                 using (var unitOfWork = _databases.Open())
                 {
                     Assert.False(unitOfWork.Trips.GetAll().Any(x => x.TmsTripId == 901));
+                    Assert.True(unitOfWork.Trips.GetAll().Any(x => x.TripEntityId == withoutTmsId.Result));
                 }
 
                 var unknown = Post(url, "delegations/add", Delegation(902, driver.Result, vehicle.Result, start, start.AddDays(1), "Nieznana firma"), token);
