@@ -25,7 +25,7 @@ using static ObvoRa.Tests.CardFiles.CardFileBuilder;
 namespace ObvoRa.Tests.CardFiles
 {
     /// <summary>
-    /// Issue #7: download files read through AsynchronousFileLoader and saved as 012's FileLoader
+    /// Download files read through AsynchronousFileLoader and saved as 012's FileLoader
     /// and LoadedDataSaveHelper save them, on the database stand-in.
     /// </summary>
     [Collection("DataAccess")]

@@ -58,7 +58,7 @@ namespace ObvoRa.Tests.Timesheet
         public bool IsUserAdmin() => false;
     }
 
-    /// <summary>The monthly timesheet jobs of issue #11, joined as the program joins them, on the database stand-in.</summary>
+    /// <summary>The monthly timesheet jobs, joined as the program joins them, on the database stand-in.</summary>
     [Collection("DataAccess")]
     public class TimesheetJobsTests : IClassFixture<DatabaseFixture>
     {
