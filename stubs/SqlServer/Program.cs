@@ -199,7 +199,7 @@ END$$;";
     public class Session
     {
         const byte Done = 0xFD, DoneProc = 0xFE, DoneInProc = 0xFF;
-        static readonly byte[] Collation = { 0x09, 0x04, 0xD0, 0x00, 0x34 }; // Latin1_General (LCID 1033), code page 1252
+        internal static readonly byte[] Collation = { 0x09, 0x04, 0xD0, 0x00, 0x34 }; // Latin1_General (LCID 1033), code page 1252
         readonly TcpClient _tcp;
         readonly Stream _net;
         int _packetSize = 4096;

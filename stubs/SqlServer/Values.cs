@@ -173,7 +173,7 @@ namespace ObvoRa.Stubs.SqlServer
                 else if (ft == typeof(DateTimeOffset)) { kinds[i] = 'o'; w.Write((byte)0x2B); w.Write((byte)7); }
                 else if (ft == typeof(TimeSpan)) { kinds[i] = 't'; w.Write((byte)0x29); w.Write((byte)7); }
                 else if (ft == typeof(byte[])) { kinds[i] = 'x'; w.Write((byte)0xA5); w.Write((ushort)0xFFFF); }
-                else { kinds[i] = 's'; w.Write((byte)0xE7); w.Write((ushort)0xFFFF); w.Write(new byte[] { 0x09, 0x04, 0xD0, 0x00, 0x34 }); }
+                else { kinds[i] = 's'; w.Write((byte)0xE7); w.Write((ushort)0xFFFF); w.Write(Session.Collation); }
                 var name = cols[i].Name;
                 w.Write((byte)name.Length); w.Write(name.ToCharArray());
             }
