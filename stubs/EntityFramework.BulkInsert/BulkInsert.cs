@@ -52,8 +52,8 @@ namespace EntityFramework.BulkInsert.Providers
         {
             var workspace = ((IObjectContextAdapter)_context).ObjectContext.MetadataWorkspace;
             var objectItems = (ObjectItemCollection)workspace.GetItemCollection(DataSpace.OSpace);
-            var clrType = workspace.GetItems<EntityType>(DataSpace.OSpace).Single(e => objectItems.GetClrType(e) == typeof(T));
-            var conceptualType = (EntityType)workspace.GetEdmSpaceType(clrType);
+            var objectType = workspace.GetItems<EntityType>(DataSpace.OSpace).Single(e => objectItems.GetClrType(e) == typeof(T));
+            var conceptualType = (EntityType)workspace.GetEdmSpaceType(objectType);
             var fragment = workspace.GetItems<EntityContainerMapping>(DataSpace.CSSpace).Single().EntitySetMappings
                 .SelectMany(s => s.EntityTypeMappings)
                 .First(m => m.EntityType == conceptualType || m.IsOfEntityTypes.Contains(conceptualType))
