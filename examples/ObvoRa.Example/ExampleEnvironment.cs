@@ -9,7 +9,7 @@ using ObvoRa.DataModel.Trips;
 namespace ObvoRa.Example
 {
     /// <summary>
-    /// What the example runs in: the company database from App.config (contexts as 003's TachoContextFactory
+    /// What the example runs in: the company database from App.config (contexts as ObvoRa.DataAccess.Implementation's TachoContextFactory
     /// makes them, but with a logged user, which the bulk inserts stamp into CreatedBy), no user logged in
     /// as in the services, and trips that use the exchange rates stored in the database (no download).
     /// </summary>

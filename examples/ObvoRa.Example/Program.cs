@@ -38,7 +38,7 @@ namespace ObvoRa.Example
             var environment = new ExampleEnvironment();
             CreateDatabaseIfMissing(environment);
 
-            // The registrations of 012's Bootstrapper; the licence is the product's own check (the HASP stand-in finds no key).
+            // The registrations of ObvoRa.TransicsDataCollectorService's Bootstrapper; the licence is the product's own check (the HASP stand-in finds no key).
             var container = new UnityContainer();
             UnityContainerHelper.Container = container;
             container.RegisterInstance<IObvoRaContextFactory>(environment).RegisterInstance<ILoggedUserService>(environment);
@@ -87,7 +87,7 @@ namespace ObvoRa.Example
             }
         }
 
-        /// <summary>012's FileLoader.Load and LoadedDataSaveHelper.SaveAndNotify: read, save, refresh violations (ViolationUpdater).</summary>
+        /// <summary>ObvoRa.TransicsDataCollectorService's FileLoader.Load and LoadedDataSaveHelper.SaveAndNotify: read, save, refresh violations (ViolationUpdater).</summary>
         private static List<Driver> LoadAndSave(IUnityContainer container, IUnitOfWorkFactory factory, List<string> files)
         {
             var driverLoadModel = new DriverLoadModel(factory);
@@ -120,7 +120,7 @@ namespace ObvoRa.Example
             var vehicleSaver = new VehicleSaver(models, factory, updater, merger) { VehicleCardFileLoadModel = vehicleFiles, DriverSaver = driverSaver };
             driverSaver.VehicleSaver = vehicleSaver;
             var toRefresh = new List<IRefreshableWithId>();
-            // As 012's SaveAndNotify does: drivers and vehicles in one unit of work, committed together.
+            // As ObvoRa.TransicsDataCollectorService's SaveAndNotify does: drivers and vehicles in one unit of work, committed together.
             InUnitOfWork(factory, () =>
             {
                 toRefresh.AddRange(driverLoadModel.CommitChanges(driverSaver, info => { }, false));
