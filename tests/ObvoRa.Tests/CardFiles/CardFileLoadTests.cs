@@ -25,7 +25,7 @@ using static ObvoRa.Tests.CardFiles.CardFileBuilder;
 namespace ObvoRa.Tests.CardFiles
 {
     /// <summary>
-    /// Download files read through AsynchronousFileLoader and saved as 012's FileLoader
+    /// Download files read through AsynchronousFileLoader and saved as ObvoRa.TransicsDataCollectorService's FileLoader
     /// and LoadedDataSaveHelper save them, on the database stand-in.
     /// </summary>
     [Collection("DataAccess")]
@@ -134,7 +134,7 @@ namespace ObvoRa.Tests.CardFiles
             return path;
         }
 
-        /// <summary>012's FileLoader.Load after the copy to the store: read, then LoadedDataSaveHelper.SaveAndNotify's saving.</summary>
+        /// <summary>ObvoRa.TransicsDataCollectorService's FileLoader.Load after the copy to the store: read, then LoadedDataSaveHelper.SaveAndNotify's saving.</summary>
         private List<ReadFilesInfo.ReadFileStatus> LoadAndSave(params string[] files)
         {
             var statuses = new List<ReadFilesInfo.ReadFileStatus>();

@@ -34,7 +34,7 @@ using Xunit;
 namespace ObvoRa.Tests.Services
 {
     /// <summary>
-    /// 004's jobs that call outside servers, against the stand-ins and the company database of ServiceDatabases:
+    /// ObvoRa.DataModel's jobs that call outside servers, against the stand-ins and the company database of ServiceDatabases:
     /// exchange-rate download (NBP, ECB), the SIPSI and Austrian declarations, the version check and the driver imports.
     /// </summary>
     [Collection("ObvoRaServices")]

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace ObvoRa.Tests.Timesheet
 {
-    /// <summary>The minimal-rate seed of 003 as the timesheet's foreign-country calculators read it back.</summary>
+    /// <summary>The minimal-rate seed of ObvoRa.DataAccess.Implementation as the timesheet's foreign-country calculators read it back.</summary>
     [Collection("DataAccess")]
     public class SeededRatesTests : IClassFixture<DatabaseFixture>
     {

@@ -23,7 +23,7 @@ using Xunit;
 namespace ObvoRa.Tests.Transics
 {
     /// <summary>
-    /// 012's collector, built as HostService.Start builds it, downloads a driver card file and a vehicle unit
+    /// ObvoRa.TransicsDataCollectorService's collector, built as HostService.Start builds it, downloads a driver card file and a vehicle unit
     /// file from the Transics stand-in into the company database, then finds nothing new on the next cycles.
     /// </summary>
     [Collection("ObvoRaServices")]

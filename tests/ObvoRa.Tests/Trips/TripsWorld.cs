@@ -32,7 +32,7 @@ using Unity.Lifetime;
 namespace ObvoRa.Tests.Trips
 {
     /// <summary>
-    /// The company database of DatabaseFixture with the reference rows of 003's migration Seed (currencies, countries,
+    /// The company database of DatabaseFixture with the reference rows of ObvoRa.DataAccess.Implementation's migration Seed (currencies, countries,
     /// quarter exchange rates, minimal country rates, trip allowances), loaded through EF by the seed's own code, and
     /// a Unity container registered as the services' bootstrappers register it.
     /// </summary>

@@ -27,7 +27,7 @@ using ActivityTypes = ObvoRa.DataModel.Containers.DriverActivity.DriverActivity.
 
 namespace ObvoRa.Tests.Violations
 {
-    /// <summary>The violation jobs, joined as the services join them (012's Bootstrapper), on the database stand-in.</summary>
+    /// <summary>The violation jobs, joined as the services join them (ObvoRa.TransicsDataCollectorService's Bootstrapper), on the database stand-in.</summary>
     [Collection("DataAccess")]
     public class ViolationJobsTests : IClassFixture<DatabaseFixture>
     {
