@@ -24,7 +24,7 @@ namespace ObvoRa.Tests.Violations
         private static readonly DateTime Day = new DateTime(2024, 3, 4, 0, 0, 0, DateTimeKind.Utc);
         private static readonly JsonSerializerSettings AllTypes = new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.All };
 
-        private static DriverActivity A(ActivityTypes type, double fromHour, double toHour)
+        private static DriverActivity Activity(ActivityTypes type, double fromHour, double toHour)
         {
             return new DriverActivity { Type = type, StartTime = Day.AddHours(fromHour), EndTime = Day.AddHours(toHour) };
         }
@@ -32,8 +32,8 @@ namespace ObvoRa.Tests.Violations
         [Fact]
         public void OverlapMergeGivesEachStretchToTheMajorActivity()
         {
-            var work = A(ActivityTypes.Work, 8, 12);
-            var merged = new OverlappingActivityMerge().Merge(new List<DriverActivity> { work, A(ActivityTypes.Driving, 9, 10), A(ActivityTypes.Rest, 12, 13) });
+            var work = Activity(ActivityTypes.Work, 8, 12);
+            var merged = new OverlappingActivityMerge().Merge(new List<DriverActivity> { work, Activity(ActivityTypes.Driving, 9, 10), Activity(ActivityTypes.Rest, 12, 13) });
 
             Assert.Equal("Work Driving Work Rest", string.Join(" ", merged.Select(x => x.Type)));
             Assert.Equal(new[] { 8, 9, 10, 12 }, merged.Select(x => x.StartTime.Hour));
@@ -47,7 +47,7 @@ namespace ObvoRa.Tests.Violations
         public void OverlapMergeCutsAnOpenNoDataAroundRealActivity()
         {
             var noData = new DriverActivity { Type = ActivityTypes.NoData, StartTime = DateTime.MinValue, EndTime = DateTime.MaxValue };
-            var merged = new VehicleOverlappingActivityMerge().Merge(new List<DriverActivity> { noData, A(ActivityTypes.Rest, 0, 2) });
+            var merged = new VehicleOverlappingActivityMerge().Merge(new List<DriverActivity> { noData, Activity(ActivityTypes.Rest, 0, 2) });
 
             Assert.Equal(3, merged.Count);
             Assert.Equal(DateTime.MinValue, merged[0].StartTime);
@@ -109,7 +109,7 @@ namespace ObvoRa.Tests.Violations
             {
                 StartTime = Day.AddHours(6),
                 EndTime = Day.AddHours(18),
-                DayActivities = new List<DriverActivity> { A(ActivityTypes.Driving, 6, 10), A(ActivityTypes.Rest, 10, 11), A(ActivityTypes.Work, 11, 12), A(ActivityTypes.Driving, 12, 18) }
+                DayActivities = new List<DriverActivity> { Activity(ActivityTypes.Driving, 6, 10), Activity(ActivityTypes.Rest, 10, 11), Activity(ActivityTypes.Work, 11, 12), Activity(ActivityTypes.Driving, 12, 18) }
             };
 
             Assert.Equal(TimeSpan.FromHours(10), day.DrivingTime);
@@ -129,8 +129,8 @@ namespace ObvoRa.Tests.Violations
         {
             var activities = new List<DriverActivity>
             {
-                A(ActivityTypes.Rest, -48, 6), A(ActivityTypes.Driving, 6, 11), A(ActivityTypes.Rest, 11, 11.75),
-                A(ActivityTypes.Driving, 11.75, 17.75), A(ActivityTypes.Rest, 17.75, 30), A(ActivityTypes.Driving, 30, 39), A(ActivityTypes.Rest, 39, 100)
+                Activity(ActivityTypes.Rest, -48, 6), Activity(ActivityTypes.Driving, 6, 11), Activity(ActivityTypes.Rest, 11, 11.75),
+                Activity(ActivityTypes.Driving, 11.75, 17.75), Activity(ActivityTypes.Rest, 17.75, 30), Activity(ActivityTypes.Driving, 30, 39), Activity(ActivityTypes.Rest, 39, 100)
             };
             var algo = new DailyDrivingTimeViolationAlgo(new NoCovidExtension());
             var events = new DivingEventsFinder(algo.AlgorithmConditions.ToList()).GetEvents(activities);
