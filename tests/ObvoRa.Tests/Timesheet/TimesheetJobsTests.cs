@@ -137,7 +137,7 @@ namespace ObvoRa.Tests.Timesheet
             var contract = new DriverContract
             {
                 StartDate = new DateTime(2024, 1, 1), Type = DriverContractEntity.ContractType.Basic, Settlement = DriverContractEntity.SettlementType.Month,
-                ContractRate = 6000m, WeekWorkTimeHours = 40, WorkTime = new WorkTimeFraction { NumeratorPart = 1, DenominatorPart = 1 }, HomelandTaxResidence = true, IncludePit = true
+                ContractRate = 6000m, WeekWorkTimeHours = DriverContract.DefaultWeekWorkTimeHours, WorkTime = new WorkTimeFraction { NumeratorPart = 1, DenominatorPart = 1 }, HomelandTaxResidence = true, IncludePit = true
             };
             DriverContractsModel.InitAdditionalRates(contract); // as a new contract in the program
             return contract;
