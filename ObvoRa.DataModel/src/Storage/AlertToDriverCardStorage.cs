@@ -42,8 +42,7 @@ namespace ObvoRa.DataModel.Storage
 
             if (driverCardEntityId <= 0)
             {
-                var numer = driverCardNumber.Value;
-                throw new Exception("Brak entityId dla podanego numeru karty kierowcy " + numer);
+                throw new Exception("Brak entityId dla podanego numeru karty kierowcy " + driverCardNumber.Value);
             }
 
             var driverAlert = new AlertToDriverCardEntity
