@@ -1,4 +1,5 @@
 using ObvoRa.TALBEZOFileReader.Cards;
+using ObvoRa.TALBEZOFileReader.FileStructure.Enums;
 using ObvoRa.TALBEZOFileReader.FileStructure.Interfaces;
 
 namespace ObvoRa.TALBEZOFileReader
@@ -32,7 +33,7 @@ namespace ObvoRa.TALBEZOFileReader
 
 			// Driver card: a known card file (EF ICC first) with a body type byte.
 			var file = CardComponentCreator.GetInstanceOfComponentByFileIdentifier(unchecked((short)fileId), 0, typeof(IElementaryFile));
-			if ((_content[2] == 0 || _content[2] == 2) && file != null && !(file is IVuElementaryFile))
+			if ((_content[2] == (int)GenType.FirstGeneration || _content[2] == (int)GenType.SecondGeneration) && file != null && !(file is IVuElementaryFile))
 			{
 				return new DriverCard();
 			}
