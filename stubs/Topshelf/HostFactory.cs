@@ -41,15 +41,15 @@ namespace Topshelf
 
         public void Service<T>(Action<ServiceConfigurator<T>> configure) where T : class
         {
-            var s = new ServiceConfigurator<T>(this);
-            configure(s);
+            var serviceConfigurator = new ServiceConfigurator<T>(this);
+            configure(serviceConfigurator);
             T service = null;
             OnStart = hc =>
             {
-                service = (s.Factory ?? throw new InvalidOperationException("No way to build " + typeof(T).Name + " was given"))();
-                return s.Start == null || s.Start(service, hc);
+                service = (serviceConfigurator.Factory ?? throw new InvalidOperationException("No way to build " + typeof(T).Name + " was given"))();
+                return serviceConfigurator.Start == null || serviceConfigurator.Start(service, hc);
             };
-            OnStop = hc => service == null || s.Stop == null || s.Stop(service, hc);
+            OnStop = hc => service == null || serviceConfigurator.Stop == null || serviceConfigurator.Stop(service, hc);
         }
     }
 
@@ -57,10 +57,10 @@ namespace Topshelf
     {
         public static TopshelfExitCode Run(Action<HostConfigurator> configure)
         {
-            var h = new HostConfigurator();
-            configure(h);
-            if (h.OnStart == null) throw new InvalidOperationException("No service was configured");
-            var name = h.Name ?? AppDomain.CurrentDomain.FriendlyName;
+            var configurator = new HostConfigurator();
+            configure(configurator);
+            if (configurator.OnStart == null) throw new InvalidOperationException("No service was configured");
+            var name = configurator.Name ?? AppDomain.CurrentDomain.FriendlyName;
             var stop = new ManualResetEvent(false);
             var control = new Control(stop);
             ConsoleCancelEventHandler onCancel = (o, e) => { e.Cancel = true; stop.Set(); };
@@ -70,9 +70,9 @@ namespace Topshelf
                 Console.WriteLine("{0}: starting (Ctrl+C or end of input stops it)", name);
                 var started = false;
                 Exception failure = null;
-                var start = new Thread(() => { try { started = h.OnStart(control); } catch (Exception e) { failure = e; } }) { IsBackground = true };
+                var start = new Thread(() => { try { started = configurator.OnStart(control); } catch (Exception e) { failure = e; } }) { IsBackground = true };
                 start.Start();
-                if (!start.Join(h.StartTimeout) || failure != null || !started)
+                if (!start.Join(configurator.StartTimeout) || failure != null || !started)
                 {
                     Console.Error.WriteLine("{0}: start failed{1}", name, failure == null ? "" : ": " + failure);
                     return TopshelfExitCode.StartServiceFailed;
@@ -82,7 +82,7 @@ namespace Topshelf
                 WatchSignals(stop);
                 stop.WaitOne();
                 Console.WriteLine("{0}: stopping", name);
-                return h.OnStop(control) ? TopshelfExitCode.Ok : TopshelfExitCode.StopServiceFailed;
+                return configurator.OnStop(control) ? TopshelfExitCode.Ok : TopshelfExitCode.StopServiceFailed;
             }
             catch (Exception e)
             {
