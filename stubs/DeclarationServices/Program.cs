@@ -348,10 +348,10 @@ namespace ObvoRa.Stubs.DeclarationServices
     {
         public static int Main(string[] args)
         {
-            var s = ConfigurationManager.AppSettings;
-            var url = args.Length > 0 ? args[0] : s["Url"];
-            var folder = Path.GetFullPath(args.Length > 1 ? args[1] : s["Folder"]);
-            using (new DeclarationServer(url, folder, s["SipsiLogin"], s["SipsiPassword"]))
+            var settings = ConfigurationManager.AppSettings;
+            var url = args.Length > 0 ? args[0] : settings["Url"];
+            var folder = Path.GetFullPath(args.Length > 1 ? args[1] : settings["Folder"]);
+            using (new DeclarationServer(url, folder, settings["SipsiLogin"], settings["SipsiPassword"]))
             {
                 Console.WriteLine("Declaration stand-in listening on {0}, keeping declarations in {1}", url, folder);
                 while (Console.In.ReadLine() != null) { }
