@@ -141,9 +141,9 @@ namespace ObvoRa.Stubs.ExchangeRates
     {
         public static int Main(string[] args)
         {
-            var s = ConfigurationManager.AppSettings;
-            var url = args.Length > 0 ? args[0] : s["Url"];
-            var file = Path.GetFullPath(args.Length > 1 ? args[1] : s["Rates"]);
+            var settings = ConfigurationManager.AppSettings;
+            var url = args.Length > 0 ? args[0] : settings["Url"];
+            var file = Path.GetFullPath(args.Length > 1 ? args[1] : settings["Rates"]);
             using (new RatesServer(url, file))
             {
                 Console.WriteLine("Exchange-rate stand-in listening on {0}, serving {1}", url, file);
