@@ -69,9 +69,9 @@ namespace ObvoRa.Stubs.VersionFeed
     {
         public static int Main(string[] args)
         {
-            var s = ConfigurationManager.AppSettings;
-            var url = args.Length > 0 ? args[0] : s["Url"];
-            var file = Path.GetFullPath(args.Length > 1 ? args[1] : s["Versions"]);
+            var settings = ConfigurationManager.AppSettings;
+            var url = args.Length > 0 ? args[0] : settings["Url"];
+            var file = Path.GetFullPath(args.Length > 1 ? args[1] : settings["Versions"]);
             using (new FeedServer(url, file))
             {
                 Console.WriteLine("Version feed stand-in listening on {0}, announcing {1}", url, file);
