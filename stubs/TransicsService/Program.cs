@@ -60,14 +60,14 @@ namespace ObvoRa.Stubs.TransicsService
 
         public TachoReadoutResult Get_DriverTachoReadoutFiles(Login Login, DriverTachoReadoutSelection DriverTachoReadoutSelection)
         {
-            var s = DriverTachoReadoutSelection ?? new DriverTachoReadoutSelection();
-            return GetFiles(Login, "drivers", s.AfterId, s.DateFrom, s.DateTo);
+            var selection = DriverTachoReadoutSelection ?? new DriverTachoReadoutSelection();
+            return GetFiles(Login, "drivers", selection.AfterId, selection.DateFrom, selection.DateTo);
         }
 
         public TachoReadoutResult Get_VehicleTachoReadoutFiles(Login Login, VehicleTachoReadoutSelection VehicleTachoReadoutSelection)
         {
-            var s = VehicleTachoReadoutSelection ?? new VehicleTachoReadoutSelection();
-            return GetFiles(Login, "vehicles", s.AfterId, s.DateFrom, s.DateTo);
+            var selection = VehicleTachoReadoutSelection ?? new VehicleTachoReadoutSelection();
+            return GetFiles(Login, "vehicles", selection.AfterId, selection.DateFrom, selection.DateTo);
         }
 
         private TachoReadoutResult GetFiles(Login login, string kind, long? afterId, DateTime? dateFrom, DateTime? dateTo)
@@ -117,10 +117,10 @@ namespace ObvoRa.Stubs.TransicsService
 
         public static int Main(string[] args)
         {
-            var s = ConfigurationManager.AppSettings;
-            var url = args.Length > 0 ? args[0] : s["Url"];
-            var folder = args.Length > 1 ? args[1] : s["Folder"];
-            var host = Start(url, folder, s["SystemNr"], s["Dispatcher"], s["Password"]);
+            var settings = ConfigurationManager.AppSettings;
+            var url = args.Length > 0 ? args[0] : settings["Url"];
+            var folder = args.Length > 1 ? args[1] : settings["Folder"];
+            var host = Start(url, folder, settings["SystemNr"], settings["Dispatcher"], settings["Password"]);
             Console.WriteLine("Transics stand-in listening on {0}, serving {1}", url, Path.GetFullPath(folder));
             // Runs until Ctrl+C or the end of standard input.
             while (Console.In.ReadLine() != null) { }
