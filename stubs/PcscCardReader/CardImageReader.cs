@@ -69,9 +69,9 @@ namespace PcscCardReader
         public int ListReaders(IntPtr context, string groups, IntPtr readers, out uint length)
         {
             var len = readers == IntPtr.Zero ? 0 : int.MaxValue;
-            var r = ListReaders(context, groups, ref readers, ref len);
+            var result = ListReaders(context, groups, ref readers, ref len);
             length = (uint)len;
-            return r;
+            return result;
         }
 
         public int Connect(IntPtr context, string reader, int share, int protocols, ref IntPtr card, ref int protocol)
