@@ -78,7 +78,7 @@ namespace ObvoRa.DataModel.Calculators
 			Containers.Driver.DriverContract driverContract = _driverContractReader.FindActiveContractOrFirstValidAfterDate(_month);
 			// Tax base already accumulated in earlier months; the threshold split and tax-exempt
 			// limit are applied to this sum plus the current amount.
-			decimal num = previousMonths.GetTaxBaseSummary(_month, _payDecemberInJanuary, driverContract);
+			decimal previousTaxBase = previousMonths.GetTaxBaseSummary(_month, _payDecemberInJanuary, driverContract);
 			MonthPayroll modelForPart = _monthPayrollModel.GetModelForPart(driver, timesheetPart);
 			// With zero gross, every field of the result keeps its default value.
 			if (modelForPart.GrossAmounts == 0.0M)
@@ -93,76 +93,76 @@ namespace ObvoRa.DataModel.Calculators
 			timesheetNettoAmountComponent.TaxBase = taxBaseForAmount;
 			// Both bases are rounded to cents before splitting, so the threshold comparisons use
 			// cent values.
-			decimal totalTaxBase = Math.Round(num + taxBaseForAmount, 2, MidpointRounding.AwayFromZero);
-			decimal taxBaseForAmount2 = Math.Round(taxBaseForAmount, 2, MidpointRounding.AwayFromZero);
+			decimal totalTaxBase = Math.Round(previousTaxBase + taxBaseForAmount, 2, MidpointRounding.AwayFromZero);
+			decimal roundedTaxBaseForAmount = Math.Round(taxBaseForAmount, 2, MidpointRounding.AwayFromZero);
 			NetSalaryTaxBaseCalculator netSalaryTaxBaseCalculator = new NetSalaryTaxBaseCalculator();
-			SplitedTaxBase splitedTaxBase = netSalaryTaxBaseCalculator.CalculateTaxBase(totalTaxBase, taxBaseForAmount2, driverContract, allowTaxExempt: true);
+			SplitedTaxBase splitedTaxBase = netSalaryTaxBaseCalculator.CalculateTaxBase(totalTaxBase, roundedTaxBaseForAmount, driverContract, allowTaxExempt: true);
 			// The second edition of the scheme applies from its start date onward, or earlier when
 			// the contract enables it.
-			bool flag = _month >= SalaryCalculatorFactory.PolishOrderSecondLevelStartDate || (driverContract?.EnabledNewOrderSecondEdition ?? false);
+			bool isSecondEdition = _month >= SalaryCalculatorFactory.PolishOrderSecondLevelStartDate || (driverContract?.EnabledNewOrderSecondEdition ?? false);
 			// Relief is only given to homeland tax residents whose contract includes the tax-free
 			// amount and is not an autonomous venture agreement.
-			decimal num2 = ((driverContract != null && driverContract.Type != DriverContractEntity.ContractType.SelfEmployment && driverContract.IncludeTaxFreeAmount && driverContract.HomelandTaxResidence) ? (flag ? GetTaxRelifSecondLevel(driverContract) : TaxRelief) : 0.0M);
-			timesheetNettoAmountComponent.TaxRelief = num2;
-			decimal d = (flag ? TaxPercentageNewOrder : TaxPercentage);
+			decimal taxRelief = ((driverContract != null && driverContract.Type != DriverContractEntity.ContractType.SelfEmployment && driverContract.IncludeTaxFreeAmount && driverContract.HomelandTaxResidence) ? (isSecondEdition ? GetTaxRelifSecondLevel(driverContract) : TaxRelief) : 0.0M);
+			timesheetNettoAmountComponent.TaxRelief = taxRelief;
+			decimal taxPercentage = (isSecondEdition ? TaxPercentageNewOrder : TaxPercentage);
 			// Foreign tax residents are taxed at the flat rate whatever the scheme, and they never
 			// get relief.
 			if (driverContract?.HomelandTaxResidence == false)
 			{
-				d = TaxPercentageForForeignTaxResidence;
+				taxPercentage = TaxPercentageForForeignTaxResidence;
 			}
 			// Example: first-threshold base 5000 at 12% gives 600; minus relief 300 gives tax 300,
 			// rounded to whole units.
-			decimal num3 = Math.Round(splitedTaxBase.FirstThresholdTaxBase * d + splitedTaxBase.SecondThresholdTaxBase * TaxSecondThresholdPercentage - num2, 0, MidpointRounding.AwayFromZero);
-			if (num3 < 0M)
+			decimal taxValue = Math.Round(splitedTaxBase.FirstThresholdTaxBase * taxPercentage + splitedTaxBase.SecondThresholdTaxBase * TaxSecondThresholdPercentage - taxRelief, 0, MidpointRounding.AwayFromZero);
+			if (taxValue < 0M)
 			{
-				num3 = 0M;
+				taxValue = 0M;
 			}
-			if (num3 > 0M)
+			if (taxValue > 0M)
 			{
 				if (driverContract?.HomelandTaxResidence ?? true)
 				{
-					bool flag2 = driverContract?.IsTaxOldVersionDisabled ?? false;
+					bool isTaxOldVersionDisabled = driverContract?.IsTaxOldVersionDisabled ?? false;
 					// The earlier scheme's tax is only compared for homeland residents, before the
 					// second-level start date, and when the contract does not disable the old
 					// version.
-					if (!(flag2 || _month >= SalaryCalculatorFactory.PolishOrderSecondLevelStartDate))
+					if (!(isTaxOldVersionDisabled || _month >= SalaryCalculatorFactory.PolishOrderSecondLevelStartDate))
 					{
-						TimesheetNettoAmountComponent timesheetNettoAmountComponent2 = new TimesheetNettoAmountComponent();
+						TimesheetNettoAmountComponent beforeNewOrderComponent = new TimesheetNettoAmountComponent();
 						NetSalaryCalculator netSalaryCalculator = new NetSalaryCalculator(_monthPayrollModel, _driverContractReader, _modelCreator);
 						decimal beforeNewOrderTaxBase = GetBeforeNewOrderTaxBase(driverContract, timesheetPart, modelForPart, leavesDeduction, sickLeavesDeduction, previousMonths);
-						decimal num4 = netSalaryCalculator.CalculateTax(driverContract, modelForPart, beforeNewOrderTaxBase, GetHealthInsuraceBase(modelForPart, driverContract, leavesDeduction, sickLeavesDeduction, forTaxBase: true), num, timesheetNettoAmountComponent2);
+						decimal beforeNewOrderTax = netSalaryCalculator.CalculateTax(driverContract, modelForPart, beforeNewOrderTaxBase, GetHealthInsuraceBase(modelForPart, driverContract, leavesDeduction, sickLeavesDeduction, forTaxBase: true), previousTaxBase, beforeNewOrderComponent);
 						// When the earlier scheme's tax is lower, its tax base and relief replace
 						// the reported ones so that the result stays consistent with the tax
 						// actually charged.
-						if (num4 < num3)
+						if (beforeNewOrderTax < taxValue)
 						{
-							num3 = num4;
+							taxValue = beforeNewOrderTax;
 							timesheetNettoAmountComponent.TaxBase = beforeNewOrderTaxBase;
-							timesheetNettoAmountComponent.TaxRelief = timesheetNettoAmountComponent2.TaxRelief;
+							timesheetNettoAmountComponent.TaxRelief = beforeNewOrderComponent.TaxRelief;
 						}
 					}
 				}
 			}
-			decimal num5 = 0.0M;
+			decimal employeePpk = 0.0M;
 			if ((driverContract?.HomelandTaxResidence ?? true) && (driverContract?.IsPpkEnabled ?? false))
 			{
 				// The employee pension plan share is a percentage of the ZUS gross. Example: 6000
 				// at 2% gives 120.00.
-				num5 = Math.Round(modelForPart.GrossAmountsForZus * (driverContract.PpkEmployee / 100.0M), 2, MidpointRounding.AwayFromZero);
+				employeePpk = Math.Round(modelForPart.GrossAmountsForZus * (driverContract.PpkEmployee / 100.0M), 2, MidpointRounding.AwayFromZero);
 			}
 			timesheetNettoAmountComponent.HealthInsurance = GetHealtInsurance(modelForPart, driverContract, leavesDeduction, sickLeavesDeduction, forTaxBase: false);
 			// Net pay is gross minus tax, leave deduction, social and health contributions and the
 			// employee pension plan share, and it is never below zero.
-			decimal num6 = modelForPart.GrossAmounts - num3 - leavesDeduction - GetSocialContribution(modelForPart, driverContract, forTaxBase: false, leavesDeduction, sickLeavesDeduction, timesheetNettoAmountComponent) - timesheetNettoAmountComponent.HealthInsurance - num5;
-			if (num6 < 0.0M)
+			decimal nettoAmount = modelForPart.GrossAmounts - taxValue - leavesDeduction - GetSocialContribution(modelForPart, driverContract, forTaxBase: false, leavesDeduction, sickLeavesDeduction, timesheetNettoAmountComponent) - timesheetNettoAmountComponent.HealthInsurance - employeePpk;
+			if (nettoAmount < 0.0M)
 			{
-				num6 = 0.0M;
+				nettoAmount = 0.0M;
 			}
 			timesheetNettoAmountComponent.BaseAmountLeavesReduction = leavesDeduction;
-			timesheetNettoAmountComponent.TaxValue = num3;
-			timesheetNettoAmountComponent.NettoAmount = num6;
-			timesheetNettoAmountComponent.EmployeePpk = num5;
+			timesheetNettoAmountComponent.TaxValue = taxValue;
+			timesheetNettoAmountComponent.NettoAmount = nettoAmount;
+			timesheetNettoAmountComponent.EmployeePpk = employeePpk;
 			return timesheetNettoAmountComponent;
 		}
 
@@ -197,7 +197,7 @@ namespace ObvoRa.DataModel.Calculators
 		/// </summary>
 		private decimal GetBeforeNewOrderTaxBase(Containers.Driver.DriverContract contractForAmount, TimesheetPartModel timesheetPart, MonthPayroll monthPayroll, decimal leavesDeduction, decimal sickLeavesDeduction, List<TimesheetPartModel> previousMonths)
 		{
-			bool num = contractForAmount?.IsNewOrderEnabled ?? false;
+			bool isNewOrderEnabled = contractForAmount?.IsNewOrderEnabled ?? false;
 			if (contractForAmount != null)
 			{
 				contractForAmount.IsNewOrderEnabled = false;
@@ -205,7 +205,7 @@ namespace ObvoRa.DataModel.Calculators
 			decimal taxBaseForAmount = GetTaxBaseForAmount(contractForAmount, timesheetPart, monthPayroll, leavesDeduction, sickLeavesDeduction, previousMonths);
 			if (contractForAmount != null)
 			{
-				contractForAmount.IsNewOrderEnabled = num;
+				contractForAmount.IsNewOrderEnabled = isNewOrderEnabled;
 			}
 			return taxBaseForAmount;
 		}
@@ -214,19 +214,19 @@ namespace ObvoRa.DataModel.Calculators
 		{
 			// Leave and sick-leave deductions are taken out of the health base before social
 			// contributions are subtracted.
-			decimal num = monthPayroll.GrossAmountsForHealth - leavesDeduction - sickLeavesDeduction;
-			if (num < 0.0M)
+			decimal healthInsuranceBase = monthPayroll.GrossAmountsForHealth - leavesDeduction - sickLeavesDeduction;
+			if (healthInsuranceBase < 0.0M)
 			{
 				return 0.0M;
 			}
-			return num - GetSocialContribution(monthPayroll, contract, forTaxBase, leavesDeduction, sickLeavesDeduction);
+			return healthInsuranceBase - GetSocialContribution(monthPayroll, contract, forTaxBase, leavesDeduction, sickLeavesDeduction);
 		}
 
 		private decimal GetHealtInsurance(MonthPayroll monthPayroll, Containers.Driver.DriverContract contract, decimal leavesDeduction, decimal sickLeavesDeduction, bool forTaxBase)
 		{
-			decimal num = GetHealthInsuraceBase(monthPayroll, contract, leavesDeduction, sickLeavesDeduction, forTaxBase);
+			decimal healthInsuranceBase = GetHealthInsuraceBase(monthPayroll, contract, leavesDeduction, sickLeavesDeduction, forTaxBase);
 			// Health contribution is 9% of the base. Example: base 5000 gives 450.00.
-			return Math.Round(num * 0.09M, 2, MidpointRounding.AwayFromZero);
+			return Math.Round(healthInsuranceBase * 0.09M, 2, MidpointRounding.AwayFromZero);
 		}
 
 		private decimal GetTaxBaseForAmount(Containers.Driver.DriverContract contractForAmount, TimesheetPartModel timesheetPart, MonthPayroll monthPayroll, decimal leavesDeduction, decimal sickLeavesDeduction, List<TimesheetPartModel> previousMonths, TimesheetNettoAmountComponent result = null)
@@ -245,76 +245,76 @@ namespace ObvoRa.DataModel.Calculators
 				{
 					return 0.0M;
 				}
-				decimal num = monthPayroll.GrossAmountsForPit - leavesDeduction;
-				if (num < 0.0M)
+				decimal foreignTaxBase = monthPayroll.GrossAmountsForPit - leavesDeduction;
+				if (foreignTaxBase < 0.0M)
 				{
 					return 0.0M;
 				}
-				return num;
+				return foreignTaxBase;
 			}
-			decimal num2 = 0.0M;
+			decimal middleClassReduction = 0.0M;
 			// Middle-class reduction for employment contracts. Example: gross 7000 gives
 			// 7000*12*0.0668-4566 = 1045.20 a year, then /0.17/12 = 512.35 a month.
 			if (contractForAmount?.Type.IsCivilLawAgreementOrSelfEmployment() == false && contractForAmount.IsNewOrderEnabled)
 			{
-				decimal grossAmountsForPit2 = monthPayroll.GrossAmountsForPit;
-				if (grossAmountsForPit2 >= 5701M && grossAmountsForPit2 <= 8549M)
+				decimal grossAmountsForPit = monthPayroll.GrossAmountsForPit;
+				if (grossAmountsForPit >= 5701M && grossAmountsForPit <= 8549M)
 				{
-					decimal num3 = grossAmountsForPit2 * 12M * 0.0668M - 4566.0M;
-					decimal num4 = num3 / 0.17M / 12.0M;
-					num2 = Math.Round(num4, 2, MidpointRounding.AwayFromZero);
+					decimal yearlyReduction = grossAmountsForPit * 12M * 0.0668M - 4566.0M;
+					decimal monthlyReduction = yearlyReduction / 0.17M / 12.0M;
+					middleClassReduction = Math.Round(monthlyReduction, 2, MidpointRounding.AwayFromZero);
 				}
-				if (grossAmountsForPit2 > 8549M && grossAmountsForPit2 <= 11141M)
+				if (grossAmountsForPit > 8549M && grossAmountsForPit <= 11141M)
 				{
 					// The upper band's reduction falls as gross rises and reaches zero near the
 					// band's top.
-					decimal num5 = grossAmountsForPit2 * 12M * -0.0735M + 9829.0M;
-					num5 = num5 / 0.17M / 12.0M;
-					num2 = Math.Round(num5, 2, MidpointRounding.AwayFromZero);
+					decimal upperBandReduction = grossAmountsForPit * 12M * -0.0735M + 9829.0M;
+					upperBandReduction = upperBandReduction / 0.17M / 12.0M;
+					middleClassReduction = Math.Round(upperBandReduction, 2, MidpointRounding.AwayFromZero);
 				}
 			}
-			decimal num6 = 0.0M;
+			decimal employerPpk = 0.0M;
 			if (contractForAmount?.IsPpkEnabled == true)
 			{
 				// The employer pension plan share is taxable income for the employee, so it is
 				// added to the base.
-				num6 = Math.Round(monthPayroll.GrossAmountsForZus * (contractForAmount.PpkEmployer / 100.0M), 2, MidpointRounding.AwayFromZero);
+				employerPpk = Math.Round(monthPayroll.GrossAmountsForZus * (contractForAmount.PpkEmployer / 100.0M), 2, MidpointRounding.AwayFromZero);
 			}
 			decimal socialContribution = GetSocialContribution(monthPayroll, contractForAmount, forTaxBase: true, leavesDeduction, sickLeavesDeduction);
-			decimal num7 = 0.0M;
+			decimal incomeCosts = 0.0M;
 			if (contractForAmount == null || !contractForAmount.Type.IsCivilLawAgreementOrSelfEmployment())
 			{
 				if (contractForAmount?.IncreasedTaxCosts == DriverContractEntity.TaxCostsType.Increased || contractForAmount?.IncreasedTaxCosts == DriverContractEntity.TaxCostsType.Normal)
 				{
-					num7 = ((contractForAmount?.IncreasedTaxCosts == DriverContractEntity.TaxCostsType.Increased) ? IncreasedIncomeCosts : IncomeCosts);
+					incomeCosts = ((contractForAmount?.IncreasedTaxCosts == DriverContractEntity.TaxCostsType.Increased) ? IncreasedIncomeCosts : IncomeCosts);
 				}
 			}
 			else if (contractForAmount.CivilLawIncomeCosts != DriverContractEntity.CivilLawCostsOfIncomeType.None)
 			{
 				// Civil-law costs are a percentage, 50% or 20%, of income plus the employer
 				// pension share minus social contributions.
-				decimal num8 = monthPayroll.GrossAmountsForPit + num6 - socialContribution;
-				num7 = ((contractForAmount.CivilLawIncomeCosts == DriverContractEntity.CivilLawCostsOfIncomeType.Increased) ? Math.Round(num8 * 0.5M, 2, MidpointRounding.AwayFromZero) : Math.Round(num8 * 0.2M, 2, MidpointRounding.AwayFromZero));
+				decimal civilLawCostsBase = monthPayroll.GrossAmountsForPit + employerPpk - socialContribution;
+				incomeCosts = ((contractForAmount.CivilLawIncomeCosts == DriverContractEntity.CivilLawCostsOfIncomeType.Increased) ? Math.Round(civilLawCostsBase * 0.5M, 2, MidpointRounding.AwayFromZero) : Math.Round(civilLawCostsBase * 0.2M, 2, MidpointRounding.AwayFromZero));
 			}
 			if (result != null)
 			{
-				result.EmployerPpk = num6;
-				result.IncomeCosts = num7;
+				result.EmployerPpk = employerPpk;
+				result.IncomeCosts = incomeCosts;
 			}
-			decimal num9 = num6;
+			decimal employerPpkForTaxBase = employerPpk;
 			// In this mode the employer share counted in the tax base is the one stored for the
 			// previous month, or zero when that month is not found.
 			if (_ppkConfiguration == PpkTaxModeType.NextMonth)
 			{
-				decimal? num10 = previousMonths.FirstOrDefault((TimesheetPartModel x) => x.MonthFirstDay == _month.AddMonths(-1))?.NettoAmountComponent?.EmployerPpk;
-				num9 = ((!num10.HasValue) ? 0.0M : num10.GetValueOrDefault());
+				decimal? previousMonthEmployerPpk = previousMonths.FirstOrDefault((TimesheetPartModel x) => x.MonthFirstDay == _month.AddMonths(-1))?.NettoAmountComponent?.EmployerPpk;
+				employerPpkForTaxBase = ((!previousMonthEmployerPpk.HasValue) ? 0.0M : previousMonthEmployerPpk.GetValueOrDefault());
 			}
-			decimal num11 = monthPayroll.GrossAmountsForPit + num9 - leavesDeduction - socialContribution - num7 - num2;
-			if (num11 < 0.0M)
+			decimal taxBase = monthPayroll.GrossAmountsForPit + employerPpkForTaxBase - leavesDeduction - socialContribution - incomeCosts - middleClassReduction;
+			if (taxBase < 0.0M)
 			{
-				num11 = 0.0M;
+				taxBase = 0.0M;
 			}
-			return num11;
+			return taxBase;
 		}
 
 		private decimal GetLeavesDeduction(TimesheetPartModel timesheetPart)
@@ -325,15 +325,15 @@ namespace ObvoRa.DataModel.Calculators
 			{
 				return 0.0M;
 			}
-			decimal num = 0.0M;
+			decimal leavesDeduction = 0.0M;
 			foreach (TimesheetAmountComponentBase item in timesheetPart.PartAmounts.SelectMany((TimesheetAmounts x) => x.AdditionalAmounts))
 			{
 				if (item.AmountComponentType == TimesheetAmountComponentType.AdditionForLeaveComponent && item is TimesheetAdditionForLeaveComponent timesheetAdditionForLeaveComponent && timesheetAdditionForLeaveComponent.DayType.IsLeaveDayType())
 				{
-					num += timesheetAdditionForLeaveComponent.Amount;
+					leavesDeduction += timesheetAdditionForLeaveComponent.Amount;
 				}
 			}
-			return num;
+			return leavesDeduction;
 		}
 
 		private decimal GetSickLeavesDeduction(TimesheetPartModel timesheetPart)
@@ -342,15 +342,15 @@ namespace ObvoRa.DataModel.Calculators
 			{
 				return 0.0M;
 			}
-			decimal num = 0.0M;
+			decimal sickLeavesDeduction = 0.0M;
 			foreach (TimesheetAmountComponentBase item in timesheetPart.PartAmounts.SelectMany((TimesheetAmounts x) => x.AdditionalAmounts))
 			{
 				if (item.AmountComponentType == TimesheetAmountComponentType.AdditionForLeaveComponent && item is TimesheetAdditionForLeaveComponent timesheetAdditionForLeaveComponent && timesheetAdditionForLeaveComponent.DayType.IsSickDayType())
 				{
-					num += timesheetAdditionForLeaveComponent.Amount;
+					sickLeavesDeduction += timesheetAdditionForLeaveComponent.Amount;
 				}
 			}
-			return num;
+			return sickLeavesDeduction;
 		}
 
 		private decimal GetNoTaxLeavesDeduction(TimesheetPartModel timesheetPart)
@@ -359,15 +359,15 @@ namespace ObvoRa.DataModel.Calculators
 			{
 				return 0.0M;
 			}
-			decimal num = 0.0M;
+			decimal noTaxLeavesDeduction = 0.0M;
 			foreach (TimesheetAmountComponentBase item in timesheetPart.PartAmounts.SelectMany((TimesheetAmounts x) => x.AdditionalAmounts))
 			{
 				if (item.AmountComponentType == TimesheetAmountComponentType.AdditionForLeaveComponent && item is TimesheetAdditionForLeaveComponent timesheetAdditionForLeaveComponent && timesheetAdditionForLeaveComponent.DayType.IsNoHealthTaxSickDayType())
 				{
-					num += timesheetAdditionForLeaveComponent.Amount;
+					noTaxLeavesDeduction += timesheetAdditionForLeaveComponent.Amount;
 				}
 			}
-			return num;
+			return noTaxLeavesDeduction;
 		}
 
 		private decimal GetSocialContribution(MonthPayroll monthPayroll, Containers.Driver.DriverContract contract, bool forTaxBase, decimal leavesDeduction, decimal sickLeavesDeduction, TimesheetNettoAmountComponent result = null)
@@ -376,28 +376,28 @@ namespace ObvoRa.DataModel.Calculators
 			{
 				return 0.0M;
 			}
-			decimal num = monthPayroll.GrossAmountsForZus;
+			decimal zusBase = monthPayroll.GrossAmountsForZus;
 			// For the tax base, the ZUS base is capped at the PIT gross excluding sick leave.
-			if (num > monthPayroll.GrossAmountsForPitWithoutSickLeaves && forTaxBase)
+			if (zusBase > monthPayroll.GrossAmountsForPitWithoutSickLeaves && forTaxBase)
 			{
-				num = monthPayroll.GrossAmountsForPitWithoutSickLeaves;
+				zusBase = monthPayroll.GrossAmountsForPitWithoutSickLeaves;
 			}
-			if ((num -= leavesDeduction) < 0.0M)
+			if ((zusBase -= leavesDeduction) < 0.0M)
 			{
-				num = 0.0M;
+				zusBase = 0.0M;
 			}
-			bool num2 = IncludeSocialInsurance(contract);
+			bool includeSocialInsurance = IncludeSocialInsurance(contract);
 			bool includeSickInsurance = IncludeSickInsurance(contract);
-			decimal num3 = (num2 ? Math.Round(num * PensionInsuranceContribution, 2, MidpointRounding.AwayFromZero) : 0.0M);
-			decimal num4 = (num2 ? Math.Round(num * DisabilityInsuranceContribution, 2, MidpointRounding.AwayFromZero) : 0.0M);
-			decimal num5 = (includeSickInsurance ? Math.Round(num * MedicalInsuranceContribution, 2, MidpointRounding.AwayFromZero) : 0.0M);
+			decimal pensionInsurance = (includeSocialInsurance ? Math.Round(zusBase * PensionInsuranceContribution, 2, MidpointRounding.AwayFromZero) : 0.0M);
+			decimal disabilityInsurance = (includeSocialInsurance ? Math.Round(zusBase * DisabilityInsuranceContribution, 2, MidpointRounding.AwayFromZero) : 0.0M);
+			decimal medicalInsurance = (includeSickInsurance ? Math.Round(zusBase * MedicalInsuranceContribution, 2, MidpointRounding.AwayFromZero) : 0.0M);
 			if (result != null)
 			{
-				result.PensionInsurance = num3;
-				result.DisabilityInsurance = num4;
-				result.MedicalInsurance = num5;
+				result.PensionInsurance = pensionInsurance;
+				result.DisabilityInsurance = disabilityInsurance;
+				result.MedicalInsurance = medicalInsurance;
 			}
-			return num3 + num4 + num5;
+			return pensionInsurance + disabilityInsurance + medicalInsurance;
 		}
 
 		private bool IncludeSocialInsurance(Containers.Driver.DriverContract contract)
