@@ -36,17 +36,17 @@ namespace ObvoRa.DataModel.Calculators
 					SecondThresholdTaxBase = 0.0M
 				};
 			}
-			decimal num = 0.0M;
+			decimal secondThresholdTaxBase = 0.0M;
 			// Only the part of the yearly total above the threshold moves to the second threshold,
 			// capped at this month's base.
 			if (activeContract?.IsSecondThresholdTaxEnabled == true && totalTaxBase > TaxSecondThresholdBase)
 			{
-				num = totalTaxBase - TaxSecondThresholdBase;
-				if (num >= currentTaxBase)
+				secondThresholdTaxBase = totalTaxBase - TaxSecondThresholdBase;
+				if (secondThresholdTaxBase >= currentTaxBase)
 				{
-					num = currentTaxBase;
+					secondThresholdTaxBase = currentTaxBase;
 				}
-				currentTaxBase -= num;
+				currentTaxBase -= secondThresholdTaxBase;
 			}
 			if (allowTaxExempt && activeContract?.IsTaxExempt == true)
 			{
@@ -56,20 +56,20 @@ namespace ObvoRa.DataModel.Calculators
 				{
 					totalTaxBase = TaxSecondThresholdBase;
 				}
-				decimal num2 = totalTaxBase - TaxExemptBase;
-				if (num2 <= 0M)
+				decimal excessOverExemptBase = totalTaxBase - TaxExemptBase;
+				if (excessOverExemptBase <= 0M)
 				{
 					currentTaxBase = 0.0M;
 				}
-				else if (num2 < currentTaxBase)
+				else if (excessOverExemptBase < currentTaxBase)
 				{
-					currentTaxBase = num2;
+					currentTaxBase = excessOverExemptBase;
 				}
 			}
 			return new SplitedTaxBase
 			{
 				FirstThresholdTaxBase = currentTaxBase,
-				SecondThresholdTaxBase = num
+				SecondThresholdTaxBase = secondThresholdTaxBase
 			};
 		}
 	
