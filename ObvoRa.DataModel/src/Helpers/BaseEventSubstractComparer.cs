@@ -16,11 +16,11 @@ namespace ObvoRa.DataModel.Helpers
 
         public int GetHashCode(T obj)
         {
-            var obj1 = obj.StartTime.GetHashCode();
-            var obj2 = obj.EndTime.GetHashCode();
+            var startTimeHash = obj.StartTime.GetHashCode();
+            var endTimeHash = obj.EndTime.GetHashCode();
             // XOR of the two hashes gives zero whenever start and end hash alike, so zero-length
             // events all land in one bucket.
-            return obj1 ^ obj2;
+            return startTimeHash ^ endTimeHash;
         }
     }
 }
