@@ -18,7 +18,7 @@ namespace ObvoRa.DataModel.Extensions {
 		/// object, the rest by surname then name.
 		/// </summary>
 		public static List<Grouping<string, ActiveDriverLog>> GroupByDrivers(this List<ActiveDriverLog> source) {
-			var list = source
+			var groups = source
 				.Where(x => x.Driver != null)
 				.GroupBy(l => l.Driver)
 				.OrderBy(l => l.Key?.FullName)
@@ -27,16 +27,16 @@ namespace ObvoRa.DataModel.Extensions {
 
 			// Logs without a Driver object are grouped by the text "surname name"; two such logs
 			// with equal names fall into one group.
-			var list2 = source.Where(x => x.Driver == null).ToList();
-			if(!list2.Any())
-				return list;
+			var logsWithoutDriver = source.Where(x => x.Driver == null).ToList();
+			if(!logsWithoutDriver.Any())
+				return groups;
 
-			list.AddRange(list2.GroupBy(l => l.DriverSurname + " " + l.DriverName)
+			groups.AddRange(logsWithoutDriver.GroupBy(l => l.DriverSurname + " " + l.DriverName)
 				.Select(x => new Grouping<string, ActiveDriverLog>(x.Key, x.ToList())));
 
 			// The merged list is sorted again by key so unlinked groups sit among linked ones
 			// alphabetically.
-			return list.OrderBy(x => x.Key).ToList();
+			return groups.OrderBy(x => x.Key).ToList();
 		}
 	}
 }
