@@ -39,15 +39,15 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetEvents
         /// </summary>
         public List<ITimesheetCell<TimeSpan>> GetNotReturnedHolidayWorkTime(PlannedScheduledWorkTimeTimesheetEvent plannedScheduleEvent)
         {
-            List<ITimesheetCell<TimeSpan>> list = new List<ITimesheetCell<TimeSpan>>();
-            foreach (var key in TimesheetDateToValue.Values.Where(x => x.CellValue.Value > TimeSpan.Zero))
+            List<ITimesheetCell<TimeSpan>> notReturnedCells = new List<ITimesheetCell<TimeSpan>>();
+            foreach (var cell in TimesheetDateToValue.Values.Where(x => x.CellValue.Value > TimeSpan.Zero))
             {
-                if ((plannedScheduleEvent.TimesheetDateToValue[key.DaySettings.DayDate].CellValue.Value == TimeSpan.Zero) && !_holidayDateToReturnedFreeDayDate.ContainsKey(key.DaySettings.DayDate))
+                if ((plannedScheduleEvent.TimesheetDateToValue[cell.DaySettings.DayDate].CellValue.Value == TimeSpan.Zero) && !_holidayDateToReturnedFreeDayDate.ContainsKey(cell.DaySettings.DayDate))
                 {
-                    list.Add(key);
+                    notReturnedCells.Add(cell);
                 }
             }
-            return list;
+            return notReturnedCells;
         }
 
         /// <summary>
@@ -75,7 +75,7 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetEvents
             DriverContractReaderModel driverContractReaderModel = new DriverContractReaderModel(unitOfWorkFactory, timesheetPart.Timesheet.Driver);
             PlannedScheduledWorkTimeTimesheetEvent plannedScheduledWorkTime = timesheetPart.GetEvent<PlannedScheduledWorkTimeTimesheetEvent>();
             HolidayWeekOverhoursTimesheetEvent holidayWeekOverhours = timesheetPart.GetEvent<HolidayWeekOverhoursTimesheetEvent>();
-            List<DateTime> list2;
+            List<DateTime> daysToReturn;
             DateTime periodEndDate = dayDate;
             if (newDayType != DriverDayType.Ws)
             {
@@ -88,12 +88,12 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetEvents
             var days =
                 TimesheetDateToValue.Values;
 
-            list2 = new List<DateTime>();
+            daysToReturn = new List<DateTime>();
             foreach (ITimesheetCell<TimeSpan> day in days)
             {
                 if (day.DaySettings.DayDate >= periodEndDate)
                 {
-                    return list2;
+                    return daysToReturn;
                 }
                 if (mainContract.CheckContractDatesForDay(day.DaySettings.DayDate))
                 {
@@ -117,14 +117,14 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetEvents
                                          _holidayDateToReturnedFreeDayDate[day.DaySettings.DayDate]
                                              .ReturnedFreeDayDate)))
                                 {
-                                    list2.Add(day.DaySettings.DayDate);
+                                    daysToReturn.Add(day.DaySettings.DayDate);
                                 }
                             }
                         }
                     }
                 }
             }
-            return list2;
+            return daysToReturn;
         }
 
         /// <summary>
