@@ -49,7 +49,7 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
       // Each entry gets a fresh copy of the list, so activities added by splitting during one
       // entry are seen only by the following entries.
       foreach (ActivityToEventMappingsConfiguration eventMappingsConfiguration in configuration.ActivitiesToEventsMappingsConfiguration)
-        this.ProcessConfigurationEntry(dayData, dayData.DayActivitiesWithoutRests.ToList<TimesheetCalculatorDriverActivity>(), timesheetPart, configuration, eventMappingsConfiguration);
+        this.ProcessConfigurationEntry(dayData, dayData.DayActivitiesWithoutRests.ToList(), timesheetPart, configuration, eventMappingsConfiguration);
     }
 
     private void AddMissingFirstPartRest(
@@ -58,7 +58,7 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
     {
       // First parts are added only when some rest mapping that does not ignore rests has an upper
       // bound of at least three hours.
-      if (!dayData.DayStartDate.HasValue || !dayData.DayEndDate.HasValue || !configuration.ActivitiesToEventsMappingsConfiguration.Any<ActivityToEventMappingsConfiguration>((Func<ActivityToEventMappingsConfiguration, bool>) (x =>
+      if (!dayData.DayStartDate.HasValue || !dayData.DayEndDate.HasValue || !configuration.ActivitiesToEventsMappingsConfiguration.Any(x =>
       {
         if (x.ActivityToMapType != ActivityToMapType.Rest)
           return false;
@@ -67,18 +67,18 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
         if (!(timeTo.HasValue && timeTo.GetValueOrDefault() >= minimalRest))
           return false;
         return !x.IgnoreRests;
-      })))
+      }))
         return;
-      foreach (TimesheetCalculatorDayRest calculatorDayRest in dayData.DayRestsEvents.Where<TimesheetCalculatorDayRest>((Func<TimesheetCalculatorDayRest, bool>) (x => x.IsRestFirstPart)))
+      foreach (TimesheetCalculatorDayRest calculatorDayRest in dayData.DayRestsEvents.Where(x => x.IsRestFirstPart))
       {
         TimesheetCalculatorDriverActivity newActivity = new TimesheetCalculatorDriverActivity(calculatorDayRest);
         newActivity.TrimToSection(dayData.DayStartDate.Value, dayData.DayEndDate.Value);
         // A rest part already covered by one recorded activity is skipped.
-        if (!dayData.DayActivitiesWithoutRests.Any<TimesheetCalculatorDriverActivity>((Func<TimesheetCalculatorDriverActivity, bool>) (x => x.StartTime <= newActivity.StartTime && x.EndTime >= newActivity.EndTime)))
+        if (!dayData.DayActivitiesWithoutRests.Any(x => x.StartTime <= newActivity.StartTime && x.EndTime >= newActivity.EndTime))
         {
           // A daily rest or no-data activity starting exactly where the rest part ends is extended
           // backwards instead of adding a second activity.
-          TimesheetCalculatorDriverActivity calculatorDriverActivity = dayData.DayActivitiesWithoutRests.FirstOrDefault<TimesheetCalculatorDriverActivity>((Func<TimesheetCalculatorDriverActivity, bool>) (x => (x.Type == DriverActivity.ActivityTypes.Rest || x.Type == DriverActivity.ActivityTypes.NoData) && x.StartTime == newActivity.EndTime));
+          TimesheetCalculatorDriverActivity calculatorDriverActivity = dayData.DayActivitiesWithoutRests.FirstOrDefault(x => (x.Type == DriverActivity.ActivityTypes.Rest || x.Type == DriverActivity.ActivityTypes.NoData) && x.StartTime == newActivity.EndTime);
           if (calculatorDriverActivity != null)
           {
             calculatorDriverActivity.StartTime = newActivity.StartTime;
@@ -90,7 +90,7 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
             newActivity.IsFirstPartRest = true;
             dayData.AddDayActivity(newActivity);
             // Re-sorted by start time after the addition.
-            dayData.DayActivitiesWithoutRests = dayData.DayActivitiesWithoutRests.OrderBy<TimesheetCalculatorDriverActivity, DateTime>((Func<TimesheetCalculatorDriverActivity, DateTime>) (x => x.StartTime)).ToList<TimesheetCalculatorDriverActivity>();
+            dayData.DayActivitiesWithoutRests = dayData.DayActivitiesWithoutRests.OrderBy(x => x.StartTime).ToList();
           }
         }
       }
@@ -104,9 +104,8 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
       ActivityToEventMappingsConfiguration mappingConfiguration)
     {
       TimeSpan? timeTo = mappingConfiguration.TimeTo;
-      TimeSpan zero = TimeSpan.Zero;
       // An upper bound of exactly zero disables the entry.
-      if (timeTo.HasValue && timeTo.GetValueOrDefault() == zero)
+      if (timeTo.HasValue && timeTo.GetValueOrDefault() == TimeSpan.Zero)
         return;
       foreach (TimesheetCalculatorDriverActivity activityToMap in this.GetActivitiesToMap(activities, mappingConfiguration.ActivityToMapType, mappingConfiguration))
         this.MapActivity(dayData, activityToMap, mappingConfiguration, timesheetPart, timesheetConfiguration);
@@ -155,7 +154,7 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
             TimesheetCalculatorDriverActivity newActivity = activityToMap.Clone();
             newActivity.StartTime = activityToMap.OriginalStartTime + timeTo.Value;
             dayData.DayActivitiesWithoutRests.Add(newActivity);
-            dayData.DayActivitiesWithoutRests = dayData.DayActivitiesWithoutRests.OrderBy<TimesheetCalculatorDriverActivity, DateTime>((Func<TimesheetCalculatorDriverActivity, DateTime>) (x => x.StartTime)).ToList<TimesheetCalculatorDriverActivity>();
+            dayData.DayActivitiesWithoutRests = dayData.DayActivitiesWithoutRests.OrderBy(x => x.StartTime).ToList();
             activityToMap.EndTime = newActivity.StartTime;
             // The tail past the bound is mapped on its own, possibly by another entry.
             this.ProcessMappingForActivity(dayData, timesheetPart, newActivity, configuration);
@@ -168,7 +167,7 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
           TimesheetCalculatorDriverActivity newActivity = activityToMap.Clone();
           newActivity.EndTime = newActivity.OriginalStartTime + mappingConfiguration.TimeFrom;
           dayData.DayActivitiesWithoutRests.Add(newActivity);
-          dayData.DayActivitiesWithoutRests = dayData.DayActivitiesWithoutRests.OrderBy<TimesheetCalculatorDriverActivity, DateTime>((Func<TimesheetCalculatorDriverActivity, DateTime>) (x => x.StartTime)).ToList<TimesheetCalculatorDriverActivity>();
+          dayData.DayActivitiesWithoutRests = dayData.DayActivitiesWithoutRests.OrderBy(x => x.StartTime).ToList();
           activityToMap.StartTime = newActivity.EndTime;
           this.ProcessMappingForActivity(dayData, timesheetPart, newActivity, configuration);
         }
@@ -187,7 +186,7 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
         return;
       ITimesheetEventWithValues<TimeSpan> withValues = activityDestinationEvent as ITimesheetEventWithValues<TimeSpan>;
       // Duty 50 and Duty 100 are settled only on days with at least one driving activity.
-      if ((withValues is Duty50TimesheetEvent || withValues is Duty100TimesheetEvent) && (dayData.DayActivitiesWithoutRests == null || dayData.DayActivitiesWithoutRests.All<TimesheetCalculatorDriverActivity>((Func<TimesheetCalculatorDriverActivity, bool>) (x => x.Type != DriverActivity.ActivityTypes.Driving))))
+      if ((withValues is Duty50TimesheetEvent || withValues is Duty100TimesheetEvent) && (dayData.DayActivitiesWithoutRests == null || dayData.DayActivitiesWithoutRests.All(x => x.Type != DriverActivity.ActivityTypes.Driving)))
         return;
       // Marking the activity settled keeps later entries from selecting it again.
       activityToMap.SettledByEventType = activityDestinationEvent.GetType();
@@ -204,7 +203,7 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
     {
       bool isDrivingInCrew = activityToMapType.IsCrewActivity();
       List<DriverActivity.ActivityTypes> driverActivity = activityToMapType.ConvertToActivityType();
-      List<TimesheetCalculatorDriverActivity> list1 = activities.Where<TimesheetCalculatorDriverActivity>((Func<TimesheetCalculatorDriverActivity, bool>) (x =>
+      List<TimesheetCalculatorDriverActivity> activitiesToMap = activities.Where(x =>
       {
         // Eligibility is judged by the original duration, so an activity trimmed at the day
         // boundary still matches the length range of the whole activity.
@@ -214,18 +213,17 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
         // Longer activities pass only when the entry splits them.
         if (timeTo.HasValue && !(x.OriginalDuration <= timeTo.Value) && !mappingConfiguration.SplitActivity)
           return false;
-        return x.SettledByEventType == (Type) null;
-      })).ToList<TimesheetCalculatorDriverActivity>();
+        return x.SettledByEventType == null;
+      }).ToList();
       // Availability entries match crew and solo availability separately.
       if (driverActivity.Contains(DriverActivity.ActivityTypes.Availability))
-        list1 = list1.Where<TimesheetCalculatorDriverActivity>((Func<TimesheetCalculatorDriverActivity, bool>) (x => x.Crew == isDrivingInCrew)).ToList<TimesheetCalculatorDriverActivity>();
+        activitiesToMap = activitiesToMap.Where(x => x.Crew == isDrivingInCrew).ToList();
       if (mappingConfiguration.IgnoreRests)
       {
         // With rests ignored, first parts of split rests are excluded.
-        List<TimesheetCalculatorDriverActivity> list2 = list1.Where<TimesheetCalculatorDriverActivity>((Func<TimesheetCalculatorDriverActivity, bool>) (x => !x.IsFirstPartRest)).ToList<TimesheetCalculatorDriverActivity>();
-        return (IList<TimesheetCalculatorDriverActivity>) list2;
+        return activitiesToMap.Where(x => !x.IsFirstPartRest).ToList();
       }
-      return (IList<TimesheetCalculatorDriverActivity>) list1;
+      return activitiesToMap;
     }
   }
 }
