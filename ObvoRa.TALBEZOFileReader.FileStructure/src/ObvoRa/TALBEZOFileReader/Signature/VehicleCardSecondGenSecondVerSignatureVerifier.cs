@@ -45,10 +45,9 @@ namespace ObvoRa.TALBEZOFileReader.Signature {
 
       var result = false;
       foreach (var file in _vehicleCard.GetAllByType(typeof(TFile))) {
-        var d1 = file as TFile;
-        FileStructure.Files.Elementary.ElementaryFileBase<FileStructure.Files.Elementary.VuStructureOverhead, TStruct> d2 = d1;
-        if ((d2?.fileStructure?.Signature != null) && (d1?.fileStructure?.Signature.NoOfRecords > 0)) {
-          var signature = d1.fileStructure.Signature.Records[0];
+        var vuFile = file as TFile;
+        if ((vuFile?.fileStructure?.Signature != null) && (vuFile?.fileStructure?.Signature.NoOfRecords > 0)) {
+          var signature = vuFile.fileStructure.Signature.Records[0];
           result = ValidateSignatureSecondGen(signature.SignatureRawData, signature.OriginalRawData, _certificate.PublicKey);
         }
         verifyReport.AddToReport(file, result);
