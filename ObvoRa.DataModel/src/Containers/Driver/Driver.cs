@@ -826,13 +826,13 @@ namespace ObvoRa.DataModel.Containers.Driver
 
 			// Both ValueUnique and Value of every card are pooled, so drivers match when any form
 			// of any card number matches any form on the other driver.
-			var driver1 = DriverCards.Select( i => i.CardNumber.ValueUnique ).ToList();
-			driver1.AddRange( DriverCards.Select( i => i.CardNumber.Value ) );
+			var thisCardNumbers = DriverCards.Select( i => i.CardNumber.ValueUnique ).ToList();
+			thisCardNumbers.AddRange( DriverCards.Select( i => i.CardNumber.Value ) );
 
-			var driver2 = other.DriverCards.Select( i => i.CardNumber.ValueUnique ).ToList();
-			driver2.AddRange( other.DriverCards.Select( i => i.CardNumber.Value ) );
+			var otherCardNumbers = other.DriverCards.Select( i => i.CardNumber.ValueUnique ).ToList();
+			otherCardNumbers.AddRange( other.DriverCards.Select( i => i.CardNumber.Value ) );
 
-			return driver1.Any( thisCard => driver2.Any( i => i == thisCard ) );
+			return thisCardNumbers.Any( thisCard => otherCardNumbers.Any( i => i == thisCard ) );
 		}
 
 		/// <summary>
@@ -854,15 +854,15 @@ namespace ObvoRa.DataModel.Containers.Driver
 
 			// The same pooling is used as in the Driver overload, so a number given in either form
 			// matches.
-			var driver1 = DriverCards.Select( i => i.CardNumber.ValueUnique ).ToList();
-			driver1.AddRange( DriverCards.Select( i => i.CardNumber.Value ) );
+			var thisCardNumbers = DriverCards.Select( i => i.CardNumber.ValueUnique ).ToList();
+			thisCardNumbers.AddRange( DriverCards.Select( i => i.CardNumber.Value ) );
 	
 
-			var driver2 = new System.Collections.Generic.List<string>(); 
-			driver2.Add( cardNumber.ValueUnique );
-			driver2.Add( cardNumber.Value );
+			var givenCardNumbers = new System.Collections.Generic.List<string>(); 
+			givenCardNumbers.Add( cardNumber.ValueUnique );
+			givenCardNumbers.Add( cardNumber.Value );
 		
-			return driver1.Any( thisCard => driver2.Any( i => i == thisCard ) );
+			return thisCardNumbers.Any( thisCard => givenCardNumbers.Any( i => i == thisCard ) );
 		}
 		#endregion
 		#region Overrides
