@@ -14,7 +14,7 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
       TimesheetPartModel timesheetPart,
       TimesheetConfiguration configuration)
     {
-      timesheetPart.GetEvent<AttributeTimesheetEvent>().RefreshValue((TimesheetExtendedDaySettings) dayData, string.Empty);
+      timesheetPart.GetEvent<AttributeTimesheetEvent>().RefreshValue(dayData, string.Empty);
     }
   }
 }
