@@ -41,7 +41,7 @@ namespace ObvoRa.DataModel.Models.Activities
             // Zero-length items are dropped before merging. Only user-modified items of a real
             // type survive, so NoData and None spans are never stored as edits.
             var sanitizedChanges =
-                    ((List<DriverActivity>) activities.Where(x => x.Duration > TimeSpan.Zero).ToList())
+                    activities.Where(x => x.Duration > TimeSpan.Zero).ToList()
                     .MergeSameTypes(DriverActivityMergeExtension.MergeingMode.NoDataAndRestAsSeparateTypes_SeparateCrew_SeparateManualEntry_IgnoreSource)
                     .Where(newEvent => newEvent.IsModifiedByUser
                                        && DriverActivity.ActivityTypes.NoData != newEvent.Type
