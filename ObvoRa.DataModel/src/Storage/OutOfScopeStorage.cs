@@ -107,7 +107,7 @@ namespace ObvoRa.DataModel.Storage
         /// </summary>
         public void DeleteOldOutOfScopes(DateTime? timeLimit)
         {
-            var cardIds = Driver.DriverCards.Select(i => (int)i.DriverCardId).ToList();
+            var cardIds = Driver.DriverCards.Select(i => i.DriverCardId).ToList();
             // Without cards there is nothing to match, so no delete is issued.
             if (!cardIds.Any())
                 return;
