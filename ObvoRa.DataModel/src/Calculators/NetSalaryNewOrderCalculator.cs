@@ -226,7 +226,7 @@ namespace ObvoRa.DataModel.Calculators
 		{
 			decimal healthInsuranceBase = GetHealthInsuraceBase(monthPayroll, contract, leavesDeduction, sickLeavesDeduction, forTaxBase);
 			// Health contribution is 9% of the base. Example: base 5000 gives 450.00.
-			return Math.Round(healthInsuranceBase * 0.09M, 2, MidpointRounding.AwayFromZero);
+			return Math.Round(healthInsuranceBase * HealthCareContribution, 2, MidpointRounding.AwayFromZero);
 		}
 
 		private decimal GetTaxBaseForAmount(Containers.Driver.DriverContract contractForAmount, TimesheetPartModel timesheetPart, MonthPayroll monthPayroll, decimal leavesDeduction, decimal sickLeavesDeduction, List<TimesheetPartModel> previousMonths, TimesheetNettoAmountComponent result = null)
