@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 using ObvoRa.DataAccess;
 using ObvoRa.DataModel.Containers.Trips;
+using ObvoRa.DataModel.Dictionaries;
 using ObvoRa.DataModel.Extensions;
 
 #endregion
@@ -66,7 +67,7 @@ namespace ObvoRa.DataModel.Storage
                             tripInvoicesEntity.Trip.DriverEntityId == driverId &&
                             tripInvoicesEntity.InvoiceDate >= periodStart &&
                             tripInvoicesEntity.InvoiceDate <= periodEnd &&
-                            tripInvoicesEntity.PaymentMethodId == 4
+                            tripInvoicesEntity.PaymentMethodId == PaymentMethodDictionary.PayrollId
                         )
                     .ToList()
                     .Select(entity => entity.ConvertToBusinessObject())
@@ -113,7 +114,7 @@ namespace ObvoRa.DataModel.Storage
                     .IncludeRelation(entity => entity.PaymentMethod)
                     .GetAll()
                     .Where(tripInvoiceEntity => tripIds.Contains(tripInvoiceEntity.TripEntityId)
-                                                && tripInvoiceEntity.PaymentMethodId == 4
+                                                && tripInvoiceEntity.PaymentMethodId == PaymentMethodDictionary.PayrollId
                     )
                     .ToList();
 
