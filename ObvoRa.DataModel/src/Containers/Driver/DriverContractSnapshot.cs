@@ -15,7 +15,7 @@ namespace ObvoRa.DataModel.Containers.Driver
         {
             // A new snapshot starts with a non-null work time and a 40-hour week.
             WorkTime = new WorkTimeFraction();
-            WeekWorkTimeHours = 40;
+            WeekWorkTimeHours = DriverContract.DefaultWeekWorkTimeHours;
         }
 
         public DateTime? StartDate { get; set; }

@@ -132,7 +132,7 @@ namespace ObvoRa.DataModel.Models.Drivers
                 DenominatorPart = 1
             };
 
-            driverContract.WeekWorkTimeHours = 40;
+            driverContract.WeekWorkTimeHours = DriverContract.DefaultWeekWorkTimeHours;
             driverContract.Type = DriverContractEntity.ContractType.CivilLawAgreement;
             driverContract.Settlement = DriverContractEntity.SettlementType.Month;
             driverContract.ContractRate = 1200m;
