@@ -6,6 +6,7 @@ using ObvoRa.DataAccess.Entities;
 using ObvoRa.DataModel.Activities;
 using ObvoRa.DataModel.Containers.DriverActivity;
 using ObvoRa.DataModel.Containers.Dictionaries;
+using ObvoRa.DataModel.Converters.NationalCodes;
 using ObvoRa.DataModel.Dictionaries;
 using ObvoRa.DataModel.Factories;
 using ObvoRa.DataModel.Models.Currencies;
@@ -450,7 +451,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
 
                         // Only for this nation are the additional bonuses added as well. They are
                         // converted at the exchange rate without applying the proportional share.
-                        if (amount.Country.NationId == 13)
+                        if (amount.Country.NationId == NationalityCodesConverter.GermanyCountryCode)
                         {
                             if (amounts.AdditionalBonusesSum > 0)
                             {

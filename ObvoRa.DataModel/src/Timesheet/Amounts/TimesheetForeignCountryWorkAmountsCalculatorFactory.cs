@@ -1,6 +1,7 @@
 using ObvoRa.DataAccess;
 using ObvoRa.DataModel.Containers.Dictionaries;
 using ObvoRa.DataModel.Containers.DriverActivity;
+using ObvoRa.DataModel.Converters.NationalCodes;
 using ObvoRa.DataModel.Dictionaries;
 using ObvoRa.DataModel.Factories;
 using ObvoRa.DataModel.Models.Configuration;
@@ -55,27 +56,27 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
             // These nations share the common minimum-rate table. A nation must be listed here to
             // get the standard calculator. An id that is also matched below is caught here first,
             // so it would get the standard calculator.
-            if (   country.NationId == 13
-                || country.NationId == 38
-                || country.NationId == 37
-                || country.NationId == 25
-                || country.NationId == 11
-                || country.NationId == 12
-                || country.NationId == 16
-                || country.NationId == 23
-                || country.NationId == 24
-                || country.NationId == 27
-                || country.NationId == 32
-                || country.NationId == 31
-                || country.NationId == 33
-                || country.NationId == 39
-                || country.NationId == 41
-                || country.NationId == 45
-                || country.NationId == 46
-                || country.NationId == 15
-                || country.NationId == 10
-                || country.NationId == 21
-                || country.NationId == 7
+            if (   country.NationId == NationalityCodesConverter.GermanyCountryCode
+                || country.NationId == NationalityCodesConverter.HollandCountryCode
+                || country.NationId == NationalityCodesConverter.NorwayCountryCode
+                || country.NationId == NationalityCodesConverter.CroatiaCountryCode
+                || country.NationId == NationalityCodesConverter.CyprusCountryCode
+                || country.NationId == NationalityCodesConverter.CzechRepublicCountryCode
+                || country.NationId == NationalityCodesConverter.EstoniaCountryCode
+                || country.NationId == NationalityCodesConverter.GreeceCountryCode
+                || country.NationId == NationalityCodesConverter.HungaryCountryCode
+                || country.NationId == NationalityCodesConverter.IrlandCountryCode
+                || country.NationId == NationalityCodesConverter.LatviaCountryCode
+                || country.NationId == NationalityCodesConverter.LithuaniaCountryCode
+                || country.NationId == NationalityCodesConverter.MaltaCountryCode
+                || country.NationId == NationalityCodesConverter.PortugalCountryCode
+                || country.NationId == NationalityCodesConverter.RomaniaCountryCode
+                || country.NationId == NationalityCodesConverter.SlovakiaCountryCode
+                || country.NationId == NationalityCodesConverter.SloveniaCountryCode
+                || country.NationId == NationalityCodesConverter.SpainCountryCode
+                || country.NationId == NationalityCodesConverter.SwitzerlandCountryCode
+                || country.NationId == NationalityCodesConverter.UnitedKingdomCountryCode
+                || country.NationId == NationalityCodesConverter.BulgariaCountryCode
                 )
             {
                 return new TimesheetForeignCountryWorkAmountsCalculator(country, timesheetPart, localAmounts, activitiesInPeriod, _minimalCountryRateConfigurationModel, _unitOfWorkFactory, _contractReader, _modelCreator, violationRetriever, _countriesDictionary);
@@ -83,21 +84,21 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
 
             // The dedicated calculators are not given the shared rate model and supply their own
             // rules.
-            if (country.NationId == 14) return new TimesheetDenmarkWorkAmountsCalculator(country, timesheetPart, localAmounts, activitiesInPeriod, _unitOfWorkFactory, _contractReader, _modelCreator, violationRetriever, _countriesDictionary);
+            if (country.NationId == NationalityCodesConverter.DenmarkCountryCode) return new TimesheetDenmarkWorkAmountsCalculator(country, timesheetPart, localAmounts, activitiesInPeriod, _unitOfWorkFactory, _contractReader, _modelCreator, violationRetriever, _countriesDictionary);
             
-            if (country.NationId == 17) return new TimesheetFranceWorkAmountsCalculator(country, timesheetPart, localAmounts, activitiesInPeriod, _unitOfWorkFactory, _contractReader, _modelCreator, violationRetriever, _countriesDictionary);
+            if (country.NationId == NationalityCodesConverter.FranceCountryCode) return new TimesheetFranceWorkAmountsCalculator(country, timesheetPart, localAmounts, activitiesInPeriod, _unitOfWorkFactory, _contractReader, _modelCreator, violationRetriever, _countriesDictionary);
             
-            if (country.NationId == 1) return new TimesheetAustriaWorkAmountsCalculator(country, timesheetPart, localAmounts, activitiesInPeriod, _unitOfWorkFactory, _contractReader, _modelCreator, violationRetriever, _countriesDictionary);
+            if (country.NationId == NationalityCodesConverter.AustriaCountryCode) return new TimesheetAustriaWorkAmountsCalculator(country, timesheetPart, localAmounts, activitiesInPeriod, _unitOfWorkFactory, _contractReader, _modelCreator, violationRetriever, _countriesDictionary);
 
-            if (country.NationId == 30) return new TimesheetLuxembourgWorkAmountsCalculator(country, timesheetPart, localAmounts, activitiesInPeriod, _unitOfWorkFactory, _contractReader, _modelCreator, violationRetriever, _countriesDictionary);
+            if (country.NationId == NationalityCodesConverter.LuxembourgCountryCode) return new TimesheetLuxembourgWorkAmountsCalculator(country, timesheetPart, localAmounts, activitiesInPeriod, _unitOfWorkFactory, _contractReader, _modelCreator, violationRetriever, _countriesDictionary);
 
-            if (country.NationId == 26) return new TimesheetItalyWorkAmountsCalculator(country, timesheetPart, localAmounts, activitiesInPeriod, _unitOfWorkFactory, _contractReader, _modelCreator, violationRetriever, _countriesDictionary);
+            if (country.NationId == NationalityCodesConverter.ItalyCountryCode) return new TimesheetItalyWorkAmountsCalculator(country, timesheetPart, localAmounts, activitiesInPeriod, _unitOfWorkFactory, _contractReader, _modelCreator, violationRetriever, _countriesDictionary);
 
-            if (country.NationId == 6) return new TimesheetBelgiumWorkAmountsCalculator(country, timesheetPart, localAmounts, activitiesInPeriod, _unitOfWorkFactory, _contractReader, _modelCreator, violationRetriever, _countriesDictionary);
+            if (country.NationId == NationalityCodesConverter.BelgiumCountryCode) return new TimesheetBelgiumWorkAmountsCalculator(country, timesheetPart, localAmounts, activitiesInPeriod, _unitOfWorkFactory, _contractReader, _modelCreator, violationRetriever, _countriesDictionary);
             
-            if (country.NationId == 18) return new TimesheetFinlandWorkAmountsCalculator(country, timesheetPart, localAmounts, activitiesInPeriod, _unitOfWorkFactory, _contractReader, _modelCreator, violationRetriever, _countriesDictionary);
+            if (country.NationId == NationalityCodesConverter.FinlandCountryCode) return new TimesheetFinlandWorkAmountsCalculator(country, timesheetPart, localAmounts, activitiesInPeriod, _unitOfWorkFactory, _contractReader, _modelCreator, violationRetriever, _countriesDictionary);
 
-            if (country.NationId == 44) return new TimesheetSwedenWorkAmountsCalculator(country, timesheetPart, localAmounts, activitiesInPeriod, _unitOfWorkFactory, _contractReader, _modelCreator, violationRetriever, _countriesDictionary);
+            if (country.NationId == NationalityCodesConverter.SwedenCountryCode) return new TimesheetSwedenWorkAmountsCalculator(country, timesheetPart, localAmounts, activitiesInPeriod, _unitOfWorkFactory, _contractReader, _modelCreator, violationRetriever, _countriesDictionary);
 
             // An enabled country that matches none of the ids gets no calculator.
             return null;

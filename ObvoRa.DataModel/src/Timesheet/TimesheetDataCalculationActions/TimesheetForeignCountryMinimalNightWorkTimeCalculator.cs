@@ -1,4 +1,5 @@
 using ObvoRa.DataModel.Containers.Dictionaries;
+using ObvoRa.DataModel.Converters.NationalCodes;
 using ObvoRa.DataModel.Models.Drivers.Interfaces;
 using ObvoRa.DataModel.Timesheet.Configuration;
 using ObvoRa.DataModel.Timesheet.Models;
@@ -61,14 +62,14 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
                 return;
             }
 
-            if (country.NationId == 6)
+            if (country.NationId == NationalityCodesConverter.BelgiumCountryCode)
             {
                 NightHourStart = 20;
                 NightHourEnd = 6;
                 return;
             }
 
-            if (country.NationId == 1)
+            if (country.NationId == NationalityCodesConverter.AustriaCountryCode)
             {
                 NightHourStart = 0;
                 NightHourEnd = 5;

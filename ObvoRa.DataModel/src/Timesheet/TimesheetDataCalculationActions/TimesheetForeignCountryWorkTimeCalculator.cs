@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using ObvoRa.DataAccess.Entities;
+using ObvoRa.DataModel.Converters.NationalCodes;
 using ObvoRa.DataModel.Dictionaries;
 using ObvoRa.DataModel.Extensions;
 using ObvoRa.DataModel.Timesheet.Configuration;
@@ -28,7 +29,7 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
             CopyForeignWorkTimeForTimesheetPart(timesheetPart);
 
             // Code 17 is the only country checked against the amplitude rule below.
-            var polandCountry = _countriesDictionary.GetCountryByCode(17);
+            var polandCountry = _countriesDictionary.GetCountryByCode(NationalityCodesConverter.FranceCountryCode);
 
             ForeignCountryContainerTimesheetEvent foreignWorkTimeEvent = timesheetPart.GetEvent<ForeignCountryContainerTimesheetEvent>();
 

@@ -1,6 +1,7 @@
 using ObvoRa.DataAccess;
 using ObvoRa.DataModel.Containers.Dictionaries;
 using ObvoRa.DataModel.Containers.DriverActivity;
+using ObvoRa.DataModel.Converters.NationalCodes;
 using ObvoRa.DataModel.Dictionaries;
 using ObvoRa.DataModel.Holidays;
 using ObvoRa.DataModel.Models.Drivers.Interfaces;
@@ -43,7 +44,7 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
         /// </summary>
         protected override void SetDefaultValue(TimesheetExtendedDaySettings dayData, TimesheetPartModel timesheetPart)
         {
-            var polandCountry = _countriesDictionary.GetCountryByCode(17);
+            var polandCountry = _countriesDictionary.GetCountryByCode(NationalityCodesConverter.FranceCountryCode);
             if (polandCountry == null)
             {
                 return;
@@ -62,7 +63,7 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
         {
             // If the country is not in the dictionary or has no event in this part, nothing is
             // written.
-            var countryVisitedOnHoliday = _countriesDictionary.GetCountryByCode(17);
+            var countryVisitedOnHoliday = _countriesDictionary.GetCountryByCode(NationalityCodesConverter.FranceCountryCode);
 
             if (countryVisitedOnHoliday == null)
             {

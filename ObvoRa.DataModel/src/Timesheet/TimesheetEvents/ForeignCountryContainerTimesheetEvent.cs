@@ -1,4 +1,5 @@
 using ObvoRa.DataModel.Containers.Dictionaries;
+using ObvoRa.DataModel.Converters.NationalCodes;
 using ObvoRa.DataModel.Timesheet.Interfaces;
 using ObvoRa.Localization.Properties;
 using System;
@@ -234,7 +235,7 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetEvents
                     result.Add(x.WorkChildEvent); //Inne wykonywane czynności
                     // The availability, amplitude and calculated work time rows are added only for
                     // the country with NationId 17.
-                    if (x.AvailabilityChildEvent.Country.NationId == 17)
+                    if (x.AvailabilityChildEvent.Country.NationId == NationalityCodesConverter.FranceCountryCode)
                     {
                         result.Add(x.AvailabilityChildEvent); //Dyżur
                         result.Add(x.AmplitudeEvent); //Amplituda czasu pracy
@@ -254,35 +255,35 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetEvents
             // The object cast makes this a plain reference check, so any overloaded equality on
             // Country is not used.
             if((object)country == null ||
-                !(country.NationId == 17
-                || country.NationId == 13
-                || country.NationId == 37
-                || country.NationId == 1
-                || country.NationId == 38
-                || country.NationId == 26
-                || country.NationId == 6
-                || country.NationId == 18
-                || country.NationId == 14
-                || country.NationId == 30
-                || country.NationId == 25
-                || country.NationId == 11
-                || country.NationId == 12
-                || country.NationId == 16
-                || country.NationId == 23
-                || country.NationId == 24
-                || country.NationId == 27
-                || country.NationId == 32
-                || country.NationId == 31
-                || country.NationId == 33
-                || country.NationId == 39
-                || country.NationId == 41
-                || country.NationId == 45
-                || country.NationId == 46
-                || country.NationId == 15
-                || country.NationId == 44
-                || country.NationId == 10
-                || country.NationId == 21
-                || country.NationId == 7
+                !(country.NationId == NationalityCodesConverter.FranceCountryCode
+                || country.NationId == NationalityCodesConverter.GermanyCountryCode
+                || country.NationId == NationalityCodesConverter.NorwayCountryCode
+                || country.NationId == NationalityCodesConverter.AustriaCountryCode
+                || country.NationId == NationalityCodesConverter.HollandCountryCode
+                || country.NationId == NationalityCodesConverter.ItalyCountryCode
+                || country.NationId == NationalityCodesConverter.BelgiumCountryCode
+                || country.NationId == NationalityCodesConverter.FinlandCountryCode
+                || country.NationId == NationalityCodesConverter.DenmarkCountryCode
+                || country.NationId == NationalityCodesConverter.LuxembourgCountryCode
+                || country.NationId == NationalityCodesConverter.CroatiaCountryCode
+                || country.NationId == NationalityCodesConverter.CyprusCountryCode
+                || country.NationId == NationalityCodesConverter.CzechRepublicCountryCode
+                || country.NationId == NationalityCodesConverter.EstoniaCountryCode
+                || country.NationId == NationalityCodesConverter.GreeceCountryCode
+                || country.NationId == NationalityCodesConverter.HungaryCountryCode
+                || country.NationId == NationalityCodesConverter.IrlandCountryCode
+                || country.NationId == NationalityCodesConverter.LatviaCountryCode
+                || country.NationId == NationalityCodesConverter.LithuaniaCountryCode
+                || country.NationId == NationalityCodesConverter.MaltaCountryCode
+                || country.NationId == NationalityCodesConverter.PortugalCountryCode
+                || country.NationId == NationalityCodesConverter.RomaniaCountryCode
+                || country.NationId == NationalityCodesConverter.SlovakiaCountryCode
+                || country.NationId == NationalityCodesConverter.SloveniaCountryCode
+                || country.NationId == NationalityCodesConverter.SpainCountryCode
+                || country.NationId == NationalityCodesConverter.SwedenCountryCode
+                || country.NationId == NationalityCodesConverter.SwitzerlandCountryCode
+                || country.NationId == NationalityCodesConverter.UnitedKingdomCountryCode
+                || country.NationId == NationalityCodesConverter.BulgariaCountryCode
                 ))
             {
                 return false;

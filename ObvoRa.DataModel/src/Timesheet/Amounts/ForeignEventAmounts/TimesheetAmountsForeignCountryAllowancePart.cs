@@ -1,6 +1,7 @@
 using System;
 using ObvoRa.Localization.Properties;
 using ObvoRa.DataModel.Containers.Dictionaries;
+using ObvoRa.DataModel.Converters.NationalCodes;
 using ObvoRa.DataModel.Timesheet.Amounts.EventRates;
 using ObvoRa.DataModel.Timesheet.Interfaces;
 using ObvoRa.DataModel.Trips;
@@ -24,7 +25,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.ForeignEventAmounts
                 {
                     // Nation 17 takes its own name for the minimal allowance event; every other
                     // country, and a null country, gets the default name.
-                    if (_country.NationId == 17) return Resources.FranceMinimalAllowanceEventName;
+                    if (_country.NationId == NationalityCodesConverter.FranceCountryCode) return Resources.FranceMinimalAllowanceEventName;
                 }
                 return Resources.DefaultMinimalAllowanceEventName;
             }

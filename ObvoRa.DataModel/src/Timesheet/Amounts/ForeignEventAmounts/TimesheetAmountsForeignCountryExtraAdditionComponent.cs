@@ -3,6 +3,7 @@ using ObvoRa.Localization.Properties;
 namespace ObvoRa.DataModel.Timesheet.Amounts.ForeignEventAmounts
 {
     using ObvoRa.DataModel.Containers.Dictionaries;
+    using ObvoRa.DataModel.Converters.NationalCodes;
     using ObvoRa.DataModel.Timesheet.Interfaces;
 
     /// <summary>
@@ -22,7 +23,7 @@ namespace ObvoRa.DataModel.Timesheet.Amounts.ForeignEventAmounts
             {
                 // Only nation id 1 (Austria) gets the resource suffixed _Austria. Every other
                 // country, whichever it is, gets the general name.
-                if (this.Country.NationId != 1)
+                if (this.Country.NationId != NationalityCodesConverter.AustriaCountryCode)
                 {
                     return Resources.TimesheetAmountsForeignCountryExtraAdditionComponent;
                 }
