@@ -1,6 +1,7 @@
 using Caliburn.Micro;
 using ObvoRa.DataAccess;
 using ObvoRa.DataModel.Containers.Dictionaries;
+using ObvoRa.DataModel.Converters.NationalCodes;
 using ObvoRa.DataModel.Storage;
 using System.Collections.Generic;
 using System.Linq;
@@ -28,7 +29,7 @@ namespace ObvoRa.DataModel.Dictionaries
                 var countriesDictionaryStorage = new CountriesDictionaryStorage(unitOfWork);
                 // The query results are put in the collection before the using block disposes the
                 // unit of work.
-                return new BindableCollection<Country>(countriesDictionaryStorage.GetCountries().Where(x => x.NationId != 500));
+                return new BindableCollection<Country>(countriesDictionaryStorage.GetCountries().Where(x => x.NationId != NationalityCodesConverter.EuropeCountryCode));
             }
         }
 

@@ -1,6 +1,7 @@
 using Caliburn.Micro;
 using ObvoRa.DataAccess;
 using ObvoRa.DataModel.Containers.Dictionaries;
+using ObvoRa.DataModel.Converters.NationalCodes;
 using ObvoRa.DataModel.Storage;
 using ObvoRa.Localization.Properties;
 using System.Collections.Generic;
@@ -41,7 +42,7 @@ namespace ObvoRa.DataModel.Dictionaries
 
                 // Every call opens a connection and queries again; Values goes through here, so
                 // only _loadedCountries and the id map keep a copy.
-                var result = countriesDictionaryStorage.GetCountries().Where(x => x.NationId != 500).ToList();
+                var result = countriesDictionaryStorage.GetCountries().Where(x => x.NationId != NationalityCodesConverter.EuropeCountryCode).ToList();
 
                 // Appended last, so it ends up at the bottom of the list that Values returns.
                 result.Add(_manyDestinationCountry);

@@ -9,6 +9,7 @@ using ObvoRa.DataAccess.Entities;
 using ObvoRa.DataAccess.Implementation.Migrations.InitialConfiguration;
 using ObvoRa.DataModel.Containers.Trips;
 using ObvoRa.DataModel.Containers.Dictionaries;
+using ObvoRa.DataModel.Converters.NationalCodes;
 using ObvoRa.DataModel.Extensions;
 
 #endregion //General Using Directives
@@ -76,7 +77,7 @@ namespace ObvoRa.DataModel.Storage
 
                 // The European default entry is tied to the country with NationId 500. If no such
                 // country exists, the defaults come back without it.
-                var polandCountry = countriesDictionary.Values.FirstOrDefault(x => x.NationId == 500);
+                var polandCountry = countriesDictionary.Values.FirstOrDefault(x => x.NationId == NationalityCodesConverter.EuropeCountryCode);
                 if (polandCountry != null)
                 {
                     defaultAllways.Add(TripsAllowanceConfiguration.GetEuropeDefultAllowances(polandCountry.CountryDictionaryEntityId));

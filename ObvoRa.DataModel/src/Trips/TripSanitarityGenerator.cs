@@ -6,6 +6,7 @@ using ObvoRa.DataAccess.Entities;
 using ObvoRa.DataModel.Configurations;
 using ObvoRa.DataModel.Containers.Dictionaries;
 using ObvoRa.DataModel.Containers.Trips;
+using ObvoRa.DataModel.Converters.NationalCodes;
 using ObvoRa.DataModel.Dictionaries;
 using ObvoRa.DataModel.Extensions;
 using ObvoRa.DataModel.Factories;
@@ -128,7 +129,7 @@ namespace ObvoRa.DataModel.Trips
             List<SanitarityCost> sanitarityCosts = new List<SanitarityCost>();
             List<DayDetails> foreignDays = GetForeignDayDetails(trip).ToList();
             // Only trip parts whose country has NationId 500 are used here, taken in date order.
-            List<TripPart> europeParts = trip.TripParts.Where(x => x.Country.NationId == 500).OrderBy(x => x.PartDate).ToList();
+            List<TripPart> europeParts = trip.TripParts.Where(x => x.Country.NationId == NationalityCodesConverter.EuropeCountryCode).OrderBy(x => x.PartDate).ToList();
             for (int i = 0; i < europeParts.Count; i++)
             {
                 // Finds the foreign day that contains the start of this segment. A segment

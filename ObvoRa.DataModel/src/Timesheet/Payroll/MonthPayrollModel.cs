@@ -4,6 +4,7 @@ using ObvoRa.DataModel.Configurations;
 using ObvoRa.DataModel.Containers.Dictionaries;
 using ObvoRa.DataModel.Containers.Driver;
 using ObvoRa.DataModel.Containers.Trips;
+using ObvoRa.DataModel.Converters.NationalCodes;
 using ObvoRa.DataModel.Dictionaries;
 using ObvoRa.DataModel.Extensions;
 using ObvoRa.DataModel.Factories;
@@ -157,7 +158,7 @@ namespace ObvoRa.DataModel.Timesheet.Payroll
                 // loaded trips keep their own amounts. Each copied part is worth its size times
                 // EuropePitRate, rounded half away from zero to 2 places; for example, a size of
                 // 1.5 gives 30.00.
-                List<TripPart> europeParts = trip.TripParts.Where(x => x.Country.NationId == 500).Select(x => x.Copy()).ToList();
+                List<TripPart> europeParts = trip.TripParts.Where(x => x.Country.NationId == NationalityCodesConverter.EuropeCountryCode).Select(x => x.Copy()).ToList();
 
                 europeParts.ForEach(x => x.Amount = Math.Round(x.PartSize.ToDecimal() * EuropePitRate, 2, MidpointRounding.AwayFromZero));
                 europePartsPitSum += GetPartSumForTrip(trip, europeParts, monthFirstDay, startDate, endDate, tripPartArithmetic, true, true);
@@ -329,11 +330,11 @@ namespace ObvoRa.DataModel.Timesheet.Payroll
             var foreignTripParts = tripParts.Where(x => !x.Country.Homeland).ToList();
             if (!forEurope)
             {
-                foreignTripParts = foreignTripParts.Where(x => x.Country?.NationId != 500).ToList();
+                foreignTripParts = foreignTripParts.Where(x => x.Country?.NationId != NationalityCodesConverter.EuropeCountryCode).ToList();
             }
             else
             {
-                foreignTripParts = foreignTripParts.Where(x => x.Country?.NationId == 500).ToList();
+                foreignTripParts = foreignTripParts.Where(x => x.Country?.NationId == NationalityCodesConverter.EuropeCountryCode).ToList();
             }
 
             if (forPit)

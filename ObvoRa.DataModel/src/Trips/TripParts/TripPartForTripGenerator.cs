@@ -5,6 +5,7 @@ namespace ObvoRa.DataModel.Trips.TripParts
     using System.Linq;
     using ObvoRa.DataAccess.Entities;
     using ObvoRa.DataModel.Containers.Driver;
+    using ObvoRa.DataModel.Converters.NationalCodes;
     using ObvoRa.DataModel.Extensions;
     using ObvoRa.DataModel.Trips.Allowance;
     using Factories;
@@ -76,7 +77,7 @@ namespace ObvoRa.DataModel.Trips.TripParts
                 // Two events in a row in the country with NationId 500 do not split the time. The
                 // interval from the first one runs on until the next event in another country, or
                 // until the stop.
-                if (tripItem.TripEvent != TripEventEnum.Finish && GetCountryForItem(tripItem, null)?.NationId == 500 && GetCountryForItem(previousTripItem, null)?.NationId == 500)
+                if (tripItem.TripEvent != TripEventEnum.Finish && GetCountryForItem(tripItem, null)?.NationId == NationalityCodesConverter.EuropeCountryCode && GetCountryForItem(previousTripItem, null)?.NationId == NationalityCodesConverter.EuropeCountryCode)
                 {
                     continue;
                 }
@@ -215,7 +216,7 @@ namespace ObvoRa.DataModel.Trips.TripParts
                 return (TripPartGenerationMode)_homelandMode;
             }
 
-            if (country.NationId == 500)
+            if (country.NationId == NationalityCodesConverter.EuropeCountryCode)
             {
                 return _europeMode;
             }
@@ -260,7 +261,7 @@ namespace ObvoRa.DataModel.Trips.TripParts
             // In Mix mode an interval joins the last part of the country if that part began less
             // than 24 h earlier. For example, a part from 06:00 absorbs intervals up to 05:59 the
             // next day. A stop in the NationId 500 country always joins.
-            if ((eventDate - lastContryTripPart.PartDate).TotalHours < 24 || (itemType == TripEventEnum.Finish && country?.NationId == 500))
+            if ((eventDate - lastContryTripPart.PartDate).TotalHours < 24 || (itemType == TripEventEnum.Finish && country?.NationId == NationalityCodesConverter.EuropeCountryCode))
             {
                 return GetRateForExistingTripPart(lastContryTripPart, eventDate);
             }

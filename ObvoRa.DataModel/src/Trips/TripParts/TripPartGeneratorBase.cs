@@ -6,6 +6,7 @@ using System.Collections.Generic;
  using ObvoRa.DataModel.Containers.Driver;
  using ObvoRa.DataModel.Containers.Dictionaries;
  using ObvoRa.DataModel.Containers.Trips;
+ using ObvoRa.DataModel.Converters.NationalCodes;
  using ObvoRa.DataModel.Extensions;
  using ObvoRa.DataModel.Factories;
  using ObvoRa.DataModel.Models.Drivers;
@@ -199,11 +200,11 @@ namespace ObvoRa.DataModel.Trips.TripParts
             // the later allowance starts. Time from the split point to the piece end moves to the
             // new rate. For example, a piece of 08:00 to 20:00 with a rate starting at 12:00 moves
             // 8 hours.
-            var rateFromEvent = countryForEvent.NationId == 500 ? _europeModeStartTime.ConvertToUniversalTime() : secondItemAllowance.DateFrom.Value.ConvertToUniversalTime();
+            var rateFromEvent = countryForEvent.NationId == NationalityCodesConverter.EuropeCountryCode ? _europeModeStartTime.ConvertToUniversalTime() : secondItemAllowance.DateFrom.Value.ConvertToUniversalTime();
 
             var durationAfterDateFrom = secondItemDate.Value - rateFromEvent;
             rateToSplit.DurationForRate -= durationAfterDateFrom;
-            var divideBy = countryForEvent.NationId == 500 ? _europeModeStartTime.ConvertToUniversalTime() : secondItemDate.Value;
+            var divideBy = countryForEvent.NationId == NationalityCodesConverter.EuropeCountryCode ? _europeModeStartTime.ConvertToUniversalTime() : secondItemDate.Value;
             var newPartRate = TryGetOrCreateNewPartRate(rateToSplit.TripPart, countryForEvent, secondItemAllowance, divideBy);
             newPartRate.DurationForRate += durationAfterDateFrom;
 
