@@ -1,5 +1,6 @@
 using ObvoRa.DataAccess.Entities;
 using ObvoRa.DataModel.Containers.Trips;
+using ObvoRa.DataModel.Converters.NationalCodes;
 
 namespace ObvoRa.DataModel.Trips
 {
@@ -17,7 +18,7 @@ namespace ObvoRa.DataModel.Trips
             // Cabotage, because a null NationId is not 40.
             if (item.DestinationCountry?.Id == item.TmsSecondCountry?.Id) //SAME COUNTRY
             {
-                if (item.DestinationCountry?.NationId != 40) // NATION POLAND CODE
+                if (item.DestinationCountry?.NationId != NationalityCodesConverter.PolandCountryCode) // NATION POLAND CODE
                 {
                     result = TmsRouteType.Cabotage;
                 }
@@ -31,14 +32,14 @@ namespace ObvoRa.DataModel.Trips
                 // Checks run in order and the first match wins; an event other than Loaded or
                 // Unloaded always falls through to CrossTrade.
                 if ((item.TripEvent == TripEventEnum.Loading) &&
-                    (item.DestinationCountry?.NationId == 40)) // NATION POLAND CODE
+                    (item.DestinationCountry?.NationId == NationalityCodesConverter.PolandCountryCode)) // NATION POLAND CODE
                 {
                     result = TmsRouteType.Export;
                 }
                 else
                 {
                     if ((item.TripEvent == TripEventEnum.Unloading) &&
-                        (item.DestinationCountry?.NationId == 40)) // NATION POLAND CODE
+                        (item.DestinationCountry?.NationId == NationalityCodesConverter.PolandCountryCode)) // NATION POLAND CODE
                     {
                         result = TmsRouteType.Import;
                     }
@@ -47,14 +48,14 @@ namespace ObvoRa.DataModel.Trips
                         // With the home country on the second side, loaded and unloaded swap
                         // meaning compared with the destination checks above.
                         if ((item.TripEvent == TripEventEnum.Loading) &&
-                            (item.TmsSecondCountry?.NationId == 40)) // NATION POLAND CODE
+                            (item.TmsSecondCountry?.NationId == NationalityCodesConverter.PolandCountryCode)) // NATION POLAND CODE
                         {
                             result = TmsRouteType.Import;
                         }
                         else
                         {
                             if ((item.TripEvent == TripEventEnum.Unloading) &&
-                                (item.TmsSecondCountry?.NationId == 40)) // NATION POLAND CODE
+                                (item.TmsSecondCountry?.NationId == NationalityCodesConverter.PolandCountryCode)) // NATION POLAND CODE
                             {
                                 result = TmsRouteType.Export;
                             }

@@ -3,6 +3,7 @@ using ObvoRa.DataModel.Containers.Driver;
 using ObvoRa.DataModel.Containers.DriverActivity;
 using ObvoRa.DataModel.Containers.Vehicle;
 using ObvoRa.DataModel.Converters.CardReading;
+using ObvoRa.DataModel.Converters.NationalCodes;
 using ObvoRa.DataModel.Interfaces;
 using ObvoRa.TALBEZOFileReader;
 using ObvoRa.TALBEZOFileReader.FileStructure.Files;
@@ -128,7 +129,7 @@ namespace ObvoRa.DataModel.Models.CardReading
                 Surname = driverCardDetails.CardHolderSurname,
                 Birthday = driverCardDetails.CardHolderBirthDate,
                 DriverCards = new ObservableCollection<DriverCardDetails> { driverCardDetails },
-                Pesel = identification.fileStructure.cardIssuingMemberState.NationCode == 40 // Pesel is important only if NC is poland (forbidden characters)
+                Pesel = identification.fileStructure.cardIssuingMemberState.NationCode == NationalityCodesConverter.PolandCountryCode // Pesel is important only if NC is poland (forbidden characters)
                     ? identification.fileStructure.cardNumber.ToString().Trim().Substring(1, 11)
                     : string.Empty,
                 DrivingLicenceNumber = drivingLicense

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using ObvoRa.DataAccess;
 using ObvoRa.DataModel.Containers.Driver;
+using ObvoRa.DataModel.Converters.NationalCodes;
 using ObvoRa.DataModel.Extensions;
 using ObvoRa.DataModel.Helpers;
 using ObvoRa.DataModel.Trips;
@@ -121,7 +122,7 @@ namespace ObvoRa.DataModel.Models.Trips
                     {
                         // Parts with NationId 40 are skipped both from the rows and from the sum;
                         // a part with a null Country is kept with an empty name.
-                        if (tp.Country?.NationId != 40)
+                        if (tp.Country?.NationId != NationalityCodesConverter.PolandCountryCode)
                         {
                             driversWithDietsForCsv.Add(new
                             {
@@ -193,7 +194,7 @@ namespace ObvoRa.DataModel.Models.Trips
                 {
                     foreach (var tp in trip.TripParts)
                     {
-                        if (tp.Country?.NationId != 40)
+                        if (tp.Country?.NationId != NationalityCodesConverter.PolandCountryCode)
                         {
                             resultData.Add(new List<string>()
                             {

@@ -6,6 +6,7 @@ using ObvoRa.DataModel.Containers.DriverActivity.Abstracts;
 using ObvoRa.DataModel.Containers.DriverActivity;
 using ObvoRa.DataModel.Containers.DriverActivity.WeeklyRest;
 using ObvoRa.DataModel.Containers.DriverActivity.Breaks;
+using ObvoRa.DataModel.Converters.NationalCodes;
 using ObvoRa.DataModel.ViolationsCharges;
 using ObvoRa.DataModel.Extensions;
 using ObvoRa.DataModel.ViolationAlgorithm.Algorithms.Interfaces;
@@ -200,7 +201,7 @@ namespace ObvoRa.DataModel.ViolationAlgorithm.Algorithms
             var selectedDriverPlace = driverPlaces[driverPlace];
 
             // The place must be recorded no earlier than the day's last driving.
-            if (selectedDriverPlace.StartTime < selectedDayActivity.TotalDrivingEndTime || selectedDriverPlace.NationCode != 40)
+            if (selectedDriverPlace.StartTime < selectedDayActivity.TotalDrivingEndTime || selectedDriverPlace.NationCode != NationalityCodesConverter.PolandCountryCode)
             {
                 return false;
             }
