@@ -9,6 +9,7 @@ using static ObvoRa.DataModel.Configurations.TripAccomodationCountrySourceConfig
 using ObvoRa.DataModel.Containers.Dictionaries;
 using ObvoRa.DataModel.Containers.DriverActivity;
 using ObvoRa.DataModel.Containers.DriverActivity.WeeklyRest;
+using ObvoRa.DataModel.Converters.NationalCodes;
 using ObvoRa.DataModel.Models.Drivers;
 using ObvoRa.DataModel.Models.Drivers.Interfaces;
 using ObvoRa.DataModel.Containers.Driver;
@@ -1075,9 +1076,9 @@ namespace ObvoRa.DataModel.Trips
         /// </summary>
         private int CorrectPlaceErrors(int countryCodeToCorrect)
         {
-            if (countryCodeToCorrect == 20)
+            if (countryCodeToCorrect == NationalityCodesConverter.FaroeIslandsCountryCode)
             {
-                return 17;
+                return NationalityCodesConverter.FranceCountryCode;
             }
 
             return countryCodeToCorrect;

@@ -4,6 +4,7 @@ using System.Linq;
 using ObvoRa.DataAccess;
 using ObvoRa.DataModel.Containers.Dictionaries;
 using ObvoRa.DataModel.Containers.Driver;
+using ObvoRa.DataModel.Converters.NationalCodes;
 using ObvoRa.DataModel.Storage;
 using ObvoRa.DataModel.ViolationAlgorithm.Extensions;
 
@@ -58,9 +59,9 @@ namespace ObvoRa.DataModel.Models.Drivers
         public Country GetCountryByNationCode(int nationCode)
         {
             // Nation code 20 is looked up as 17, so both codes resolve to the same country entry.
-            if (nationCode == 20)
+            if (nationCode == NationalityCodesConverter.FaroeIslandsCountryCode)
             {
-                nationCode = 17;
+                nationCode = NationalityCodesConverter.FranceCountryCode;
             }
 
             // Returns null when no country carries the nation code.
