@@ -1,6 +1,7 @@
 using ObvoRa.DataAccess;
 using ObvoRa.DataAccess.Entities;
 using ObvoRa.DataModel.Containers.Dictionaries;
+using ObvoRa.DataModel.Converters.NationalCodes;
 using ObvoRa.DataModel.Exceptions;
 using ObvoRa.DataModel.Extensions;
 using ObvoRa.DataModel.Timesheet.Configuration;
@@ -171,7 +172,7 @@ namespace ObvoRa.DataModel.Storage
                 var configurations = _unitOfWork.MinimalCountryRateConfigurations
                     .IncludeRelation(conf => conf.Country)
                     .IncludeRelation(conf => conf.Country.Currency)
-                    .GetAll().Where(x => x.Country.NationId == 17).ToList();//france nation id
+                    .GetAll().Where(x => x.Country.NationId == NationalityCodesConverter.FranceCountryCode).ToList();//france nation id
 
                 // Fails loudly when nothing is set up for the country, because the
                 // country-specific calculation cannot continue without rates.
@@ -211,7 +212,7 @@ namespace ObvoRa.DataModel.Storage
                 var configurations = _unitOfWork.MinimalCountryRateConfigurations
                     .IncludeRelation(conf => conf.Country)
                     .IncludeRelation(conf => conf.Country.Currency)
-                    .GetAll().Where(x => x.Country.NationId == 1).ToList();//Austria nation id
+                    .GetAll().Where(x => x.Country.NationId == NationalityCodesConverter.AustriaCountryCode).ToList();//Austria nation id
 
                 if (configurations.Count == 0)
                 {
@@ -245,7 +246,7 @@ namespace ObvoRa.DataModel.Storage
                 var configurations = _unitOfWork.MinimalCountryRateConfigurations
                     .IncludeRelation(conf => conf.Country)
                     .IncludeRelation(conf => conf.Country.Currency)
-                    .GetAll().Where(x => x.Country.NationId == 6).ToList();//Belgium nation id
+                    .GetAll().Where(x => x.Country.NationId == NationalityCodesConverter.BelgiumCountryCode).ToList();//Belgium nation id
 
                 if (configurations.Count == 0)
                 {
@@ -278,7 +279,7 @@ namespace ObvoRa.DataModel.Storage
                 var configurations = _unitOfWork.MinimalCountryRateConfigurations
                     .IncludeRelation(conf => conf.Country)
                     .IncludeRelation(conf => conf.Country.Currency)
-                    .GetAll().Where(x => x.Country.NationId == 14).ToList();//Denmark nation id
+                    .GetAll().Where(x => x.Country.NationId == NationalityCodesConverter.DenmarkCountryCode).ToList();//Denmark nation id
 
                 if (configurations.Count == 0)
                 {
@@ -311,7 +312,7 @@ namespace ObvoRa.DataModel.Storage
                 var configurations = _unitOfWork.MinimalCountryRateConfigurations
                     .IncludeRelation(conf => conf.Country)
                     .IncludeRelation(conf => conf.Country.Currency)
-                    .GetAll().Where(x => x.Country.NationId == 26).ToList();//Italy nation id
+                    .GetAll().Where(x => x.Country.NationId == NationalityCodesConverter.ItalyCountryCode).ToList();//Italy nation id
 
                 if (configurations.Count == 0)
                 {
@@ -339,7 +340,7 @@ namespace ObvoRa.DataModel.Storage
                 var configurations = _unitOfWork.MinimalCountryRateConfigurations
                     .IncludeRelation(conf => conf.Country)
                     .IncludeRelation(conf => conf.Country.Currency)
-                    .GetAll().Where(x => x.Country.NationId == 44).ToList();//Sweden nation id
+                    .GetAll().Where(x => x.Country.NationId == NationalityCodesConverter.SwedenCountryCode).ToList();//Sweden nation id
 
                 if (configurations.Count == 0)
                 {
@@ -368,7 +369,7 @@ namespace ObvoRa.DataModel.Storage
                 var configurations = _unitOfWork.MinimalCountryRateConfigurations
                     .IncludeRelation(conf => conf.Country)
                     .IncludeRelation(conf => conf.Country.Currency)
-                    .GetAll().Where(x => x.Country.NationId == 30).ToList();//Luxembourg nation id
+                    .GetAll().Where(x => x.Country.NationId == NationalityCodesConverter.LuxembourgCountryCode).ToList();//Luxembourg nation id
 
                 if (configurations.Count == 0)
                 {
@@ -396,7 +397,7 @@ namespace ObvoRa.DataModel.Storage
                 var configurations = _unitOfWork.MinimalCountryRateConfigurations
                     .IncludeRelation(conf => conf.Country)
                     .IncludeRelation(conf => conf.Country.Currency)
-                    .GetAll().Where(x => x.Country.NationId == 18).ToList();//Finland nation id
+                    .GetAll().Where(x => x.Country.NationId == NationalityCodesConverter.FinlandCountryCode).ToList();//Finland nation id
 
                 if (configurations.Count == 0)
                 {

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using ObvoRa.DataModel.Containers.Dictionaries;
+using ObvoRa.DataModel.Converters.NationalCodes;
 using ObvoRa.DataModel.Interfaces;
 using ObvoRa.DataModel.Storage;
 using ObvoRa.DataAccess;
@@ -53,14 +54,14 @@ namespace ObvoRa.DataModel.Trips
 			var countries = LoadCountries();
 			return new TripCountriesConfiguration
 			{
-				PriorityCountry1 = countries.FirstOrDefault(x => x.NationId == 40) ?? new Country(),
-				PriorityCountry2 = countries.FirstOrDefault(x => x.NationId == 13) ?? new Country(),
-				PriorityCountry3 = countries.FirstOrDefault(x => x.NationId == 17) ?? new Country(),
-				PriorityCountry4 = countries.FirstOrDefault(x => x.NationId == 1) ?? new Country(),
-				PriorityCountry5 = countries.FirstOrDefault(x => x.NationId == 6) ?? new Country(),
-				PriorityCountry6 = countries.FirstOrDefault(x => x.NationId == 12) ?? new Country(),
-				PriorityCountry7 = countries.FirstOrDefault(x => x.NationId == 49) ?? new Country(),
-				PriorityCountry8 = countries.FirstOrDefault(x => x.NationId == 43) ?? new Country()
+				PriorityCountry1 = countries.FirstOrDefault(x => x.NationId == NationalityCodesConverter.PolandCountryCode) ?? new Country(),
+				PriorityCountry2 = countries.FirstOrDefault(x => x.NationId == NationalityCodesConverter.GermanyCountryCode) ?? new Country(),
+				PriorityCountry3 = countries.FirstOrDefault(x => x.NationId == NationalityCodesConverter.FranceCountryCode) ?? new Country(),
+				PriorityCountry4 = countries.FirstOrDefault(x => x.NationId == NationalityCodesConverter.AustriaCountryCode) ?? new Country(),
+				PriorityCountry5 = countries.FirstOrDefault(x => x.NationId == NationalityCodesConverter.BelgiumCountryCode) ?? new Country(),
+				PriorityCountry6 = countries.FirstOrDefault(x => x.NationId == NationalityCodesConverter.CzechRepublicCountryCode) ?? new Country(),
+				PriorityCountry7 = countries.FirstOrDefault(x => x.NationId == NationalityCodesConverter.UkraineCountryCode) ?? new Country(),
+				PriorityCountry8 = countries.FirstOrDefault(x => x.NationId == NationalityCodesConverter.RussiaCountryCode) ?? new Country()
 			};
 		}
 
