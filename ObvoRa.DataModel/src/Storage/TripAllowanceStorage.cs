@@ -77,10 +77,10 @@ namespace ObvoRa.DataModel.Storage
 
                 // The European default entry is tied to the country with NationId 500. If no such
                 // country exists, the defaults come back without it.
-                var polandCountry = countriesDictionary.Values.FirstOrDefault(x => x.NationId == NationalityCodesConverter.EuropeCountryCode);
-                if (polandCountry != null)
+                var europeCountry = countriesDictionary.Values.FirstOrDefault(x => x.NationId == NationalityCodesConverter.EuropeCountryCode);
+                if (europeCountry != null)
                 {
-                    defaultAllways.Add(TripsAllowanceConfiguration.GetEuropeDefultAllowances(polandCountry.CountryDictionaryEntityId));
+                    defaultAllways.Add(TripsAllowanceConfiguration.GetEuropeDefultAllowances(europeCountry.CountryDictionaryEntityId));
                 }
 
                 // The default entities carry only foreign-key ids. Each relation is linked only

@@ -28,19 +28,19 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
         {
             CopyForeignWorkTimeForTimesheetPart(timesheetPart);
 
-            // Code 17 is the only country checked against the amplitude rule below.
-            var polandCountry = _countriesDictionary.GetCountryByCode(NationalityCodesConverter.FranceCountryCode);
+            // France is the only country checked against the amplitude rule below.
+            var franceCountry = _countriesDictionary.GetCountryByCode(NationalityCodesConverter.FranceCountryCode);
 
             ForeignCountryContainerTimesheetEvent foreignWorkTimeEvent = timesheetPart.GetEvent<ForeignCountryContainerTimesheetEvent>();
 
-            if (polandCountry == null || !foreignWorkTimeEvent.ExistsItemForCountry(polandCountry)) return;
-            ForeignCountryWorkTimeTimesheetEvent polandEvent = foreignWorkTimeEvent.GetItemForCountry(polandCountry);
+            if (franceCountry == null || !foreignWorkTimeEvent.ExistsItemForCountry(franceCountry)) return;
+            ForeignCountryWorkTimeTimesheetEvent franceEvent = foreignWorkTimeEvent.GetItemForCountry(franceCountry);
 
             // Aggregate without a seed throws on an empty set of cells, so the event must hold at
             // least one day.
-            TimeSpan calculatedWorkTimeTotal = polandEvent.TimesheetDateToValue.Values
+            TimeSpan calculatedWorkTimeTotal = franceEvent.TimesheetDateToValue.Values
                 .Select(x => x.CellValue.Value).Aggregate((sum, value) => sum + value);
-            TimeSpan amplitudeWorkTimeTotal = polandEvent.AmplitudeEvent.TimesheetDateToValue.Values
+            TimeSpan amplitudeWorkTimeTotal = franceEvent.AmplitudeEvent.TimesheetDateToValue.Values
                 .Select(x => x.CellValue.Value).Aggregate((sum, value) => sum + value);
 
             if (calculatedWorkTimeTotal < amplitudeWorkTimeTotal)
@@ -52,7 +52,7 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
                 {
                     if (amplitudeWorkTimeTotal.Ticks * 0.75 >= (amplitudeWorkTimeTotal - new TimeSpan(63, 0, 0)).Ticks)
                     {
-                        SetWorkTimeAsAmplitudePart(polandEvent);
+                        SetWorkTimeAsAmplitudePart(franceEvent);
                         return;
                     }
                 }
@@ -60,7 +60,7 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
                 {
                     if (amplitudeWorkTimeTotal.Ticks * 0.75 < (amplitudeWorkTimeTotal - new TimeSpan(63, 0, 0)).Ticks)
                     {
-                        SetWorkTimeAsReducedAmplitude(polandEvent);
+                        SetWorkTimeAsReducedAmplitude(franceEvent);
                     }
                 }
             }

@@ -44,13 +44,13 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
         /// </summary>
         protected override void SetDefaultValue(TimesheetExtendedDaySettings dayData, TimesheetPartModel timesheetPart)
         {
-            var polandCountry = _countriesDictionary.GetCountryByCode(NationalityCodesConverter.FranceCountryCode);
-            if (polandCountry == null)
+            var franceCountry = _countriesDictionary.GetCountryByCode(NationalityCodesConverter.FranceCountryCode);
+            if (franceCountry == null)
             {
                 return;
             }
 
-            var foreignCountryEvent = timesheetPart.GetEvent<ForeignCountryContainerTimesheetEvent>().GetItemForCountry(polandCountry);
+            var foreignCountryEvent = timesheetPart.GetEvent<ForeignCountryContainerTimesheetEvent>().GetItemForCountry(franceCountry);
             if (foreignCountryEvent == null)
             {
                 return;
