@@ -349,6 +349,27 @@ namespace ObvoRa.Tests.Timesheet
         }
 
         [Fact]
+        public void AMonthOfLeaveReducesTheContractMonthRateToZero()
+        {
+            // The month rate is cut by the contract's leave share, not by hourly leave deductions.
+            var contract = Contract();
+            contract.ReduceContractDataForLeave = true;
+            contract.ReduceMonthRate = true;
+            var driver = StoreDriver(contract);
+            var configuration = _creator.Create<TimesheetDriverConfigurationModel>().Configuration;
+            configuration.ReduceBasePaymentOnLeaves = false;
+            var timesheet = new TimesheetLoader(_factory, _creator, driver, _creator.Create<TimesheetSettlementPeriodConfigurationModel>().SettlementPeriodConfiguration).Load(March);
+            var activities = _container.Resolve<IActivitiesLoader>().LoadActivities(driver, March, March.AddMonths(1));
+            var generator = Generator(driver);
+            Assert.Contains("no key", Record.Exception(() => generator.PrepareTimesheetData(timesheet, activities, configuration)).Message);
+            foreach (var day in timesheet.ActiveTimesheetPart.TimesheetPartDays.Where(x => x.IsWorkingDay))
+                day.DayType = DriverDayType.U;
+            Assert.Contains("no key", Record.Exception(() => generator.CalculateAmounts(timesheet, activities, configuration)).Message);
+
+            Assert.Equal(0m, timesheet.ActiveTimesheetPart.PartAmounts.Single().PeriodRate.PeriodRate);
+        }
+
+        [Fact]
         public void HolidayOnSaturdayGivesAWorkingDayOffAndCutsTheNorm()
         {
             // November 2023: 1 November (Wednesday) and 11 November (Saturday) are holidays; the norm is 160 h.

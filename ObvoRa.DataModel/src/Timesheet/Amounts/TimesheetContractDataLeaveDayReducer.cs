@@ -64,8 +64,8 @@ namespace ObvoRa.DataModel.Timesheet.Amounts
 
         private decimal ReduceAmountRate(decimal toReduce, decimal? reductionRate)
         {
-            // A rate of 1 leaves the amount unchanged instead of reducing it to zero.
-            if ((!reductionRate.HasValue) || (reductionRate == 1))
+            // No rate leaves the amount unchanged; a rate of 1 reduces it to zero.
+            if (!reductionRate.HasValue)
             {
                 return toReduce;
             }
