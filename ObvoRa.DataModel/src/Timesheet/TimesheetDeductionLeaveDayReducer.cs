@@ -43,8 +43,8 @@ namespace ObvoRa.DataModel.Timesheet
 
         private decimal ReduceAmountRate(decimal toReduce, decimal? reductionRate)
         {
-            // A factor of exactly 1 also returns the deduction unchanged, not zero.
-            if (reductionRate == null || reductionRate == 1.0m)
+            // A factor of exactly 1 reduces the deduction to zero.
+            if (reductionRate == null)
                 return toReduce;
 
             // Example: 100.00 with factor 0.25 gives 100.00 - 25.00 = 75.00; anything under 0.01
