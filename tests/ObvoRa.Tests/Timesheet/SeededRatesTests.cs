@@ -54,6 +54,8 @@ namespace ObvoRa.Tests.Timesheet
             Assert.Equal(173.65m, denmark.GetValueForDate(new DateTime(2024, 1, 1), DriverContractEntity.DenmarkDriverQualificationsType.TouristTransport).RateValue);
             Assert.Equal(9.42m, austria.GetValueForDate(new DateTime(2018, 6, 1), DriverContractEntity.AustriaDriverQualificationsType.ProfessionalDriverVehiclesAbove3Comma5Abov3Axis, 0).RateValue);
             Assert.Equal(9.15m, austria.GetValueForDate(new DateTime(2018, 6, 1), DriverContractEntity.AustriaDriverQualificationsType.ProfessionalDriverVehiclesAbove3Comma5Below3Axis, 0).RateValue);
+            // February 2021 raised Finland's group 39 with 8-12 years of work from 14.36 to 14.69.
+            Assert.Equal(14.69m, Load(s => s.LoadFinlandRatesConfiguration()).GetValueForDate(new DateTime(2021, 3, 1), DriverContractEntity.FinlandDriverQualificationsType.RegularDriver, 10).RateValue);
         }
 
         [Fact]
