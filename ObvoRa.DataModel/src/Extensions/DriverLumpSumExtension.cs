@@ -35,8 +35,7 @@ namespace ObvoRa.DataModel.Extensions
         }
 
         /// <summary>
-        /// The snapshot reuses the live id; TimeValue is not copied, so time lump sums lose their
-        /// value in a snapshot.
+        /// The snapshot reuses the live id and copies both the amount and the time value.
         /// </summary>
         public static DriverLumpSumRateSnapshotEntity ConvertToSnapshotEntity(this DriverLumpSumRateEntity lumpSumRateObject)
         {
@@ -44,6 +43,7 @@ namespace ObvoRa.DataModel.Extensions
             {
                 DriverLumpSumRateSnapshotEntityId = lumpSumRateObject.DriverLumpSumRateEntityId,
                 AmountValue = lumpSumRateObject.AmountValue,
+                TimeValue = lumpSumRateObject.TimeValue,
                 Type = lumpSumRateObject.Type
             };
         }
@@ -54,6 +54,7 @@ namespace ObvoRa.DataModel.Extensions
             {
                 DriverLumpSumRateEntityId = lumpSumRateObject.DriverLumpSumRateSnapshotEntityId,
                 AmountValue = lumpSumRateObject.AmountValue,
+                TimeValue = lumpSumRateObject.TimeValue,
                 Type = lumpSumRateObject.Type
             };
         }

@@ -281,6 +281,18 @@ namespace ObvoRa.Tests.Timesheet
         }
 
         [Fact]
+        public void TheContractSnapshotOfTheAmountsKeepsTheTimeLumpSums()
+        {
+            var snapshot = new DriverContractSnapshot { LumpSumRates = new DriverLumpSumRates() };
+            snapshot.LumpSumRates.DutyFiftyPercentRate.Value = TimeSpan.FromHours(10);
+            snapshot.LumpSumRates.NightRate.Value = 50m;
+
+            var stored = ObvoRa.DataModel.Extensions.TimesheetAmountsExtension.ConvertToEntity(snapshot, new TimesheetAmountsEntity());
+            var restored = ObvoRa.DataModel.Extensions.TimesheetAmountsExtension.ConvertToModel(stored).LumpSumRates;
+            Assert.Equal(((TimeSpan?)TimeSpan.FromHours(10), (decimal?)50m), (restored.DutyFiftyPercentRate.Value, restored.NightRate.Value));
+        }
+
+        [Fact]
         public void HourSettlementPaysTheContractRateForEachPlannedHour()
         {
             // March 2024 (168 h) at 30 zł an hour: no month pay, and the basis is 168 h x 30.
