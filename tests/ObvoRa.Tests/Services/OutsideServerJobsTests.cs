@@ -161,6 +161,20 @@ namespace ObvoRa.Tests.Services
         }
 
         [Fact]
+        public void TheImiAlertReadsTheDriversImiDeclaration()
+        {
+            using (var unitOfWork = _databases.Open())
+            {
+                foreach (var type in new[] { ForeignWorkDeclarationType.Imi, ForeignWorkDeclarationType.Germany })
+                    unitOfWork.ForeignWorkDeclarations.Add(new ForeignWorkDeclarationEntity { DriverEntityId = _databases.Driver.DriverEntityId, DeclarationType = type,
+                        DateFrom = new DateTime(2025, 1, 1), DateTo = new DateTime(type == ForeignWorkDeclarationType.Imi ? 2025 : 2027, 6, 30) });
+                unitOfWork.Commit();
+            }
+            var declaration = new ObvoRa.DataModel.Models.Alerts.DriverImiDeclarationAlertCreator(_unitOfWorkFactory).GetDriverDeclaration(Driver());
+            Assert.Equal((ForeignWorkDeclarationType.Imi, new DateTime(2025, 6, 30)), (declaration.DeclarationType, declaration.DateTo));
+        }
+
+        [Fact]
         public void TheVersionCheckReadsTheFeed()
         {
             var versions = Path.Combine(_folder, "versions.txt");

@@ -32,7 +32,7 @@ namespace ObvoRa.DataModel.Models.Alerts
         public DriverImiDeclarationAlertCreator(IUnitOfWorkFactory unitOfWorkFactory)
         {
             _unitOfWorkFactory = unitOfWorkFactory;
-            // Maps driver id to that driver's last Germany declaration.
+            // Maps driver id to that driver's last IMI declaration.
             _lastDeclarationForDriver = GetLastDeclarationForDrivers();
         }
 
@@ -97,7 +97,7 @@ namespace ObvoRa.DataModel.Models.Alerts
             using(IUnitOfWork unitOfWork = _unitOfWorkFactory.GetConnectionForCurrentThread(true))
             {
                 var foreignWorkDeclarationStorage = new ForeignWorkDeclarationStorage(unitOfWork);
-                return foreignWorkDeclarationStorage.GetLastDeclarationForDrivers(ForeignWorkDeclarationType.Germany);
+                return foreignWorkDeclarationStorage.GetLastDeclarationForDrivers(ForeignWorkDeclarationType.Imi);
             }
         }
 

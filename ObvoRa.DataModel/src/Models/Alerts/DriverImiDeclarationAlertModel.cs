@@ -10,7 +10,7 @@ using ObvoRa.DataModel.Factories;
 namespace ObvoRa.DataModel.Models.Alerts
 {
     /// <summary>
-    /// Alert model for expiring Germany foreign-work declarations, using the shared
+    /// Alert model for expiring IMI foreign-work declarations, using the shared
     /// declaration-expiry remind configuration.
     /// </summary>
     public class DriverImiDeclarationAlertModel : DriverCardAlertModel<RemindTimeDriverDeclarationExpireAlertConfiguration>
