@@ -16,8 +16,8 @@ namespace ObvoRa.DataModel.Trips.TripItems
     {
         public TripItemsVerifierResult VerifyTripItems(IList<TripItem> tripItems)
         {
-            // Positions in the result refer to the filtered list, which begins at the first Start,
-            // not to the original list.
+            // The checks run on the filtered list, which begins at the first Start, but positions in
+            // the result are the items' indexes in the given list.
             var items = FilterItems(tripItems.ToList());
 
             TripItem prevoiusTripItem = null;
@@ -35,7 +35,7 @@ namespace ObvoRa.DataModel.Trips.TripItems
                 {
                     // A bad item does not become the previous item, so the next item is compared
                     // with the last good one.
-                    wrongPosition.Add(counter, false);
+                    wrongPosition.Add(tripItems.IndexOf(currentTripItem), false);
                     result = false; counter++;
                     continue;
                 }
@@ -43,7 +43,7 @@ namespace ObvoRa.DataModel.Trips.TripItems
                 // Exclusion state carries only from the last good item. A Continuation is valid
                 // only right after an Exclusion.
                 isExclusion = IsExclusion(currentTripItem);
-                wrongPosition.Add(counter, true);
+                wrongPosition.Add(tripItems.IndexOf(currentTripItem), true);
                 counter++;
                 prevoiusTripItem = currentTripItem;
             }
@@ -52,12 +52,15 @@ namespace ObvoRa.DataModel.Trips.TripItems
 
         public TripItemsVerifierResult VerifyTrip(Trip trip)
         {
-            return VerifyTripItems(
-                trip.TripItems
+            var sortedItems = trip.TripItems
                     .OrderBy(x => x.EventDate)
                     .ThenBy(x => x.EventTypeOrder)
-                    .ToList()
-                );
+                    .ToList();
+            var result = VerifyTripItems(sortedItems);
+            // Positions in the sorted list are turned back into indexes in the trip's own list,
+            // which MarkWrongItems marks.
+            result.WrongPosition = result.WrongPosition.ToDictionary(x => trip.TripItems.IndexOf(sortedItems[x.Key]), x => x.Value);
+            return result;
         }
 
         public bool IsValidTrip(Trip trip, ITripAllowanceLoader allowanceLoader)
