@@ -219,6 +219,30 @@ namespace ObvoRa.Tests.Timesheet
         }
 
         [Fact]
+        public void MinimalBreaksLeaveEachRestPieceOnceWhenTheLimitRunsOut()
+        {
+            // Monday 4 March: 6 h of work, a 1.5 h rest, 4.25 h of work; only the minimal break is mapped, to work.
+            var driver = StoreDriver(Contract(), (ActivityTypes.Rest, 0, 77), (ActivityTypes.Work, 77, 83), (ActivityTypes.Rest, 83, 84.5), (ActivityTypes.Work, 84.5, 88.75), (ActivityTypes.Rest, 88.75, 24 * 31));
+            var configuration = _creator.Create<TimesheetDriverConfigurationModel>().Configuration;
+            configuration.MapOnlyMinimalBreaks = true;
+            configuration.BreaksMapping = BreaksMappingDestination.Work;
+            var timesheet = new TimesheetLoader(_factory, _creator, driver, _creator.Create<TimesheetSettlementPeriodConfigurationModel>().SettlementPeriodConfiguration).Load(March);
+            var activities = _container.Resolve<IActivitiesLoader>().LoadActivities(driver, March.AddDays(-7), March.AddMonths(1).AddDays(7));
+            Assert.Contains("no key", Record.Exception(() => Generator(driver).PrepareTimesheetData(timesheet, activities, configuration)).Message);
+
+            // Two breaks recorded in the rest: the first uses up the minimal break, the second stays in the day unsettled, once.
+            var monday = timesheet.ActiveTimesheetPart.TimesheetPartDays[3];
+            monday.DayActivitiesWithoutRests = new List<TimesheetCalculatorDriverActivity> { new TimesheetCalculatorDriverActivity(ActivityTypes.Rest, March.AddHours(83), March.AddHours(84.5)) };
+            monday.DayBreaksEvents = new List<TimesheetCalculatorBreak>
+            {
+                new TimesheetCalculatorBreak { StartTime = March.AddHours(83), EndTime = March.AddHours(83.75) },
+                new TimesheetCalculatorBreak { StartTime = March.AddHours(84), EndTime = March.AddHours(84.5) }
+            };
+            new ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions.TimesheetBreaksCalculator(new DriverContractReaderModel(_factory, driver), _creator).Process(timesheet, configuration, activities);
+            Assert.Equal(TimeSpan.FromHours(1.5), monday.DayActivitiesWithoutRests.Aggregate(TimeSpan.Zero, (t, a) => t + a.Duration));
+        }
+
+        [Fact]
         public void OvertimeAtRequestIsDeductedAtHalfTheHourRateAndAmountsKeepTheirUnits()
         {
             // Monday 4 March: 14 h of driving and work, 2 h over the plan, returned as 3 h free on Tuesday, which is made an Xw day.

@@ -167,11 +167,10 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
             }
             foreach (TimesheetCalculatorDriverActivity breakActivity in breakActivities)
             {
-                // Once the limit is used up, break pieces are not settled; the piece is added to
-                // the day again as it stands.
+                // Once the limit is used up, break pieces are not settled; the piece stays in the
+                // day as added above.
                 if (breakLimitForDay <= TimeSpan.Zero)
                 {
-                    day.AddDayActivity(breakActivity);
                     continue;
                 }
 
