@@ -219,6 +219,25 @@ namespace ObvoRa.Tests.Timesheet
         }
 
         [Fact]
+        public void ADayTypeTheUserSetSurvivesARecalculation()
+        {
+            // Monday 4 March 8 h of work; the user makes Tuesday, a working day without work, a day off.
+            var driver = StoreDriver(Contract(), (ActivityTypes.Rest, 0, 77), (ActivityTypes.Work, 77, 85), (ActivityTypes.Rest, 85, 24 * 31));
+            var configuration = _creator.Create<TimesheetDriverConfigurationModel>().Configuration;
+            var timesheet = new TimesheetLoader(_factory, _creator, driver, _creator.Create<TimesheetSettlementPeriodConfigurationModel>().SettlementPeriodConfiguration).Load(March);
+            var activities = _container.Resolve<IActivitiesLoader>().LoadActivities(driver, March.AddDays(-7), March.AddMonths(1).AddDays(7));
+            var generator = Generator(driver);
+            Assert.Contains("no key", Record.Exception(() => generator.PrepareTimesheetData(timesheet, activities, configuration)).Message);
+            var tuesday = timesheet.ActiveTimesheetPart.TimesheetPartDays[4];
+            tuesday.DayType = DriverDayType.W;
+            tuesday.TypeModificationSource = TimesheetDayChange.ByUser;
+
+            Assert.Contains("no key", Record.Exception(() => generator.PrepareTimesheetData(timesheet, activities, configuration)).Message);
+            tuesday = timesheet.ActiveTimesheetPart.TimesheetPartDays[4];
+            Assert.Equal((DriverDayType.W, TimesheetDayChange.ByUser), (tuesday.DayType, tuesday.TypeModificationSource));
+        }
+
+        [Fact]
         public void MinimalBreaksLeaveEachRestPieceOnceWhenTheLimitRunsOut()
         {
             // Monday 4 March: 6 h of work, a 1.5 h rest, 4.25 h of work; only the minimal break is mapped, to work.

@@ -251,10 +251,10 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions
                 if (existingDaysSettings.ContainsKey(newDayType.DayDate))
                 {
                     //Пользователь не изменял данные дни вручную, или день был изменен в расписании, но пользователь выбрал перезить дни
-                    if (existingDaysSettings[newDayType.DayDate].DayType == DriverDayType.None ||
+                    if (!(existingDaysSettings[newDayType.DayDate].DayType == DriverDayType.None ||
                         existingDaysSettings[newDayType.DayDate].TypeModificationSource == TimesheetDayChange.FromCalendar ||
                         existingDaysSettings[newDayType.DayDate].TypeModificationSource == TimesheetDayChange.WholeMonthChanged
-                    )
+                    ))
                     {
                         newDayType.DayType = existingDaysSettings[newDayType.DayDate].DayType;
                         newDayType.PreferedReturningDayDate = existingDaysSettings[newDayType.DayDate].PreferedReturningDayDate;
