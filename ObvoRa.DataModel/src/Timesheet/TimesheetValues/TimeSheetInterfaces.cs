@@ -144,7 +144,9 @@ namespace ObvoRa.DataModel.Timesheet.TimesheetValues
 
                 if (!DateTime.TryParse(value as string, out returnValue))
                     return DateTime.MinValue;
-                return returnValue;
+                // Convert shows local time, so the parsed time is converted back to UTC. The date is
+                // today's: the stored value is not passed to this method.
+                return returnValue.ConvertToUniversalTime();
             }
 
             return value;
