@@ -52,6 +52,20 @@ namespace ObvoRa.Tests.CardFiles
             Record(0xC101, 2, EcCertificate((ECPrivateKeyParameters)EcCa.Private, EcCard.Public)),
             Record(0xC108, 2, EcCertificate((ECPrivateKeyParameters)EcCa.Private, EcCa.Public)));
 
+        /// <summary>Second generation record array: record type, size of one record, count, records.</summary>
+        public static byte[] RecordArray(int type, params byte[][] records) => Concat(new[] { (byte)type,
+            (byte)(records.Length > 0 ? records[0].Length >> 8 : 0), (byte)(records.Length > 0 ? records[0].Length : 0), (byte)0, (byte)records.Length }, Concat(records));
+
+        /// <summary>Member state (empty) and VU certificate arrays of a second generation VU overview.</summary>
+        public static byte[] SecondGenVuCertificates() => Concat(RecordArray(0x04), RecordArray(0x0F, EcCertificate((ECPrivateKeyParameters)EcCa.Private, EcCard.Public)));
+
+        /// <summary>Second generation VU block (76 TREP): the given leading bytes, empty arrays of the given types and the signature array, with the VU's signature over the arrays or with none.</summary>
+        public static byte[] SecondGenVuBlock(int trep, byte[] leading, bool signed, params int[] types)
+        {
+            var arrays = Concat(types.Select(t => RecordArray(t)).ToArray());
+            return Concat(new byte[] { 0x76, (byte)trep }, leading, arrays, signed ? RecordArray(0x08, EcSign((ECPrivateKeyParameters)EcCard.Private, arrays)) : RecordArray(0x08));
+        }
+
         /// <summary>CardIdentification + DriverCardHolderIdentification (143 bytes).</summary>
         public static byte[] Identification(string cardNumber, string surname) => Concat(new byte[] { 0x28 },
             Ascii(cardNumber, 16), new byte[36], new byte[12], new byte[] { 1 }, Ascii(surname, 35), new byte[36], new byte[6]);

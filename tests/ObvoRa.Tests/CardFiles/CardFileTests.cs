@@ -105,5 +105,17 @@ namespace ObvoRa.Tests.CardFiles
             Assert.Equal("WX12345", overview.fileStructure.VehicleRegistrationIdentification.vehicleRegistrationNumber.Decoded);
             Assert.True(Assert.Single(signed.VerifyReport.SignatureInfos).SignatureCorrect);
         }
+
+        [Fact]
+        public void SecondGenSecondVerVehicleUnitFile_AnUnsignedDayAfterASignedOneIsInvalid()
+        {
+            byte[] Day(bool signed) => SecondGenVuBlock(0x32, new byte[0], signed, 0x06, 0x05, 0x0D, 0x01, 0x1C, 0x16, 0x09, 0x22, 0x23);
+            var overview = SecondGenVuBlock(0x31, SecondGenVuCertificates(), true, 0x0A, 0x24, 0x03, 0x13, 0x02, 0x14, 0x10, 0x11);
+
+            var report = new VehicleCardSignatureValidator(100).CreateVehicleCardSigned(Read<VehicleCard>(Concat(overview, Day(true), Day(false)))).VerifyReport;
+
+            Assert.Equal(new[] { true, true, false }, report.SignatureInfos.Select(s => s.SignatureCorrect));
+            Assert.IsType<DataActivitiesSecondGenSecondVer>(Assert.Single(report.InvalidSignatureElementaryFiles));
+        }
     }
 }

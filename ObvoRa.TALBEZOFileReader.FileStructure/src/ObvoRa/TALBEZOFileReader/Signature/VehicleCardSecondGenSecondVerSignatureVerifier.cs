@@ -43,8 +43,8 @@ namespace ObvoRa.TALBEZOFileReader.Signature {
         return;
       }
 
-      var result = false;
       foreach (var file in _vehicleCard.GetAllByType(typeof(TFile))) {
+        var result = false;
         var vuFile = file as TFile;
         if ((vuFile?.fileStructure?.Signature != null) && (vuFile?.fileStructure?.Signature.NoOfRecords > 0)) {
           var signature = vuFile.fileStructure.Signature.Records[0];
