@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using ObvoRa.DataModel.Extensions;
 using ObvoRa.DataModel.Models.CardReading;
 using ObvoRa.TALBEZOFileReader;
 using ObvoRa.TALBEZOFileReader.Cards;
@@ -67,6 +68,19 @@ namespace ObvoRa.Tests.CardFiles
             Assert.Equal("P0000099999999 0", ((Identification_SecondGen)card[typeof(Identification_SecondGen)]).fileStructure.cardNumber.ToString());
             Assert.Equal(2, report.SignatureInfos.Count(s => s.SignatureCorrect));
             Assert.Empty(report.InvalidSignatureElementaryFiles);
+        }
+
+        [Fact]
+        public void SecondGenPlacesAndCardActivities_ReadTwice_HaveEqualContent()
+        {
+            var file = CardFileLoadTests.DriverCardFile("P0000012345678 0", "KOWALSKI", true);
+
+            var first = new DriverFromCardParser().GetData(Read<DriverCard>(file));
+            var second = new DriverFromCardParser().GetData(Read<DriverCard>(file));
+
+            Assert.Contains(first.DriverPlaces, p => p.GnssPlace != null);
+            Assert.True(first.DriverPlaces.AreEqual(second.DriverPlaces));
+            Assert.True(first.DriverCardActivities.AreEqual(second.DriverCardActivities));
         }
 
         [Fact]

@@ -32,7 +32,7 @@ namespace ObvoRa.DataModel.Containers.Driver
         public bool ContentEquals(DriverGnssPlaceRecord other)
         {
             // A null GnssPlace on this side skips the place comparison instead of failing.
-            if (!Equals(other) || GnssPlaceRecordId != other.GnssPlaceRecordId || DriverCardId != other.DriverCardId || DriverCardNumber != other.DriverCardNumber
+            if (!Equals(other) || GnssPlaceRecordId != other.GnssPlaceRecordId || DriverCardId != other.DriverCardId || !Equals(DriverCardNumber, other.DriverCardNumber)
                 || GnssPlace?.Equals(other.GnssPlace) == false || OdometerValue != other.OdometerValue)
             {
                 return false;

@@ -101,7 +101,7 @@ namespace ObvoRa.DataModel.Containers.Driver
 
             if (DriverCardId != other.DriverCardId) return false;
 
-            if (DriverCardNumber != other.DriverCardNumber) return false;
+            if (!Equals(DriverCardNumber, other.DriverCardNumber)) return false;
 
             if (NationCode != other.NationCode) return false;
 

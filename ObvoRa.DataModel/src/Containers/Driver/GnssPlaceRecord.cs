@@ -32,6 +32,24 @@ namespace ObvoRa.DataModel.Containers.Driver
 		}
 
 		/// <summary>
+		/// Records with the same coordinates and timestamp are equal.
+		/// </summary>
+		public override bool Equals(object obj)
+		{
+			return obj is GnssPlaceRecord other && Latitude == other.Latitude && Longitude == other.Longitude && TimeStamp == other.TimeStamp;
+		}
+
+		public override int GetHashCode()
+		{
+			unchecked
+			{
+				var hashCode = Latitude.GetHashCode();
+				hashCode = (hashCode * 397) ^ Longitude.GetHashCode();
+				return (hashCode * 397) ^ TimeStamp.GetHashCode();
+			}
+		}
+
+		/// <summary>
 		/// Decodes a packed value made of degrees, then two digits of minutes, then one digit of
 		/// tenths of a minute. For example, 51234 gives 51 + 23/60 + 24/3600, which is about 51.39.
 		/// A negative input keeps its sign in every part.

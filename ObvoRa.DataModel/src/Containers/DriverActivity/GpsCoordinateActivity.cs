@@ -46,7 +46,7 @@ namespace ObvoRa.DataModel.Containers.DriverActivity
 			if (!Equals(other))
 				return false;
 
-			if (DriverCardNumber != other.DriverCardNumber)
+			if (!Equals(DriverCardNumber, other.DriverCardNumber))
 				return false;
 
 			if (DriverCardId != other.DriverCardId)
