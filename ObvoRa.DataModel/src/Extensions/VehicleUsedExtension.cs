@@ -20,12 +20,14 @@ namespace ObvoRa.DataModel.Extensions
         public static VehiclesUsedEntity ConvertToEntity(this VehiclesUsed vehicleUsed)
         {
             // A vehicle id of zero or below is stored as null, so a use with no known vehicle does
-            // not point at a nonexistent row.
+            // not point at a nonexistent row. Chart times kept in local time were moved to UTC when
+            // loaded, so they go back to local time here.
+            var local = vehicleUsed.Source == VehiclesUsedSource.TachographChartInLocal;
             return new VehiclesUsedEntity
                        {
                            VehiclesUsedEntityId = vehicleUsed.VehicleUsedId,
-                           StartTime = vehicleUsed.StartTime,
-                           EndTime = vehicleUsed.EndTime,
+                           StartTime = local ? vehicleUsed.StartTime.ConvertToLocalTime() : vehicleUsed.StartTime,
+                           EndTime = local ? vehicleUsed.EndTime.ConvertToLocalTime() : vehicleUsed.EndTime,
                            OdometerBegin = vehicleUsed.OdometerBegin,
                            OdometerEnd = vehicleUsed.OdometerEnd,
                            RegistrationNationCode = vehicleUsed.RegistrationNationCode,

@@ -94,6 +94,37 @@ namespace ObvoRa.Tests.ChartImport
         }
 
         [Fact]
+        public void VehicleUseStoredInLocalTime_KeepsItsTimesWhenTheChartIsSavedAgain()
+        {
+            var card = new DriverCardDetails { CardNumber = new DriverCardNumber("W" + (DateTime.Now.Ticks % 1000000000000000).ToString("D15"), 40), CardValidTo = Day.AddYears(3), CardHolderSurname = "Lokalny", CardHolderFirstNames = "Jan" };
+            var driver = new Driver { DriverId = 0, Name = "Jan", Surname = "Lokalny", DriverCards = new ObservableCollection<DriverCardDetails> { card } };
+            var chart = new LoadedTachoChartInfo { FileName = "local.jpg", Driver = driver, ReadStatus = ReadChartStatus.Completed, ChartImage = new Bitmap(1, 1),
+                ProcessedActivities = new List<DriverActivity> { new DriverActivity { Type = DriverActivity.ActivityTypes.Driving, StartTime = Day.AddHours(8), EndTime = Day.AddHours(10) } } };
+            long chartId;
+            using (var unitOfWork = _factory.GetConnectionForCurrentThread(true))
+            {
+                new DriverStorage(unitOfWork).Add(driver);
+                unitOfWork.Commit();
+                chartId = new DriverTachographChartStorage(unitOfWork, _modelCreator, new CountriesDictionary(_factory)).SaveNewTachographChart(chart);
+                chart.ProcessedActivities.ForEach(a => a.DriverTachographChartId = chartId);
+                new TachographChartActivityStorage(unitOfWork, driver).AddRange(chart.ProcessedActivities);
+                unitOfWork.VehiclesUsed.Add(new VehiclesUsedEntity { DriverTachographChartEntityId = chartId, DriverCardEntityId = card.DriverCardId, StartTime = new DateTime(2024, 3, 4, 9, 0, 0), EndTime = new DateTime(2024, 3, 4, 11, 0, 0),
+                    OdometerBegin = 100, OdometerEnd = 200, Source = (int)VehiclesUsedSource.TachographChartInLocal, CreatedBy = "tester", ModifiedBy = "tester" });
+                unitOfWork.Commit();
+            }
+
+            using (var unitOfWork = _factory.GetConnectionForCurrentThread(true))
+            {
+                var storage = new DriverTachographChartStorage(unitOfWork, _modelCreator, new CountriesDictionary(_factory));
+                storage.UpdateExistingChart(storage.LoadChartDetails(driver, new List<long> { chartId }).Single());
+                unitOfWork.Commit();
+            }
+
+            using (var unitOfWork = _factory.CreateNewConnection(false))
+                Assert.Equal(new DateTime(2024, 3, 4, 9, 0, 0), unitOfWork.VehiclesUsed.GetAll().Single(v => v.DriverTachographChartEntityId == chartId).StartTime);
+        }
+
+        [Fact]
         public void ChartMissingFromTheStore_IsStoredAsData()
         {
             var details = new TachographChartDetailsModel { TachographChartId = -1, Driver = _driver, Violations = new ObvoRa.DataModel.TachographChartImport.TachographChartViolations(),
