@@ -131,5 +131,19 @@ namespace ObvoRa.Tests.CardFiles
             Assert.Equal(new[] { true, true, false }, report.SignatureInfos.Select(s => s.SignatureCorrect));
             Assert.IsType<DataActivitiesSecondGenSecondVer>(Assert.Single(report.InvalidSignatureElementaryFiles));
         }
+
+        [Fact]
+        public void SecondGenSecondVerVehicleUnitFileWithTheOlderOverviewToo_IsCheckedAndReadAsSecondVer()
+        {
+            var file = Concat(SecondGenVuBlock(0x21, SecondGenVuCertificates(), true, 0x0A, 0x0B, 0x03, 0x13, 0x02, 0x14, 0x10, 0x11),
+                SecondGenVuBlock(0x31, SecondGenVuCertificates(), true, 0x0A, 0x24, 0x03, 0x13, 0x02, 0x14, 0x10, 0x11),
+                SecondGenVuBlock(0x32, new byte[0], true, 0x06, 0x05, 0x0D, 0x01, 0x1C, 0x16, 0x09, 0x22, 0x23));
+            var card = Read<VehicleCard>(file);
+
+            var report = new VehicleCardSignatureValidator(100).CreateVehicleCardSigned(card).VerifyReport;
+
+            Assert.Contains(report.SignatureInfos, s => s.SignatureBlockType == typeof(DataActivitiesSecondGenSecondVer) && s.SignatureCorrect);
+            Assert.IsType<VehicleFromCardSecondGenSecondVerParser>(new VehicleFromCardParserFactory().GetParser(card));
+        }
     }
 }

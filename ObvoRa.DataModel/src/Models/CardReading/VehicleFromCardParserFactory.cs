@@ -11,16 +11,16 @@ namespace ObvoRa.DataModel.Models.CardReading
     {
         public IVehicleFromCardParser GetParser(VehicleCard card)
         {
-            // Second generation is checked before its second version, so a card holding both
-            // overviews gets the second-generation parser.
-            if (card[typeof(DataOverviewSecondGen)] != null)
-            {
-                return new VehicleFromCardSecondGenParser();
-            }
-
+            // The second version is checked before the second generation, so a card holding both
+            // overviews gets the second-version parser.
             if (card[typeof(DataOverviewSecondGenSecondVer)] != null)
             {
                 return new VehicleFromCardSecondGenSecondVerParser();
+            }
+
+            if (card[typeof(DataOverviewSecondGen)] != null)
+            {
+                return new VehicleFromCardSecondGenParser();
             }
 
             // Fallback when neither second-generation overview is present.
