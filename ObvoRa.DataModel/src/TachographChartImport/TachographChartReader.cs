@@ -40,7 +40,6 @@ namespace ObvoRa.DataModel.TachographChartImport
 				// The coarse search runs at 1/16 scale and skips a 300 pixel margin; e.g. a
 				// 3000x3000 scan gives a search rectangle of (18, 18, 168, 168) in scaled units.
 				List<CenterPoint> patterns = FindInSmallerImage( bitmap.Width, bitmap.Height, scale, bitmapData.Scan0, new Rectangle( 300 / scale, 300 / scale, ( bitmap.Width - 300 ) / scale, ( bitmap.Height - 300 ) / scale ) );
-				bitmap.UnlockBits( bitmapData );
 				var maskArray = _chartCenterMask.GetMaskArrayForAngle( 0 );
 				// The mask is pinned so its address stays fixed while the native finder reads it;
 				// it must be freed after the loop or it stays pinned.
@@ -48,8 +47,7 @@ namespace ObvoRa.DataModel.TachographChartImport
 				IntPtr ptrDpn = publicPinnedArray.AddrOfPinnedObject();
 				foreach ( var centerPoint in patterns )
 				{
-					// Scan0 is used after UnlockBits here, so the wrapper reads bitmap memory that
-					// is no longer locked.
+					// The bits stay locked until the loop ends, so the wrapper reads locked memory.
 					var imageWrap = new ImagePatternFinderWrapper( bitmap.Width, bitmap.Height, bitmapData.Scan0 );
 					// Coarse hits are in scaled units; multiplying by the scale maps them back to
 					// full-image pixels before refinement.
@@ -71,6 +69,7 @@ namespace ObvoRa.DataModel.TachographChartImport
 					centerPoint.Error = patternCenter.error;
 				}
 				publicPinnedArray.Free();
+				bitmap.UnlockBits( bitmapData );
 
 				return patterns;
 			}
