@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using ObvoRa.DataModel.Extensions;
 using ObvoRa.DataModel.Models.CardReading;
 using ObvoRa.TALBEZOFileReader;
 using ObvoRa.TALBEZOFileReader.Cards;
@@ -70,6 +71,19 @@ namespace ObvoRa.Tests.CardFiles
         }
 
         [Fact]
+        public void SecondGenPlacesAndCardActivities_ReadTwice_HaveEqualContent()
+        {
+            var file = CardFileLoadTests.DriverCardFile("P0000012345678 0", "KOWALSKI", true);
+
+            var first = new DriverFromCardParser().GetData(Read<DriverCard>(file));
+            var second = new DriverFromCardParser().GetData(Read<DriverCard>(file));
+
+            Assert.Contains(first.DriverPlaces, p => p.GnssPlace != null);
+            Assert.True(first.DriverPlaces.AreEqual(second.DriverPlaces));
+            Assert.True(first.DriverCardActivities.AreEqual(second.DriverCardActivities));
+        }
+
+        [Fact]
         public void CorruptedBlock_IsFlaggedAndReadingGoesOn()
         {
             var file = FirstGenFile(Concat(Record(0x0520, 0, new byte[100]), Record(0x0520, 1, new byte[128])));
@@ -104,6 +118,32 @@ namespace ObvoRa.Tests.CardFiles
             var overview = (DataOverview)card[typeof(DataOverview)];
             Assert.Equal("WX12345", overview.fileStructure.VehicleRegistrationIdentification.vehicleRegistrationNumber.Decoded);
             Assert.True(Assert.Single(signed.VerifyReport.SignatureInfos).SignatureCorrect);
+        }
+
+        [Fact]
+        public void SecondGenSecondVerVehicleUnitFile_AnUnsignedDayAfterASignedOneIsInvalid()
+        {
+            byte[] Day(bool signed) => SecondGenVuBlock(0x32, new byte[0], signed, 0x06, 0x05, 0x0D, 0x01, 0x1C, 0x16, 0x09, 0x22, 0x23);
+            var overview = SecondGenVuBlock(0x31, SecondGenVuCertificates(), true, 0x0A, 0x24, 0x03, 0x13, 0x02, 0x14, 0x10, 0x11);
+
+            var report = new VehicleCardSignatureValidator(100).CreateVehicleCardSigned(Read<VehicleCard>(Concat(overview, Day(true), Day(false)))).VerifyReport;
+
+            Assert.Equal(new[] { true, true, false }, report.SignatureInfos.Select(s => s.SignatureCorrect));
+            Assert.IsType<DataActivitiesSecondGenSecondVer>(Assert.Single(report.InvalidSignatureElementaryFiles));
+        }
+
+        [Fact]
+        public void SecondGenSecondVerVehicleUnitFileWithTheOlderOverviewToo_IsCheckedAndReadAsSecondVer()
+        {
+            var file = Concat(SecondGenVuBlock(0x21, SecondGenVuCertificates(), true, 0x0A, 0x0B, 0x03, 0x13, 0x02, 0x14, 0x10, 0x11),
+                SecondGenVuBlock(0x31, SecondGenVuCertificates(), true, 0x0A, 0x24, 0x03, 0x13, 0x02, 0x14, 0x10, 0x11),
+                SecondGenVuBlock(0x32, new byte[0], true, 0x06, 0x05, 0x0D, 0x01, 0x1C, 0x16, 0x09, 0x22, 0x23));
+            var card = Read<VehicleCard>(file);
+
+            var report = new VehicleCardSignatureValidator(100).CreateVehicleCardSigned(card).VerifyReport;
+
+            Assert.Contains(report.SignatureInfos, s => s.SignatureBlockType == typeof(DataActivitiesSecondGenSecondVer) && s.SignatureCorrect);
+            Assert.IsType<VehicleFromCardSecondGenSecondVerParser>(new VehicleFromCardParserFactory().GetParser(card));
         }
     }
 }
