@@ -116,19 +116,19 @@ namespace ObvoRa.DataAccess.Implementation
                     // values they carry.
                     if ((_loggedUserContext != null) && (entry.Entity is EntityDefaultFields))
                     {
-                        // New rows get the current login in ModifiedBy. CreatedBy keeps whatever
-                        // the caller put there.
+                        // New rows get the current login in both ModifiedBy and CreatedBy.
                         if (entry.State == EntityState.Added)
                         {
                             entry.Property("ModifiedBy").CurrentValue = _loggedUserContext.GetLoggedUserLogin();
-                            entry.Property("CreatedBy").IsModified = false;
+                            entry.Property("CreatedBy").CurrentValue = _loggedUserContext.GetLoggedUserLogin();
                         }
 
-                        // On update, both ModifiedBy and CreatedBy get the current login.
+                        // On update, ModifiedBy gets the current login and CreatedBy keeps the
+                        // original creator.
                         if (entry.State == EntityState.Modified)
                         {
                             entry.Property("ModifiedBy").CurrentValue = _loggedUserContext.GetLoggedUserLogin();
-                            entry.Property("CreatedBy").CurrentValue = _loggedUserContext.GetLoggedUserLogin();
+                            entry.Property("CreatedBy").IsModified = false;
                         }
                     }
                 }

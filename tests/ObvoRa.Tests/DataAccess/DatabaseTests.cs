@@ -76,8 +76,35 @@ namespace ObvoRa.Tests.DataAccess
             using (var unitOfWork = _factory.CreateNewConnection(false))
             {
                 Assert.Equal("tester", unitOfWork.CurrencyEntries.GetByExpression(x => x.CurrencyCode == "CMT").ModifiedBy);
+                Assert.Equal("tester", unitOfWork.CurrencyEntries.GetByExpression(x => x.CurrencyCode == "CMT").CreatedBy);
             }
             Assert.True(committed);
+        }
+
+        [Fact]
+        public void UpdateKeepsTheCreatorAndStampsTheModifier()
+        {
+            using (var unitOfWork = _factory.CreateNewConnection())
+            {
+                unitOfWork.CurrencyEntries.Add(Currency(111, "UPD"));
+                unitOfWork.Commit();
+                unitOfWork.CurrencyEntries.UpdateByExpression(x => x.CurrencyCode == "UPD", nameof(CurrencyDictionaryEntity.CreatedBy), "kierownik");
+                unitOfWork.Commit();
+            }
+
+            using (var unitOfWork = _factory.CreateNewConnection())
+            {
+                unitOfWork.CurrencyEntries.FindWithTracking(x => x.CurrencyCode == "UPD").Single().CurrencyName = "zmieniona";
+                unitOfWork.Commit();
+            }
+
+            using (var unitOfWork = _factory.CreateNewConnection(false))
+            {
+                var currency = unitOfWork.CurrencyEntries.GetByExpression(x => x.CurrencyCode == "UPD");
+                Assert.Equal("zmieniona", currency.CurrencyName);
+                Assert.Equal("kierownik", currency.CreatedBy);
+                Assert.Equal("tester", currency.ModifiedBy);
+            }
         }
 
         [Fact]
