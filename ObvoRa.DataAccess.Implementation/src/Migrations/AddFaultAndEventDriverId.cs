@@ -10,10 +10,10 @@ namespace ObvoRa.DataAccess.Implementation.Migrations
         /// </summary>
         public override void Up()
         {
-            // The column is non-nullable, so existing rows get a value. The foreign key below
-            // succeeds only if every stored value matches an existing driver card.
-            AddColumn("dbo.VehicleEventEntities", "DriverCardEntityId", c => c.Int(nullable: false));
-            AddColumn("dbo.VehicleFaultEntities", "DriverCardEntityId", c => c.Int(nullable: false));
+            // The column is nullable, so existing rows get null, which the foreign key below
+            // accepts; a stored value must match an existing driver card.
+            AddColumn("dbo.VehicleEventEntities", "DriverCardEntityId", c => c.Int());
+            AddColumn("dbo.VehicleFaultEntities", "DriverCardEntityId", c => c.Int());
             CreateIndex("dbo.VehicleEventEntities", "DriverCardEntityId");
             CreateIndex("dbo.VehicleFaultEntities", "DriverCardEntityId");
             // With cascadeDelete off, a driver card that events or faults still reference cannot

@@ -1,6 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Data.Entity;
 using System.Data.Entity.Infrastructure;
+using System.Data.Entity.Migrations;
+using System.Data.Entity.Migrations.Model;
+using System.Data.Entity.SqlServer;
 using System.Linq;
 using System.Reflection;
 using ObvoRa.DataAccess;
@@ -190,6 +194,43 @@ namespace ObvoRa.Tests.DataAccess
 
             Assert.True(migrator.IsMigrationPending());
             Assert.True(migrator.DatabaseExists());
+        }
+
+        /// <summary>Runs a migration's Up on the database as EF's SQL Server migration generator writes it.</summary>
+        private static void Migrate(DbContext context, DbMigration migration)
+        {
+            migration.Up();
+            var operations = (IEnumerable<MigrationOperation>)typeof(DbMigration).GetProperty("Operations", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(migration);
+            foreach (var statement in new SqlServerMigrationSqlGenerator().Generate(operations, "2008"))
+            {
+                context.Database.ExecuteSqlCommand(TransactionalBehavior.DoNotEnsureTransaction, statement.Sql);
+            }
+        }
+
+        [Fact]
+        public void DriverCardMigrationRunsOnStoredVehicleEventsAndFaults()
+        {
+            using (var unitOfWork = _factory.CreateNewConnection())
+            {
+                var vehicle = new VehicleIdentificationEntity { RegistrationNumber = "WX54321", NotNormalizedRegistrationNumber = "WX 54321", RegistrationCountryCode = 41, Vehicle = new VehicleEntity { IsActive = true, RegistryNumber = "WX54321" } };
+                unitOfWork.VehicleEvents.Add(new VehicleEventEntity { Type = "MIG", BeginTime = new DateTime(2017, 4, 1), EndTime = new DateTime(2017, 4, 1, 1, 0, 0), VehicleIdentification = vehicle });
+                unitOfWork.VehicleFaults.Add(new VehicleFaultEntity { Type = "MIG", BeginTime = new DateTime(2017, 4, 1), EndTime = new DateTime(2017, 4, 1, 1, 0, 0), VehicleIdentification = vehicle });
+                unitOfWork.Commit();
+            }
+
+            using (var context = _databases.Company.CreateContext())
+            {
+                // The tables as they were before the migration (PostgreSQL drops the column's index and key with it).
+                context.Database.ExecuteSqlCommand("ALTER TABLE [dbo].[VehicleEventEntities] DROP COLUMN [DriverCardEntityId]");
+                context.Database.ExecuteSqlCommand("ALTER TABLE [dbo].[VehicleFaultEntities] DROP COLUMN [DriverCardEntityId]");
+                Migrate(context, new AddFaultAndEventDriverId());
+            }
+
+            using (var unitOfWork = _factory.CreateNewConnection(false))
+            {
+                Assert.Null(unitOfWork.VehicleEvents.GetByExpression(x => x.Type == "MIG").DriverCardEntityId);
+                Assert.Null(unitOfWork.VehicleFaults.GetByExpression(x => x.Type == "MIG").DriverCardEntityId);
+            }
         }
 
         [Fact]
