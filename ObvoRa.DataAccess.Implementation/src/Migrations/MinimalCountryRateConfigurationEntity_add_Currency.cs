@@ -6,9 +6,8 @@ namespace ObvoRa.DataAccess.Implementation.Migrations
     {
         public override void Up()
         {
-            // Existing rows get 0. So the foreign key below can only be created if the table is
-            // empty or a currency with id 0 exists.
-            AddColumn("dbo.TimesheetForeignCountryAmountsEntities", "CurrencyDictionaryEntityId", c => c.Int(nullable: false));
+            // Existing rows get null, which the foreign key below accepts.
+            AddColumn("dbo.TimesheetForeignCountryAmountsEntities", "CurrencyDictionaryEntityId", c => c.Int());
             CreateIndex("dbo.TimesheetForeignCountryAmountsEntities", "CurrencyDictionaryEntityId");
             AddForeignKey("dbo.TimesheetForeignCountryAmountsEntities", "CurrencyDictionaryEntityId", "dbo.CurrencyDictionaryEntities", "CurrencyDictionaryEntityId");
         }

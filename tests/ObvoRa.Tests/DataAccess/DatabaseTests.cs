@@ -234,6 +234,36 @@ namespace ObvoRa.Tests.DataAccess
         }
 
         [Fact]
+        public void CurrencyMigrationRunsOnStoredForeignCountryAmounts()
+        {
+            using (var unitOfWork = _factory.CreateNewConnection())
+            {
+                var poland = new CountryDictionaryEntity { CountryName = "Polska", CountryCode = "PL", NationId = 40, Homeland = true, Currency = Currency(112, "MG1") };
+                unitOfWork.CountriesEntries.Add(poland);
+                unitOfWork.Commit();
+                var id = poland.CountryDictionaryEntityId;
+                var driver = new DriverEntity { IsActive = true, Name = "Adam", Surname = "Kierowca", BirthCountryId = id, NationalityId = id, CountryId = id, DriverIdCardNumberIssuingCountryId = id, A1CertificateIssuerId = id };
+                unitOfWork.Drivers.Add(driver);
+                unitOfWork.Commit();
+                var amounts = new TimesheetForeignCountryAmountsEntity { PeriodStartDate = new DateTime(2022, 2, 1), PeriodEndDate = new DateTime(2022, 2, 3), CountryDictionaryEntityId = id, HomelandCountryEntityId = id, AmountToPay = 100m };
+                unitOfWork.TimesheetRepository.Add(new TimesheetEntity { DriverEntityId = driver.DriverEntityId, TimesheetParts = new List<TimesheetPartEntity> { new TimesheetPartEntity { MonthFirstDay = new DateTime(2022, 2, 1), CalculationDate = new DateTime(2022, 2, 10), ApplicationVersion = "1.0", PartForeignAmounts = new List<TimesheetForeignCountryAmountsEntity> { amounts } } } });
+                unitOfWork.Commit();
+            }
+
+            using (var context = _databases.Company.CreateContext())
+            {
+                // The table as it was before the migration (PostgreSQL drops the column's index and key with it).
+                context.Database.ExecuteSqlCommand("ALTER TABLE [dbo].[TimesheetForeignCountryAmountsEntities] DROP COLUMN [CurrencyDictionaryEntityId]");
+                Migrate(context, new MinimalCountryRateConfigurationEntity_add_Currency());
+            }
+
+            using (var unitOfWork = _factory.CreateNewConnection(false))
+            {
+                Assert.Null(unitOfWork.TimesheetForeignCountryAmountsRepository.GetByExpression(x => x.AmountToPay == 100m).CurrencyDictionaryEntityId);
+            }
+        }
+
+        [Fact]
         public void AdministrationUnitOfWorkSavesUsers()
         {
             var factory = new AdministrationUnitOfWorkFactory(_databases.Administration);
