@@ -23,7 +23,7 @@ namespace ObvoRa.DataAccess.Administration.Migrations
                         _credentialType = c.Int(nullable: false),
                         ExpirationDate = c.DateTime(nullable: false, precision: 7, storeType: "datetime2"),
                         _logType = c.Int(nullable: false),
-                        SenderUserId = c.Boolean(nullable: false),
+                        SenderUserId = c.Long(nullable: false),
                         OperationDate = c.DateTime(precision: 7, storeType: "datetime2"),
                         CreateDate = c.DateTime(precision: 7, storeType: "datetime2"),
                         ReceiverPersonNumber = c.String(),
