@@ -35,7 +35,7 @@ namespace ObvoRa.DataAccess.Administration.Migrations
                         CompanyConfigurationEntityId = c.Long(nullable: false, identity: true),
                         CompanyName = c.String(nullable: false, maxLength: 450),
                         UniqueIdentifier = c.String(maxLength: 450),
-                        Description = c.String(nullable: false, maxLength: 50),
+                        Description = c.String(nullable: false),
                         CreateDate = c.DateTime(nullable: false, precision: 7, storeType: "datetime2"),
                         ModifyDate = c.DateTime(nullable: false, precision: 7, storeType: "datetime2"),
                     })
