@@ -15,7 +15,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations
                     {
                         HistoricalEntryEntityId = c.Long(nullable: false, identity: true),
                         GID = c.Int(nullable: false),
-                        EntryType = c.String(),
+                        EntryType = c.Int(nullable: false),
                         EntryStart = c.DateTime(nullable: false, precision: 7, storeType: "datetime2"),
                         EntryEnd = c.DateTime(precision: 7, storeType: "datetime2"),
                         LastModification = c.DateTime(precision: 7, storeType: "datetime2"),
