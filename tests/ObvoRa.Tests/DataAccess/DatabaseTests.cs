@@ -1,6 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Data.Entity;
 using System.Data.Entity.Infrastructure;
+using System.Data.Entity.Migrations;
+using System.Data.Entity.Migrations.Model;
+using System.Data.Entity.SqlServer;
 using System.Linq;
 using System.Reflection;
 using ObvoRa.DataAccess;
@@ -76,8 +80,35 @@ namespace ObvoRa.Tests.DataAccess
             using (var unitOfWork = _factory.CreateNewConnection(false))
             {
                 Assert.Equal("tester", unitOfWork.CurrencyEntries.GetByExpression(x => x.CurrencyCode == "CMT").ModifiedBy);
+                Assert.Equal("tester", unitOfWork.CurrencyEntries.GetByExpression(x => x.CurrencyCode == "CMT").CreatedBy);
             }
             Assert.True(committed);
+        }
+
+        [Fact]
+        public void UpdateKeepsTheCreatorAndStampsTheModifier()
+        {
+            using (var unitOfWork = _factory.CreateNewConnection())
+            {
+                unitOfWork.CurrencyEntries.Add(Currency(111, "UPD"));
+                unitOfWork.Commit();
+                unitOfWork.CurrencyEntries.UpdateByExpression(x => x.CurrencyCode == "UPD", nameof(CurrencyDictionaryEntity.CreatedBy), "kierownik");
+                unitOfWork.Commit();
+            }
+
+            using (var unitOfWork = _factory.CreateNewConnection())
+            {
+                unitOfWork.CurrencyEntries.FindWithTracking(x => x.CurrencyCode == "UPD").Single().CurrencyName = "zmieniona";
+                unitOfWork.Commit();
+            }
+
+            using (var unitOfWork = _factory.CreateNewConnection(false))
+            {
+                var currency = unitOfWork.CurrencyEntries.GetByExpression(x => x.CurrencyCode == "UPD");
+                Assert.Equal("zmieniona", currency.CurrencyName);
+                Assert.Equal("kierownik", currency.CreatedBy);
+                Assert.Equal("tester", currency.ModifiedBy);
+            }
         }
 
         [Fact]
@@ -163,6 +194,73 @@ namespace ObvoRa.Tests.DataAccess
 
             Assert.True(migrator.IsMigrationPending());
             Assert.True(migrator.DatabaseExists());
+        }
+
+        /// <summary>Runs a migration's Up on the database as EF's SQL Server migration generator writes it.</summary>
+        private static void Migrate(DbContext context, DbMigration migration)
+        {
+            migration.Up();
+            var operations = (IEnumerable<MigrationOperation>)typeof(DbMigration).GetProperty("Operations", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(migration);
+            foreach (var statement in new SqlServerMigrationSqlGenerator().Generate(operations, "2008"))
+            {
+                context.Database.ExecuteSqlCommand(TransactionalBehavior.DoNotEnsureTransaction, statement.Sql);
+            }
+        }
+
+        [Fact]
+        public void DriverCardMigrationRunsOnStoredVehicleEventsAndFaults()
+        {
+            using (var unitOfWork = _factory.CreateNewConnection())
+            {
+                var vehicle = new VehicleIdentificationEntity { RegistrationNumber = "WX54321", NotNormalizedRegistrationNumber = "WX 54321", RegistrationCountryCode = 41, Vehicle = new VehicleEntity { IsActive = true, RegistryNumber = "WX54321" } };
+                unitOfWork.VehicleEvents.Add(new VehicleEventEntity { Type = "MIG", BeginTime = new DateTime(2017, 4, 1), EndTime = new DateTime(2017, 4, 1, 1, 0, 0), VehicleIdentification = vehicle });
+                unitOfWork.VehicleFaults.Add(new VehicleFaultEntity { Type = "MIG", BeginTime = new DateTime(2017, 4, 1), EndTime = new DateTime(2017, 4, 1, 1, 0, 0), VehicleIdentification = vehicle });
+                unitOfWork.Commit();
+            }
+
+            using (var context = _databases.Company.CreateContext())
+            {
+                // The tables as they were before the migration (PostgreSQL drops the column's index and key with it).
+                context.Database.ExecuteSqlCommand("ALTER TABLE [dbo].[VehicleEventEntities] DROP COLUMN [DriverCardEntityId]");
+                context.Database.ExecuteSqlCommand("ALTER TABLE [dbo].[VehicleFaultEntities] DROP COLUMN [DriverCardEntityId]");
+                Migrate(context, new AddFaultAndEventDriverId());
+            }
+
+            using (var unitOfWork = _factory.CreateNewConnection(false))
+            {
+                Assert.Null(unitOfWork.VehicleEvents.GetByExpression(x => x.Type == "MIG").DriverCardEntityId);
+                Assert.Null(unitOfWork.VehicleFaults.GetByExpression(x => x.Type == "MIG").DriverCardEntityId);
+            }
+        }
+
+        [Fact]
+        public void CurrencyMigrationRunsOnStoredForeignCountryAmounts()
+        {
+            using (var unitOfWork = _factory.CreateNewConnection())
+            {
+                var poland = new CountryDictionaryEntity { CountryName = "Polska", CountryCode = "PL", NationId = 40, Homeland = true, Currency = Currency(112, "MG1") };
+                unitOfWork.CountriesEntries.Add(poland);
+                unitOfWork.Commit();
+                var id = poland.CountryDictionaryEntityId;
+                var driver = new DriverEntity { IsActive = true, Name = "Adam", Surname = "Kierowca", BirthCountryId = id, NationalityId = id, CountryId = id, DriverIdCardNumberIssuingCountryId = id, A1CertificateIssuerId = id };
+                unitOfWork.Drivers.Add(driver);
+                unitOfWork.Commit();
+                var amounts = new TimesheetForeignCountryAmountsEntity { PeriodStartDate = new DateTime(2022, 2, 1), PeriodEndDate = new DateTime(2022, 2, 3), CountryDictionaryEntityId = id, HomelandCountryEntityId = id, AmountToPay = 100m };
+                unitOfWork.TimesheetRepository.Add(new TimesheetEntity { DriverEntityId = driver.DriverEntityId, TimesheetParts = new List<TimesheetPartEntity> { new TimesheetPartEntity { MonthFirstDay = new DateTime(2022, 2, 1), CalculationDate = new DateTime(2022, 2, 10), ApplicationVersion = "1.0", PartForeignAmounts = new List<TimesheetForeignCountryAmountsEntity> { amounts } } } });
+                unitOfWork.Commit();
+            }
+
+            using (var context = _databases.Company.CreateContext())
+            {
+                // The table as it was before the migration (PostgreSQL drops the column's index and key with it).
+                context.Database.ExecuteSqlCommand("ALTER TABLE [dbo].[TimesheetForeignCountryAmountsEntities] DROP COLUMN [CurrencyDictionaryEntityId]");
+                Migrate(context, new MinimalCountryRateConfigurationEntity_add_Currency());
+            }
+
+            using (var unitOfWork = _factory.CreateNewConnection(false))
+            {
+                Assert.Null(unitOfWork.TimesheetForeignCountryAmountsRepository.GetByExpression(x => x.AmountToPay == 100m).CurrencyDictionaryEntityId);
+            }
         }
 
         [Fact]
