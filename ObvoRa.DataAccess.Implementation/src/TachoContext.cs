@@ -116,11 +116,12 @@ namespace ObvoRa.DataAccess.Implementation
                     // values they carry.
                     if ((_loggedUserContext != null) && (entry.Entity is EntityDefaultFields))
                     {
-                        // New rows get the current login in both ModifiedBy and CreatedBy.
+                        // New rows get the current login in ModifiedBy. CreatedBy keeps whatever
+                        // the caller put there.
                         if (entry.State == EntityState.Added)
                         {
                             entry.Property("ModifiedBy").CurrentValue = _loggedUserContext.GetLoggedUserLogin();
-                            entry.Property("CreatedBy").CurrentValue = _loggedUserContext.GetLoggedUserLogin();
+                            entry.Property("CreatedBy").IsModified = false;
                         }
 
                         // On update, ModifiedBy gets the current login and CreatedBy keeps the
