@@ -404,33 +404,17 @@ namespace ObvoRa.Tests.Timesheet
         }
 
         [Fact]
-        public void AMonthOfLeaveReducesTheMonthlyLaundryAdditionToZero()
-        {
-            var contract = Contract();
-            contract.IsAdditionForLaundryEnabled = true;
-            contract.AdditionForLaundry = 100m;
-            contract.AdditionForLaundryType = DriverContractEntity.AdditionType.Month;
-            contract.ReduceDeductionForLeave = true;
-            contract.ReduceAdditionForLaundry = true;
-            var driver = StoreDriver(contract);
-            var configuration = _creator.Create<TimesheetDriverConfigurationModel>().Configuration;
-            var timesheet = new TimesheetLoader(_factory, _creator, driver, _creator.Create<TimesheetSettlementPeriodConfigurationModel>().SettlementPeriodConfiguration).Load(March);
-            var activities = _container.Resolve<IActivitiesLoader>().LoadActivities(driver, March, March.AddMonths(1));
-            Assert.Contains("no key", Record.Exception(() => Generator(driver).PrepareTimesheetData(timesheet, activities, configuration)).Message);
-            foreach (var day in timesheet.ActiveTimesheetPart.TimesheetPartDays.Where(x => x.IsWorkingDay))
-                day.DayType = DriverDayType.U;
-
-            new ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions.TimesheetAdditionDeductionCalculator(new DriverContractReaderModel(_factory, driver)).Process(timesheet, configuration, activities);
-            Assert.Equal(0m, timesheet.ActiveTimesheetPart.AdditionAmount);
-        }
-
-        [Fact]
-        public void AMonthOfLeaveReducesTheContractMonthRateToZero()
+        public void AMonthOfLeaveReducesTheContractMonthRateAndTheMonthlyLaundryAdditionToZero()
         {
             // The month rate is cut by the contract's leave share, not by hourly leave deductions.
             var contract = Contract();
             contract.ReduceContractDataForLeave = true;
             contract.ReduceMonthRate = true;
+            contract.IsAdditionForLaundryEnabled = true;
+            contract.AdditionForLaundry = 100m;
+            contract.AdditionForLaundryType = DriverContractEntity.AdditionType.Month;
+            contract.ReduceDeductionForLeave = true;
+            contract.ReduceAdditionForLaundry = true;
             var driver = StoreDriver(contract);
             var configuration = _creator.Create<TimesheetDriverConfigurationModel>().Configuration;
             configuration.ReduceBasePaymentOnLeaves = false;
@@ -443,6 +427,8 @@ namespace ObvoRa.Tests.Timesheet
             Assert.Contains("no key", Record.Exception(() => generator.CalculateAmounts(timesheet, activities, configuration)).Message);
 
             Assert.Equal(0m, timesheet.ActiveTimesheetPart.PartAmounts.Single().PeriodRate.PeriodRate);
+            new ObvoRa.DataModel.Timesheet.TimesheetDataCalculationActions.TimesheetAdditionDeductionCalculator(new DriverContractReaderModel(_factory, driver)).Process(timesheet, configuration, activities);
+            Assert.Equal(0m, timesheet.ActiveTimesheetPart.AdditionAmount);
         }
 
         [Fact]
