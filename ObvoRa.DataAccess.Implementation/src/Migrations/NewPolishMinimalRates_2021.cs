@@ -16,7 +16,7 @@ namespace ObvoRa.DataAccess.Implementation.Migrations
             Sql(MinimalCountryRateConfiguration.GetPolandRateFor2021().ToUpdatePolishSql(MinimalCountryRateConfigurationEntity.ExchangeRateTypes.Overall));
 
             //hour rate
-            Sql(MinimalCountryRateConfiguration.GetPolandHourRateFor2021().ToUpdatePolishSql(MinimalCountryRateConfigurationEntity.ExchangeRateTypes.Hour));
+            Sql(MinimalCountryRateConfiguration.GetPolandHourRateFor2021().ToUpdatePolishSql(MinimalCountryRateConfigurationEntity.ExchangeRateTypes.PerHour));
 
         }
         

@@ -29,8 +29,8 @@ namespace ObvoRa.DataAccess.Implementation.Migrations
 
         public override void Up()
         {
-            Sql(MinimalCountryRateConfiguration.GetPolandRateFor2022().ToUpdatePolishSql(MinimalCountryRateConfigurationEntity.ExchangeRateTypes.DayRate), suppressTransaction: false);
-            Sql(MinimalCountryRateConfiguration.GetPolandHourRateFor2022().ToUpdatePolishSql(MinimalCountryRateConfigurationEntity.ExchangeRateTypes.HourRate), suppressTransaction: false);
+            Sql(MinimalCountryRateConfiguration.GetPolandRateFor2022().ToUpdatePolishSql(MinimalCountryRateConfigurationEntity.ExchangeRateTypes.Overall), suppressTransaction: false);
+            Sql(MinimalCountryRateConfiguration.GetPolandHourRateFor2022().ToUpdatePolishSql(MinimalCountryRateConfigurationEntity.ExchangeRateTypes.PerHour), suppressTransaction: false);
         }
         
         public override void Down()

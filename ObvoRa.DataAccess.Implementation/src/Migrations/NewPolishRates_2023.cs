@@ -15,8 +15,8 @@ namespace ObvoRa.DataAccess.Implementation.Migrations
             var polandCountryRate = MinimalCountryRateConfiguration.GetPolandRateFor2023();
             var polandHoursRate = MinimalCountryRateConfiguration.GetPolandHourRateFor2023();
 
-            Sql(polandCountryRate.ToUpdatePolishSql(MinimalCountryRateConfigurationEntity.ExchangeRateTypes.Weekly));
-            Sql(polandHoursRate.ToUpdatePolishSql(MinimalCountryRateConfigurationEntity.ExchangeRateTypes.Actual));
+            Sql(polandCountryRate.ToUpdatePolishSql(MinimalCountryRateConfigurationEntity.ExchangeRateTypes.Overall));
+            Sql(polandHoursRate.ToUpdatePolishSql(MinimalCountryRateConfigurationEntity.ExchangeRateTypes.PerHour));
         }
         
         public override void Down()

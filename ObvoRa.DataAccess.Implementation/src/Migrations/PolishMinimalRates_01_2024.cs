@@ -10,8 +10,8 @@ namespace ObvoRa.DataAccess.Implementation.Migrations
     {
         public override void Up()
         {
-            Sql(MinimalCountryRateConfiguration.GetPolandRateForJanuary2024().ToUpdatePolishSql(MinimalCountryRateConfigurationEntity.ExchangeRateTypes.Day));
-            Sql(MinimalCountryRateConfiguration.GetPolandHourRateForJanuary2024().ToUpdatePolishSql(MinimalCountryRateConfigurationEntity.ExchangeRateTypes.Hour));
+            Sql(MinimalCountryRateConfiguration.GetPolandRateForJanuary2024().ToUpdatePolishSql(MinimalCountryRateConfigurationEntity.ExchangeRateTypes.Overall));
+            Sql(MinimalCountryRateConfiguration.GetPolandHourRateForJanuary2024().ToUpdatePolishSql(MinimalCountryRateConfigurationEntity.ExchangeRateTypes.PerHour));
         }
         
         public override void Down()

@@ -30,9 +30,9 @@ namespace ObvoRa.DataAccess.Implementation.Migrations
 		public override void Up()
 		{
 			var minimalDayRateConfigurationValue = MinimalCountryRateConfiguration.GetPolandRateForJuly2023();
-            this.Sql(minimalDayRateConfigurationValue.ToUpdatePolishSql(MinimalCountryRateConfigurationEntity.ExchangeRateTypes.MinimumDayRate));
+            this.Sql(minimalDayRateConfigurationValue.ToUpdatePolishSql(MinimalCountryRateConfigurationEntity.ExchangeRateTypes.Overall));
             var minimalHourRateConfigurationValue = MinimalCountryRateConfiguration.GetPolandHourRateForJuly2023();
-            this.Sql(minimalHourRateConfigurationValue.ToUpdatePolishSql(MinimalCountryRateConfigurationEntity.ExchangeRateTypes.MinimumHourRate));
+            this.Sql(minimalHourRateConfigurationValue.ToUpdatePolishSql(MinimalCountryRateConfigurationEntity.ExchangeRateTypes.PerHour));
 		}
 		
 		public override void Down()

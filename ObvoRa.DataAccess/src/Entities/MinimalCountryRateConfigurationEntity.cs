@@ -10,7 +10,7 @@ namespace ObvoRa.DataAccess.Entities
     {
         public enum ExchangeRateTypes
         {
-            Overall = 0, Weekly = 1, PerHour = 2, Actual, Day, DayRate, Hour, HourRate, MinimumDayRate, MinimumHourRate
+            Overall = 0, PerHour = 2
         }
 
         public enum AccommodationFilterOptions

@@ -263,6 +263,31 @@ namespace ObvoRa.Tests.DataAccess
         }
 
         [Fact]
+        public void PolishRatesMigrationAddsTheMonthAndHourRatesToThePolishConfigurations()
+        {
+            var month = new MinimalCountryRateConfigurationEntity { ExchangeRateType = MinimalCountryRateConfigurationEntity.ExchangeRateTypes.Overall };
+            var hour = new MinimalCountryRateConfigurationEntity { ExchangeRateType = MinimalCountryRateConfigurationEntity.ExchangeRateTypes.PerHour };
+            using (var unitOfWork = _factory.CreateNewConnection())
+            {
+                unitOfWork.MinimalCountryRateConfigurations.Add(month);
+                unitOfWork.MinimalCountryRateConfigurations.Add(hour);
+                unitOfWork.Commit();
+            }
+
+            using (var context = _databases.Company.CreateContext())
+            {
+                Migrate(context, new PolishMinimalRates_01_2024());
+            }
+
+            using (var unitOfWork = _factory.CreateNewConnection(false))
+            {
+                var rates = unitOfWork.MinimalCountryRateConfigurationValues.GetAll().Where(x => x.DateFrom == new DateTime(2024, 1, 1)).ToList();
+                Assert.Equal(4242m, rates.Single(x => x.MinimalCountryRateConfigurationEntityId == month.MinimalCountryRateConfigurationEntityId).RateValue);
+                Assert.Equal(27.70m, rates.Single(x => x.MinimalCountryRateConfigurationEntityId == hour.MinimalCountryRateConfigurationEntityId).RateValue);
+            }
+        }
+
+        [Fact]
         public void AdministrationUnitOfWorkSavesUsers()
         {
             var factory = new AdministrationUnitOfWorkFactory(_databases.Administration);
