@@ -16,9 +16,9 @@ namespace ObvoRa.DataAccess.Implementation.Migrations
         
         public override void Down()
         {
-            AddColumn("dbo.OperationLogEntities", "OpertaionLogEntityId", c => c.Long(nullable: false, identity: true));
             DropPrimaryKey("dbo.OperationLogEntities");
             DropColumn("dbo.OperationLogEntities", "OperationLogEntityId");
+            AddColumn("dbo.OperationLogEntities", "OpertaionLogEntityId", c => c.Long(nullable: false, identity: true));
             AddPrimaryKey("dbo.OperationLogEntities", "OpertaionLogEntityId");
         }
     }
