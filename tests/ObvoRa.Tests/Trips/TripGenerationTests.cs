@@ -36,8 +36,9 @@ namespace ObvoRa.Tests.Trips
             var trip = Assert.Single(_world.TripsCreator(new DateTime(2023, 6, 2)).Create(driver, items, new DateTime(2023, 7, 1)));
             Assert.Equal(new[] { "PL 27 1215.00", "DE 3 1/3 734.99" }, trip.TripParts.Select(x => $"{x.Country.Code} {x.PartSize} {x.HomelandCurrencyRate}"));
 
-            // An odometer reading before the start and an exclusion end with no exclusion, added last but dated mid-trip: only that end is marked wrong.
+            // An earlier trip's finish and an odometer reading before the start, and an exclusion end with no exclusion, added last but dated mid-trip: only that end is marked wrong.
             trip.TripItems.Insert(0, new ObvoRa.DataModel.Containers.Trips.TripItem { TripEvent = TripEventEnum.Odometer, EventDate = At(1, 8) });
+            trip.TripItems.Insert(0, new ObvoRa.DataModel.Containers.Trips.TripItem { TripEvent = TripEventEnum.Finish, EventDate = new DateTime(2023, 5, 20, 8, 0, 0, DateTimeKind.Utc) });
             var wrong = new ObvoRa.DataModel.Containers.Trips.TripItem { TripEvent = TripEventEnum.TripExclusionEnd, EventDate = At(6, 0) };
             trip.TripItems.Add(wrong);
             var verifier = new ObvoRa.DataModel.Trips.TripItems.TripItemsVerifier();

@@ -111,7 +111,7 @@ namespace ObvoRa.DataModel.Trips.TripItems
         }
 
         /// <summary>
-        /// Drops items before the first Start and after the first Stop, so the order checks see
+        /// Drops items before the first Start and after the first Stop that follows it, so the order checks see
         /// only the trip's own span.
         /// </summary>
         private List<TripItem> FilterItems(List<TripItem> items)
@@ -119,7 +119,7 @@ namespace ObvoRa.DataModel.Trips.TripItems
             var filteredItems = items.ToList();
 
             var start = items.FirstOrDefault(x => x.TripEvent == TripEventEnum.Begin);
-            var stop = items.FirstOrDefault(x => x.TripEvent == TripEventEnum.Finish);
+            var stop = items.Skip(items.IndexOf(start)).FirstOrDefault(x => x.TripEvent == TripEventEnum.Finish);
 
             if (start != null)
             {
