@@ -96,14 +96,13 @@ namespace ObvoRa.TALBEZOFileReader.FileStructure.Structures
         #region Substructure Properties
 
         /// <summary>
-        /// Cast to Integer8 although the member is created as Integer16, so this getter throws an
-        /// invalid cast at runtime.
+        /// Pointer to the newest continuous driving record, a two-byte integer.
         /// </summary>
-        public Integer8 gnssCDPointerNewestRecord
+        public Integer16 gnssCDPointerNewestRecord
         {
             get
             {
-                return (Integer8)this[StructureContent.gnssCDPointerNewestRecord];
+                return (Integer16)this[StructureContent.gnssCDPointerNewestRecord];
             }
         }
 

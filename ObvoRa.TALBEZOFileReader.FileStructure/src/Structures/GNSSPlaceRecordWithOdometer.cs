@@ -44,8 +44,7 @@ namespace ObvoRa.TALBEZOFileReader.FileStructure.Structures
             this.Add(currentContent, new TimeReal());
 
             currentContent = StructureContent.gnssAccuracy;
-            // Created as a single byte, while the gnssAccuracy getter casts it to Integer16 and so
-            // cannot return it.
+            // Created as a single byte.
             this.Add(currentContent, new Integer8());
 
             currentContent = StructureContent.geoCoordinates;
@@ -67,11 +66,11 @@ namespace ObvoRa.TALBEZOFileReader.FileStructure.Structures
             }
         }
 
-        public Integer16 gnssAccuracy
+        public Integer8 gnssAccuracy
         {
             get
             {
-                return (Integer16)this[StructureContent.gnssAccuracy];
+                return (Integer8)this[StructureContent.gnssAccuracy];
             }
         }
 

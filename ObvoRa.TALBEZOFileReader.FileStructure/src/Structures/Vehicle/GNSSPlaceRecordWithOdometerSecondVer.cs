@@ -60,9 +60,9 @@ namespace ObvoRa.TALBEZOFileReader.FileStructure.Structures.Vehicle
             get { return (TimeReal)this[StructureContent.timeStamp]; }
         }
 
-        public Integer16 gnssAccuracy
+        public Integer8 gnssAccuracy
         {
-            get { return (Integer16)this[StructureContent.gnssAccuracy]; }
+            get { return (Integer8)this[StructureContent.gnssAccuracy]; }
         }
 
         public GeoCoordinates geoCoordinates

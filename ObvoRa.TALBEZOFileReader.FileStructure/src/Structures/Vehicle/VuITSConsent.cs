@@ -42,20 +42,20 @@ namespace ObvoRa.TALBEZOFileReader.FileStructure.Structures.Vehicle
         /// <summary>
         /// StructureContent.CardNumberAndGen (FullCardNumberAndGeneration).
         /// </summary>
-        public ExtendedSerialNumber CardNumberAndGen
+        public FullCardNumberAndGeneration CardNumberAndGen
         {
             // The cast must match the type of the member added under this key, or the getter
             // throws InvalidCastException at run time.
-            get { return (ExtendedSerialNumber)this[StructureContent.CardNumberAndGen]; }
+            get { return (FullCardNumberAndGeneration)this[StructureContent.CardNumberAndGen]; }
         }
         /// <summary>
-        /// StructureContent.Consent (OctetString).
+        /// StructureContent.Consent (Integer8).
         /// </summary>
-        public OctetString Consent 
+        public Integer8 Consent 
         {
             // The getter casts the member stored under Consent. It holds whatever object
             // CreateStructureMembers added for that key.
-            get { return (OctetString)this[StructureContent.Consent]; }
+            get { return (Integer8)this[StructureContent.Consent]; }
         }
     }
 }
