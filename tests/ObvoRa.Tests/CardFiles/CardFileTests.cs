@@ -6,6 +6,9 @@ using ObvoRa.TALBEZOFileReader;
 using ObvoRa.TALBEZOFileReader.Cards;
 using ObvoRa.TALBEZOFileReader.FileStructure.Files;
 using ObvoRa.TALBEZOFileReader.FileStructure.Files.Vehicle;
+using ObvoRa.TALBEZOFileReader.FileStructure.Interfaces;
+using ObvoRa.TALBEZOFileReader.FileStructure.Structures;
+using ObvoRa.TALBEZOFileReader.FileStructure.Structures.Vehicle;
 using ObvoRa.TALBEZOFileReader.Signature;
 using Xunit;
 using static ObvoRa.Tests.CardFiles.CardFileBuilder;
@@ -144,6 +147,32 @@ namespace ObvoRa.Tests.CardFiles
 
             Assert.Contains(report.SignatureInfos, s => s.SignatureBlockType == typeof(DataActivitiesSecondGenSecondVer) && s.SignatureCorrect);
             Assert.IsType<VehicleFromCardSecondGenSecondVerParser>(new VehicleFromCardParserFactory().GetParser(card));
+        }
+
+        [Fact]
+        public void GnssRecordsAndItsConsent_ReadTheirOneAndTwoByteFields()
+        {
+            T Parsed<T>(int size, int at, params byte[] value) where T : IElementaryStruct, new()
+            {
+                var data = new byte[size];
+                value.CopyTo(data, at);
+                var structure = new T();
+                structure.CreateStructureMembers(size);
+                structure.Parse(ref data, 0);
+                return structure;
+            }
+
+            // Time (4 bytes), a one-byte accuracy, coordinates (6), then authentication (1) and/or odometer (3).
+            Assert.Equal("7", Parsed<GNSSPlaceRecord>(11, 4, 7).gnssAccuracy.ToString());
+            Assert.Equal("7", Parsed<GNSSPlaceAuthRecord>(12, 4, 7).gnssAccuracy.ToString());
+            Assert.Equal("7", Parsed<GNSSPlaceRecordWithOdometer>(14, 4, 7).gnssAccuracy.ToString());
+            Assert.Equal("7", Parsed<GNSSPlaceRecordWithOdometerSecondVer>(15, 4, 7).gnssAccuracy.ToString());
+            // A two-byte pointer to the newest of 252 continuous driving records of 18 bytes each.
+            Assert.Equal("251", Parsed<GNSSContinousDriving>(2 + 252 * 18, 0, 0, 251).gnssCDPointerNewestRecord.ToString());
+            // A 19-byte card number and generation, then the one-byte consent.
+            var consent = Parsed<VuITSConsent>(20, 19, 1);
+            Assert.Equal(19, consent.CardNumberAndGen.DataStructureSize);
+            Assert.Equal("1", consent.Consent.ToString());
         }
     }
 }
