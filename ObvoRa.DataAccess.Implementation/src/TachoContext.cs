@@ -117,11 +117,13 @@ namespace ObvoRa.DataAccess.Implementation
                     if ((_loggedUserContext != null) && (entry.Entity is EntityDefaultFields))
                     {
                         // New rows get the current login in ModifiedBy. CreatedBy keeps whatever
-                        // the caller put there.
+                        // the caller put there, and gets the current login when left empty.
                         if (entry.State == EntityState.Added)
                         {
                             entry.Property("ModifiedBy").CurrentValue = _loggedUserContext.GetLoggedUserLogin();
                             entry.Property("CreatedBy").IsModified = false;
+                            if (string.IsNullOrEmpty((string)entry.Property("CreatedBy").CurrentValue))
+                                entry.Property("CreatedBy").CurrentValue = _loggedUserContext.GetLoggedUserLogin();
                         }
 
                         // On update, ModifiedBy gets the current login and CreatedBy keeps the

@@ -80,6 +80,7 @@ namespace ObvoRa.Tests.DataAccess
             using (var unitOfWork = _factory.CreateNewConnection(false))
             {
                 Assert.Equal("tester", unitOfWork.CurrencyEntries.GetByExpression(x => x.CurrencyCode == "CMT").ModifiedBy);
+                Assert.Equal("tester", unitOfWork.CurrencyEntries.GetByExpression(x => x.CurrencyCode == "CMT").CreatedBy);
             }
             Assert.True(committed);
         }
